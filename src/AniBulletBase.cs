@@ -1,0 +1,10 @@
+using UnityEngine;
+using EngineCore;
+
+/// <summary>
+/// Adds nothing to AniBase.
+/// </summary>
+public class AniBulletBase : AniBase
+{
+ 
+}

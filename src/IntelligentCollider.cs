@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IntelligentCollider : BaseCollider {
+
+    void OnTriggerEnter(Collider other)
+    {
+
+    }
+}

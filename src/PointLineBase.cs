@@ -1,0 +1,8 @@
+/// <summary>
+/// Adds nothing to PointBase.
+/// </summary>
+public class PointLineBase : PointBase
+{
+
+  
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// 着色器变化.
+/// </summary>
+public class ShaderDeform {
+	public int Type;
+	public float Time;
+	public Vector4 V4;
+	public float V4Speed;
+	public ShaderDeform(int _type,float _time,Vector4 _v4,float _v4Speed){
+		Type = _type;
+		Time = _time;
+		V4 = _v4;
+		V4Speed = _v4Speed;
+	}
+	/// <summary>
+	/// Format is "type:time:x*y*z*w:speed". Any other part count falls back to type 0, time 100 and
+	/// speed 0.1; a bad vector gives zero.
+	/// </summary>
+	public ShaderDeform(string _str){
+		string[] strStringArray = _str.Split(':');
+		if(strStringArray.Length == 4){
+			Type = int.Parse(strStringArray[0]);
+			Time = float.Parse(strStringArray[1]);
+			V4Speed = float.Parse(strStringArray[3]);
+			string[] strStringArray1 = strStringArray[2].Split('*');
+			if(strStringArray1.Length == 4){
+				V4 = new Vector4(float.Parse(strStringArray1[0]),float.Parse(strStringArray1[1]),float.Parse(strStringArray1[2]),float.Parse(strStringArray1[3]));
+			}else{
+				V4 = Vector4.zero;
+			}
+		}else{
+			Type = 0;
+			Time = 100;
+			V4 = Vector4.zero;
+			V4Speed = 0.1f;
+		}
+	}
+}

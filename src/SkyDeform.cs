@@ -1,0 +1,40 @@
+using UnityEngine;
+
+/// <summary>
+/// 天空盒变化.
+/// </summary>
+public class SkyDeform {
+	public int Type;
+	public float Time;
+	public Color C4;
+	public float V4Speed;
+	public SkyDeform(int _type,float _time,Color _v4,float _v4Speed){
+		Type = _type;
+		Time = _time;
+		C4 = _v4;
+		V4Speed = _v4Speed;
+	}
+	/// <summary>
+	/// Format is "type:time:r*g*b*a:speed". Any other part count falls back to type 0, time 100 and
+	/// speed 0.1; a bad color gives white.
+	/// </summary>
+	public SkyDeform(string _str){
+		string[] strStringArray = _str.Split(':');
+		if(strStringArray.Length == 4){
+			Type = int.Parse(strStringArray[0]);
+			Time = float.Parse(strStringArray[1]);
+			V4Speed = float.Parse(strStringArray[3]);
+			string[] strStringArray1 = strStringArray[2].Split('*');
+			if(strStringArray1.Length == 4){
+				C4 = new Color(float.Parse(strStringArray1[0]),float.Parse(strStringArray1[1]),float.Parse(strStringArray1[2]),float.Parse(strStringArray1[3]));
+			}else{
+				C4 = Color.white;
+			}
+		}else{
+			Type = 0;
+			Time = 100;
+			C4 = Color.white;
+			V4Speed = 0.1f;
+		}
+	}
+}
