@@ -72,11 +72,6 @@ public enum DailyTaskStyle
     StarThreeTotal = 130,
 }
 
-public enum DamageType
-{
-    Normal,
-}
-
 public enum EAiPointDir
 {
     Up,
@@ -651,6 +646,10 @@ public enum LightMapID
     RoadMain = 19,
     RoadW_0 = 27,
     RoadBefore = 30,
+    RoadC_0 = 33,
+    RoadC_2 = 39,
+    RoadD_0 = 42,
+    RoadD_2 = 48,
     RoadNormal = 100,
 }
 

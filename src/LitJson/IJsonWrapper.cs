@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Collections.Specialized;
+
+namespace LitJson
+{
+    /// <summary>
+    /// A JSON value that can be built by the mapper and written back out. Arrays are reached
+    /// through IList and objects through IOrderedDictionary.
+    /// </summary>
+    public interface IJsonWrapper : IList, IOrderedDictionary
+    {
+        bool IsArray { get; }
+        bool IsBoolean { get; }
+        bool IsDouble { get; }
+        bool IsFloat { get; }
+        bool IsInt { get; }
+        bool IsLong { get; }
+        bool IsObject { get; }
+        bool IsString { get; }
+
+        bool GetBoolean();
+        double GetDouble();
+        int GetInt();
+        JsonType GetJsonType();
+        long GetLong();
+        string GetString();
+
+        void SetBoolean(bool val);
+        void SetDouble(double val);
+        void SetInt(int val);
+        void SetJsonType(JsonType type);
+        void SetLong(long val);
+        void SetString(string val);
+
+        string ToJson();
+        void ToJson(JsonWriter writer);
+    }
+}

@@ -1,0 +1,405 @@
+using System;
+using System.Buffers;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Text.Encodings.Web;
+using System.Text.Json;
+
+namespace LitJson
+{
+    /// <summary>
+    /// Streams JSON text token by token. The text itself is produced by System.Text.Json's
+    /// Utf8JsonWriter; this class checks the order of the calls and hands the finished text on to
+    /// a StringBuilder or TextWriter. Numbers are always written with the invariant culture.
+    /// </summary>
+    public class JsonWriter
+    {
+        /// <summary>
+        /// One open level of output: the root, an array or an object.
+        /// </summary>
+        private sealed class Frame
+        {
+            public bool InArray;
+            public bool InObject;
+            public bool ExpectingValue;
+        }
+
+        private readonly StringBuilder builder;
+        private readonly TextWriter writer;
+        private readonly Stack<Frame> frames = new Stack<Frame>();
+
+        private ArrayBufferWriter<byte> buffer;
+        private Utf8JsonWriter utf8;
+        private bool hasReachedEnd;
+        private bool prettyPrint;
+        private int indentValue = 4;
+        private bool validate = true;
+
+        /// <summary>
+        /// Spaces per level when PrettyPrint is on (1 to 127). Read when writing starts.
+        /// </summary>
+        public int IndentValue
+        {
+            get { return indentValue; }
+            set
+            {
+                if (value < 1 || value > 127)
+                {
+                    throw new ArgumentOutOfRangeException("value");
+                }
+                indentValue = value;
+            }
+        }
+
+        /// <summary>
+        /// Indented output. Read when writing starts, so it has to be set before the first token
+        /// (or before Reset).
+        /// </summary>
+        public bool PrettyPrint
+        {
+            get { return prettyPrint; }
+            set { prettyPrint = value; }
+        }
+
+        /// <summary>
+        /// Property names are lowered before they are written.
+        /// </summary>
+        public bool LowerCaseProperties { get; set; }
+
+        /// <summary>
+        /// When true (the default) calls made out of order throw a JsonException.
+        /// </summary>
+        public bool Validate
+        {
+            get { return validate; }
+            set { validate = value; }
+        }
+
+        /// <summary>
+        /// Where the finished text goes.
+        /// </summary>
+        public TextWriter TextWriter
+        {
+            get { return writer; }
+        }
+
+        public JsonWriter() : this(new StringBuilder())
+        {
+        }
+
+        public JsonWriter(StringBuilder sb)
+        {
+            if (sb == null)
+            {
+                throw new ArgumentNullException("sb");
+            }
+            builder = sb;
+            writer = new StringWriter(sb, CultureInfo.InvariantCulture);
+            Init();
+        }
+
+        public JsonWriter(TextWriter writer)
+        {
+            if (writer == null)
+            {
+                throw new ArgumentNullException("writer");
+            }
+            this.writer = writer;
+            Init();
+        }
+
+        private void Init()
+        {
+            frames.Clear();
+            frames.Push(new Frame());
+            hasReachedEnd = false;
+            utf8 = null;
+            buffer = null;
+        }
+
+        /// <summary>
+        /// Forgets the writing state so a new JSON value can be written after a complete one.
+        /// Text already handed on stays where it is.
+        /// </summary>
+        public void Reset()
+        {
+            Flush();
+            Init();
+        }
+
+        /// <summary>
+        /// Hands everything written so far on to the StringBuilder or TextWriter.
+        /// </summary>
+        public void Flush()
+        {
+            if (utf8 == null)
+            {
+                return;
+            }
+            utf8.Flush();
+            if (buffer.WrittenCount > 0)
+            {
+                writer.Write(Encoding.UTF8.GetString(buffer.WrittenSpan));
+                buffer.ResetWrittenCount();
+            }
+            writer.Flush();
+        }
+
+        /// <summary>
+        /// The text written so far when the writer was made over a StringBuilder; otherwise empty.
+        /// </summary>
+        public override string ToString()
+        {
+            Flush();
+            if (builder == null)
+            {
+                return string.Empty;
+            }
+            return builder.ToString();
+        }
+
+        public void WriteArrayStart()
+        {
+            DoValidation(Condition.Value);
+            Output().WriteStartArray();
+            frames.Push(new Frame { InArray = true });
+        }
+
+        public void WriteArrayEnd()
+        {
+            DoValidation(Condition.InArray);
+            Output().WriteEndArray();
+            PopFrame();
+            ValueDone();
+        }
+
+        public void WriteObjectStart()
+        {
+            DoValidation(Condition.Value);
+            Output().WriteStartObject();
+            frames.Push(new Frame { InObject = true });
+        }
+
+        public void WriteObjectEnd()
+        {
+            DoValidation(Condition.InObject);
+            Output().WriteEndObject();
+            PopFrame();
+            ValueDone();
+        }
+
+        public void WritePropertyName(string propertyName)
+        {
+            if (propertyName == null)
+            {
+                throw new ArgumentNullException("propertyName");
+            }
+            DoValidation(Condition.Property);
+            string name = LowerCaseProperties ? propertyName.ToLowerInvariant() : propertyName;
+            Output().WritePropertyName(name);
+            frames.Peek().ExpectingValue = true;
+        }
+
+        /// <summary>
+        /// A null string is written as JSON null.
+        /// </summary>
+        public void Write(string str)
+        {
+            DoValidation(Condition.Value);
+            if (str == null)
+            {
+                Output().WriteNullValue();
+            }
+            else
+            {
+                Output().WriteStringValue(str);
+            }
+            ValueDone();
+        }
+
+        public void Write(bool boolean)
+        {
+            DoValidation(Condition.Value);
+            Output().WriteBooleanValue(boolean);
+            ValueDone();
+        }
+
+        public void Write(int number)
+        {
+            DoValidation(Condition.Value);
+            Output().WriteNumberValue(number);
+            ValueDone();
+        }
+
+        public void Write(long number)
+        {
+            DoValidation(Condition.Value);
+            Output().WriteNumberValue(number);
+            ValueDone();
+        }
+
+        public void Write(ulong number)
+        {
+            DoValidation(Condition.Value);
+            Output().WriteNumberValue(number);
+            ValueDone();
+        }
+
+        public void Write(decimal number)
+        {
+            DoValidation(Condition.Value);
+            Output().WriteNumberValue(number);
+            ValueDone();
+        }
+
+        /// <summary>
+        /// Written in round-trip form with a ".0" added to whole values, so the number reads back
+        /// as a Float. NaN and infinities, which JSON has no number for, are written as strings.
+        /// </summary>
+        public void Write(double number)
+        {
+            DoValidation(Condition.Value);
+            if (double.IsNaN(number) || double.IsInfinity(number))
+            {
+                Output().WriteStringValue(number.ToString(CultureInfo.InvariantCulture));
+            }
+            else
+            {
+                WriteNumberText(FormatDouble(number));
+            }
+            ValueDone();
+        }
+
+        /// <summary>
+        /// Like Write(double) but with the shortest text that gives the same float back.
+        /// </summary>
+        public void Write(float number)
+        {
+            DoValidation(Condition.Value);
+            if (float.IsNaN(number) || float.IsInfinity(number))
+            {
+                Output().WriteStringValue(number.ToString(CultureInfo.InvariantCulture));
+            }
+            else
+            {
+                WriteNumberText(FormatFloat(number));
+            }
+            ValueDone();
+        }
+
+        /// <summary>
+        /// Raw values are not indented by Utf8JsonWriter, so indented output passes the number
+        /// through a parsed element instead.
+        /// </summary>
+        private void WriteNumberText(string text)
+        {
+            Utf8JsonWriter output = Output();
+            if (!output.Options.Indented)
+            {
+                output.WriteRawValue(text, true);
+                return;
+            }
+            using (JsonDocument number = JsonDocument.Parse(text))
+            {
+                number.RootElement.WriteTo(output);
+            }
+        }
+
+        internal static string FormatDouble(double number)
+        {
+            return AddFraction(number.ToString("R", CultureInfo.InvariantCulture));
+        }
+
+        internal static string FormatFloat(float number)
+        {
+            return AddFraction(number.ToString("R", CultureInfo.InvariantCulture));
+        }
+
+        private static string AddFraction(string text)
+        {
+            if (text.IndexOf('.') < 0 && text.IndexOf('E') < 0 && text.IndexOf('e') < 0)
+            {
+                return text + ".0";
+            }
+            return text;
+        }
+
+        private Utf8JsonWriter Output()
+        {
+            if (utf8 == null)
+            {
+                buffer = new ArrayBufferWriter<byte>();
+                JsonWriterOptions options = new JsonWriterOptions();
+                options.Indented = prettyPrint;
+                options.IndentSize = indentValue;
+                options.Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping;
+                options.SkipValidation = !validate;
+                utf8 = new Utf8JsonWriter(buffer, options);
+            }
+            return utf8;
+        }
+
+        private void PopFrame()
+        {
+            if (frames.Count > 1)
+            {
+                frames.Pop();
+            }
+        }
+
+        private void ValueDone()
+        {
+            Frame frame = frames.Peek();
+            frame.ExpectingValue = false;
+            if (frames.Count == 1)
+            {
+                // The root value is complete.
+                hasReachedEnd = true;
+                Flush();
+            }
+        }
+
+        private void DoValidation(Condition cond)
+        {
+            if (!validate)
+            {
+                return;
+            }
+            if (hasReachedEnd)
+            {
+                throw new JsonException("A complete JSON symbol has already been written");
+            }
+            Frame frame = frames.Peek();
+            switch (cond)
+            {
+                case Condition.InArray:
+                    if (!frame.InArray)
+                    {
+                        throw new JsonException("Can't close an array here");
+                    }
+                    break;
+                case Condition.InObject:
+                    if (!frame.InObject || frame.ExpectingValue)
+                    {
+                        throw new JsonException("Can't close an object here");
+                    }
+                    break;
+                case Condition.Property:
+                    if (!frame.InObject || frame.ExpectingValue)
+                    {
+                        throw new JsonException("Can't add a property here");
+                    }
+                    break;
+                case Condition.NotAProperty:
+                case Condition.Value:
+                    if (frame.InObject && !frame.ExpectingValue)
+                    {
+                        throw new JsonException("Expected a property name before the value");
+                    }
+                    break;
+            }
+        }
+    }
+}

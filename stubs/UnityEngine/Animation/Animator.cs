@@ -1,0 +1,190 @@
+// Stand-in for UnityEngine.Animator (Unity is not on this machine). No controller asset exists, so a
+// layer's current state is the one Play / CrossFade last set, and SetTrigger("X") also enters state
+// "X" (a plain stand-in rule) so code that reads the state back sees it. Parameters are kept as set.
+// The state's time runs with the frame (after Update, times speed); every state is 1 s long. Enabling
+// the animator again starts it afresh (entry state "", no parameters), unless
+// keepAnimatorControllerStateOnDisable.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace UnityEngine
+{
+    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
+    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+
+    public class AnimatorControllerParameter
+    {
+        public string name { get; set; } = "";
+        public int nameHash { get { return Animator.StringToHash(name); } }
+        public AnimatorControllerParameterType type { get; set; }
+        public float defaultFloat { get; set; }
+        public int defaultInt { get; set; }
+        public bool defaultBool { get; set; }
+    }
+
+    public class RuntimeAnimatorController : Object
+    {
+        public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
+    }
+
+    public struct AnimatorStateInfo
+    {
+        internal AnimatorStateInfo(int fullPathHash, int shortNameHash, float normalizedTime, float length)
+        {
+            this.fullPathHash = fullPathHash; this.shortNameHash = shortNameHash; this.normalizedTime = normalizedTime; this.length = length;
+        }
+        public int fullPathHash { get; }
+        public int shortNameHash { get; }
+        /// <summary>Time in the state over its length: keeps growing past 1.</summary>
+        public float normalizedTime { get; }
+        public float length { get; }
+        public float speed { get { return 1f; } }
+        /// <summary>The state's name, or its full path "Base Layer.Name".</summary>
+        public bool IsName(string name) { int h = Animator.StringToHash(name); return h == fullPathHash || h == shortNameHash; }
+    }
+
+    public class Animator : Behaviour
+    {
+        public const float StateLength = 1f;
+        class Layer { public string State = ""; public int Hash; public float Time; }
+        class Param { public AnimatorControllerParameterType Type; public float F; public int I; public bool B; }
+        static readonly HashSet<Animator> s_Running = new HashSet<Animator>();
+        static readonly Dictionary<int, string> s_Names = new Dictionary<int, string>();
+        static Animator()
+        {
+            PlayerLoop.AfterUpdate += Tick;
+            PlayerLoop.OnReset += s_Running.Clear;
+        }
+
+        readonly List<Layer> m_Layers = new List<Layer> { new Layer() };
+        readonly Dictionary<string, Param> m_Params = new Dictionary<string, Param>();
+        bool m_Stopped, m_WasDisabled;
+
+        public float speed { get; set; } = 1f;
+        public bool applyRootMotion { get; set; }
+        public AnimatorCullingMode cullingMode { get; set; }
+        public AnimatorUpdateMode updateMode { get; set; }
+        public bool keepAnimatorControllerStateOnDisable { get; set; }
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public int layerCount { get { return m_Layers.Count; } }
+        /// <summary>The parameters set so far (no controller declares any).</summary>
+        public AnimatorControllerParameter[] parameters
+        {
+            get { return m_Params.Select(p => new AnimatorControllerParameter { name = p.Key, type = p.Value.Type }).ToArray(); }
+        }
+        public int parameterCount { get { return m_Params.Count; } }
+
+        /// <summary>Unity's hash of a name (CRC-32 of its UTF-8 bytes); the name is remembered for the hash overloads.</summary>
+        public static int StringToHash(string name)
+        {
+            name = name ?? "";
+            uint crc = 0xFFFFFFFFu;
+            foreach (byte b in Encoding.UTF8.GetBytes(name))
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+            }
+            int hash = (int)~crc;
+            lock (s_Names) s_Names[hash] = name;
+            return hash;
+        }
+        static string NameOf(int hash) { lock (s_Names) return s_Names.TryGetValue(hash, out string n) ? n : null; }
+        static string LayerName(int layer) { return layer == 0 ? "Base Layer" : "Layer " + layer; }
+
+        Layer LayerAt(int layer)
+        {
+            if (layer < 0) layer = 0;
+            while (m_Layers.Count <= layer) m_Layers.Add(new Layer());
+            return m_Layers[layer];
+        }
+        /// <summary>Enters the state; normalizedTime -infinity keeps the time of a state already current.</summary>
+        void Enter(int layer, string name, int hash, float normalizedTime)
+        {
+            Layer l = LayerAt(layer);
+            string prefix = LayerName(Math.Max(0, layer)) + ".";
+            if (name != null && name.StartsWith(prefix)) { name = name.Substring(prefix.Length); hash = StringToHash(name); }
+            bool same = l.Hash == hash;
+            l.Hash = hash; l.State = name;
+            if (!same || !float.IsNegativeInfinity(normalizedTime)) l.Time = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime * StateLength;
+            m_Stopped = false;
+        }
+
+        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(layer, stateName ?? "", StringToHash(stateName), normalizedTime); }
+        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(layer, NameOf(stateNameHash), stateNameHash, normalizedTime); }
+        public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { Play(stateName, layer, normalizedTimeOffset); }
+        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { Play(stateHashName, layer, normalizedTimeOffset); }
+        public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { Play(stateName, layer, fixedTimeOffset / StateLength); }
+        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { Play(stateHashName, layer, fixedTimeOffset / StateLength); }
+        /// <summary>Stops the state's time until the next Play, CrossFade or SetTrigger.</summary>
+        public void Stop() { m_Stopped = true; }
+
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
+        {
+            Layer l = layerIndex >= 0 && layerIndex < m_Layers.Count ? m_Layers[layerIndex] : new Layer();
+            int full = l.State != null ? StringToHash(LayerName(Math.Max(0, layerIndex)) + "." + l.State) : l.Hash;
+            return new AnimatorStateInfo(full, l.Hash, l.Time / StateLength, StateLength);
+        }
+
+        // ---- parameters ----
+        Param Get(string name, AnimatorControllerParameterType type)
+        {
+            name = name ?? "";
+            if (!m_Params.TryGetValue(name, out Param p)) m_Params[name] = p = new Param { Type = type };
+            p.Type = type;
+            return p;
+        }
+        static string Name(int id) { return NameOf(id) ?? id.ToString(); }
+        public void SetTrigger(string name)
+        {
+            Get(name, AnimatorControllerParameterType.Trigger).B = false;   // taken at once by entering the state
+            Play(name, 0, 0f);
+        }
+        public void SetTrigger(int id) { SetTrigger(Name(id)); }
+        public void ResetTrigger(string name) { Get(name, AnimatorControllerParameterType.Trigger).B = false; }
+        public void ResetTrigger(int id) { ResetTrigger(Name(id)); }
+        public void SetBool(string name, bool value) { Get(name, AnimatorControllerParameterType.Bool).B = value; }
+        public void SetBool(int id, bool value) { SetBool(Name(id), value); }
+        public bool GetBool(string name) { return m_Params.TryGetValue(name ?? "", out Param p) && p.B; }
+        public bool GetBool(int id) { return GetBool(Name(id)); }
+        public void SetFloat(string name, float value) { Get(name, AnimatorControllerParameterType.Float).F = value; }
+        public void SetFloat(int id, float value) { SetFloat(Name(id), value); }
+        public float GetFloat(string name) { return m_Params.TryGetValue(name ?? "", out Param p) ? p.F : 0f; }
+        public float GetFloat(int id) { return GetFloat(Name(id)); }
+        public void SetInteger(string name, int value) { Get(name, AnimatorControllerParameterType.Int).I = value; }
+        public void SetInteger(int id, int value) { SetInteger(Name(id), value); }
+        public int GetInteger(string name) { return m_Params.TryGetValue(name ?? "", out Param p) ? p.I : 0; }
+        public int GetInteger(int id) { return GetInteger(Name(id)); }
+
+        // ---- time ----
+        void OnEnable()
+        {
+            if (m_WasDisabled && !keepAnimatorControllerStateOnDisable)
+            {
+                m_Layers.Clear(); m_Layers.Add(new Layer());
+                m_Params.Clear();
+                m_Stopped = false;
+            }
+            m_WasDisabled = false;
+            s_Running.Add(this);
+        }
+        void OnDisable() { m_WasDisabled = true; s_Running.Remove(this); }
+        static void Tick()
+        {
+            foreach (Animator a in s_Running.ToArray())
+            {
+                if (a.m_Destroyed || a.m_Stopped || !a.isActiveAndEnabled) continue;
+                float dt = a.updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
+                foreach (Layer l in a.m_Layers) l.Time += dt * a.speed;
+            }
+        }
+
+        internal override string Describe()
+        {
+            Layer l = m_Layers[0];
+            return l.State == "" ? null : "state=" + (l.State ?? "#" + l.Hash);
+        }
+    }
+}

@@ -1,0 +1,34 @@
+// Stand-in for UnityEngine.Time (Unity is not on this machine): a fixed frame step so runs repeat.
+namespace UnityEngine
+{
+    public static class Time
+    {
+        static float s_Time, s_Unscaled, s_LevelStart;
+        static int s_Frame;
+        public static float timeScale { get; set; } = 1f;
+        public static float deltaTime { get; private set; } = PlayerLoop.FrameStep;
+        public static float unscaledDeltaTime { get; private set; } = PlayerLoop.FrameStep;
+        public static float smoothDeltaTime { get { return deltaTime; } }
+        public static float fixedDeltaTime { get; set; } = PlayerLoop.FrameStep;
+        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
+        public static float maximumDeltaTime { get; set; } = 0.3333333f;
+        public static float time { get { return s_Time; } }
+        public static float fixedTime { get { return s_Time; } }
+        public static float unscaledTime { get { return s_Unscaled; } }
+        public static float realtimeSinceStartup { get { return s_Unscaled; } }
+        public static float timeSinceLevelLoad { get { return s_Time - s_LevelStart; } }
+        public static int frameCount { get { return s_Frame; } }
+        public static int captureFramerate { get; set; }
+
+        internal static void Advance(float step)
+        {
+            s_Frame++;
+            unscaledDeltaTime = step;
+            deltaTime = step * timeScale;
+            s_Unscaled += step;
+            s_Time += deltaTime;
+        }
+        internal static void LevelLoaded() { s_LevelStart = s_Time; }
+        internal static void Reset() { s_Time = s_Unscaled = s_LevelStart = 0f; s_Frame = 0; timeScale = 1f; deltaTime = unscaledDeltaTime = PlayerLoop.FrameStep; }
+    }
+}

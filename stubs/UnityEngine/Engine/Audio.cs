@@ -1,0 +1,84 @@
+// Stand-in for Unity's AudioSource and AudioListener (Unity is not on this machine): a source keeps what it plays — clip, loop, volume, mute, pitch — and plays on enable when playOnAwake; a clip that does not loop ends after its length in real (unscaled) time. Nothing is heard.
+namespace UnityEngine
+{
+    public class AudioSource : Behaviour
+    {
+        // The run of this very component; an Instantiate copy starts its own (the copier leaves it).
+        sealed class Run { public bool Playing, Paused; public float Start, PausedAt, OneShotEnd = -1f; }
+        readonly Run m_Run = new Run();
+        AudioClip m_Clip;
+
+        public float volume { get; set; } = 1f;
+        public float pitch { get; set; } = 1f;
+        public bool loop { get; set; }
+        public bool mute { get; set; }
+        public bool playOnAwake { get; set; } = true;
+        public float spatialBlend { get; set; }
+        public int priority { get; set; } = 128;
+        public bool ignoreListenerPause { get; set; }
+
+        /// <summary>Changing the clip stops what was playing, as in Unity.</summary>
+        public AudioClip clip
+        {
+            get { return m_Clip; }
+            set { if (!ReferenceEquals(value, m_Clip)) { m_Run.Playing = m_Run.Paused = false; } m_Clip = value; }
+        }
+
+        static float Now { get { return Time.unscaledTime; } }
+        float Rate { get { return Mathf.Max(0.01f, Mathf.Abs(pitch)); } }
+        /// <summary>Seconds of the clip played since Play, not wrapped.</summary>
+        float Played { get { return (m_Run.Paused ? m_Run.PausedAt : Now - m_Run.Start) * Rate; } }
+        bool ClipPlaying { get { return m_Run.Playing && !m_Run.Paused && m_Clip != null && (loop || Played < m_Clip.length); } }
+        public bool isPlaying { get { return ClipPlaying || m_Run.OneShotEnd > Now; } }
+        public float time
+        {
+            get { if (m_Clip == null || !m_Run.Playing) return 0f; float p = Played; return loop && m_Clip.length > 0f ? p % m_Clip.length : Mathf.Min(p, m_Clip.length); }
+            set { if (m_Run.Paused) m_Run.PausedAt = value / Rate; else m_Run.Start = Now - value / Rate; }
+        }
+
+        public void Play()
+        {
+            if (m_Clip == null) return;
+            m_Run.Playing = true;
+            m_Run.Paused = false;
+            m_Run.Start = Now;
+        }
+        public void Stop() { m_Run.Playing = m_Run.Paused = false; m_Run.OneShotEnd = -1f; }
+        public void Pause() { if (ClipPlaying) { m_Run.PausedAt = Now - m_Run.Start; m_Run.Paused = true; } }
+        public void UnPause() { if (m_Run.Paused) { m_Run.Start = Now - m_Run.PausedAt; m_Run.Paused = false; } }
+        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+        public void PlayOneShot(AudioClip clip, float volumeScale)
+        {
+            if (clip == null) return;
+            m_Run.OneShotEnd = Mathf.Max(m_Run.OneShotEnd, Now + clip.length / Rate);
+        }
+        /// <summary>Plays a clip from a new object at the point, destroyed when the clip ends.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        {
+            var go = new GameObject("One shot audio");
+            go.transform.position = position;
+            var source = go.AddComponent<AudioSource>();
+            source.clip = clip;
+            source.spatialBlend = 1f;
+            source.volume = volume;
+            source.Play();
+            Object.Destroy(go, (clip != null ? clip.length : 0f) * (Time.timeScale < 0.01f ? 0.01f : Time.timeScale));
+        }
+
+        void OnEnable() { if (playOnAwake && m_Clip != null) Play(); }
+        void OnDisable() { Stop(); }
+
+        internal override string Describe()
+        {
+            if (m_Clip == null) return null;
+            return "audio=" + m_Clip.name + (isPlaying ? " playing" : " stopped") + (loop ? " loop" : "") + (mute ? " muted" : "");
+        }
+    }
+
+    public class AudioListener : Behaviour
+    {
+        public static float volume { get; set; } = 1f;
+        public static bool pause { get; set; }
+    }
+}

@@ -1,0 +1,103 @@
+// Stand-in for Unity's WWW and WWWForm (Unity is not on this machine): real HTTP through HttpClient on a background task — a GET, or a POST when there is data — that a coroutine can yield on until it is done.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public class WWW : CustomYieldInstruction, IDisposable
+    {
+        static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
+        readonly Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
+        byte[] m_Bytes = new byte[0];
+        string m_Error;
+        volatile bool m_Done;
+
+        public WWW(string url) : this(url, (byte[])null, null) { }
+        public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+        {
+            this.url = url;
+            var sendHeaders = headers != null ? new Dictionary<string, string>(headers) : new Dictionary<string, string>();
+            Task.Run(() => Send(url, postData, sendHeaders));
+        }
+
+        async Task Send(string address, byte[] postData, Dictionary<string, string> headers)
+        {
+            try
+            {
+                var request = new HttpRequestMessage(postData != null ? HttpMethod.Post : HttpMethod.Get, address);
+                if (postData != null)
+                {
+                    request.Content = new ByteArrayContent(postData);
+                    request.Content.Headers.TryAddWithoutValidation("Content-Type", "application/x-www-form-urlencoded");
+                }
+                foreach (var h in headers)
+                {
+                    if (request.Content != null && h.Key.StartsWith("Content-", StringComparison.OrdinalIgnoreCase))
+                    {
+                        request.Content.Headers.Remove(h.Key);
+                        request.Content.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                    }
+                    else request.Headers.TryAddWithoutValidation(h.Key, h.Value);
+                }
+                using (HttpResponseMessage response = await s_Client.SendAsync(request, m_Cancel.Token))
+                {
+                    byte[] body = await response.Content.ReadAsByteArrayAsync();
+                    lock (m_ResponseHeaders)
+                    {
+                        m_ResponseHeaders["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
+                        foreach (var h in response.Headers.Concat(response.Content.Headers)) m_ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+                    }
+                    m_Bytes = body;
+                    if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
+                }
+            }
+            catch (Exception e) { m_Error = e is TaskCanceledException && !m_Cancel.IsCancellationRequested ? "Request timeout" : e.Message; }
+            finally { m_Done = true; }
+        }
+
+        public string url { get; private set; }
+        public bool isDone { get { return m_Done; } }
+        public float progress { get { return m_Done ? 1f : 0f; } }
+        public override bool keepWaiting { get { return !m_Done; } }
+        /// <summary>Null while running and on success; the failure's message otherwise.</summary>
+        public string error { get { return m_Done ? m_Error : null; } }
+        public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
+        public int bytesDownloaded { get { return bytes.Length; } }
+        public string text
+        {
+            get
+            {
+                byte[] b = bytes;
+                int skip = b.Length >= 3 && b[0] == 0xEF && b[1] == 0xBB && b[2] == 0xBF ? 3 : 0;
+                return Encoding.UTF8.GetString(b, skip, b.Length - skip);
+            }
+        }
+        public Dictionary<string, string> responseHeaders { get { lock (m_ResponseHeaders) return new Dictionary<string, string>(m_ResponseHeaders); } }
+        public void Dispose() { if (!m_Done) m_Cancel.Cancel(); }
+    }
+
+    public class WWWForm
+    {
+        readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
+        public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
+        public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
+        /// <summary>The fields url-encoded, as the body of the POST.</summary>
+        public byte[] data
+        {
+            get { return Encoding.UTF8.GetBytes(string.Join("&", m_Fields.Select(f => WebUtility.UrlEncode(f.Key) + "=" + WebUtility.UrlEncode(f.Value)))); }
+        }
+        public Dictionary<string, string> headers
+        {
+            get { return new Dictionary<string, string> { { "Content-Type", "application/x-www-form-urlencoded" } }; }
+        }
+    }
+}

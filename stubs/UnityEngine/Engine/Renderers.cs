@@ -1,0 +1,107 @@
+// Stand-in for Unity's renderers and MeshFilter (Unity is not on this machine): they keep their materials (reading `material` makes the renderer's own copy once, as Unity does), sorting, sprite and mesh; nothing is drawn.
+using System;
+
+namespace UnityEngine
+{
+    public class Renderer : Component
+    {
+        Material[] m_Materials = new Material[0];
+        bool[] m_Owned = new bool[0];
+
+        public bool enabled { get; set; } = true;
+        public int sortingOrder { get; set; }
+        public string sortingLayerName { get; set; } = "Default";
+        public int lightmapIndex { get; set; } = -1;
+        public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
+
+        /// <summary>The material a renderer of this kind starts with, or null; one nobody ships holds a blank.</summary>
+        internal virtual string DefaultMaterial { get { return gameObject != null && gameObject.m_Blank ? gameObject.name : null; } }
+        void EnsureDefault()
+        {
+            if (m_Materials.Length > 0) return;
+            string n = DefaultMaterial;
+            if (n != null) { m_Materials = new[] { new Material() { name = n } }; m_Owned = new bool[1]; }
+        }
+        Material Owned(int i)
+        {
+            Material src = m_Materials[i];
+            if (!m_Owned[i] && src != null)
+            {
+                var copy = new Material(src);
+                copy.CopyPropertiesFrom(src);
+                copy.name = src.name + " (Instance)";
+                m_Materials[i] = copy;
+                m_Owned[i] = true;
+            }
+            return m_Materials[i];
+        }
+        void SetFirst(Material value, bool owned)
+        {
+            EnsureDefault();
+            if (m_Materials.Length == 0) { m_Materials = new Material[1]; m_Owned = new bool[1]; }
+            m_Materials[0] = value;
+            m_Owned[0] = owned;
+        }
+
+        public Material sharedMaterial { get { EnsureDefault(); return m_Materials.Length > 0 ? m_Materials[0] : null; } set { SetFirst(value, false); } }
+        public Material[] sharedMaterials
+        {
+            get { EnsureDefault(); return (Material[])m_Materials.Clone(); }
+            set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; m_Owned = new bool[m_Materials.Length]; }
+        }
+        /// <summary>The renderer's own copy of its first material, made on first read.</summary>
+        public Material material { get { EnsureDefault(); return m_Materials.Length > 0 ? Owned(0) : null; } set { SetFirst(value, true); } }
+        public Material[] materials
+        {
+            get { EnsureDefault(); for (int i = 0; i < m_Materials.Length; i++) Owned(i); return (Material[])m_Materials.Clone(); }
+            set { sharedMaterials = value; for (int i = 0; i < m_Owned.Length; i++) m_Owned[i] = true; }
+        }
+    }
+
+    public class MeshRenderer : Renderer { }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+        public Mesh sharedMesh { get; set; }
+    }
+
+    public class TrailRenderer : Renderer { }
+
+    public class SpriteRenderer : Renderer
+    {
+        internal override string DefaultMaterial { get { return "Sprites-Default"; } }
+        public Sprite sprite { get; set; }
+        public Color color { get; set; } = Color.white;
+        public bool flipX { get; set; }
+        public bool flipY { get; set; }
+        internal override string Describe()
+        {
+            if (sprite == null) return null;
+            return "sprite=" + sprite.name + (flipX ? " flipX" : "") + (flipY ? " flipY" : "") + (enabled ? "" : " hidden");
+        }
+    }
+
+    public class MeshFilter : Component
+    {
+        Mesh m_Mesh;
+        bool m_Owned;
+        /// <summary>The mesh; an object nobody ships holds a blank mesh of its name.</summary>
+        public Mesh sharedMesh
+        {
+            get { if (m_Mesh == null && gameObject != null && gameObject.m_Blank) m_Mesh = new Mesh { name = gameObject.name }; return m_Mesh; }
+            set { m_Mesh = value; m_Owned = false; }
+        }
+        /// <summary>The filter's own copy of its mesh, made on first read.</summary>
+        public Mesh mesh
+        {
+            get
+            {
+                Mesh shared = sharedMesh;
+                if (shared == null) { m_Mesh = new Mesh(); m_Owned = true; }
+                else if (!m_Owned) { m_Mesh = (Mesh)Object.Instantiate(shared); m_Mesh.name = shared.name + " Instance"; m_Owned = true; }
+                return m_Mesh;
+            }
+            set { m_Mesh = value; m_Owned = true; }
+        }
+    }
+}

@@ -1,0 +1,83 @@
+// Stand-in for UnityEngine.CharacterController (Unity is not on this machine): a capsule collider
+// whose Move shifts the transform without a solver: it is not blocked sideways, but a move down
+// lands on the top of the solid collider under it (within stepOffset), which makes it grounded and
+// reports Below; a foot sunk deeper inside a solid collider is grounded too, where it is. Colliders
+// of its own hierarchy don't count as ground.
+using System;
+
+namespace UnityEngine
+{
+    [Flags]
+    public enum CollisionFlags { None = 0, Sides = 1, CollidedSides = 1, Above = 2, CollidedAbove = 2, Below = 4, CollidedBelow = 4 }
+
+    public class CharacterController : Collider
+    {
+        public Vector3 center { get; set; } = Vector3.zero;
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+        public float slopeLimit { get; set; } = 45f;
+        public float stepOffset { get; set; } = 0.3f;
+        public float skinWidth { get; set; } = 0.08f;
+        public float minMoveDistance { get; set; } = 0.001f;
+        public bool detectCollisions { get; set; } = true;
+        public bool isGrounded { get; private set; }
+        public Vector3 velocity { get; private set; }
+        public CollisionFlags collisionFlags { get; private set; }
+        float m_FallSpeed;
+
+        internal override Shape WorldShape() { return CapsuleShape(center, radius, height, 1); }
+
+        public CollisionFlags Move(Vector3 motion)
+        {
+            if (!enabled || !gameObject.activeInHierarchy)
+            {
+                Debug.LogError("CharacterController.Move called on inactive controller");
+                return CollisionFlags.None;
+            }
+            Transform t = transform;
+            Vector3 before = t.position;
+            Shape shape = WorldShape().Moved(motion);
+            CollisionFlags flags = CollisionFlags.None;
+            bool grounded = false;
+            if (motion.y <= 0f)
+            {
+                float foot = Math.Min(shape.A.y, shape.B.y) - shape.Radius;
+                float top = Math.Max(foot - motion.y, foot + stepOffset) + skinWidth;
+                float r = shape.Radius * 0.7f, groundY = float.NegativeInfinity;
+                Vector3 mid = shape.Mid;
+                foreach (Vector3 off in new[] { Vector3.zero, new Vector3(r, 0, 0), new Vector3(-r, 0, 0), new Vector3(0, 0, r), new Vector3(0, 0, -r) })
+                {
+                    var origin = new Vector3(mid.x + off.x, top, mid.z + off.z);
+                    foreach (RaycastHit h in Physics.Cast(origin, Vector3.down, top - foot + skinWidth, Physics.AllLayers, QueryTriggerInteraction.Ignore, IsOwn))
+                        groundY = Math.Max(groundY, h.point.y);
+                }
+                if (float.IsNegativeInfinity(groundY))
+                {
+                    var footPoint = new Vector3(mid.x, foot, mid.z);
+                    foreach (Collider c in PhysicsWorld.LiveColliders())
+                        if (!c.isTrigger && !IsOwn(c) && c.WorldShape().Contains(footPoint)) { grounded = true; flags |= CollisionFlags.Below; break; }
+                }
+                else
+                {
+                    grounded = true;
+                    flags |= CollisionFlags.Below;
+                    if (groundY > foot) { motion.y += groundY - foot; shape = shape.Moved(new Vector3(0f, groundY - foot, 0f)); }
+                }
+            }
+            t.position = before + motion;
+            isGrounded = grounded;
+            collisionFlags = flags;
+            velocity = Time.deltaTime > 0f ? (t.position - before) / Time.deltaTime : Vector3.zero;
+            return flags;
+        }
+        /// <summary>Moves at speed (units per second) along x / z, falling under gravity; true when grounded.</summary>
+        public bool SimpleMove(Vector3 speed)
+        {
+            m_FallSpeed = isGrounded ? 0f : m_FallSpeed + Physics.gravity.y * Time.deltaTime;
+            Move(new Vector3(speed.x, m_FallSpeed, speed.z) * Time.deltaTime);
+            return isGrounded;
+        }
+
+        bool IsOwn(Collider c) { return c == this || c.transform.IsChildOf(transform); }
+    }
+}

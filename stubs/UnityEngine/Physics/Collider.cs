@@ -1,0 +1,91 @@
+// Stand-in for Unity's 3D colliders (Unity is not on this machine): boxes, spheres and capsules in
+// world space (scaled and rotated by their transform) that rays, overlap queries and the contact step
+// of PhysicsWorld test against; a MeshCollider is the unit box (no mesh data exists).
+using System;
+
+namespace UnityEngine
+{
+    public abstract class Collider : Component
+    {
+        static Collider() { PhysicsWorld.Register(); }
+
+        public bool enabled { get; set; } = true;
+        public bool isTrigger { get; set; }
+        public Rigidbody attachedRigidbody { get { return gameObject != null ? gameObject.GetComponentInParent<Rigidbody>() : null; } }
+        /// <summary>Enabled, not destroyed and on an active scene object: what physics sees.</summary>
+        internal bool Live { get { return enabled && !m_Destroyed && gameObject != null && gameObject.IsLive; } }
+        internal abstract Shape WorldShape();
+
+        public Bounds bounds { get { return enabled && gameObject != null && gameObject.activeInHierarchy ? WorldShape().Bounds : new Bounds(); } }
+        public Vector3 ClosestPoint(Vector3 position) { return WorldShape().ClosestPoint(position); }
+        public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
+        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            if (!Live || !WorldShape().Raycast(ray.origin, ray.direction, out float d, out Vector3 n) || d > maxDistance) return false;
+            hitInfo = new RaycastHit(this, ray.GetPoint(d), n, d);
+            return true;
+        }
+
+        internal static float MaxAbs(float a, float b) { return Math.Max(Math.Abs(a), Math.Abs(b)); }
+        internal Shape CapsuleShape(Vector3 center, float radius, float height, int direction)
+        {
+            Transform t = transform;
+            Vector3 s = t.lossyScale;
+            int dir = direction < 0 || direction > 2 ? 1 : direction;
+            float along = Math.Abs(s[dir]);
+            float r = radius * MaxAbs(s[(dir + 1) % 3], s[(dir + 2) % 3]);
+            float half = Math.Max(0f, height * along * 0.5f - r);
+            Vector3 axis = Vector3.zero;
+            axis[dir] = 1f;
+            Vector3 c = t.TransformPoint(center), u = t.rotation * axis * half;
+            return Shape.Capsule(c - u, c + u, r);
+        }
+    }
+
+    public class BoxCollider : Collider
+    {
+        public Vector3 center { get; set; } = Vector3.zero;
+        public Vector3 size { get; set; } = Vector3.one;
+        internal override Shape WorldShape()
+        {
+            Transform t = transform;
+            Vector3 h = Vector3.Scale(size, t.lossyScale) * 0.5f;
+            return Shape.Box(t.TransformPoint(center), t.rotation, new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z)));
+        }
+    }
+
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; } = Vector3.zero;
+        public float radius { get; set; } = 0.5f;
+        internal override Shape WorldShape()
+        {
+            Transform t = transform;
+            Vector3 s = t.lossyScale, c = t.TransformPoint(center);
+            return Shape.Capsule(c, c, radius * Math.Max(Math.Abs(s.x), MaxAbs(s.y, s.z)));
+        }
+    }
+
+    public class CapsuleCollider : Collider
+    {
+        public Vector3 center { get; set; } = Vector3.zero;
+        public float radius { get; set; } = 0.5f;
+        public float height { get; set; } = 2f;
+        /// <summary>The axis of the capsule: 0 x, 1 y, 2 z.</summary>
+        public int direction { get; set; } = 1;
+        internal override Shape WorldShape() { return CapsuleShape(center, radius, height, direction); }
+    }
+
+    public class MeshCollider : Collider
+    {
+        public Mesh sharedMesh { get; set; }
+        public bool convex { get; set; }
+        internal override Shape WorldShape()
+        {
+            Transform t = transform;
+            Vector3 h = t.lossyScale * 0.5f;
+            return Shape.Box(t.position, t.rotation, new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z)));
+        }
+    }
+}

@@ -1,0 +1,38 @@
+// Stand-in for UnityEngine.Collision and ContactPoint (Unity is not on this machine): what
+// OnCollisionEnter / Stay / Exit receive from PhysicsWorld, seen from the receiving side.
+namespace UnityEngine
+{
+    public struct ContactPoint
+    {
+        internal ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider, float separation)
+        {
+            this.point = point; this.normal = normal; this.thisCollider = thisCollider; this.otherCollider = otherCollider; this.separation = separation;
+        }
+        public Vector3 point { get; }
+        /// <summary>Points from the other collider toward this one.</summary>
+        public Vector3 normal { get; }
+        public Collider thisCollider { get; }
+        public Collider otherCollider { get; }
+        public float separation { get; }
+    }
+
+    public class Collision
+    {
+        readonly Collider m_Collider;
+        readonly ContactPoint[] m_Contacts;
+        internal Collision(Collider other, Vector3 relativeVelocity, ContactPoint[] contacts)
+        {
+            m_Collider = other; this.relativeVelocity = relativeVelocity; m_Contacts = contacts;
+        }
+        /// <summary>The other collider.</summary>
+        public Collider collider { get { return m_Collider; } }
+        public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
+        /// <summary>The other object: its rigidbody's when it has one, as in Unity.</summary>
+        public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : ReferenceEquals(m_Collider, null) ? null : m_Collider.gameObject; } }
+        public Transform transform { get { return gameObject?.transform; } }
+        public Vector3 relativeVelocity { get; }
+        public ContactPoint[] contacts { get { return (ContactPoint[])m_Contacts.Clone(); } }
+        public int contactCount { get { return m_Contacts.Length; } }
+        public ContactPoint GetContact(int index) { return m_Contacts[index]; }
+    }
+}

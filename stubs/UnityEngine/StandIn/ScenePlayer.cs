@@ -1,0 +1,217 @@
+// The stand-in's player (Unity is not on this machine): it starts a scene, runs the player loop one
+// fixed frame at a time, acts the typed commands as the user would (keys, taps, drags, clicks on UI
+// objects) and prints the screen: the active objects with their positions, texts and sprites.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine.StandIn
+{
+    public static class ScenePlayer
+    {
+        static bool s_Initialised;
+        public const string Help =
+            "wait S | frames N | key K | hold K S | down K | up K | click PATH | press PATH | release PATH | " +
+            "tap X Y | drag X1 Y1 X2 Y2 [S] | screen [PATH] | log | quit";
+
+        /// <summary>Exceptions the game's code threw inside the loop since the start.</summary>
+        public static IReadOnlyList<Exception> Errors { get { return PlayerLoop.Errors; } }
+
+        /// <summary>Starts the named scene afresh: the game's start code builds its roots.</summary>
+        public static void Start(string scene)
+        {
+            PlayerLoop.Reset();
+            SceneManager.Reset();
+            Input.Reset();
+            PlayerPrefs.Reload();
+            if (!s_Initialised)
+            {
+                s_Initialised = true;
+                RunInitMethods(RuntimeInitializeLoadType.BeforeSceneLoad);
+                SceneManager.LoadNow(scene);
+                RunInitMethods(RuntimeInitializeLoadType.AfterSceneLoad);
+            }
+            else SceneManager.LoadNow(scene);
+        }
+
+        static IEnumerable<Assembly> GameAssemblies()
+        {
+            var seen = new Dictionary<string, Assembly>();
+            foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) seen[a.GetName().Name] = a;
+            foreach (Assembly a in seen.Values.ToList())
+                foreach (AssemblyName r in a.GetReferencedAssemblies())
+                    if (!seen.ContainsKey(r.Name) && !r.Name.StartsWith("System") && !r.Name.StartsWith("Microsoft"))
+                        try { seen[r.Name] = Assembly.Load(r); } catch (Exception) { }
+            return seen.Values;
+        }
+        static void RunInitMethods(RuntimeInitializeLoadType when)
+        {
+            foreach (Assembly a in GameAssemblies())
+            {
+                if (a.IsDynamic || a.GetName().Name.StartsWith("System") || a.GetName().Name.StartsWith("Microsoft")) continue;
+                Type[] types;
+                try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types.Where(t => t != null).ToArray(); }
+                foreach (Type t in types)
+                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        var attr = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
+                        if (attr != null && attr.loadType == when && m.GetParameters().Length == 0) m.Invoke(null, null);
+                    }
+            }
+        }
+
+        /// <summary>Runs whole frames; a scene load asked for during a frame takes effect at its end.</summary>
+        public static void Frames(int count)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                PlayerLoop.Frame();
+                SceneManager.ApplyPending();
+            }
+        }
+        public static void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Ceiling(seconds / PlayerLoop.FrameStep - 1e-4))); }
+
+        /// <summary>Starts the scene and acts each line of the input; what the commands print goes to output.</summary>
+        public static void Run(string scene, TextReader input, TextWriter output)
+        {
+            Start(scene);
+            Frames(1);
+            output.WriteLine("scene " + scene + " started; commands: " + Help);
+            string line;
+            while (!Application.Quitting && (line = input.ReadLine()) != null)
+            {
+                line = line.Trim();
+                if (line == "quit" || line == "exit") break;
+                string result = Execute(line);
+                if (result.Length > 0) output.Write(result);
+                output.Flush();
+            }
+        }
+
+        /// <summary>Acts one typed command and gives back what it prints.</summary>
+        public static string Execute(string line)
+        {
+            var sb = new StringBuilder();
+            string[] a = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+            if (a.Length == 0 || a[0].StartsWith("#")) return "";
+            string rest = line.Substring(line.IndexOf(a[0], StringComparison.Ordinal) + a[0].Length).Trim();
+            try
+            {
+                switch (a[0].ToLowerInvariant())
+                {
+                    case "wait": Wait(F(a[1])); break;
+                    case "frames": Frames(int.Parse(a[1])); break;
+                    case "key": Input.QueueKey(Input.ParseKey(a[1]), true); Frames(1); Input.QueueKey(Input.ParseKey(a[1]), false); Frames(1); break;
+                    case "down": Input.QueueKey(Input.ParseKey(a[1]), true); Frames(1); break;
+                    case "up": Input.QueueKey(Input.ParseKey(a[1]), false); Frames(1); break;
+                    case "hold":
+                        Input.QueueKey(Input.ParseKey(a[1]), true);
+                        Wait(a.Length > 2 ? F(a[2]) : 1f);
+                        Input.QueueKey(Input.ParseKey(a[1]), false); Frames(1);
+                        break;
+                    case "tap":
+                        Input.QueueTouch(0, new Vector2(F(a[1]), F(a[2])), true); Frames(1);
+                        Input.QueueTouch(0, new Vector2(F(a[1]), F(a[2])), false); Frames(1);
+                        break;
+                    case "drag":
+                    {
+                        Vector2 from = new Vector2(F(a[1]), F(a[2])), to = new Vector2(F(a[3]), F(a[4]));
+                        int steps = Math.Max(2, (int)Math.Round((a.Length > 5 ? F(a[5]) : 0.3f) / PlayerLoop.FrameStep));
+                        Input.QueueTouch(0, from, true); Frames(1);
+                        for (int i = 1; i <= steps; i++) { Input.QueueTouch(0, Vector2.Lerp(from, to, i / (float)steps), null); Frames(1); }
+                        Input.QueueTouch(0, to, false); Frames(1);
+                        break;
+                    }
+                    case "click": Pointer(rest, sb, true, true); break;
+                    case "press": Pointer(rest, sb, true, false); break;
+                    case "release": Pointer(rest, sb, false, true); break;
+                    case "screen": sb.Append(Screenshot(rest.Length > 0 ? rest : null)); break;
+                    case "log":
+                        lock (Debug.Messages) { foreach (string m in Debug.Messages) sb.AppendLine(m); Debug.Messages.Clear(); }
+                        break;
+                    case "help": sb.AppendLine(Help); break;
+                    default: sb.AppendLine("unknown command: " + a[0] + " (" + Help + ")"); break;
+                }
+            }
+            catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException)
+            {
+                sb.AppendLine("bad command: " + line + " (" + e.Message + ")");
+            }
+            return sb.ToString();
+        }
+        static float F(string s) { return float.Parse(s, CultureInfo.InvariantCulture); }
+
+        /// <summary>An active object by path (from a root, or the end of its path) or by name.</summary>
+        public static GameObject FindActive(string path)
+        {
+            GameObject go = GameObject.Find(path);
+            if (go != null) return go;
+            string tail = "/" + path.Trim('/');
+            foreach (GameObject g in PlayerLoop.AllSceneObjects())
+                if (g.activeInHierarchy && ("/" + PathOf(g.transform)).EndsWith(tail, StringComparison.Ordinal)) return g;
+            return null;
+        }
+        public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+        static void Pointer(string path, StringBuilder sb, bool down, bool up)
+        {
+            GameObject go = FindActive(path);
+            if (go == null) { sb.AppendLine("no active object " + path); return; }
+            var data = new PointerEventData(EventSystem.current) { position = Vector2.zero, button = PointerEventData.InputButton.Left };
+            data.pointerEnter = go;
+            if (down)
+            {
+                data.pointerPressRaycast = new RaycastResult { gameObject = go };
+                data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? go;
+                s_Pressed[path] = data.pointerPress;
+                Frames(1);
+            }
+            if (up)
+            {
+                GameObject pressed = s_Pressed.TryGetValue(path, out GameObject p) ? p : go;
+                s_Pressed.Remove(path);
+                ExecuteEvents.ExecuteHierarchy(pressed, data, ExecuteEvents.pointerUpHandler);
+                if (down) ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerClickHandler);
+                Frames(1);
+            }
+        }
+        static readonly Dictionary<string, GameObject> s_Pressed = new Dictionary<string, GameObject>();
+
+        /// <summary>The active objects, indented by depth, with positions, texts and sprites.</summary>
+        public static string Screenshot(string under)
+        {
+            var sb = new StringBuilder();
+            sb.AppendLine(string.Format(CultureInfo.InvariantCulture, "== screen: scene {0}, frame {1}, time {2:0.00} s", SceneManager.GetActiveScene().name, Time.frameCount, Time.time));
+            IEnumerable<GameObject> roots;
+            if (under != null)
+            {
+                GameObject go = FindActive(under);
+                if (go == null) { sb.AppendLine("no active object " + under); return sb.ToString(); }
+                roots = new[] { go };
+            }
+            else roots = PlayerLoop.AllSceneObjects().Where(g => g.transform.parent == null && g.activeSelf);
+            foreach (GameObject root in roots) Print(root.transform, 0, sb);
+            return sb.ToString();
+        }
+        static void Print(Transform t, int depth, StringBuilder sb)
+        {
+            if (!t.gameObject.activeSelf) return;
+            sb.Append(' ', depth * 2).Append(t.name);
+            if (t is RectTransform r) sb.Append(" ").Append(r.anchoredPosition.ToString());
+            else sb.Append(" ").Append(t.position.ToString());
+            foreach (Component c in t.gameObject.m_Components)
+            {
+                string d = c.m_Destroyed ? null : c.Describe();
+                if (d != null) sb.Append(" ").Append(d);
+            }
+            sb.AppendLine();
+            foreach (Transform c in t.m_Children.ToArray()) Print(c, depth + 1, sb);
+        }
+    }
+}

@@ -1,0 +1,175 @@
+// Stand-in for UnityEngine.UI's graphics (Unity is not on this machine): Graphic, Text, Image, RawImage,
+// Mask, Shadow keep what the code sets (text, sprite, texture, fill, colour) and the printed screen
+// shows it; Text measures itself with a plain per-character font metric.
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine
+{
+    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
+    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+
+    public sealed class Font : Object
+    {
+        public Font() { }
+        public Font(string name) { this.name = name; }
+    }
+}
+
+namespace UnityEngine.UI
+{
+    public abstract class Graphic : UIBehaviour
+    {
+        static Material s_DefaultUI;
+        public static Material defaultGraphicMaterial
+        {
+            get { if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }; return s_DefaultUI; }
+        }
+
+        protected Material m_Material;
+        Color m_Color = Color.white;
+        bool m_RaycastTarget = true;
+        public virtual Color color { get { return m_Color; } set { m_Color = value; } }
+        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
+        public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
+        public virtual Material materialForRendering { get { return material; } }
+        public virtual Texture mainTexture { get { return null; } }
+        /// <summary>The object's transform, made a RectTransform (as Unity's UI components require).</summary>
+        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
+        public Canvas canvas { get { return Canvas.Of(transform); } }
+
+        protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
+        protected override void OnEnable() { base.OnEnable(); UIScreen.Rect(this); }
+        public virtual void SetNativeSize() { }
+        /// <summary>Canvas pixels per sprite pixel, as Unity's Image.pixelsPerUnit.</summary>
+        internal float ReferencePixelsPerUnit { get { Canvas c = canvas; return c != null ? c.referencePixelsPerUnit : 100f; } }
+    }
+
+    public abstract class MaskableGraphic : Graphic
+    {
+        public bool maskable { get; set; } = true;
+    }
+
+    public class Text : MaskableGraphic
+    {
+        string m_Text = "";
+        public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
+        public Font font { get; set; }
+        public int fontSize { get; set; } = 14;
+        public FontStyle fontStyle { get; set; }
+        public float lineSpacing { get; set; } = 1f;
+        public bool supportRichText { get; set; } = true;
+        public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
+
+        string[] Lines() { return (supportRichText ? Regex.Replace(m_Text, "<[^<>]+>", "") : m_Text).Split('\n'); }
+        /// <summary>The width the text needs on one line each: a full-width (CJK) character is fontSize wide, others half.</summary>
+        public virtual float preferredWidth
+        {
+            get { return Lines().Select(l => l.Sum(c => c >= 0x2E80 ? 1f : 0.5f) * fontSize).DefaultIfEmpty(0f).Max(); }
+        }
+        public virtual float preferredHeight { get { return m_Text.Length == 0 ? 0f : Lines().Length * fontSize * lineSpacing; } }
+
+        internal override string Describe()
+        {
+            return enabled ? "\"" + m_Text.Replace("\r", "").Replace("\n", "\\n") + "\"" : null;
+        }
+    }
+
+    public class Image : MaskableGraphic
+    {
+        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
+        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
+
+        Sprite m_Sprite, m_OverrideSprite;
+        float m_FillAmount = 1f;
+        public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        /// <summary>Shown instead of sprite while set; reading it gives the sprite shown.</summary>
+        public Sprite overrideSprite { get { return activeSprite; } set { m_OverrideSprite = value; } }
+        Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
+        public Type type { get; set; } = Type.Simple;
+        public bool preserveAspect { get; set; }
+        public bool fillCenter { get; set; } = true;
+        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
+        public bool fillClockwise { get; set; } = true;
+        public int fillOrigin { get; set; }
+        public float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
+
+        /// <summary>Sizes the rect to the sprite's pixels.</summary>
+        public override void SetNativeSize()
+        {
+            Sprite s = activeSprite;
+            if (s == null) return;
+            RectTransform rt = rectTransform;
+            rt.anchorMax = rt.anchorMin;
+            rt.sizeDelta = new Vector2(s.rect.width / pixelsPerUnit, s.rect.height / pixelsPerUnit);
+        }
+
+        internal override string Describe()
+        {
+            if (!enabled) return null;
+            Sprite s = activeSprite;
+            string d = "sprite=" + (s == null ? "none" : s.name.Length > 0 ? s.name : s.texture != null && s.texture.name.Length > 0 ? s.texture.name : "unnamed");
+            if (m_FillAmount < 1f) d += " fill=" + m_FillAmount.ToString("0.00", System.Globalization.CultureInfo.InvariantCulture);
+            return d;
+        }
+    }
+
+    public class RawImage : MaskableGraphic
+    {
+        Texture m_Texture;
+        public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
+        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        public override Texture mainTexture { get { return m_Texture; } }
+
+        /// <summary>Sizes the rect to the texture's pixels in uvRect.</summary>
+        public override void SetNativeSize()
+        {
+            Texture tex = mainTexture;
+            if (tex == null) return;
+            RectTransform rt = rectTransform;
+            rt.anchorMax = rt.anchorMin;
+            rt.sizeDelta = new Vector2(Mathf.RoundToInt(tex.width * uvRect.width), Mathf.RoundToInt(tex.height * uvRect.height));
+        }
+
+        internal override string Describe()
+        {
+            if (!enabled) return null;
+            if (m_Texture == null) return "texture=none";
+            return "texture=" + (m_Texture.name.Length > 0 ? m_Texture.name : m_Texture.width + "x" + m_Texture.height);
+        }
+    }
+
+    /// <summary>Clips its children (and their raycasts) to its rect while it has a graphic.</summary>
+    public class Mask : UIBehaviour
+    {
+        public bool showMaskGraphic { get; set; } = true;
+        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
+        public Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
+        protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
+        public virtual bool MaskEnabled() { return IsActive() && graphic != null; }
+    }
+
+    /// <summary>Clips its children (and their raycasts) to its rect.</summary>
+    public class RectMask2D : UIBehaviour
+    {
+        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
+        protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
+    }
+
+    public abstract class BaseMeshEffect : UIBehaviour
+    {
+        protected Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
+    }
+
+    public class Shadow : BaseMeshEffect
+    {
+        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
+        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
+        public bool useGraphicAlpha { get; set; } = true;
+    }
+
+    public class Outline : Shadow { }
+}

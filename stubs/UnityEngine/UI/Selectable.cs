@@ -1,0 +1,262 @@
+// Stand-in for UnityEngine.UI's Selectable, Button, Toggle, ToggleGroup and InputField (Unity is not on
+// this machine): pointer events select them, a click presses a Button (onClick) or flips a Toggle
+// (onValueChanged), when interactable and active; InputField keeps its text under its content type.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
+    {
+        public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
+
+        bool m_Interactable = true;
+        Graphic m_TargetGraphic;
+        protected bool isPointerInside { get; set; }
+        protected bool isPointerDown { get; set; }
+        protected bool hasSelection { get; set; }
+
+        public Transition transition { get; set; } = Transition.ColorTint;
+        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
+        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
+        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
+        public bool interactable
+        {
+            get { return m_Interactable; }
+            set
+            {
+                m_Interactable = value;
+                EventSystem es = EventSystem.current;
+                if (!value && es.currentSelectedGameObject == gameObject) es.SetSelectedGameObject(null);
+            }
+        }
+        /// <summary>Interactable, and every CanvasGroup above it lets it be.</summary>
+        public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
+
+        /// <summary>Like the editor does for a scene object, the target graphic is the object's own graphic.</summary>
+        protected override void Awake()
+        {
+            base.Awake();
+            UIScreen.Rect(this);
+            if (m_TargetGraphic == null) m_TargetGraphic = gameObject.GetComponents<Graphic>().FirstOrDefault();
+        }
+        protected override void OnDisable() { isPointerInside = isPointerDown = hasSelection = false; base.OnDisable(); }
+
+        public virtual void Select()
+        {
+            EventSystem es = EventSystem.current;
+            if (es.alreadySelecting) return;
+            es.SetSelectedGameObject(gameObject);
+        }
+        public virtual void OnPointerDown(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            if (IsInteractable()) EventSystem.current.SetSelectedGameObject(gameObject, eventData);
+            isPointerDown = true;
+        }
+        public virtual void OnPointerUp(PointerEventData eventData)
+        {
+            if (eventData.button == PointerEventData.InputButton.Left) isPointerDown = false;
+        }
+        public virtual void OnPointerEnter(PointerEventData eventData) { isPointerInside = true; }
+        public virtual void OnPointerExit(PointerEventData eventData) { isPointerInside = false; }
+        public virtual void OnSelect(BaseEventData eventData) { hasSelection = true; }
+        public virtual void OnDeselect(BaseEventData eventData) { hasSelection = false; }
+    }
+
+    public class Button : Selectable, IPointerClickHandler
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+
+        ButtonClickedEvent m_OnClick = new ButtonClickedEvent();
+        public ButtonClickedEvent onClick { get { return m_OnClick; } set { m_OnClick = value; } }
+
+        void Press()
+        {
+            if (!IsActive() || !IsInteractable()) return;
+            m_OnClick.Invoke();
+        }
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            Press();
+        }
+        internal override string Describe() { return enabled && IsInteractable() ? "[button]" : "[button] (disabled)"; }
+    }
+
+    public class Toggle : Selectable, IPointerClickHandler
+    {
+        public enum ToggleTransition { None = 0, Fade = 1 }
+        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+
+        public ToggleTransition toggleTransition = ToggleTransition.Fade;
+        public Graphic graphic;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+        ToggleGroup m_Group;
+        bool m_IsOn;
+
+        public ToggleGroup group { get { return m_Group; } set { SetToggleGroup(value, true); } }
+        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
+        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+
+        protected override void OnEnable() { base.OnEnable(); SetToggleGroup(m_Group, false); }
+        protected override void OnDisable() { SetToggleGroup(null, false); base.OnDisable(); }
+
+        void SetToggleGroup(ToggleGroup newGroup, bool setMemberValue)
+        {
+            if (m_Group != null) m_Group.UnregisterToggle(this);
+            if (setMemberValue) m_Group = newGroup;
+            if (newGroup != null && IsActive()) newGroup.RegisterToggle(this);
+            if (newGroup != null && m_IsOn && IsActive()) newGroup.NotifyToggleOn(this);
+        }
+
+        /// <summary>In an active group that does not allow all off, the last toggle on stays on.</summary>
+        void Set(bool value, bool sendCallback)
+        {
+            if (m_IsOn == value) return;
+            m_IsOn = value;
+            if (m_Group != null && IsActive() && (m_IsOn || !m_Group.AnyTogglesOn() && !m_Group.allowSwitchOff))
+            {
+                m_IsOn = true;
+                m_Group.NotifyToggleOn(this, sendCallback);
+            }
+            if (sendCallback) onValueChanged.Invoke(m_IsOn);
+        }
+
+        public virtual void OnPointerClick(PointerEventData eventData)
+        {
+            if (eventData.button != PointerEventData.InputButton.Left) return;
+            if (!IsActive() || !IsInteractable()) return;
+            isOn = !isOn;
+        }
+        internal override string Describe() { return m_IsOn ? "on" : "off"; }
+    }
+
+    public class ToggleGroup : UIBehaviour
+    {
+        readonly List<Toggle> m_Toggles = new List<Toggle>();
+        public bool allowSwitchOff { get; set; }
+
+        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
+        public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
+        /// <summary>Turns the group's other toggles off.</summary>
+        public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
+        {
+            if (toggle == null || !m_Toggles.Contains(toggle)) throw new ArgumentException("Toggle " + toggle + " is not part of ToggleGroup " + this);
+            foreach (Toggle t in m_Toggles.ToArray())
+            {
+                if (t == toggle) continue;
+                if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
+            }
+        }
+        public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
+        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
+        public void SetAllTogglesOff(bool sendCallback = true)
+        {
+            bool old = allowSwitchOff;
+            allowSwitchOff = true;
+            foreach (Toggle t in m_Toggles.ToArray()) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
+            allowSwitchOff = old;
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
+        public enum LineType { SingleLine = 0, MultiLineSubmit = 1, MultiLineNewline = 2 }
+        public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2, Alphanumeric = 3, Name = 4, EmailAddress = 5 }
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+
+        string m_Text = "";
+        ContentType m_ContentType;
+        Graphic m_Placeholder;
+        Text m_TextComponent;
+        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        public int characterLimit { get; set; }
+        public LineType lineType { get; set; }
+        public CharacterValidation characterValidation { get; set; }
+        public bool readOnly { get; set; }
+        public bool isFocused { get; private set; }
+        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
+        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
+
+        /// <summary>Setting it validates the characters for the content type and limit, updates the label and sends onValueChanged.</summary>
+        public string text { get { return m_Text; } set { SetText(value, true); } }
+        public void SetTextWithoutNotify(string value) { SetText(value, false); }
+
+        public ContentType contentType
+        {
+            get { return m_ContentType; }
+            set
+            {
+                m_ContentType = value;
+                switch (value)
+                {
+                    case ContentType.Standard: case ContentType.Autocorrected: case ContentType.Password: characterValidation = CharacterValidation.None; break;
+                    case ContentType.IntegerNumber: case ContentType.Pin: characterValidation = CharacterValidation.Integer; break;
+                    case ContentType.DecimalNumber: characterValidation = CharacterValidation.Decimal; break;
+                    case ContentType.Alphanumeric: characterValidation = CharacterValidation.Alphanumeric; break;
+                    case ContentType.Name: characterValidation = CharacterValidation.Name; break;
+                    case ContentType.EmailAddress: characterValidation = CharacterValidation.EmailAddress; break;
+                }
+                if (value != ContentType.Standard && value != ContentType.Autocorrected && value != ContentType.Custom) lineType = LineType.SingleLine;
+            }
+        }
+
+        void SetText(string value, bool sendCallback)
+        {
+            value = (value ?? "").Replace("\0", "");
+            if (lineType == LineType.SingleLine) value = value.Replace("\n", "").Replace("\t", "");
+            var sb = new StringBuilder();
+            foreach (char c in value)
+            {
+                if (characterLimit > 0 && sb.Length >= characterLimit) break;
+                if (Valid(sb.ToString(), c)) sb.Append(c);
+            }
+            string t = sb.ToString();
+            if (t == m_Text) return;
+            m_Text = t;
+            UpdateLabel();
+            if (sendCallback) onValueChanged.Invoke(m_Text);
+        }
+
+        bool Valid(string before, char c)
+        {
+            switch (characterValidation)
+            {
+                case CharacterValidation.Integer: return char.IsDigit(c) || c == '-' && before.Length == 0;
+                case CharacterValidation.Decimal: return char.IsDigit(c) || c == '-' && before.Length == 0 || c == '.' && !before.Contains('.');
+                case CharacterValidation.Alphanumeric: return c >= 'A' && c <= 'Z' || c >= 'a' && c <= 'z' || c >= '0' && c <= '9';
+                case CharacterValidation.Name: return char.IsLetter(c) || c == '\'' || c == ' ' && before.Length > 0 && before[before.Length - 1] != ' ';
+                case CharacterValidation.EmailAddress: return char.IsLetterOrDigit(c) || "!#$%&'*+-/=?^_`{|}~@.".IndexOf(c) >= 0;
+                default: return true;
+            }
+        }
+
+        void UpdateLabel()
+        {
+            if (m_Placeholder != null) m_Placeholder.enabled = m_Text.Length == 0;
+            if (m_TextComponent != null) m_TextComponent.text = m_ContentType == ContentType.Password ? new string('*', m_Text.Length) : m_Text;
+        }
+
+        public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
+        /// <summary>Ends editing: onEndEdit gets the text.</summary>
+        public void DeactivateInputField()
+        {
+            if (!isFocused) return;
+            isFocused = false;
+            onEndEdit.Invoke(m_Text);
+        }
+        public override void OnSelect(BaseEventData eventData) { base.OnSelect(eventData); ActivateInputField(); }
+        public override void OnDeselect(BaseEventData eventData) { DeactivateInputField(); base.OnDeselect(eventData); }
+        protected override void OnDisable() { DeactivateInputField(); base.OnDisable(); }
+
+        internal override string Describe() { return enabled ? "input=\"" + m_Text.Replace("\n", "\\n") + "\"" : null; }
+    }
+}
