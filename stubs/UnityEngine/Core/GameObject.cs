@@ -140,7 +140,10 @@ namespace UnityEngine
             {
                 if (type == typeof(RectTransform)) { UpgradeToRect(); return m_Transform; }
                 Type concrete = PlayerLoop.ConcreteTypeFor(type);
-                if (concrete != null) return AddComponent(concrete);
+                Component made = concrete != null ? AddComponent(concrete) : null;
+                // A made-up body does not fall on its own: nobody set up the placeholder's physics.
+                if (made is Rigidbody body) body.useGravity = false;
+                return made;
             }
             return null;
         }
