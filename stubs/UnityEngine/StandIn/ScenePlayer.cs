@@ -44,10 +44,20 @@ namespace UnityEngine.StandIn
         {
             var seen = new Dictionary<string, Assembly>();
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) seen[a.GetName().Name] = a;
-            foreach (Assembly a in seen.Values.ToList())
-                foreach (AssemblyName r in a.GetReferencedAssemblies())
-                    if (!seen.ContainsKey(r.Name) && !r.Name.StartsWith("System") && !r.Name.StartsWith("Microsoft"))
-                        try { seen[r.Name] = Assembly.Load(r); } catch (Exception) { }
+            // The game's assembly lies beside the program, which need not name any of its types.
+            string engine = typeof(ScenePlayer).Assembly.GetName().Name;
+            foreach (string file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+            {
+                string name = Path.GetFileNameWithoutExtension(file);
+                if (seen.ContainsKey(name) || name.StartsWith("System") || name.StartsWith("Microsoft")) continue;
+                try
+                {
+                    AssemblyName an = AssemblyName.GetAssemblyName(file);
+                    Assembly a = Assembly.Load(an);
+                    if (a.GetReferencedAssemblies().Any(r => r.Name == engine)) seen[name] = a;
+                }
+                catch (Exception) { }
+            }
             return seen.Values;
         }
         static void RunInitMethods(RuntimeInitializeLoadType when)
