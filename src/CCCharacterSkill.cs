@@ -336,7 +336,7 @@ public class CCCharacterSkill {
         // The sound name is "skill" plus the model id, such as skill3.
         if (m_player.pIsAudio)
         {
-            PELLEVIKAudioManager.Instance.PlayAudio("skill" + m_iModelID, false, true, AudioType.Sound);
+            SEHAudioManager.Instance.PlayAudio("skill" + m_iModelID, false, true, AudioType.Sound);
         }
         m_player.pCharacterAnim.PlayerAnim(CharacterAnim.Skill);
         // The clock and state are set after the switch, so Logic starts timing from this frame.

@@ -8,6 +8,7 @@ using UnityEngine.SceneManagement;
 public static class GameScenes
 {
     public const string Local = "Local";
+    public const string Main = "Main";
 
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
     private static void Register()
@@ -23,6 +24,14 @@ public static class GameScenes
                 // A fresh start: the systems of an earlier run are torn down and start anew.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
+                break;
+            case Main:
+                // The racing game: the saved player is loaded before anything reads it, then the
+                // root starts the systems and its game states enter the main menu.
+                SingletonNoMono<SystemManager>.Instance.RemoveSystem();
+                RCPlayerData.Instance.Load();
+                new GameObject("GameInterface").AddComponent<GameInterface>();
+                GameStateManager.Instance.ChangeGS<GSMain>();
                 break;
         }
     }

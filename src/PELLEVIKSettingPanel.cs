@@ -108,14 +108,14 @@ public class PELLEVIKSettingPanel : YZDDUIBase
                             break;
                         }
                 }
-                PELLEVIKAudioManager.Instance.PlayAudio(strMusicName, true, true, AudioType.BgMusic);
+                SEHAudioManager.Instance.PlayAudio(strMusicName, true, true, AudioType.BgMusic);
             }
             else
             {
                 m_musicK.SetActive(false);
                 m_musicG.SetActive(true);
                 // Turning music off stops the background track at once, besides saving the flag.
-                PELLEVIKAudioManager.Instance.StopBackground();
+                SEHAudioManager.Instance.StopBackground();
                 PELLEVIKPlayerData.Instance.pMusic = 0;
             }
             PELLEVIKPlayerData.Instance.Save();

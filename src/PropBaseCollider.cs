@@ -109,7 +109,7 @@ public class PropBaseCollider : BaseCollider {
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().PickCoinNum(MonoSingleton<ActivityOnlineCtl>.Instance.pTempDoubleCoin ? 2 : 1);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().PlusDayInfo(EGlobalResetDayInfo.DayCollectCoin, 1);
                     ZALTARIOCharacterManager.Instance.pPlayer.pCharacterEffect.CreateCoinEff();
-                    ZALTARIOAudioManager.Instance.PlayCoinAudio("Game_Coin");
+                    SEHAudioManager.Instance.PlayCoinAudio("Game_Coin");
                     break;
                 case PropType.MagentInvisible:
                     ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenMagnetPropSkill();
@@ -122,7 +122,7 @@ public class PropBaseCollider : BaseCollider {
                     break;
                 case PropType.Coin_X2:
                     ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenDoubleCoinSkill();
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
                     break;
                 case PropType.TaskPoint:
                     // BaseData must parse as an int here, as it must for SetSky and EnergyTip.
@@ -134,11 +134,11 @@ public class PropBaseCollider : BaseCollider {
                 case PropType.FinishLevel:
                     ZALTARIOCharacterManager.Instance.pPlayer.PassGame();
                     SingletonNoMono<RCUILogic>.Instance.DisplayVictoryPanel();
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_Finish", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_Finish", false, true, AudioType.Sound);
                     break;
                 case PropType.ShieldProp:
                     ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenShieldPropSkill();
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
                     break;
                 case PropType.SetSky:
                     SkyBoxLogic.Instance.SetSkyMap_Begin(int.Parse(BaseData));
@@ -148,12 +148,12 @@ public class PropBaseCollider : BaseCollider {
                     break;
                 case PropType.EnergyProp:
                     SingletonNoMono<RCUILogic>.Instance.EndlessPlusTime(true);
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
                     break;
                 case PropType.EnergyStation:
                     SingletonNoMono<RCUILogic>.Instance.EndlessPlusTime(false);
                     SingletonNoMono<RCUILogic>.Instance.DisplayEnergyTip(false, 0);
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_MoreTime", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_MoreTime", false, true, AudioType.Sound);
                     break;
                 case PropType.CameraDirt:
                     break;
@@ -163,18 +163,18 @@ public class PropBaseCollider : BaseCollider {
                     break;
                 case PropType.FlightVehicle:
                     ZALTARIOCharacterManager.Instance.pPlayer.ActivePlane(true);
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_Transform", false, true, AudioType.Sound);
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_Fly", true, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_Transform", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_Fly", true, true, AudioType.Sound);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().BehaviourSymbolTip(SymbolType.FlyUp);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().PlusDayInfo(EGlobalResetDayInfo.DayCollectFlyUp, 1);
                     break;
                 case PropType.RestoreVehicle:
                     ZALTARIOCharacterManager.Instance.pPlayer.ActivePlane(false);
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_Transform", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_Transform", false, true, AudioType.Sound);
                     // The looping fly sound started by FlightVehicle is stopped before the landing
                     // sound.
-                    ZALTARIOAudioManager.Instance.StopAudio("Game_Fly"); 
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_Land", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.StopAudio("Game_Fly"); 
+                    SEHAudioManager.Instance.PlayAudio("Game_Land", false, true, AudioType.Sound);
                     break;
                 case PropType.EnergyTip:
                     SingletonNoMono<RCUILogic>.Instance.DisplayEnergyTip(true, int.Parse(BaseData));
@@ -197,18 +197,18 @@ public class PropBaseCollider : BaseCollider {
                 case PropType.LightningProp:
                     ZALTARIOCharacterManager.Instance.pPlayer.EatEnergy();
                     SingletonNoMono<RCUILogic>.Instance.PickLighting(1);
-                    ZALTARIOAudioManager.Instance.PlayCoinAudio("Game_Coin");
+                    SEHAudioManager.Instance.PlayCoinAudio("Game_Coin");
                     break;
                 case PropType.AddTimeProp:
                     SingletonNoMono<RCUILogic>.Instance.EndlessPlusTime(true);
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
                     break;
                 case PropType.MixPowerBelt:
                     goTf_PParent.GetComponent<Ani2PoleTransfor>().SetUseChange(false);
                     break;
                 case PropType.RoleSurprised:
                     ZALTARIOCharacterManager.Instance.pPlayer.OpenBlast();
-                    ZALTARIOAudioManager.Instance.PlayAudio("Game_Crash", false, true, AudioType.Sound);
+                    SEHAudioManager.Instance.PlayAudio("Game_Crash", false, true, AudioType.Sound);
                     break;
                 case PropType.CameraSandstorm:
                     // Weather starts only when the roll is below 30. An empty BaseData selects

@@ -1,0 +1,124 @@
+using System.Collections.Generic;
+
+/// <summary>
+/// Runs the game states: one state entered by a change (ChangeGS / JmpToGS), and states switched over
+/// it for a while (SwitchGS, PopSwitchGS). The top one is the current state; it gets the updates.
+/// </summary>
+public class GameStateManager : SystemBase
+{
+    private static GameStateManager mInstance = null;
+
+    public static GameStateManager Instance
+    {
+        get
+        {
+            if (mInstance == null)
+                mInstance = new GameStateManager();
+            return mInstance;
+        }
+    }
+
+    private GameState mMainGS = null;
+    private GameState mNextGS = null;
+    private List<GameState> mSwitchGS = new List<GameState>();
+
+    public GameState pCurrentGS
+    {
+        get { return mSwitchGS.Count > 0 ? mSwitchGS[mSwitchGS.Count - 1] : mMainGS; }
+    }
+
+    /// <summary>
+    /// Leaves the current state for a new T.
+    /// </summary>
+    public void ChangeGS<T>() where T : GameState, new()
+    {
+        mNextGS = new T();
+        JmpToGS();
+    }
+
+    /// <summary>
+    /// Goes to the state waiting to be entered: the switched states and the old state are left, the
+    /// new one starts; unless it asks for a scene, it loads at once.
+    /// </summary>
+    public void JmpToGS()
+    {
+        if (mNextGS == null)
+            return;
+        ClearSwitchGS();
+        if (mMainGS != null)
+            Leave(mMainGS);
+        mMainGS = mNextGS;
+        mNextGS = null;
+        mMainGS.Init();
+        int loadCount = GameSceneManager.Instance.pLoadCount;
+        mMainGS.JumpGS();
+        if (GameSceneManager.Instance.pLoadCount == loadCount)
+            GameInterface.Instance.StartCoroutine(mMainGS.LoadState(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex, false));
+    }
+
+    /// <summary>
+    /// Puts a state over the current one, which rests until the state is popped.
+    /// </summary>
+    public void SwitchGS(GameState gs)
+    {
+        pCurrentGS.Deactivity();
+        mSwitchGS.Add(gs);
+        gs.SwitchGS();
+    }
+
+    /// <summary>
+    /// Takes the top switched state away; the one under it goes on.
+    /// </summary>
+    public void PopSwitchGS()
+    {
+        if (mSwitchGS.Count == 0)
+            return;
+        GameState gs = mSwitchGS[mSwitchGS.Count - 1];
+        mSwitchGS.RemoveAt(mSwitchGS.Count - 1);
+        Leave(gs);
+        pCurrentGS.Activity();
+    }
+
+    /// <summary>
+    /// Drops every switched state.
+    /// </summary>
+    public void ClearSwitchGS()
+    {
+        for (int i = mSwitchGS.Count - 1; i >= 0; --i)
+        {
+            GameState gs = mSwitchGS[i];
+            mSwitchGS.RemoveAt(i);
+            Leave(gs);
+        }
+    }
+
+    private void Leave(GameState gs)
+    {
+        gs.Deactivity();
+        gs.GameStateGoingUnload();
+        gs.Destroy();
+    }
+
+    protected override void OnSystemUpdate(float deltaTime)
+    {
+        base.OnSystemUpdate(deltaTime);
+        if (pCurrentGS != null)
+            pCurrentGS.SystemUpdate(deltaTime);
+    }
+
+    public void LateUpdate(float deltaTime)
+    {
+        if (pInited && pCurrentGS != null)
+            pCurrentGS.SystemLateUpdate(deltaTime);
+    }
+
+    protected override void OnSystemDestroy()
+    {
+        base.OnSystemDestroy();
+        mSwitchGS.Clear();
+        if (mMainGS != null)
+            mMainGS.Destroy();
+        mMainGS = null;
+        mNextGS = null;
+    }
+}
