@@ -54,7 +54,7 @@ public class CMCarBase
     /// <returns></returns>
     public int GetMaxAcceLvl()
     {
-        return ConfigDataT<CMCarData>.dataMap[pId].pMinAcceLvl;
+        return ConfigDataT<CMCarData>.dataMap[pId].pMaxAcceLvl;
     }
 
     /// <summary>
@@ -118,12 +118,12 @@ public class CMCarBase
     }
 
     /// <summary>
-    /// 获取升级费用
+    /// 获取升级费用 (from level lvl to the next)
     /// </summary>
     /// <returns></returns>
-    public string GetUpCost()
+    public string GetUpCost(int lvl)
     {
-        return ConfigDataT<CMCarData>.dataMap[pId].pUpCost[pId];
+        return ConfigDataT<CMCarData>.dataMap[pId].pUpCost[lvl];
     }
 
     #endregion

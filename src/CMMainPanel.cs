@@ -636,8 +636,8 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
     void MiddlePriority(Action<bool> action)
     {
         // A holiday value of 1 skips sign-in and runs the continuation at once. Otherwise the
-        // continuation is handed to the sign panel as its hide action. When the player cannot sign
-        // or the panel is null, it is never invoked, and LowPriority does not run on this show.
+        // continuation is handed to the sign panel as its hide action, or run at once when the
+        // player cannot sign today.
         if (SingletonNoMono<SystemCaller>.Instance.HolidayCtl() == 1)
         {
             if (action != null)
@@ -659,16 +659,20 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
                 cmSignPanel.Show();
             }
         }
+        else
+        {
+            action(true);
+        }
     }
 
     void LowPriority()
     {
         Debug.Log("LowPriority");
         // 免费玩具
-        if (SingletonNoMono<SystemCaller>.Instance.DollGameAct() == 1)
+        if (SingletonNoMono<SystemCaller>.Instance.DollGameCtl() == 1)
         {
             // The flag is set before the doll info is shown, so the intro appears once. FreeToyAD
-            // then runs only when that panel hides. When DollGameAct returns 1 and the intro is
+            // then runs only when that panel hides. When DollGameCtl returns 1 and the intro is
             // already done, no free-toy popup follows.
             if (!pd.pIsFinishDollGuide)
             {
@@ -1152,11 +1156,11 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
             }
             // 变更时段
             pd.pOnLineAwardIndex++;
-            // Once the last slot is passed, the index is pinned to 3.
+            // Once the last slot is passed, the index stays at the split length: all claimed.
             if (pd.pOnLineAwardIndex >= mAwardTimeSplitLength)
             {
                 // 所有奖励领取完后
-                pd.pOnLineAwardIndex = 3;
+                pd.pOnLineAwardIndex = mAwardTimeSplitLength;
             }
             SingletonNoMono<RCUILogic>.Instance.SetPlayerData(pd);
         }

@@ -8,9 +8,9 @@ using UnityEngine;
 public class PELLEVIKSettingPanel : YZDDUIBase
 {
     #region 成员变量
-    private YZDDUIButton m_returnBtn;
-    private YZDDUIButton m_musicBtn;
-    private YZDDUIButton m_soundBtn;
+    private QQKPUIButton m_returnBtn;
+    private QQKPUIButton m_musicBtn;
+    private QQKPUIButton m_soundBtn;
     private GameObject m_musicK;
     private GameObject m_musicG;
     private GameObject m_soundK;
@@ -22,11 +22,11 @@ public class PELLEVIKSettingPanel : YZDDUIBase
     {
         base.Init();
 
-        // Init adds a new YZDDUIButton on each call, so it must run once per panel; GetPanel calls
+        // Init adds a new QQKPUIButton on each call, so it must run once per panel; GetPanel calls
         // it only when the panel is first cached.
-        m_returnBtn = transform.Find("ReturnBtn").gameObject.AddComponent<YZDDUIButton>();
-        m_musicBtn = transform.Find("MusicBtn").gameObject.AddComponent<YZDDUIButton>();
-        m_soundBtn = transform.Find("SoundBtn").gameObject.AddComponent<YZDDUIButton>();
+        m_returnBtn = transform.Find("ReturnBtn").gameObject.AddComponent<QQKPUIButton>();
+        m_musicBtn = transform.Find("MusicBtn").gameObject.AddComponent<QQKPUIButton>();
+        m_soundBtn = transform.Find("SoundBtn").gameObject.AddComponent<QQKPUIButton>();
 
         // Handlers fire on pointer down rather than click, so the toggle reacts as soon as the
         // button is pressed.
