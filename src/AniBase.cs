@@ -127,7 +127,7 @@ public class AniBase : MonoBehaviour
         nmH = new RaycastHit();
         // The ray starts 0.2 above the pivot and runs along the object's local down, not world
         // down.
-        hits = PhysicsAllCheck(RaycastOff, Vector3.down, RAY_GROUND_DIC, (int)ELayerDefine.LD_GROUND);
+        hits = PhysicsAllCheck(RaycastOff, Vector3.down, RAY_GROUND_DIC, PELLEVIKLayerDefine.Layer_Ground_Index);
         foreach (RaycastHit nm in hits)
         {
             if (nm.distance < Dis)

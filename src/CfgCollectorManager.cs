@@ -81,8 +81,8 @@ public class CfgCollectorManager : SystemBase
     #endregion
 
     /// <summary>
-    /// The reader fields are never assigned in this class, so these getters return null unless the
-    /// fields are set elsewhere.
+    /// The readers are created and registered in CreateCfg, so these getters answer once the
+    /// system is initialised.
     /// </summary>
     public RoadCfgReader pRoadCfgReader { get { return mRoadCfgReader; } }
     public ItemCfgReader pItemCfgReader { get { return mItemCfgReader; } }
@@ -150,6 +150,21 @@ public class CfgCollectorManager : SystemBase
 
     void CreateCfg()
     {
+        #region 配置读取
+        AddCfg(mRoadCfgReader = new RoadCfgReader());
+        AddCfg(mItemCfgReader = new ItemCfgReader());
+        AddCfg(mMaterialCfgReader = new MaterialCfgReader());
+        AddCfg(mEnvironmentBackgroundCfgReader = new EnvironmentBackgroundCfgReader());
+        AddCfg(mSceneryCfgReader = new SceneryCfgReader());
+        AddCfg(mBossLogicTauntCfgReader = new BossLogicTauntCfgReader());
+        AddCfg(mBossLogicStandCfgReader = new BossLogicStandCfgReader());
+        AddCfg(mBossLogicAttackCfgReader = new BossLogicAttackCfgReader());
+        AddCfg(mBossLogicDeadCfgReader = new BossLogicDeadCfgReader());
+        AddCfg(mBossLogicEnterCfgReader = new BossLogicEnterCfgReader());
+        AddCfg(mOnlineCtlCfgReader = OnlineCtlCfgReader.Instance);
+        AddCfg(mLoadingTipsCfgReader = new LoadingTipsCfgReader());
+        #endregion
+
         #region 编辑器数据
         // The RoadID and UnitRoad loaders take a path, so the same loader serves the main table
         // and its Assist version.

@@ -8,6 +8,7 @@ using UnityEngine.SceneManagement;
 public static class GameScenes
 {
     public const string Local = "Local";
+    public const string Crazy = "Crazy";
 
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
     private static void Register()
@@ -23,6 +24,11 @@ public static class GameScenes
                 // A fresh start: the systems of an earlier run are torn down and start anew.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
+                break;
+            case Crazy:
+            case "Empty":
+                // The ball run; MBBlackPanel reloads it through the scene "Empty".
+                MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
         }
     }

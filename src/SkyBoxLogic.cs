@@ -48,6 +48,7 @@ public class SkyBoxLogic : MonoBehaviour
         // Any previous sky is destroyed before the new one is made, so only one sky child stays
         // under this object.
         SkyClean();
+        curIdSkyMap = idSkyMap;
 
         // Index idSkyMap must be valid in pSkyMapData, which SkyPrepareInit fills, so call that
         // first. The new sky is placed at this object's origin with no rotation, so it follows

@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of the boss attack list (Data/Json/BossLogic/Attack/Attack.json), looked up by id.
+/// </summary>
+public class BL_AttackData
+{
+    public int id;
+}

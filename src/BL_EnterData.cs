@@ -1,0 +1,7 @@
+/// <summary>
+/// One row of the boss enter list (Data/Json/BossLogic/Enter/Enter.json), looked up by id.
+/// </summary>
+public class BL_EnterData
+{
+    public int id;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One loading tip.
+/// </summary>
+public class LoadTipData
+{
+    public string Tip;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// A reborn point and its grammar.
+/// </summary>
+public class RebornIDData
+{
+    public string Des, Grammar;
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// One robot action, parsed from "type:param".
+/// </summary>
+public class RobotAction
+{
+    public string Type, Parameter;
+}
