@@ -9,6 +9,7 @@ public static class GameScenes
 {
     public const string Local = "Local";
     public const string Main = "Main";
+    public const string Crazy = "Crazy";
 
     [RuntimeInitializeOnLoadMethod(RuntimeInitializeLoadType.BeforeSceneLoad)]
     private static void Register()
@@ -32,6 +33,11 @@ public static class GameScenes
                 RCPlayerData.Instance.Load();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
                 GameStateManager.Instance.ChangeGS<GSMain>();
+                break;
+            case Crazy:
+            case "Empty":
+                // The ball run; MBBlackPanel reloads it through the scene "Empty".
+                MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
         }
     }
