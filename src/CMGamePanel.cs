@@ -749,7 +749,7 @@ public class CMGamePanel : UIBoxBase
         if (MonoSingleton<ActivityOnlineCtl>.Instance.pTempShield)
         {
             mCharacter.pCharacterSkill.OpenShieldPropSkill();
-            MonoSingleton<ActivityOnlineCtl>.Instance.pTempDoubleCoin = false;
+            MonoSingleton<ActivityOnlineCtl>.Instance.pTempShield = false;
         }
         // The activity flag grants the boosted start without mIsCanClickSpeed. Clearing it makes
         // the boost apply to one run only.

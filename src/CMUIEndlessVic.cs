@@ -155,7 +155,7 @@ public class CMUIEndlessVic : CMUIElementVic {
         yield return new WaitForSeconds(1);
         // Stops the looping roll sound once the one-second counters have had time to finish.
         SEHAudioManager.Instance.StopAudio("Vic_Roll");
-        if(mVicPanel.GetRankUpAward().Count > 0)
+        if(mVicPanel.pIsRankUp && mVicPanel.GetRankUpAward().Count > 0)
         { 
             ShowGetPanel dgsp = new ShowGetPanel();
             dgsp.Init(mVicPanel.GetRankUpAward(), "Image/CM/CMGetPanel", "Rank");

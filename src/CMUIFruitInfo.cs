@@ -53,7 +53,7 @@ public class CMUIFruitInfo : UIElement
         // or the dictionary lookup throws.
         mDicBottomAI.Clear();
         mPlayer = SEHCharacterManager.Instance.pPlayer;
-        mListPlayer = SEHCharacterManager.Instance.pLstAIPlayer;
+        mListPlayer = new List<SEHAIPlayer>(SEHCharacterManager.Instance.pLstAIPlayer);
 
         for (int i = 0, max = mListPlayer.Count; i < max; i++)
         {

@@ -136,15 +136,18 @@ public class InputGesture : MonoBehaviour, IPointerDownHandler, IPointerUpHandle
 	}
 
 	/// <summary>
-	/// Only the isDir flags pick an action, and every path here reads them without setting them, so
-	/// _deltaRange is never compared and the delta only chooses between the two actions when two
-	/// flags are set.
+	/// A move past _deltaRange on an axis sets that direction; with two directions the longer axis
+	/// picks the action.
 	/// </summary>
 	void DragLogic(Vector2 _deltaPos)
 	{
 		float _deltaRange = 10f;
 		if (m_bIsCheck)
 		{
+			isDirRight = _deltaPos.x > _deltaRange;
+			isDirLeft = _deltaPos.x < -_deltaRange;
+			isDirUp = _deltaPos.y > _deltaRange;
+			isDirDown = _deltaPos.y < -_deltaRange;
 
 			float x = 0, y = 0;
 

@@ -108,20 +108,20 @@ public class PropBaseCollider : BaseCollider {
                     // Worth 2 coins while the double-coin activity flag is set, and 1 otherwise.
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().PickCoinNum(MonoSingleton<ActivityOnlineCtl>.Instance.pTempDoubleCoin ? 2 : 1);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().PlusDayInfo(EGlobalResetDayInfo.DayCollectCoin, 1);
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterEffect.CreateCoinEff();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterEffect.CreateCoinEff();
                     ZALTARIOAudioManager.Instance.PlayCoinAudio("Game_Coin");
                     break;
                 case PropType.MagentInvisible:
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenMagnetPropSkill();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterSkill.OpenMagnetPropSkill();
                     break;
                 case PropType.MagentProp:
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenMagnetPropSkill();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterSkill.OpenMagnetPropSkill();
                     break;
                 case PropType.Invincible:
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenShieldPropSkill();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterSkill.OpenShieldPropSkill();
                     break;
                 case PropType.Coin_X2:
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenDoubleCoinSkill();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterSkill.OpenDoubleCoinSkill();
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
                     break;
                 case PropType.TaskPoint:
@@ -132,19 +132,19 @@ public class PropBaseCollider : BaseCollider {
                     SingletonNoMono<RCUILogic>.Instance.LevelGift();
                     break;
                 case PropType.FinishLevel:
-                    ZALTARIOCharacterManager.Instance.pPlayer.PassGame();
+                    SEHCharacterManager.Instance.pPlayer.PassGame();
                     SingletonNoMono<RCUILogic>.Instance.DisplayVictoryPanel();
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_Finish", false, true, AudioType.Sound);
                     break;
                 case PropType.ShieldProp:
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.OpenShieldPropSkill();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterSkill.OpenShieldPropSkill();
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_GetProp", false, true, AudioType.Sound);
                     break;
                 case PropType.SetSky:
                     SkyBoxLogic.Instance.SetSkyMap_Begin(int.Parse(BaseData));
                     break;
                 case PropType.CarVirtualWaypoint:
-                    ZALTARIOCharacterManager.Instance.pPlayer.SetRoadPoint(goTf_PParent.GetComponent<PointGroupBase>().GetPointList_Group());
+                    SEHCharacterManager.Instance.pPlayer.SetRoadPoint(goTf_PParent.GetComponent<PointGroupBase>().GetPointList_Group());
                     break;
                 case PropType.EnergyProp:
                     SingletonNoMono<RCUILogic>.Instance.EndlessPlusTime(true);
@@ -158,18 +158,18 @@ public class PropBaseCollider : BaseCollider {
                 case PropType.CameraDirt:
                     break;
                 case PropType.SlideLane:
-                    ZALTARIOCharacterManager.Instance.pPlayer.SetSkid(true);
+                    SEHCharacterManager.Instance.pPlayer.SetSkid(true);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().BehaviourSymbolTip(SymbolType.SlowDown);
                     break;
                 case PropType.FlightVehicle:
-                    ZALTARIOCharacterManager.Instance.pPlayer.ActivePlane(true);
+                    SEHCharacterManager.Instance.pPlayer.ActivePlane(true);
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_Transform", false, true, AudioType.Sound);
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_Fly", true, true, AudioType.Sound);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().BehaviourSymbolTip(SymbolType.FlyUp);
                     SingletonNoMono<RCUILogic>.Instance.GetGamePanel().PlusDayInfo(EGlobalResetDayInfo.DayCollectFlyUp, 1);
                     break;
                 case PropType.RestoreVehicle:
-                    ZALTARIOCharacterManager.Instance.pPlayer.ActivePlane(false);
+                    SEHCharacterManager.Instance.pPlayer.ActivePlane(false);
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_Transform", false, true, AudioType.Sound);
                     // The looping fly sound started by FlightVehicle is stopped before the landing
                     // sound.
@@ -192,10 +192,10 @@ public class PropBaseCollider : BaseCollider {
                     SingletonNoMono<RCUILogic>.Instance.pPickFruit(1);
                     break;
                 case PropType.EnForceCoinProp:
-                    ZALTARIOCharacterManager.Instance.pPlayer.pCharacterSkill.SetEnForceCoin();
+                    SEHCharacterManager.Instance.pPlayer.pCharacterSkill.SetEnForceCoin();
                     break;
                 case PropType.LightningProp:
-                    ZALTARIOCharacterManager.Instance.pPlayer.EatEnergy();
+                    SEHCharacterManager.Instance.pPlayer.EatEnergy();
                     SingletonNoMono<RCUILogic>.Instance.PickLighting(1);
                     ZALTARIOAudioManager.Instance.PlayCoinAudio("Game_Coin");
                     break;
@@ -207,7 +207,7 @@ public class PropBaseCollider : BaseCollider {
                     goTf_PParent.GetComponent<Ani2PoleTransfor>().SetUseChange(false);
                     break;
                 case PropType.RoleSurprised:
-                    ZALTARIOCharacterManager.Instance.pPlayer.OpenBlast();
+                    SEHCharacterManager.Instance.pPlayer.OpenBlast();
                     ZALTARIOAudioManager.Instance.PlayAudio("Game_Crash", false, true, AudioType.Sound);
                     break;
                 case PropType.CameraSandstorm:
@@ -225,8 +225,8 @@ public class PropBaseCollider : BaseCollider {
                     }
                     if (id < 30)
                     {
-                        ZALTARIOCameraManage.Instance.CreateWeatherEffect(stormState);
-                        ZALTARIOCameraManage.Instance.StartWeatherEffectLogic(stormState);
+                        SEHCameraManage.Instance.CreateWeatherEffect(stormState);
+                        SEHCameraManage.Instance.StartWeatherEffectLogic(stormState);
                     }
                     break;
                 case PropType.CameraType:

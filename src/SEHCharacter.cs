@@ -27,15 +27,15 @@ public class SEHCharacter : MonoBehaviour {
     List<Vector3> m_lstRoadPoints2=new List<Vector3>();
     List<Vector3> m_lstRoadPoints3=new List<Vector3>();
     List<Vector3> m_lstRoadPoints4=new List<Vector3>();
-    protected SEHCharacterAnimator m_characterAnim;
-    protected SEHCharacterAloneData m_characterAloneData;
+    protected ZALTARIOCharacterAnimator m_characterAnim;
+    protected ZALTARIOCharacterAloneData m_characterAloneData;
     protected SEHCharacterData m_characterData;
     protected SEHCharacterUseData m_characterUseData;
     protected Transform m_camarePoint;
 
 
-    protected SEHCharacterCollider m_characterCollider;
-    protected SEHCharacterEffect m_characterEffect;
+    protected ZALTARIOCharacterCollider m_characterCollider;
+    protected ZALTARIOCharacterEffect m_characterEffect;
     protected SEHCharacterSkill m_characterSkill;
     protected List<SEHCharacterMesRenderer> m_lstCharacterMesRenderer;
     protected EDieType m_dieType;
@@ -195,14 +195,14 @@ public class SEHCharacter : MonoBehaviour {
             return m_controller;
         }
     }
-    public SEHCharacterAnimator pCharacterAnim
+    public ZALTARIOCharacterAnimator pCharacterAnim
     {
         get
         {
             return m_characterAnim;
         }
     }
-    public SEHCharacterEffect pCharacterEffect
+    public ZALTARIOCharacterEffect pCharacterEffect
     {
         get
         {
@@ -276,11 +276,11 @@ public class SEHCharacter : MonoBehaviour {
         m_lstCharacterMesRenderer.Add(GetComponent<SEHCharacterMesRenderer>());
 
         m_controller = GetComponent<CharacterController>();
-        m_characterAloneData = GetComponent<SEHCharacterAloneData>();
-        m_characterCollider = GetComponent<SEHCharacterCollider>();
-        m_characterAnim = new SEHCharacterAnimator();
+        m_characterAloneData = GetComponent<ZALTARIOCharacterAloneData>();
+        m_characterCollider = GetComponent<ZALTARIOCharacterCollider>();
+        m_characterAnim = new ZALTARIOCharacterAnimator();
         m_characterAnim.SetData(m_animator);
-        m_characterEffect = new SEHCharacterEffect();
+        m_characterEffect = new ZALTARIOCharacterEffect();
         m_characterEffect.Init(gameObject, this);
 
         m_fCurRoadPos = m_fFiveRoadPos;
@@ -529,23 +529,23 @@ public class SEHCharacter : MonoBehaviour {
 
 
         // Snaps the heading to a multiple of 90 degrees after a curve. Headings of exactly 0, 45,
-        // 90, 135 and so on match no branch and become 0.
+        // 135, 225 and 315 match no branch and become 0.
         if(eulerY>0f&&eulerY<45f)
         {
             curY=0f;
-        }else if(eulerY>45f&&eulerY<90f)
+        }else if(eulerY>45f&&eulerY<=90f)
         {
             curY=90f;
         }else if(eulerY>90f&&eulerY<135f)
         {
             curY=90f;
-        }else if(eulerY>135f&&eulerY<180f)
+        }else if(eulerY>135f&&eulerY<=180f)
         {
             curY=180f;
         }else if(eulerY>180f&&eulerY<225f)
         {
             curY=180f;
-        }else if(eulerY>225f&&eulerY<270f)
+        }else if(eulerY>225f&&eulerY<=270f)
         {
             curY=270f;
         }else if(eulerY>270f&&eulerY<315f)
@@ -1322,14 +1322,13 @@ public class SEHCharacter : MonoBehaviour {
         {
             return;
         }
-        m_bIsSkid=_b;
-
-        if(m_bIsSkid ==true)
+        if(_b ==true)
         {
             m_fSkidSaveAngel=m_modelObj.transform.eulerAngles.y;
             m_fSkidAngle =m_fSkidSaveAngel;
             SetSlowDownSpeed (true);
-            // A skid also forces a random one-lane change, with equal odds left or right.
+            // A skid also forces a random one-lane change, with equal odds left or right. The
+            // skid flag is set after it, since input is refused while skidding.
             if(UnityEngine.Random.Range(0,2) == 0)
             {
                 CallLMove();
@@ -1340,6 +1339,7 @@ public class SEHCharacter : MonoBehaviour {
             m_bIsLRResetRot=true;
             SetSlowDownSpeed (false);
         }
+        m_bIsSkid=_b;
     }
 
     public void SkidLogic()
@@ -1456,8 +1456,8 @@ public class SEHCharacter : MonoBehaviour {
     //翻滚
     public void RollBehavior()
     {
-        // A roll sets its duration, but the shown code never counts it down. It ends only through
-        // ResetRoll, for example when a jump starts.
+        // A roll lasts m_fCurRollTime, counted down in JumpLogic; a jump or a side hit ends it
+        // sooner.
         if(m_bIsRoll==false)
         {
             ResetSpeedUp();
@@ -1788,7 +1788,16 @@ public class SEHCharacter : MonoBehaviour {
     //计算跳跃
     private void JumpLogic()
     {
-		
+        // A roll lasts its table time, then the collider stands up again.
+        if (m_bIsRoll)
+        {
+            m_fCurRollTime -= Time.deltaTime;
+            if (m_fCurRollTime <= 0f)
+            {
+                ResetRoll();
+            }
+        }
+
         if (m_bIsJump == true) {
             
             // Rolling in the air pulls the car down faster.

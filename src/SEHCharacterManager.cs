@@ -216,10 +216,11 @@ public class SEHCharacterManager
         _aiPlayer.m_strCarName = _carName2;
         _aiPlayer.m_strPlayerName = _playerName2;
         _obj.transform.position = new Vector3(m_fAIRoadPos[_roadPosID], 0.02f, 0f);
+        // Order IDs increase for each AI created and are reset to 0 only by Start and Release.
+        // Init reads the order ID to pick this rival's levels from the AI table.
+        _aiPlayer.pAiOrderID = m_iAiOrderID;
         _aiPlayer.Init();
         _aiPlayer.SetBehaviorStatus(ESEHCharacterMotion.None);
-        // Order IDs increase for each AI created and are reset to 0 only by Start and Release.
-        _aiPlayer.pAiOrderID = m_iAiOrderID;
         _aiPlayer.pIsRandAI = _randAI;
         m_iAiOrderID++;
         _aiPlayer.pCurRoadPosID = _roadPosID;
@@ -295,8 +296,7 @@ public class SEHCharacterManager
     /// </summary>
     public void Release()
     {
-        // Order matters only in that each destroy step tolerates earlier steps; the start objects
-        // list is never cleared here, so it keeps destroyed references.
+        // Order matters only in that each destroy step tolerates earlier steps.
         m_iAiOrderID = 0;
         DestoryPlayer();
         DestoryAIPlayer();
@@ -414,5 +414,6 @@ public class SEHCharacterManager
         {
             MonoBehaviour.Destroy(m_lstStartObj[i]);
         }
+        m_lstStartObj.Clear();
     }
 }

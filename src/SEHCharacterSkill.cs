@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class SEHCharacterSkill : MonoBehaviour
 {
-    private SEHCharacterEffect m_characterEffect;
+    private ZALTARIOCharacterEffect m_characterEffect;
     private bool m_bIsMagnet;
     private bool m_bIsMagnetProp;
     private bool m_bIsShieldProp;
@@ -56,7 +56,7 @@ public class SEHCharacterSkill : MonoBehaviour
         m_bIsPlayAudio = true;
     }
 
-    public void SetCharacterEffect(SEHCharacterEffect _cEff)
+    public void SetCharacterEffect(ZALTARIOCharacterEffect _cEff)
     {
         m_characterEffect = _cEff;
     }

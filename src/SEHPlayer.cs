@@ -468,9 +468,7 @@ public class SEHPlayer : SEHCharacter {
                 {
                     m_fBlastStatusTime = 0;
                     SEHCameraManage.Instance.pSmoothFollow.ResetChangeDis(1);
-                    // Three stays in Three, so the distance reset repeats every second; Four is
-                    // never entered here.
-                    m_blastStatus = BlastStatus.Three;
+                    m_blastStatus = BlastStatus.Four;
                 }
                 break;
             case BlastStatus.Four:

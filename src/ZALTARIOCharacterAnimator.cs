@@ -94,9 +94,7 @@ public class ZALTARIOCharacterAnimator
                 break;
             case EPlayerAnimator.LMoveOver:
                 {
-                    // LMoveOver checks for the "Turn Right over" state name, the same as
-                    // RMoveOver, while setting a different trigger.
-                    strStateName = "Turn Right over";
+                    strStateName = "Turn Left over";
                     strTrigger = "TurnLeftOverTrigger";
                 }
                 break;

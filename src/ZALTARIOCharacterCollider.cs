@@ -24,7 +24,7 @@ public class ZALTARIOCharacterColliderData
 
 public class ZALTARIOCharacterCollider : MonoBehaviour
 {
-    private ZALTARIOCharacter m_character;
+    private SEHCharacter m_character;
     private GameObject m_LSideTriggerObj;
     private GameObject m_RSideTriggerObj;
     private GameObject m_FrontTriggerObj;
@@ -40,7 +40,7 @@ public class ZALTARIOCharacterCollider : MonoBehaviour
     // Use this for initialization
     void Start () 
     {
-        m_character = this.GetComponent<ZALTARIOCharacter>();
+        m_character = this.GetComponent<SEHCharacter>();
         m_controller = this.gameObject.GetComponent<CharacterController>();
         
         m_LSideTriggerObj = this.transform.Find( "LeftSideTrigger" ).gameObject;

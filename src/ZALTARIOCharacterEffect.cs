@@ -19,13 +19,13 @@ public class ZALTARIOCharacterEffect
 	private GameObject m_gLRMoveEff;
 	
 	private GameObject m_parent;
-	private ZALTARIOCharacter m_character;
+	private SEHCharacter m_character;
 	
     public ZALTARIOCharacterEffect()
     {
     }
 
-	public void Init( GameObject _parent, ZALTARIOCharacter _character )
+	public void Init( GameObject _parent, SEHCharacter _character )
 	{
 		m_parent = _parent;
 		m_character = _character;
@@ -41,7 +41,7 @@ public class ZALTARIOCharacterEffect
 	/// </summary>
 	public void CreateCoinEff()
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "10008", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "10008", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localPosition = new Vector3( 0, 0, 0 );
 		gEff.transform.localEulerAngles = Vector3.zero;
@@ -49,7 +49,7 @@ public class ZALTARIOCharacterEffect
 	
     public void CreateEatEnergyEff()
     {
-        GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "EScene_CM_01_001", ZALTARIOEffectType.Game );
+        GameObject gEff = SEHEffectManage.Instance.CreateEffect( "EScene_CM_01_001", SEHEffectType.Game );
         gEff.transform.parent = m_parent.transform;
         gEff.transform.localPosition = new Vector3( 0, 0, 0 );
         gEff.transform.localEulerAngles = Vector3.zero;
@@ -57,7 +57,7 @@ public class ZALTARIOCharacterEffect
 
 	public void CreateBigCoinEff()
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "10025", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "10025", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localPosition = new Vector3( 0, 0, 0 );
 		gEff.transform.localEulerAngles = Vector3.zero;
@@ -65,7 +65,7 @@ public class ZALTARIOCharacterEffect
 	
 	public void CreateGetPropEff()
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "10002", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "10002", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localPosition = new Vector3( 0, 0, 0 );
 		gEff.transform.localEulerAngles = Vector3.zero;		
@@ -79,7 +79,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if( m_gSlowDownEff == null )
 		{
-			m_gSlowDownEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "EScene_CM_01_003" );
+			m_gSlowDownEff = SEHEffectManage.Instance.CreateOneEffect( "EScene_CM_01_003" );
 			// Parented to the model object rather than to m_parent, so it follows the model's
 			// transform.
 			m_gSlowDownEff.transform.parent = m_character.pModelObj.transform;
@@ -94,7 +94,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if( m_gChangeBodyEff == null )
 		{
-			m_gChangeBodyEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "30004" );
+			m_gChangeBodyEff = SEHEffectManage.Instance.CreateOneEffect( "30004" );
 			m_gChangeBodyEff.transform.parent = m_parent.transform;
 			m_gChangeBodyEff.transform.localPosition = Vector3.zero;
 			m_gChangeBodyEff.transform.localEulerAngles = Vector3.zero;
@@ -107,7 +107,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if (m_gShieldEffect == null)
         {
-            m_gShieldEffect = ZALTARIOEffectManage.Instance.CreateEffect("EScene_CM_01_005", ZALTARIOEffectType.Game);
+            m_gShieldEffect = SEHEffectManage.Instance.CreateEffect("EScene_CM_01_005", SEHEffectType.Game);
             m_gShieldEffect.transform.parent = m_parent.transform;
             m_gShieldEffect.transform.localPosition = Vector3.zero;
             m_gShieldEffect.transform.localEulerAngles = Vector3.zero;
@@ -120,7 +120,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if (m_gMagnetEffect == null)
         {
-            m_gMagnetEffect = ZALTARIOEffectManage.Instance.CreateEffect("10005", ZALTARIOEffectType.Game);
+            m_gMagnetEffect = SEHEffectManage.Instance.CreateEffect("10005", SEHEffectType.Game);
             m_gMagnetEffect.transform.parent = m_parent.transform;
             m_gMagnetEffect.transform.localPosition = Vector3.zero;
             m_gMagnetEffect.transform.localEulerAngles = Vector3.zero;
@@ -133,7 +133,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if( m_gLittleSpeedUpEff == null )
 		{
-			m_gLittleSpeedUpEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "30002" );
+			m_gLittleSpeedUpEff = SEHEffectManage.Instance.CreateOneEffect( "30002" );
 			m_gLittleSpeedUpEff.transform.parent = m_parent.transform;
 			m_gLittleSpeedUpEff.transform.localPosition = new Vector3( 0, 0, 0 );
 			m_gLittleSpeedUpEff.transform.localEulerAngles = Vector3.zero;
@@ -146,7 +146,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if( m_gPlaneSpeedUpEff == null )
 		{
-			m_gPlaneSpeedUpEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "30003" );
+			m_gPlaneSpeedUpEff = SEHEffectManage.Instance.CreateOneEffect( "30003" );
 			m_gPlaneSpeedUpEff.transform.parent = m_parent.transform;
 			m_gPlaneSpeedUpEff.transform.localPosition = new Vector3( 0, 0, 0 );
 			m_gPlaneSpeedUpEff.transform.localEulerAngles = Vector3.zero;
@@ -161,7 +161,7 @@ public class ZALTARIOCharacterEffect
 		{
 			// Begin and normal speed-up use the same effect ID, but they are separate instances
 			// with different parents.
-			m_gBeginSpeedUpEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "EScene_CM_01_002" );
+			m_gBeginSpeedUpEff = SEHEffectManage.Instance.CreateOneEffect( "EScene_CM_01_002" );
 			m_gBeginSpeedUpEff.transform.parent = m_parent.transform;
 			m_gBeginSpeedUpEff.transform.localPosition = new Vector3( 0, 0, 0 );
 			m_gBeginSpeedUpEff.transform.localEulerAngles = Vector3.zero;
@@ -174,7 +174,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if( m_gSpeedUpEff == null )
 		{
-			m_gSpeedUpEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "EScene_CM_01_002" );
+			m_gSpeedUpEff = SEHEffectManage.Instance.CreateOneEffect( "EScene_CM_01_002" );
 			m_gSpeedUpEff.transform.parent = m_character.pModelObj.transform;
 			m_gSpeedUpEff.transform.localPosition = new Vector3( 0, 0, 0 );
 			m_gSpeedUpEff.transform.localEulerAngles = Vector3.zero;
@@ -192,7 +192,7 @@ public class ZALTARIOCharacterEffect
 			switch( m_parent.name )
 			{
 				case "Jeep":
-				m_gLRMoveEff = ZALTARIOEffectManage.Instance.CreateOneEffect( "14101_10039" );
+				m_gLRMoveEff = SEHEffectManage.Instance.CreateOneEffect( "14101_10039" );
 				m_gLRMoveEff.transform.parent = m_character.pModelObj.transform;
 				m_gLRMoveEff.transform.localPosition = new Vector3( 0, 0.02f, -1.5f );
 				break;
@@ -211,7 +211,7 @@ public class ZALTARIOCharacterEffect
 	{
 		if( m_gTrampolineEff == null )
 		{
-			m_gTrampolineEff = ZALTARIOEffectManage.Instance.CreateEffect( "10011", ZALTARIOEffectType.Game );
+			m_gTrampolineEff = SEHEffectManage.Instance.CreateEffect( "10011", SEHEffectType.Game );
 			m_gTrampolineEff.transform.parent = m_parent.transform;
 			m_gTrampolineEff.transform.localPosition = new Vector3( 0, 0, 0 );
 			m_gTrampolineEff.transform.localEulerAngles = Vector3.zero;
@@ -222,7 +222,7 @@ public class ZALTARIOCharacterEffect
 	
 	public void CreateTrampolineGroundEff()
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "EScene_CM_01_004", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "EScene_CM_01_004", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localPosition = new Vector3( 0, 0, 0 );
 		gEff.transform.localEulerAngles = Vector3.zero;
@@ -230,7 +230,7 @@ public class ZALTARIOCharacterEffect
 
 	public void CreateCarCrash()
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "10009", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "10009", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localPosition = new Vector3( 0, 0, 0 );
 		gEff.transform.localEulerAngles = Vector3.zero;
@@ -242,7 +242,7 @@ public class ZALTARIOCharacterEffect
 	/// </summary>
 	public void CreateCollider(UnityEngine.Vector3 _pos = default(UnityEngine.Vector3))
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "10004", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "10004", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localEulerAngles = Vector3.zero;
 
@@ -258,7 +258,7 @@ public class ZALTARIOCharacterEffect
 
 	public void CreatePhyCollider()
 	{
-		GameObject gEff = ZALTARIOEffectManage.Instance.CreateEffect( "10022", ZALTARIOEffectType.Game );
+		GameObject gEff = SEHEffectManage.Instance.CreateEffect( "10022", SEHEffectType.Game );
 		gEff.transform.parent = m_parent.transform;
 		gEff.transform.localEulerAngles = Vector3.zero;
 		gEff.transform.localPosition = new Vector3( 0, 0, 2 );

@@ -1,6 +1,8 @@
 // Stand-in for UnityEngine.Animator (Unity is not on this machine). No controller asset exists, so a
-// layer's current state is the one Play / CrossFade last set, and SetTrigger("X") also enters state
-// "X" (a plain stand-in rule) so code that reads the state back sees it. Parameters are kept as set.
+// layer's current state is the one Play / CrossFade last set, and a trigger also enters a state (a
+// plain stand-in rule) so code that reads the state back sees it: SetTrigger("XTrigger") enters
+// state "X" (the games name a trigger after its state plus "Trigger"), any other SetTrigger("X")
+// enters "X". Parameters are kept as set.
 // The state's time runs with the frame (after Update, times speed); every state is 1 s long. Enabling
 // the animator again starts it afresh (entry state "", no parameters), unless
 // keepAnimatorControllerStateOnDisable.
@@ -140,7 +142,12 @@ namespace UnityEngine
         public void SetTrigger(string name)
         {
             Get(name, AnimatorControllerParameterType.Trigger).B = false;   // taken at once by entering the state
-            Play(name, 0, 0f);
+            Play(StateOfTrigger(name ?? ""), 0, 0f);
+        }
+        /// <summary>The state a trigger enters: "XTrigger" gives "X", any other name itself.</summary>
+        static string StateOfTrigger(string trigger)
+        {
+            return trigger.Length > 7 && trigger.EndsWith("Trigger", StringComparison.Ordinal) ? trigger.Substring(0, trigger.Length - 7) : trigger;
         }
         public void SetTrigger(int id) { SetTrigger(Name(id)); }
         public void ResetTrigger(string name) { Get(name, AnimatorControllerParameterType.Trigger).B = false; }
