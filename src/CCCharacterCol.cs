@@ -36,11 +36,11 @@ public class CCCharacterCol : MonoBehaviour
             if (col != null)
             {
                 // The flag is set on the other car so that its matching trigger skips the effect;
-                // this spawns one impact effect per contact instead of two. Its else branch clears
-                // the flag for the next contact.
+                // this spawns one impact effect per contact instead of two. That car's else branch
+                // clears its own flag for the next contact.
                 if (!m_player.m_bIsOnlyColEff)
                 {
-                    GameObject coliEff = EffectManage.Instance.CreateEffect("impact_front");
+                    GameObject coliEff = SEHEffectManage.Instance.CreateEffect("impact_front");
                     // Places the effect on the other box's bounds nearest this box, lifted 0.3
                     // units.
                     coliEff.transform.position = other.ClosestPointOnBounds(transform.position) + new Vector3(0f, 0.3f, 0f);
@@ -48,7 +48,7 @@ public class CCCharacterCol : MonoBehaviour
                 }
                 else
                 {
-                    col.m_player.m_bIsOnlyColEff = false;
+                    m_player.m_bIsOnlyColEff = false;
                 }
                 m_player.ImpactDirMove(transform.position, col.m_player, m_type);
             }

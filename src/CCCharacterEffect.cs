@@ -34,7 +34,7 @@ public class CCCharacterEffect {
         // Created lazily on first use and then reused; later calls only toggle and rescale it.
         if(m_skill1HitEff == null)
         {
-            m_skill1HitEff = EffectManage.Instance.CreateOneEffect("skill_01_hit");
+            m_skill1HitEff = SEHEffectManage.Instance.CreateOneEffect("skill_01_hit");
             // Parented to the car with zero local offset and rotation, so it follows the car's
             // movement.
             m_skill1HitEff.transform.SetParent(m_player.transform);
@@ -61,7 +61,7 @@ public class CCCharacterEffect {
         // Same lazy create-and-reuse as the skill hit effect, without scaling.
         if(m_accEff == null)
         {
-            m_accEff = EffectManage.Instance.CreateOneEffect("impact_ass");
+            m_accEff = SEHEffectManage.Instance.CreateOneEffect("impact_ass");
             m_accEff.transform.SetParent(m_player.transform);
             m_accEff.transform.localPosition = Vector3.zero;
             m_accEff.transform.localEulerAngles = Vector3.zero;
@@ -78,7 +78,7 @@ public class CCCharacterEffect {
     {
         if(m_lightningEff == null)
         {
-            m_lightningEff = EffectManage.Instance.CreateOneEffect("hit_electric");
+            m_lightningEff = SEHEffectManage.Instance.CreateOneEffect("hit_electric");
             m_lightningEff.transform.SetParent(m_player.transform);
             m_lightningEff.transform.localPosition = Vector3.zero;
             m_lightningEff.transform.localEulerAngles = Vector3.zero;
@@ -99,7 +99,7 @@ public class CCCharacterEffect {
     {
         // One-shot effect placed in world space _y units above the car; it is not parented, so it
         // stays where it spawned.
-        GameObject eff = EffectManage.Instance.CreateEffect("gantanhao");
+        GameObject eff = SEHEffectManage.Instance.CreateEffect("gantanhao");
         eff.transform.position = m_player.transform.position + new Vector3(0f, _y, 0f);
         eff.transform.eulerAngles = Vector3.zero;
     }
@@ -117,13 +117,13 @@ public class CCCharacterEffect {
         switch(_id)
         {
             case 1:
-                eff = EffectManage.Instance.CreateEffect("plus1");
+                eff = SEHEffectManage.Instance.CreateEffect("plus1");
                 break;
             case 2:
-                eff = EffectManage.Instance.CreateEffect("plus2");
+                eff = SEHEffectManage.Instance.CreateEffect("plus2");
                 break;
             default:
-                eff = EffectManage.Instance.CreateEffect("plus3");
+                eff = SEHEffectManage.Instance.CreateEffect("plus3");
                 break;
         }
         // World position with zero rotation, so the pop-up stays upright whatever the car's

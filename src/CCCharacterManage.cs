@@ -63,8 +63,8 @@ public class CCCharacterManage {
     }
 
     /// <summary>
-    /// Creates a camera as well; calling this again leaves the earlier player and camera in the
-    /// scene.
+    /// Creates a camera as well; calling this again without Recycle leaves the earlier player and
+    /// camera in the scene.
     /// </summary>
     public void CreatePlayer(Vector3 _pos, Vector3 _angle)
     {
@@ -154,7 +154,7 @@ public class CCCharacterManage {
         CreatePlayer(playerPosData.GetPos()[0], playerPosData.GetAngle()[0]);
         // The player stays stopped on the main screen until Start.
         m_player.SetStop(true);
-        // Fixed camera pose for the main screen, separate from the follow target.
+        // The camera's pose against the car it follows, set once on the main screen.
         m_cameraManage.SetCameraPos(new Vector3(0f, -8.13f, 29.4f), new Vector3(-18f, 0f, 0f));
     }
 
@@ -211,6 +211,7 @@ public class CCCharacterManage {
         // The destroyed player stays referenced, so CreatePlayer must run before pPlayer is used
         // again.
         Object.Destroy(m_player.gameObject);
+        Object.Destroy(m_cameraManage.gameObject);
         foreach(ColCarAiPlayer p in m_lstAiPlayer)
         {
             Object.Destroy(p.gameObject);

@@ -60,7 +60,7 @@ public class CCCharacterSkill {
                 {
                     if(m_fTime >= 1.1f)
                     {
-                        m_skill1Obj = EffectManage.Instance.CreateEffect("skill_02");
+                        m_skill1Obj = SEHEffectManage.Instance.CreateEffect("skill_02");
                         m_skill1Obj.transform.position = m_player.transform.position;
                         m_skill1Obj.transform.eulerAngles = m_player.transform.eulerAngles;
                         CharacterSkillTrigger a = m_skill1Obj.GetComponent<CharacterSkillTrigger>();
@@ -93,7 +93,7 @@ public class CCCharacterSkill {
                 {
                     if (m_fTime >= 0.5f)
                     {
-                        m_skill2Obj = EffectManage.Instance.CreateEffect("Skill_08");
+                        m_skill2Obj = SEHEffectManage.Instance.CreateEffect("Skill_08");
                         m_skill2Obj.transform.position = m_player.transform.position;
                         m_skill2Obj.transform.eulerAngles = m_player.transform.eulerAngles;
                         CharacterSkillTrigger b = m_skill2Obj.GetComponent<CharacterSkillTrigger>();
@@ -166,7 +166,7 @@ public class CCCharacterSkill {
                 {
                     if(m_fTime > 1.1f)
                     {
-                        m_skill5Obj = EffectManage.Instance.CreateEffect("Skill_07");
+                        m_skill5Obj = SEHEffectManage.Instance.CreateEffect("Skill_07");
                         m_skill5Obj.transform.position = m_player.transform.position;
                         m_skill5Obj.transform.eulerAngles = m_player.transform.eulerAngles;
                         CharacterSkillTrigger c = m_skill5Obj.GetComponent<CharacterSkillTrigger>();
@@ -196,7 +196,7 @@ public class CCCharacterSkill {
                     {
                         if(m_skill6Obj == null)
                         {
-                            m_skill6Obj = EffectManage.Instance.CreateOneEffect("skill_01");
+                            m_skill6Obj = SEHEffectManage.Instance.CreateOneEffect("skill_01");
                             m_skill6Obj.transform.SetParent(m_player.transform);
                             m_skill6Obj.transform.localEulerAngles = Vector3.zero;
                         }
@@ -282,7 +282,7 @@ public class CCCharacterSkill {
             case 3:
                 if(m_skill3Obj == null)
                 {
-                    m_skill3Obj = EffectManage.Instance.CreateOneEffect("Skill_5");
+                    m_skill3Obj = SEHEffectManage.Instance.CreateOneEffect("Skill_5");
                     m_skill3Obj.transform.SetParent(m_player.transform);
                     m_skill3Obj.transform.localPosition = new Vector3(0f, 0f, 0f);
                     m_skill3Obj.transform.localEulerAngles = Vector3.zero;
@@ -294,7 +294,7 @@ public class CCCharacterSkill {
                 m_player.SetSuper(true);
                 break;
             case 4:
-                m_skill4Obj = EffectManage.Instance.CreateEffect("skill_04");
+                m_skill4Obj = SEHEffectManage.Instance.CreateEffect("skill_04");
                 // Spawns ahead of the car along its facing, 10 units at scale 1: a scale of 2
                 // gives 10+(2-1)*10 = 20 units.
                 m_skill4Obj.transform.position = m_player.transform.position + m_player.transform.rotation * new Vector3(0f, 0f, 10f + (_scaler - 1) * 10);
@@ -320,7 +320,7 @@ public class CCCharacterSkill {
                 m_iSkill6ID = 0;
                 break;
             case 7:
-                m_skill7Obj = EffectManage.Instance.CreateEffect("Skill_6");
+                m_skill7Obj = SEHEffectManage.Instance.CreateEffect("Skill_6");
                 m_skill7Obj.transform.position = m_player.transform.position;
                 m_skill7Obj.transform.eulerAngles = m_player.transform.eulerAngles;
                 a = m_skill7Obj.GetComponent<CharacterSkillTrigger>();
@@ -361,8 +361,13 @@ public class CCCharacterSkill {
     /// </summary>
     public void DieRecycle()
     {
-        // Hides every skill object, but Super, control and move locks are left unchanged.
+        // Hides every skill object and stops the player's loop shake, but Super, control and move
+        // locks are left unchanged.
         m_iCreateSkillID = 0;
+        if (CCCharacterManage.Instance.pPlayer == m_player)
+        {
+            CCCameraManage.Instance.StopShakeCamera();
+        }
         if(m_skill1Obj != null)
         {
             m_skill1Obj.SetActive(false);

@@ -24,6 +24,12 @@ public static class GameScenes
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
                 break;
+            case "Arena":
+                // The bumper-car arena: car models, the main screen with the saved car, its main panel.
+                CCCharacterManage.Instance.AdvanceResLoad();
+                CCCharacterManage.Instance.MainInit();
+                YZDDUIManage.Instance.GetPanel("PELLEVIKMainPanel").Show();
+                break;
         }
     }
 }

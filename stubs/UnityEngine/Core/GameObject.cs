@@ -139,7 +139,7 @@ namespace UnityEngine
             if (m_Blank && !m_Destroyed)
             {
                 if (type == typeof(RectTransform)) { UpgradeToRect(); return m_Transform; }
-                Type concrete = PlayerLoop.ConcreteTypeFor(type);
+                Type concrete = PlayerLoop.NamedSubtype(name, type) ?? PlayerLoop.ConcreteTypeFor(type);
                 if (concrete != null) return AddComponent(concrete);
             }
             return null;

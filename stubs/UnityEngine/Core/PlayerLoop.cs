@@ -85,6 +85,21 @@ namespace UnityEngine
 
         // ---- serialized fields ----
         static int s_BlankDepth;
+        static readonly Dictionary<string, Type> s_Named = new Dictionary<string, Type>();
+        /// <summary>A blank object named after a game component class holds that class when asked for a
+        /// base of it (a panel prefab loaded by its name and asked for its panel base class).</summary>
+        public static Type NamedSubtype(string name, Type type)
+        {
+            name = name.Replace("(Clone)", "").Trim();
+            if (!s_Named.TryGetValue(name, out Type t))
+            {
+                t = AppDomain.CurrentDomain.GetAssemblies().Where(a => !a.IsDynamic && a != typeof(Object).Assembly)
+                    .SelectMany(a => { try { return a.GetTypes(); } catch (ReflectionTypeLoadException e) { return e.Types.Where(x => x != null).ToArray(); } })
+                    .FirstOrDefault(x => x.Name == name && !x.IsAbstract && typeof(MonoBehaviour).IsAssignableFrom(x));
+                s_Named[name] = t;
+            }
+            return t != null && t != type && type.IsAssignableFrom(t) ? t : null;
+        }
         public static Type ConcreteTypeFor(Type type)
         {
             if (type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
