@@ -39,6 +39,12 @@ public static class GameScenes
                 // The ball run; MBBlackPanel reloads it through the scene "Empty".
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
+            case "Arena":
+                // The bumper-car arena: car models, the main screen with the saved car, its main panel.
+                CCCharacterManage.Instance.AdvanceResLoad();
+                CCCharacterManage.Instance.MainInit();
+                YZDDUIManage.Instance.GetPanel("PELLEVIKMainPanel").Show();
+                break;
         }
     }
 }

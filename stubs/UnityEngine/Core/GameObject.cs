@@ -139,7 +139,7 @@ namespace UnityEngine
             if (m_Blank && !m_Destroyed)
             {
                 if (type == typeof(RectTransform)) { UpgradeToRect(); return m_Transform; }
-                Type concrete = PlayerLoop.ConcreteTypeFor(type);
+                Type concrete = PlayerLoop.NamedSubtype(name, type) ?? PlayerLoop.ConcreteTypeFor(type);
                 Component made = concrete != null ? AddComponent(concrete) : null;
                 // A made-up body does not fall on its own: nobody set up the placeholder's physics.
                 if (made is Rigidbody body) body.useGravity = false;
