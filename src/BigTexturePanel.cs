@@ -6,10 +6,10 @@ using UnityEngine.UI;
 /// Panel listing the pieces of one composite picture in two columns, with the composite shown
 /// behind.
 /// </summary>
-public class BigTexturePanel : UIBase {
+public class BigTexturePanel : YZDDUIBase {
     #region 变量
     //返回按钮
-    private UIButton m_backBtn;
+    private YZDDUIButton m_backBtn;
 
     //所有元素的父亲
     private RectTransform m_contentRT;
@@ -54,7 +54,7 @@ public class BigTexturePanel : UIBase {
 
     //大图的父节点
     private Transform m_imageBGParent;
-    private UIButton m_imageBGBtn;
+    private YZDDUIButton m_imageBGBtn;
     //大图背景
     private RawImage m_imageParent;
     private string m_strImageParentName;
@@ -72,7 +72,7 @@ public class BigTexturePanel : UIBase {
         m_texFinishImageL = Resources.Load<Texture2D>("2D/MainPanel/03");
         m_texFinishImageR = Resources.Load<Texture2D>("2D/MainPanel/04");
 
-        m_backBtn = transform.Find("BackBtn").gameObject.AddComponent<UIButton>();
+        m_backBtn = transform.Find("BackBtn").gameObject.AddComponent<YZDDUIButton>();
         m_backBtn.OnBindEventDown(Click);
 
         m_contentRT = transform.Find("View/Viewport/Content").GetComponent<RectTransform>();
@@ -86,7 +86,7 @@ public class BigTexturePanel : UIBase {
         m_dicDiamondObj = new Dictionary<int, GameObject>();
 
         m_imageBGParent = transform.Find("ImageBGParent");
-        m_imageBGBtn = m_imageBGParent.GetComponent<UIButton>();
+        m_imageBGBtn = m_imageBGParent.GetComponent<YZDDUIButton>();
         m_imageBGBtn.OnBindEventDown(Click);
 
         m_bIsNeedRefresh = false;
@@ -192,7 +192,7 @@ public class BigTexturePanel : UIBase {
             RawImage image = newObj.GetComponent<RawImage>();
             MainParentImageData newData = new MainParentImageData();
             newData.m_rawImage = image;
-            if (PlayerData.Instance.lstFinishName.Contains(m_iAryItem[i].ToString()))
+            if (PlayerData.Instance.lstFinishName.Contains((m_iAryItem[i] + 1).ToString()))
             {
                 // Even indices use the left frame and odd ones the right, matching the two
                 // columns.
@@ -248,7 +248,7 @@ public class BigTexturePanel : UIBase {
 
             //finish标记
             GameObject finishImage = newObj.transform.Find("ImageFinish").gameObject;
-            if (PlayerData.Instance.lstFinishName.Contains(m_iAryItem[i].ToString()))
+            if (PlayerData.Instance.lstFinishName.Contains((m_iAryItem[i] + 1).ToString()))
             {
                 finishImage.SetActive(true);
             }
@@ -327,6 +327,10 @@ public class BigTexturePanel : UIBase {
             Destroy(m_lstItemObj[i]);
         }
         m_lstItemObj.Clear();
+        foreach (Transform child in m_imageBGParent)
+        {
+            Destroy(child.gameObject);
+        }
         m_dicImage.Clear();
         m_dicItemImage.Clear();
         m_dicParentImage.Clear();
@@ -342,7 +346,7 @@ public class BigTexturePanel : UIBase {
     //点击Item
     public void ClickItem(BigTextureItem _item)
     {
-        ColorPanel colorPanel = (ColorPanel)UIManage.Instance.GetPanel("ColorPanel");
+        ColorPanel colorPanel = (ColorPanel)YZDDUIManage.Instance.GetPanel("ColorPanel");
         colorPanel.SetBackUI(ColorPanel.BackUI.BigTexture);
         this.m_iCurUseNum = _item.pNum;
         string strNum = (m_iCurUseNum + 1).ToString();
@@ -350,19 +354,19 @@ public class BigTexturePanel : UIBase {
         // choice, and otherwise painting begins straight away.
         if (m_dicDiamondObj.ContainsKey(m_iCurUseNum))
         {
-            PayPanel payPanel = (PayPanel)UIManage.Instance.GetPanel("PayPanel");
+            PayPanel payPanel = (PayPanel)YZDDUIManage.Instance.GetPanel("PayPanel");
             payPanel.Show();
         }
         else if (PlayerData.Instance.lstUseImageName.Contains(strNum))
         {
-            SelectPanel selectPanel = (SelectPanel)UIManage.Instance.GetPanel("SelectPanel");
+            SelectPanel selectPanel = (SelectPanel)YZDDUIManage.Instance.GetPanel("SelectPanel");
             selectPanel.SetNum(this.m_iCurUseNum);
             selectPanel.SetImageData(m_dicImage[this.m_iCurUseNum].texture);
             selectPanel.Show();
         }
         else
         {
-            MainPanel mainPanel = (MainPanel)UIManage.Instance.GetPanel("MainPanel");
+            MainPanel mainPanel = (MainPanel)YZDDUIManage.Instance.GetPanel("MainPanel");
             mainPanel.Hide();
             Hide();
             PixelManage.Instance.Create2D(m_iCurUseNum, true);
@@ -415,8 +419,8 @@ public class BigTexturePanel : UIBase {
         }
         //刷新显示大背景和完成标志
         m_imageParent.texture = GetParentImage(m_strImageParentName);
-        // The finish check uses the bare number here, while CheckBigTexFinish uses number+1.
-        if (PlayerData.Instance.lstFinishName.Contains(m_iCurUseNum.ToString()))
+        // Finished pieces are kept under number+1, as in CheckBigTexFinish.
+        if (PlayerData.Instance.lstFinishName.Contains(iNum.ToString()))
         {
 
             m_dicParentImage[m_iCurUseNum].m_rawImage.texture = m_dicParentImage[m_iCurUseNum].m_texFinishImage;

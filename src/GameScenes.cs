@@ -24,6 +24,23 @@ public static class GameScenes
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
                 break;
+            case "Pixel":
+            {
+                // The colouring game: its data and save; the UI camera prefab nobody ships as a 2D
+                // camera drawing its canvas (the painting raycasts from it); the scene's click effect
+                // and payment receiver; then the main list.
+                JsonLoad.Instance.LoadJson();
+                PlayerData.Instance.Load();
+                YZDDUIManage.Instance.pCamera2D.orthographic = true;
+                YZDDUIManage.Instance.pCanvas.renderMode = RenderMode.ScreenSpaceCamera;
+                YZDDUIManage.Instance.pCanvas.worldCamera = YZDDUIManage.Instance.pCamera2D;
+                GameObject particle = new GameObject("particle");
+                particle.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Particles/Additive"));
+                particle.transform.SetParent(new GameObject("clickEffest").transform);
+                new GameObject("PaymentManager").AddComponent<PaymentManager>();
+                YZDDUIManage.Instance.GetPanel("MainPanel").Show();
+                break;
+            }
         }
     }
 }

@@ -76,7 +76,7 @@ public class InputControl : MonoBehaviour, InFingerEvent
         fingerEvent.SetFingerUp(this.gameObject);
         fingerEvent.SetFingerDrag(this.gameObject);
 
-        m_camera = UIManage.Instance.pCamera2D;
+        m_camera = YZDDUIManage.Instance.pCamera2D;
         clickEffest = GameObject.Find("clickEffest");
         m_particle = GameObject.Find("clickEffest/particle").GetComponent<MeshRenderer>().sharedMaterial;
     }
@@ -336,7 +336,7 @@ public class InputControl : MonoBehaviour, InFingerEvent
     {
         if (m_createPos == null)
         {
-            Transform tran = UIManage.Instance.pCamera2D.transform.GetChild(0).Find("CreateParent");
+            Transform tran = YZDDUIManage.Instance.pCamera2D.transform.GetChild(0).Find("CreateParent");
             m_createPos = new GameObject("CreatePos");
             m_createPos.transform.SetParent(tran);
             m_createPos.transform.localScale = Vector3.one;
@@ -397,7 +397,7 @@ public class InputControl : MonoBehaviour, InFingerEvent
     private bool RayCheck(Vector3 _pos)
     {
         bool _rayCheck = false;
-        Ray ray = UIManage.Instance.pCamera2D.ScreenPointToRay(_pos);
+        Ray ray = YZDDUIManage.Instance.pCamera2D.ScreenPointToRay(_pos);
         RaycastHit hit;
         if (Physics.Raycast(ray, out hit, float.MaxValue))
         {

@@ -16,12 +16,12 @@ public class PaymentManager : MonoBehaviour
         {
             PlayerData.Instance.pPayFinish = 1;
             PlayerData.Instance.Save();
-            MainPanel panel = UIManage.Instance.GetPanel("MainPanel") as MainPanel;
+            MainPanel panel = YZDDUIManage.Instance.GetPanel("MainPanel") as MainPanel;
             panel.Open();
 
-            BigTexturePanel panel2 = UIManage.Instance.GetPanel("BigTexturePanel") as BigTexturePanel;
+            BigTexturePanel panel2 = YZDDUIManage.Instance.GetPanel("BigTexturePanel") as BigTexturePanel;
             panel2.Open();
-            PayPanel panel3 = UIManage.Instance.GetPanel("PayPanel") as PayPanel;
+            PayPanel panel3 = YZDDUIManage.Instance.GetPanel("PayPanel") as PayPanel;
             panel3.Hide();
         }
     }

@@ -55,7 +55,7 @@ public class PixelManage : MonoBehaviour
         m_inputControl.gameObject.SetActive(true);
         m_inputControl.pPixelManage = this;
 
-        ColorPanel newPanel = UIManage.Instance.GetPanel("ColorPanel") as ColorPanel;
+        ColorPanel newPanel = YZDDUIManage.Instance.GetPanel("ColorPanel") as ColorPanel;
         newPanel.pPixelManage = this;
         newPanel.SetImageNum(_createId);
         newPanel.CreateColorItem(m_pixelFillingColor.pLstColor);
@@ -79,7 +79,7 @@ public class PixelManage : MonoBehaviour
         m_inputControl.gameObject.SetActive(true);
         m_inputControl.pPixelManage = this;
 
-        ColorPanel newPanel = UIManage.Instance.GetPanel("ColorPanel") as ColorPanel;
+        ColorPanel newPanel = YZDDUIManage.Instance.GetPanel("ColorPanel") as ColorPanel;
         newPanel.pPixelManage = this;
         newPanel.SetImageNum(_createId);
         newPanel.CreateColorItem(m_pixelFillingModel.pLstColor);

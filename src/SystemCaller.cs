@@ -40,4 +40,14 @@ public class SystemCaller
     public void DisplayADNotify(string id) { }
     public void HideADNotify(string id) { }
     public void ADThirdShow_Function(int type, string id) { }
+
+    /// <summary>Set only by a test's own call: the platform's answer to a purchase (default unpaid).</summary>
+    public static bool TestPaid;
+    /// <summary>A purchase: the answer goes back as the platform's message to PaymentManager.PaySuccess.</summary>
+    public void Pay_Function()
+    {
+        Debug.Log("SystemCaller pay: " + (TestPaid ? "paid (set by a test)" : "unpaid"));
+        GameObject receiver = GameObject.Find("PaymentManager");
+        if (receiver != null) receiver.SendMessage("PaySuccess", TestPaid ? "succeed" : "fail");
+    }
 }

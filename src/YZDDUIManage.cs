@@ -213,8 +213,9 @@ public class YZDDUIManage
             //设置缩放为（1,1,1）
             go.transform.localScale = Vector3.one;
 
-            // The prefab root must carry a YZDDUIBase subclass, otherwise Init throws on null.
-            YZDDUIBase panel = go.GetComponent<YZDDUIBase>();
+            // The prefab root carries the panel's script, named after the panel (a prefab nobody
+            // ships gets it from the name).
+            YZDDUIBase panel = go.GetComponent(System.Type.GetType(_uiName) ?? typeof(YZDDUIBase)) as YZDDUIBase;
             panel.Init();
             m_dicUIBase.Add(_uiName, panel);
 
@@ -260,7 +261,8 @@ public class YZDDUIManage
     {
         get
         {
-            if (mInstance == null)
+            // Built again when its UI camera is gone (a fresh start).
+            if (mInstance == null || mInstance.pCameraObj == null)
             {
                 mInstance = new YZDDUIManage();
             }

@@ -125,6 +125,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(componentType, true);
             c.m_GameObject = this;
             m_Components.Add(c);
+            if (c is UI.Graphic) UpgradeToRect(); // a UI graphic requires a RectTransform, active or not
             PlayerLoop.ApplySerializedDefaults(c, m_Blank);
             if (IsLive && c is Behaviour b) b.Activate();
             return c;
@@ -255,7 +256,7 @@ namespace UnityEngine
         {
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>();
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material" };
             if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
             else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
             else go.AddComponent<BoxCollider>();

@@ -128,6 +128,20 @@ namespace UnityEngine.StandIn
                         Input.QueueTouch(0, to, false); Frames(1);
                         break;
                     }
+                    case "pinch":
+                    {
+                        // Two touches at X Y, D1 apart, spread (or closed) to D2 apart over S seconds.
+                        Vector2 c = new Vector2(F(a[1]), F(a[2])), side = new Vector2(0.5f, 0f);
+                        float d1 = F(a[3]), d2 = F(a[4]);
+                        int steps = Math.Max(2, (int)Math.Round((a.Length > 5 ? F(a[5]) : 0.3f) / PlayerLoop.FrameStep));
+                        for (int i = 0; i <= steps + 1; i++)
+                        {
+                            float d = Mathf.Lerp(d1, d2, Math.Min(i, steps) / (float)steps);
+                            bool? state = i == 0 ? true : i > steps ? false : (bool?)null;
+                            Input.QueueTouch(0, c - side * d, state); Input.QueueTouch(1, c + side * d, state); Frames(1);
+                        }
+                        break;
+                    }
                     case "click": Pointer(rest, sb, true, true); break;
                     case "press": Pointer(rest, sb, true, false); break;
                     case "release": Pointer(rest, sb, false, true); break;

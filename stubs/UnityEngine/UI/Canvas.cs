@@ -42,16 +42,22 @@ namespace UnityEngine
         void OnEnable() { Drive(); }
         void LateUpdate() { Drive(); }
 
-        /// <summary>As in Unity, a root canvas on the screen is centred on it, sized to it and scaled by scaleFactor.</summary>
+        /// <summary>As in Unity, a root canvas on the screen is centred on it, sized to it and scaled by scaleFactor;
+        /// a camera's canvas lies planeDistance in front of the camera, facing it, and fills its view.</summary>
         internal void Drive()
         {
-            if (m_Destroyed || gameObject == null || !onScreen || !isRootCanvas) return;
+            bool onCamera = m_RenderMode == RenderMode.ScreenSpaceCamera && m_Camera != null;
+            if (m_Destroyed || gameObject == null || !(onScreen || onCamera) || !isRootCanvas) return;
             var rt = gameObject.AddComponent<RectTransform>();
-            float sf = scaleFactor > 0f ? scaleFactor : 1f;
-            rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
-            rt.rotation = Quaternion.identity;
+            Transform ct = onCamera ? m_Camera.transform : null;
+            // world units per screen pixel: 1 on the screen, the camera's view height at planeDistance over the screen's
+            float unit = !onCamera ? 1f : (m_Camera.orthographic ? 2f * m_Camera.orthographicSize
+                : 2f * planeDistance * Mathf.Tan(m_Camera.fieldOfView * 0.5f * Mathf.Deg2Rad)) / Screen.height;
+            float sf = scaleFactor > 0f ? scaleFactor : 1f, s = sf * unit;
+            rt.position = onCamera ? ct.position + ct.forward * planeDistance : new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+            rt.rotation = onCamera ? ct.rotation : Quaternion.identity;
             Vector3 ps = rt.parent != null ? rt.parent.lossyScale : Vector3.one;
-            rt.localScale = new Vector3(ps.x != 0f ? sf / ps.x : sf, ps.y != 0f ? sf / ps.y : sf, ps.z != 0f ? sf / ps.z : sf);
+            rt.localScale = new Vector3(ps.x != 0f ? s / ps.x : s, ps.y != 0f ? s / ps.y : s, ps.z != 0f ? s / ps.z : s);
             rt.anchorMin = rt.anchorMax = Vector2.zero;
             rt.pivot = new Vector2(0.5f, 0.5f);
             rt.sizeDelta = new Vector2(Screen.width / sf, Screen.height / sf);
