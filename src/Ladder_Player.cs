@@ -240,12 +240,10 @@ public class Ladder_Player:MonoBehaviour {
                 GameManager.instance.cb_num = 0;
                 b_rocket = false;
             }
-            else
+            //如果落到层级上 (起始地面不是层级 不加分)
+            else if (other.gameObject.GetComponent<CreatCake>() != null)
             {
-                //如果落到层级上
                 CreatCake cc = other.gameObject.GetComponent<CreatCake>();
-                //判断cc是否为空
-                if (cc == null) { return; }
                 //判断层级是否需要左右移动
                 if (cc.can_move)
                 {
@@ -300,7 +298,7 @@ public class Ladder_Player:MonoBehaviour {
             //开启火箭状态
             b_rocket = true;
             //将碰撞到的火箭回收
-            ObjectPool.GetInstance().RecycleObj(other.gameObject);
+            CreatObj.GetInstance().RecycleObj(other.gameObject);
             //游戏不在进行中就不再继续
             if (GameManager.instance.status != GameManager.Status.Playing) {
                 // The rocket is still recycled when the game is not Playing, but no flight starts.
@@ -364,6 +362,8 @@ public class Ladder_Player:MonoBehaviour {
         transform.position = gPos;
         //将物体的速度变为0
         rigid2D.velocity = Vector3.zero;
+        //主角不受重力影响
+        rigid2D.gravityScale = 0;
         //游戏状态变为可进行
         GameManager.instance.status = GameManager.Status.Playing;
         //使最后一层物体变为可以移动
@@ -377,7 +377,7 @@ public class Ladder_Player:MonoBehaviour {
         //判断角色坐标是否超出相机可视范围
         if (transform.position.y > m_Camera.transform.position.y - 2) {
             //相机向上移动
-            m_Camera.DOLocalMoveY(transform.position.y + lastPos.y + 2, 0.5f);
+            m_Camera.DOMoveY(transform.position.y + lastPos.y + 2, 0.5f);
         }
     }
 }

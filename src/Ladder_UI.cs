@@ -107,7 +107,7 @@ public class Ladder_UI:MonoBehaviour {
         //调用再玩一次的方法
         p_player.Init(true);
         //将物体池中未经处理的物体清空
-        ObjectPool.GetInstance().RecycleUntreatedOjb();
+        CreatObj.GetInstance().RecycleUntreatedOjb();
         //隐藏再玩一次的面板
         againPanel.SetActive(false);
         // Both panels are hidden because a retry can be reached from the pause panel as well as
@@ -143,7 +143,7 @@ public class Ladder_UI:MonoBehaviour {
         // StartButton is pressed.
         GameManager.instance.status = GameManager.Status.Pause;
         //将物体池中未经处理的物体清空
-        ObjectPool.GetInstance().RecycleUntreatedOjb();
+        CreatObj.GetInstance().RecycleUntreatedOjb();
         //隐藏再玩一次的面板
         againPanel.SetActive(false);
         pausePanel.SetActive(false);

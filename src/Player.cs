@@ -142,9 +142,10 @@ public class Player : MonoBehaviour {
             //长按结束
             if (Input.GetMouseButtonUp(0)) {
                 audio.clip = null;
-                // A release with under 5 charge, about 14 held frames, only restores pose and
-                // never jumps.
-                if (jumpDistance < 5) {
+                // A release with under 5 charge, about 14 held frames, or of a press that began over
+                // UI only restores pose and never jumps.
+                if (jumpDistance < 5 || clickUI) {
+                    clickUI = false;
                     //重置角色等级
                     yScale = pScale;
                     jumpDistance = 0;
@@ -154,12 +155,6 @@ public class Player : MonoBehaviour {
                     return;
                 }
                 start_keepTime = false;
-                // Presses that began over UI are dropped here, after charging; the hopped-platform
-                // count is not advanced.
-                if(clickUI){
-                    clickUI = false;
-                    return;
-                }
                 jump_Num++;             
                 // Multiples of 55 match the 5 branch first, so the background does not change on
                 // those jumps.
@@ -279,7 +274,7 @@ public class Player : MonoBehaviour {
         // A near miss, squared distance 0.3 to 1, is nudged 2 charge units (0.4 world units) along
         // the line, toward or away, then re-projected.
         if (center_distance >= 0.3 && center_distance < 1) { //在中心点附近且不能落入水中
-            if (direction > 0 && target_Pos.x > currentBlock.transform.position.x || direction <= 0 && target_Pos.y < currentBlock.transform.position.y) {
+            if (direction > 0 && target2Pos.x > currentBlock.transform.position.x || direction <= 0 && target2Pos.y < currentBlock.transform.position.y) {
                 // 落入水中
                 jumpDistance += 2;
             } else {

@@ -44,6 +44,12 @@ namespace UnityEngine.StandIn
         {
             var seen = new Dictionary<string, Assembly>();
             foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies()) seen[a.GetName().Name] = a;
+            // The program's own assemblies beside it (a build loads every script assembly, even one the
+            // program's code never names).
+            string tpa = AppContext.GetData("TRUSTED_PLATFORM_ASSEMBLIES") as string ?? "";
+            foreach (string f in tpa.Split(Path.PathSeparator))
+                if (f.StartsWith(AppContext.BaseDirectory) && !seen.ContainsKey(Path.GetFileNameWithoutExtension(f)))
+                    try { Assembly a = Assembly.LoadFrom(f); seen[a.GetName().Name] = a; } catch (Exception) { }
             foreach (Assembly a in seen.Values.ToList())
                 foreach (AssemblyName r in a.GetReferencedAssemblies())
                     if (!seen.ContainsKey(r.Name) && !r.Name.StartsWith("System") && !r.Name.StartsWith("Microsoft"))
