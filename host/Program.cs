@@ -12,7 +12,16 @@ public static class Program
             Console.Error.WriteLine("usage: Host SCENE   (then type commands: " + ScenePlayer.Help + ")");
             return 2;
         }
+        // The online activities' server: the stand-in on this machine, unless ACTIVITY_SERVER names one.
+        ActivityServer.StandInServer activityServer = null;
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ACTIVITY_SERVER")))
+        {
+            activityServer = ActivityServer.StandInServer.Start();
+            Environment.SetEnvironmentVariable("ACTIVITY_SERVER", activityServer.BaseAddress);
+        }
         ScenePlayer.Run(args[0], Console.In, Console.Out);
+        if (activityServer != null)
+            activityServer.Dispose();
         return 0;
     }
 }

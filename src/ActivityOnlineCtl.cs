@@ -416,6 +416,15 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 	// 请求夏日活动概率地址
 	private readonly string urlSummerPlate = "http://app.activity-server.example:9448/act/award.php?act=getAward";
 
+	// 上面地址中的服务器，由设置 ACTIVITY_SERVER 换成本机的活动服务器
+	private const string urlServer = "http://app.activity-server.example:9448/";
+
+	private string ServerUrl(string url)
+	{
+		string server = Environment.GetEnvironmentVariable("ACTIVITY_SERVER");
+		return url.Replace(urlServer, string.IsNullOrEmpty(server) ? "http://127.0.0.1:9448/" : server);
+	}
+
 	/// <summary>
 	/// 判断是否有可以使用网络
 	/// </summary>
@@ -671,7 +680,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 		{
 			ActivityFlagCtl(6, false);
 			ActivityFlagCtl(2, false);
-			ActivityFlagCtl(5, false);
+			ActivityFlagCtl(7, false);
 			ActivityFlagCtl(4, false);
 
 			if (_saction != null)
@@ -1141,7 +1150,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 				break;
 		}
 
-		WWW www = new WWW(t_urt, post_data, JsonDic);
+		WWW www = new WWW(ServerUrl(t_urt), post_data, JsonDic);
 
 		yield return www;
 
@@ -1172,6 +1181,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			Debug.LogError("content=" + content + " utype=" + uType);
 		}
 
+		bool hasContent = !string.IsNullOrEmpty(content);
 		if (string.IsNullOrEmpty(content))
 		{
 			content = "{\"NoJsonContent\":true}";
@@ -1258,7 +1268,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			case UrlType.UrlTouShu:
 				if (sAction != null)
 				{
-					sAction(true);
+					sAction(hasContent);
 				}
 				break;
 			case UrlType.UrlGetCode:
@@ -1460,6 +1470,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 
 			do
 			{
+				_isContinue = true;
 			} while (!_isContinue);
 			_nextValue++;
 		}

@@ -34,7 +34,7 @@ public class GSLottery : GameState
     protected override void OnSystemUpdate(float deltaTime)
     {
         base.OnSystemUpdate(deltaTime);
-        Role role = RoleService.Instance.GetRunningRole();
+        DataTable.Role role = RoleService.Instance.GetRunningRole();
         if (null == role)
         {
             return;
@@ -94,7 +94,7 @@ public class GSLottery : GameState
     {
         //创建游戏场景
         CreateLotterySpaceManager.Instance.CreateGameScene();
-        Role role = RoleService.Instance.CreateRobot();
+        DataTable.Role role = RoleService.Instance.CreateRobot();
         if (null != role)
         {
             role.Fly();
@@ -103,8 +103,8 @@ public class GSLottery : GameState
         // The robot starts 5 units ahead of the lottery start position.
         role.SetPos(CreateLotterySpaceManager.LOTTERY_START_POS + Vector3.forward * 5);
         CameraManager.Instance.pMainCamera.ReActiveCurrentLogic();
-        AudioManager.Instance.StopBackground();
-        AudioManager.Instance.PlayAudio("background5", CameraManager.Instance.pMainCamera.pCamera.transform, true, true, EnumDataDef.AudioType.BgMusic, 0);
+        SEHAudioManager.Instance.StopBackground();
+        SEHAudioManager.Instance.PlayAudio("background5", CameraManager.Instance.pMainCamera.pCamera.transform, true, true, EnumDataDef.AudioType.BgMusic, 0);
     }
 
     public void ClearRes()

@@ -24,6 +24,14 @@ public static class GameScenes
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
                 break;
+            case "DL":
+                // The DL menu: the saved player first (its music and sound switches), then the root
+                // starts the systems and its game states enter the DL menu.
+                SingletonNoMono<SystemManager>.Instance.RemoveSystem();
+                RCPlayerData.Instance.Load();
+                new GameObject("GameInterface").AddComponent<GameInterface>();
+                GameStateManager.Instance.ChangeGS<GSSelect>();
+                break;
         }
     }
 }

@@ -453,9 +453,9 @@ public class MELRATECMainPanel : UIBoxBase
         }
         else if (go.name.Equals("MoreGameBtn81")) 
         {
-            Debug.Log("86");
+            Debug.Log("81");
             PackagePaymentInfo pp = new PackagePaymentInfo();
-            pp.ShopID = 86;
+            pp.ShopID = 81;
             // The 8x buttons go to FirePackagePanel.
             FirePackagePanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<FirePackagePanel>(pp);
             if (null != panel)

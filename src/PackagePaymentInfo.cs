@@ -1,0 +1,7 @@
+/// <summary>
+/// What a package-offer page is opened with: the shop id of the offer.
+/// </summary>
+public class PackagePaymentInfo
+{
+    public int ShopID;
+}
