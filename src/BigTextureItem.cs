@@ -13,7 +13,7 @@ public class BigTextureItem : MonoBehaviour {
     void Start () {
         // The button is added at Start, so SetBigTexturePanel must be called before the first
         // click.
-        gameObject.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+        gameObject.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
 
     }
 

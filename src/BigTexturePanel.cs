@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class BigTexturePanel : YZDDUIBase {
     #region 变量
     //返回按钮
-    private YZDDUIButton m_backBtn;
+    private QQKPUIButton m_backBtn;
 
     //所有元素的父亲
     private RectTransform m_contentRT;
@@ -54,7 +54,7 @@ public class BigTexturePanel : YZDDUIBase {
 
     //大图的父节点
     private Transform m_imageBGParent;
-    private YZDDUIButton m_imageBGBtn;
+    private QQKPUIButton m_imageBGBtn;
     //大图背景
     private RawImage m_imageParent;
     private string m_strImageParentName;
@@ -72,7 +72,7 @@ public class BigTexturePanel : YZDDUIBase {
         m_texFinishImageL = Resources.Load<Texture2D>("2D/MainPanel/03");
         m_texFinishImageR = Resources.Load<Texture2D>("2D/MainPanel/04");
 
-        m_backBtn = transform.Find("BackBtn").gameObject.AddComponent<YZDDUIButton>();
+        m_backBtn = transform.Find("BackBtn").gameObject.AddComponent<QQKPUIButton>();
         m_backBtn.OnBindEventDown(Click);
 
         m_contentRT = transform.Find("View/Viewport/Content").GetComponent<RectTransform>();
@@ -86,7 +86,7 @@ public class BigTexturePanel : YZDDUIBase {
         m_dicDiamondObj = new Dictionary<int, GameObject>();
 
         m_imageBGParent = transform.Find("ImageBGParent");
-        m_imageBGBtn = m_imageBGParent.GetComponent<YZDDUIButton>();
+        m_imageBGBtn = m_imageBGParent.GetComponent<QQKPUIButton>();
         m_imageBGBtn.OnBindEventDown(Click);
 
         m_bIsNeedRefresh = false;

@@ -12,7 +12,7 @@ public class CollectImageItem : MonoBehaviour {
     // Use this for initialization
     void Start () {
         // The button is added at Start, so SetMainPanel must be called before the first click.
-        gameObject.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+        gameObject.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
 
     }
 

@@ -37,7 +37,7 @@ public class ColorPanel : YZDDUIBase
     {
         base.Init();
         m_backBtnObj = transform.Find("BackBtn").gameObject;
-        m_backBtnObj.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+        m_backBtnObj.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
         m_colorPanelBG = transform.Find("ColorPanelBG").gameObject;
         m_colorView = transform.Find("ColorView").GetComponent<ScrollRect>();
         m_colorContent = transform.Find("ColorView/Viewport/Content");
@@ -91,7 +91,7 @@ public class ColorPanel : YZDDUIBase
             obj.transform.SetParent(m_colorContent, false);
             obj.transform.localScale = Vector3.one;
             obj.GetComponent<Image>().color = _lstColor[i];
-            obj.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+            obj.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
             m_dicColorItem.Add(obj, _lstColor[i]);
         }
         if (_lstColor.Count > 0)

@@ -62,6 +62,7 @@ public static class GameScenes
                 new GameObject("PaymentManager").AddComponent<PaymentManager>();
                 YZDDUIManage.Instance.GetPanel("MainPanel").Show();
                 break;
+            }
             case "Ladder":
             {
                 // The cake tower: a canvas holding the camera (one cake layer, 55 canvas units, is one
@@ -232,7 +233,6 @@ public static class GameScenes
                 test.SetActive(true);
                 break;
             }
-                break;
             case "DL":
                 // The DL menu: the saved player first (its music and sound switches), then the root
                 // starts the systems and its game states enter the DL menu.

@@ -88,7 +88,7 @@ public class MainPanel : YZDDUIBase
         obj.GetComponent<RawImage>().texture = _tex;
         if (_content != m_collectContent)
         {
-            obj.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+            obj.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
         }
         m_lstItemObj.Add(obj);
         return obj;

@@ -13,7 +13,7 @@ public class PELLEVIKGamePanel : YZDDUIBase
     private const float KillerShowTime = 3f;
     private const float EndTime = 2f;
 
-    private YZDDUIButton m_skillBtn;
+    private QQKPUIButton m_skillBtn;
     private GameObject[] m_aryKillerItem = new GameObject[KillerCount];
     private RawImage[] m_aryKillerA = new RawImage[KillerCount];
     private RawImage[] m_aryKillerB = new RawImage[KillerCount];
@@ -28,7 +28,7 @@ public class PELLEVIKGamePanel : YZDDUIBase
     public override void Init()
     {
         base.Init();
-        m_skillBtn = transform.Find("SkillBtn").gameObject.AddComponent<YZDDUIButton>();
+        m_skillBtn = transform.Find("SkillBtn").gameObject.AddComponent<QQKPUIButton>();
         m_skillBtn.OnBindEventDown(Click);
         for (int i = 0; i < KillerCount; i++)
         {

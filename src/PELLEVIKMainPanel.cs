@@ -6,18 +6,18 @@ using UnityEngine;
 /// </summary>
 public class PELLEVIKMainPanel : YZDDUIBase
 {
-    private YZDDUIButton m_leftBtn;
-    private YZDDUIButton m_rightBtn;
-    private YZDDUIButton m_startBtn;
-    private YZDDUIButton m_settingBtn;
+    private QQKPUIButton m_leftBtn;
+    private QQKPUIButton m_rightBtn;
+    private QQKPUIButton m_startBtn;
+    private QQKPUIButton m_settingBtn;
 
     public override void Init()
     {
         base.Init();
-        m_leftBtn = transform.Find("LeftBtn").gameObject.AddComponent<YZDDUIButton>();
-        m_rightBtn = transform.Find("RightBtn").gameObject.AddComponent<YZDDUIButton>();
-        m_startBtn = transform.Find("StartBtn").gameObject.AddComponent<YZDDUIButton>();
-        m_settingBtn = transform.Find("SettingBtn").gameObject.AddComponent<YZDDUIButton>();
+        m_leftBtn = transform.Find("LeftBtn").gameObject.AddComponent<QQKPUIButton>();
+        m_rightBtn = transform.Find("RightBtn").gameObject.AddComponent<QQKPUIButton>();
+        m_startBtn = transform.Find("StartBtn").gameObject.AddComponent<QQKPUIButton>();
+        m_settingBtn = transform.Find("SettingBtn").gameObject.AddComponent<QQKPUIButton>();
         m_leftBtn.OnBindEventDown(Click);
         m_rightBtn.OnBindEventDown(Click);
         m_startBtn.OnBindEventDown(Click);

@@ -11,8 +11,8 @@ public class PayPanel : YZDDUIBase
     {
         base.Init();
         m_buyBtnObj = transform.Find("BuyBtn").gameObject;
-        m_buyBtnObj.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
-        transform.Find("CloseBtn").gameObject.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+        m_buyBtnObj.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
+        transform.Find("CloseBtn").gameObject.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
     }
 
     private void Click(GameObject _obj)

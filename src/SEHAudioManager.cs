@@ -70,6 +70,15 @@ public class SEHAudioManager : MonoSingleton<SEHAudioManager>
     }
 
     /// <summary>
+    /// The older framework's form: the same clip on the same channels (the listener position and the
+    /// last number do not change what is heard here).
+    /// </summary>
+    public void PlayAudio(string name, Transform follow, bool loop, bool replay, EnumDataDef.AudioType type, int index)
+    {
+        PlayAudio(name, loop, replay, (AudioType)(int)type);
+    }
+
+    /// <summary>
     /// Coin pickups come fast: each is a one-shot on a source of its own, over the ones before.
     /// </summary>
     public void PlayCoinAudio(string name)

@@ -49,7 +49,7 @@ public class SEHEffectManage {
         }
     }
 
-    public GameObject CreateEffect(string _name, SEHEffectType _effType)
+    public GameObject CreateEffect(string _name, SEHEffectType _effType = SEHEffectType.Game)
     {
         GameObject curEffect = null;
         List<GameObject> lstEffectTemp = new List<GameObject>();

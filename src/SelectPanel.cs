@@ -16,10 +16,10 @@ public class SelectPanel : YZDDUIBase
         base.Init();
         m_image = transform.Find("Image").GetComponent<RawImage>();
         m_continueBtnObj = transform.Find("ContinueBtn").gameObject;
-        m_continueBtnObj.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+        m_continueBtnObj.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
         m_restartBtnObj = transform.Find("RestartBtn").gameObject;
-        m_restartBtnObj.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
-        transform.Find("CloseBtn").gameObject.AddComponent<YZDDUIButton>().OnBindEventClick(Click);
+        m_restartBtnObj.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
+        transform.Find("CloseBtn").gameObject.AddComponent<QQKPUIButton>().OnBindEventClick(Click);
     }
 
     public void SetNum(int _num)

@@ -37,6 +37,102 @@ public class YZDDUIBase : MonoBehaviour
 }
 #endregion
 
+#region UIButton
+/// <summary>
+/// UI按钮脚本
+/// </summary>
+public class YZDDUIButton : MonoBehaviour,
+IPointerDownHandler,
+IPointerUpHandler,
+IPointerClickHandler,
+IPointerExitHandler
+{
+    /// <summary>
+    /// Callbacks receive the button's own GameObject so one handler can serve several buttons.
+    /// </summary>
+    public delegate void VoidDelegate(GameObject go);
+    public VoidDelegate onClick;
+    public VoidDelegate onDown;
+    public VoidDelegate onUp;
+
+    private bool Animateinited = false;
+    private bool _needAnimate = true;
+    public bool NeedAnimate
+    {
+        get { return _needAnimate; }
+        set { _needAnimate = value; }
+    }
+
+    void OnEnable()
+    {
+        OperationScale(true);
+    }
+
+    private void OperationScale(bool _front)
+    {
+    }
+
+    /// <summary>
+    /// Callbacks run before the scale step, and each is skipped when unbound.
+    /// </summary>
+    public void OnPointerDown(PointerEventData eventData)
+    {
+        if (onDown != null)
+        {
+            onDown(gameObject);
+        }
+        if (_needAnimate)
+        {
+            OperationScale(true);
+        }
+    }
+
+    public void OnPointerUp(PointerEventData eventData)
+    {
+        if (onUp != null)
+        {
+            onUp(gameObject);
+        }
+        if (_needAnimate)
+        {
+            OperationScale(false);
+        }
+    }
+
+    public void OnPointerClick(PointerEventData eventData)
+    {
+        if (onClick != null)
+        {
+            onClick(gameObject);
+        }
+        if (_needAnimate)
+        {
+            OperationScale(false);
+        }
+    }
+
+    public virtual void OnPointerExit(PointerEventData eventData)
+    {
+    }
+
+    /// <summary>
+    /// Binding replaces any earlier callback instead of adding to it.
+    /// </summary>
+    public virtual void OnBindEventClick(VoidDelegate vd)
+    {
+        this.onClick = vd;
+    }
+    public virtual void OnBindEventDown(VoidDelegate vd)
+    {
+        this.onDown = vd;
+    }
+    public virtual void OnBindEventUp(VoidDelegate vd)
+    {
+        this.onUp = vd;
+    }
+}
+#endregion
+
 #region UI管理类
 /// <summary>
 /// Lazily created singleton that loads panels from Resources under "PELLEVIK/UI/" and caches one
@@ -117,9 +213,8 @@ public class YZDDUIManage
             //设置缩放为（1,1,1）
             go.transform.localScale = Vector3.one;
 
-            // The prefab root carries the panel's script, named after the panel (a prefab nobody
-            // ships gets it from the name).
-            YZDDUIBase panel = go.GetComponent(System.Type.GetType(_uiName) ?? typeof(YZDDUIBase)) as YZDDUIBase;
+            // The prefab root must carry a YZDDUIBase subclass, otherwise Init throws on null.
+            YZDDUIBase panel = go.GetComponent<YZDDUIBase>();
             panel.Init();
             m_dicUIBase.Add(_uiName, panel);
 
