@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine.StandIn;
 using Xunit;
@@ -27,6 +28,28 @@ public abstract class SceneTest : IDisposable
     }
 
     protected static string Do(string command) { return ScenePlayer.Execute(command); }
+
+    /// <summary>
+    /// Runs the program itself in a process of its own (a real restart), with the same save folder,
+    /// types the input lines and gives back what it printed.
+    /// </summary>
+    protected string RunHost(string scene, params string[] input)
+    {
+        var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" " + scene)
+        {
+            RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
+        };
+        info.Environment["GAME_DATA_DIR"] = DataDir;
+        using (Process host = Process.Start(info))
+        {
+            host.StandardInput.Write(string.Join("\n", input) + "\nquit\n");
+            host.StandardInput.Close();
+            host.StandardError.ReadToEndAsync();
+            string output = host.StandardOutput.ReadToEnd();
+            host.WaitForExit(120000);
+            return output;
+        }
+    }
 
     public void Dispose()
     {

@@ -18,7 +18,7 @@ namespace UnityEngine.StandIn
         static bool s_Initialised;
         public const string Help =
             "wait S | frames N | key K | hold K S | down K | up K | click PATH | press PATH | release PATH | " +
-            "tap X Y | drag X1 Y1 X2 Y2 [S] | screen [PATH] | log | quit";
+            "tap X Y | drag X1 Y1 X2 Y2 [S] | pinch X Y D1 D2 [S] | screen [PATH] | log | quit";
 
         /// <summary>Exceptions the game's code threw inside the loop since the start.</summary>
         public static IReadOnlyList<Exception> Errors { get { return PlayerLoop.Errors; } }
@@ -228,6 +228,7 @@ namespace UnityEngine.StandIn
             if (!t.gameObject.activeSelf) return;
             sb.Append(' ', depth * 2).Append(t.name);
             if (t is RectTransform r) sb.Append(" ").Append(r.anchoredPosition.ToString());
+            else if (t.parent is RectTransform) sb.Append(" ").Append(((Vector2)t.localPosition).ToString());
             else sb.Append(" ").Append(t.position.ToString());
             foreach (Component c in t.gameObject.m_Components)
             {
