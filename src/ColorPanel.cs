@@ -45,6 +45,8 @@ public class ColorPanel : YZDDUIBase
         m_objColorItem.SetActive(false);
         m_zoomRT = transform.Find("ZoomImage").GetComponent<RectTransform>();
         m_zoomImage = m_zoomRT.Find("Image").GetComponent<RawImage>();
+        //开始填色时才显示
+        gameObject.SetActive(false);
     }
 
     public override void Show()
