@@ -21,6 +21,13 @@ public class GameInterface : MonoBehaviour
         GameStateManager.Instance.Init();
     }
 
+    void Start()
+    {
+        // The racing game's first state, unless the start entered a state of its own (Crazy, DL).
+        if (GameStateManager.Instance.pCurrentGS == null)
+            GameStateManager.Instance.ChangeGS<GSMain>();
+    }
+
     void Update()
     {
         GameStateManager.Instance.Update(TimeManager.deltaTime);

@@ -29,11 +29,10 @@ public static class GameScenes
                 break;
             case Main:
                 // The racing game: the saved player is loaded before anything reads it, then the
-                // root starts the systems and its game states enter the main menu.
+                // root starts the systems and enters the main menu.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
-                GameStateManager.Instance.ChangeGS<GSMain>();
                 break;
             case Crazy:
             case "Empty":

@@ -15,6 +15,7 @@ public class GameState
     protected EGameState mGameState = EGameState.None;
     /// <summary>The track manager of the state's race scene, made by SectionInit.</summary>
     protected SceneSectionManager sceneManager;
+    private bool mIsActive = false;
 
     /// <summary>Entered by a change of state: a state that loads a scene asks for it here.</summary>
     public virtual void JumpGS()
@@ -24,7 +25,7 @@ public class GameState
     /// <summary>Switched over the current state: active at once.</summary>
     public virtual void SwitchGS()
     {
-        OnActivity();
+        Activity();
     }
 
     /// <summary>
@@ -36,12 +37,20 @@ public class GameState
         yield return GameInterface.Instance.StartCoroutine(again ? OnPreloadingResAgain() : OnPreloadingRes());
         GameSceneManager.Instance.SetTargetProcess(100);
         OnFinishLoadingScene();
-        OnActivity();
+        Activity();
     }
 
     public void Init() { OnGameStateInit(); }
-    public void Activity() { OnActivity(); }
-    public void Deactivity() { OnDeactivity(); }
+    public void Activity() { mIsActive = true; OnActivity(); }
+
+    /// <summary>An active state rests (a state switched over it, or it is left); a resting one stays so.</summary>
+    public void Deactivity()
+    {
+        if (!mIsActive)
+            return;
+        mIsActive = false;
+        OnDeactivity();
+    }
     public void SystemUpdate(float deltaTime) { OnSystemUpdate(deltaTime); }
     public void SystemLateUpdate(float deltaTime) { OnSystemLateUpdate(deltaTime); }
     public void GameStateGoingUnload() { OnGameStateGoingUnload(); }

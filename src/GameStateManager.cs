@@ -57,7 +57,8 @@ public class GameStateManager : SystemBase
     }
 
     /// <summary>
-    /// Puts a state over the current one, which rests until the state is popped.
+    /// Puts a state over the current one, which rests meanwhile. A state switched by a switched state
+    /// takes its place: popping it goes back to the state entered by change.
     /// </summary>
     public void SwitchGS(GameState gs)
     {
@@ -67,20 +68,18 @@ public class GameStateManager : SystemBase
     }
 
     /// <summary>
-    /// Takes the top switched state away; the one under it goes on.
+    /// Ends the switched states (the top one and those it replaced); the state entered by change goes on.
     /// </summary>
     public void PopSwitchGS()
     {
         if (mSwitchGS.Count == 0)
             return;
-        GameState gs = mSwitchGS[mSwitchGS.Count - 1];
-        mSwitchGS.RemoveAt(mSwitchGS.Count - 1);
-        Leave(gs);
-        pCurrentGS.Activity();
+        ClearSwitchGS();
+        mMainGS.Activity();
     }
 
     /// <summary>
-    /// Drops every switched state.
+    /// Drops every switched state, the top one first.
     /// </summary>
     public void ClearSwitchGS()
     {

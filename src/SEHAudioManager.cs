@@ -3,8 +3,9 @@ using UnityEngine;
 
 /// <summary>
 /// Plays the named clips (Resources "Audio/name"): one background music channel, and sounds on
-/// sources from the AudioPoolManager, given back to the pool when they end. Music and sounds follow
-/// the player's saved music / sound switches.
+/// sources from the AudioPoolManager, given back to the pool when they end. Where the racing game's
+/// framework runs, music and sounds follow its saved music / sound switches; the arena keeps its own
+/// switches and checks them before it calls.
 /// </summary>
 public class SEHAudioManager : MonoSingleton<SEHAudioManager>
 {
@@ -13,6 +14,9 @@ public class SEHAudioManager : MonoSingleton<SEHAudioManager>
     private AudioSource mBgSource;
     private AudioSource mCoinSource;
     private Dictionary<string, AudioSource> mSounds = new Dictionary<string, AudioSource>();
+
+    private static bool pIsMusic { get { return GameInterface.Instance == null || RCPlayerData.Instance.pIsMusic; } }
+    private static bool pIsSound { get { return GameInterface.Instance == null || RCPlayerData.Instance.pIsSound; } }
 
     void Awake()
     {
@@ -46,11 +50,11 @@ public class SEHAudioManager : MonoSingleton<SEHAudioManager>
             mBgSource.clip = Resources.Load<AudioClip>(AUDIO_PATH + name);
             mBgSource.loop = loop;
             mBgSource.volume = 1f;
-            if (RCPlayerData.Instance.pIsMusic)
+            if (pIsMusic)
                 mBgSource.Play();
             return;
         }
-        if (!RCPlayerData.Instance.pIsSound)
+        if (!pIsSound)
             return;
         AudioSource source;
         if (!mSounds.TryGetValue(name, out source))
@@ -83,7 +87,7 @@ public class SEHAudioManager : MonoSingleton<SEHAudioManager>
     /// </summary>
     public void PlayCoinAudio(string name)
     {
-        if (RCPlayerData.Instance.pIsSound)
+        if (pIsSound)
             mCoinSource.PlayOneShot(Resources.Load<AudioClip>(AUDIO_PATH + name));
     }
 
