@@ -12,11 +12,14 @@ using Xunit;
 /// </summary>
 public abstract class SceneTest : IDisposable
 {
-    protected readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+    // One save folder for the process (the game keeps its save paths once found), emptied before
+    // each test: every test starts as a new player.
+    protected static readonly string DataDir = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
 
     protected SceneTest()
     {
         Directory.CreateDirectory(DataDir);
+        foreach (string file in Directory.GetFiles(DataDir, "*", SearchOption.AllDirectories)) File.Delete(file);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
     }
 
@@ -51,8 +54,15 @@ public abstract class SceneTest : IDisposable
         }
     }
 
+    static SceneTest()
+    {
+        AppDomain.CurrentDomain.ProcessExit += (sender, e) =>
+        {
+            try { Directory.Delete(DataDir, true); } catch (IOException) { }
+        };
+    }
+
     public void Dispose()
     {
-        try { Directory.Delete(DataDir, true); } catch (IOException) { }
     }
 }
