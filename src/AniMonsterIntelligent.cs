@@ -75,6 +75,7 @@ public class AniMonsterIntelligent : AniMonsterBase
     public override void UpdateBehaviour(float deltaTime, Vector3 pos, int state, int section)
     {
         base.UpdateBehaviour(deltaTime, pos, state, section);
+        MonStateUpdate(deltaTime, pos, state, section);
     }
 
     protected void MonStateUpdate(float deltaTime, Vector3 pos, int state, int section)

@@ -27,6 +27,12 @@ public static class GameScenes
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
                 break;
+            case "1":
+                // MBStartPanel's back: scene "1" is the racing game's menu. The ball run's root goes
+                // with the systems it tore down; the menu starts anew as Main.
+                if (GameInterface.Instance != null)
+                    Object.DestroyImmediate(GameInterface.Instance.gameObject);
+                goto case Main;
             case Main:
                 // The racing game: the saved player is loaded before anything reads it, then the
                 // root starts the systems and its game states enter the main menu.
