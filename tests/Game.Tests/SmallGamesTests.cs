@@ -128,13 +128,11 @@ public class SmallGamesTests : SceneTest
     [Fact]
     public void PlaneModeStartsAndTakesClicks()
     {
-        Start("Plane");
-        Assert.Equal(new Vector3(0f, 12f, 0f), GameObject.Find("PlanePlayer").transform.position);
-        Assert.Equal(new Vector3(0f, 80f, 30f), GameObject.Find("PlaneCamera").transform.position);
-        Assert.NotNull(GameObject.Find("PlaneSectionManager"));
-        Do("tap 640 360");
-        Do("wait 1");
-        Assert.Empty(ScenePlayer.Errors);
+        string output = RunHost("Plane", "tap 640 360", "wait 1", "screen", "log");
+        Assert.Contains("PlanePlayer (0.0, 12.0, 0.0)", output);
+        Assert.Contains("PlaneCamera (0.0, 80.0, 30.0)", output);
+        Assert.Contains("PlaneSectionManager", output);
+        Assert.DoesNotContain("Exception", output);
     }
 
     /// <summary>S5: the test character runs forward, steps left and right, jumps and comes down.</summary>

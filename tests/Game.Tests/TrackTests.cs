@@ -253,9 +253,10 @@ public class TrackTests : SceneTest
         Assert.DoesNotContain("MBPausePanel", Do("screen"));
         Assert.Empty(ScenePlayer.Errors);
 
-        // A real restart: the switches come back from the save.
-        RunHost("Crazy", "wait 1", "click Btn", "click BtnPause", "click BtnVibrate", "click BtnSound");
-        string again = RunHost("Crazy", "wait 1", "click Btn", "click BtnPause", "screen MBPausePanel");
+        // A real restart: the switches come back from the save, and switching one on is saved too.
+        string again = RunHost("Crazy", "wait 1", "click Btn", "click BtnPause", "screen MBPausePanel", "click BtnMusic");
+        Assert.Equal(3, Regex.Matches(again, "ImageClose").Count);
+        again = RunHost("Crazy", "wait 1", "click Btn", "click BtnPause", "screen MBPausePanel");
         Assert.Matches("BtnVibrate[^\\n]*\\n *ImageClose", again);
         Assert.Matches("BtnMusic[^\\n]*\\n *ImageOpen", again);
         Assert.Matches("BtnSound[^\\n]*\\n *ImageClose", again);
