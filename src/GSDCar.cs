@@ -66,7 +66,10 @@ public class GSDCar : GameState
         // Shown after the cars exist: the HUD reads the player on show.
         CreateAndGetUIPage<CMGamePanel>().Show();
         mSwipeObj = CreateSwipeArea();
-        GameInterface.Instance.StartCoroutine(BeginCount());
+        // The one-run boost shop comes first; its start button closes it and the countdown begins.
+        CMGameBuyPanel buyPanel = CreateAndGetUIPage<CMGameBuyPanel>();
+        buyPanel.pHideAction = flag => GameInterface.Instance.StartCoroutine(BeginCount());
+        buyPanel.Show();
     }
 
     protected override void OnGameStateGoingUnload()
@@ -74,12 +77,17 @@ public class GSDCar : GameState
         base.OnGameStateGoingUnload();
 
         GetUIPage<CMGamePanel>().Hide();
-        GetUIPage<CMVictoryPanel>().Hide();
+        // Left from the pause panel, the results were never made.
+        CMVictoryPanel victoryPanel = GetUIPage<CMVictoryPanel>();
+        if (victoryPanel != null)
+            victoryPanel.Hide();
         Object.Destroy(mSwipeObj);
 
         SEHCharacterManager.Instance.Release();
         SEHEffectManage.Instance.Release();
         sceneManager.Release();
+        // The boosts bought in the pre-race shop last one run.
+        MonoSingleton<ActivityOnlineCtl>.Instance.ResetTempData();
     }
 
     /// <summary>

@@ -32,7 +32,8 @@ public class SystemCaller
     public int LanguageSwitch() { return Off; }
     public int OfficialAccount_Control() { return Off; }
     public string ADThirdCtl_Function() { return "0000"; }
-    public string AboutInfo() { return ""; }
+    /// <summary>The about text the platform gives: here the program's own name and version.</summary>
+    public string AboutInfo() { return Application.productName + " " + Application.version; }
     public string StateMent_Function() { return ""; }
     public void OnEvent(string type, string name, string value) { Debug.Log("SystemCaller event " + type + " " + name + " " + value); }
     public void FinishLevel(string level) { Debug.Log("SystemCaller finish level " + level); }

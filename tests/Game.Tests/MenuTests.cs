@@ -1,0 +1,384 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>Jobs R3 to R9: the racing game's menus, from its start (scene Main).</summary>
+public class MenuTests : SceneTest
+{
+    const string Start_ = "CMMainPanel/FuncBtns/RightGroup/StartContent/BtnStart";
+    const string Items = "CMGameBuyPanel/Content/ScrollView/Viewport/Content/";
+
+    static RCPlayerData Pd { get { return RCPlayerData.Instance; } }
+    static T Page<T>() where T : UIBoxBase { return QQKPUIManager.Instance.GetUIPage<T>(); }
+    static bool Shown<T>() where T : UIBoxBase { return Page<T>() != null && Page<T>().pIsShow; }
+    static string Text(string path) { return ScenePlayer.FindActive(path).GetComponent<Text>().text; }
+    static string Tip() { return Text("TipPanel/Content/Text"); }
+    static void NoErrors() { Assert.True(ScenePlayer.Errors.Count == 0, string.Join("\n", ScenePlayer.Errors)); }
+
+    public MenuTests() { Forget(); }
+
+    /// <summary>
+    /// A new process: the earlier run's objects gone (saving as they go), then the save and the UI hub
+    /// as a new process has them: the save's folder found anew, nothing loaded until the start, no views
+    /// of the earlier run listening.
+    /// </summary>
+    static void Forget()
+    {
+        const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
+        ScenePlayer.Start("None");
+        typeof(LocalDataBase<RCPlayerData>).GetMethod("Init", Static).Invoke(null, null);
+        typeof(RCPlayerData).GetField("mInstance", Static).SetValue(null, null);
+        typeof(SingletonNoMono<RCUILogic>).GetField("mInstance", Static).SetValue(null, null);
+    }
+    void Restart() { Forget(); Start("Main"); }
+
+    /// <summary>A player past the guide: the save is written and the game started again on it.</summary>
+    void StartPastGuide()
+    {
+        Start("Main");
+        Pd.pIsFinishGuide = true;
+        Pd.Save();
+        Restart();
+        // Today's sign-in pops up first; closing it goes on with the popup chain.
+        Assert.True(Shown<CMSignPanel>());
+        Do("click CMSignPanel/Content/CloseContent/BtnClose");
+    }
+
+    /// <summary>R3: carousel, start button by lock (tip or gift prompt, else level select), touch the role.</summary>
+    [Fact]
+    public void MainMenuCarouselStartButtonAndTouch()
+    {
+        Start("Main");
+        Assert.True(Shown<CMGuidePanel>());
+        Do("click BtnRight");
+        Assert.Contains("BtnStart (0.0, 0.0) sprite=12", Do("screen StartContent"));
+        Do("click " + Start_);
+        Assert.Equal("请前往商店购买该角色", Tip());
+        Do("click BtnSure");
+        Do("click BtnRight");
+        Do("click BtnRight");
+        Do("log");
+        Do("click " + Start_);
+        Assert.Contains("GiftClick 203", Do("log"));
+        Assert.False(Pd.GetRoleUnlock(4101));
+        Assert.False(Shown<CMLevelPanel>());
+        // Left wraps 4101 → 3101 → 2101 → 1101, which is unlocked: level select.
+        for (int i = 0; i < 3; i++) Do("click BtnLeft");
+        Assert.Contains("BtnStart (0.0, 0.0) sprite=ks_04", Do("screen StartContent"));
+        Do("click " + Start_);
+        Assert.True(Shown<CMLevelPanel>());
+        Do("click CMLevelPanel/BtnClose");
+
+        Do("press BtnHitRole");
+        Do("wait 0.2");
+        Assert.Contains("1101 ", Do("screen RenderIdleUnit/Idles"));
+        Assert.Contains("state=Touch start", Do("screen RenderIdleUnit/Idles"));
+        Do("release BtnHitRole");
+        NoErrors();
+    }
+
+    /// <summary>R3: the currency bar and the online-time reward: claim, countdown, early claim refused, all claimed.</summary>
+    [Fact]
+    public void MainMenuCurrencyBarAndOnlineReward()
+    {
+        Start("Main");
+        Assert.Equal("1000", Text("TxtCoin"));
+        Assert.Equal("30", Text("TxtPhy"));
+        // A new player's first reward is there at once: 2 diamonds, then 5 minutes to the next.
+        Assert.Contains("Image", Do("screen BtnAward"));
+        Do("click BtnAward");
+        Do("wait 1");
+        Assert.Equal("2", Text("TxtDiamond"));
+        Assert.Equal("04:59", Text("BtnAward/Text"));
+        Do("click BtnAward");
+        Assert.Equal("尚未到时，请继续等待", Tip());
+        Assert.Equal(2, Pd.GetPropNum(20005));
+        // The rest, each when its time is up (the clock is run on): 4, 6 and 8 diamonds, then no more.
+        for (int i = 0; i < 3; i++)
+        {
+            Pd.pOnLineAward = 0.05f;
+            Do("wait 0.2");
+            Do("click BtnAward");
+        }
+        Assert.Equal(20, Pd.GetPropNum(20005));
+        Assert.Equal(4, Pd.pOnLineAwardIndex);
+        Do("wait 0.2");
+        Assert.DoesNotContain("Image", Do("screen BtnAward"));
+        Do("click BtnAward");
+        Assert.Equal("奖励已领取完，请明天继续", Tip());
+        Assert.Equal(20, Pd.GetPropNum(20005));
+        // The plus buttons open the shop on the stamina page.
+        Do("click BtnPlus3");
+        Assert.True(Shown<CMShopPanel>());
+        Assert.Equal(3, Page<CMShopPanel>().pPageIndex);
+    }
+
+    /// <summary>R3: the popup chain (sign-in, then the rest) and the daily stamina top-up, over a restart.</summary>
+    [Fact]
+    public void MainMenuPopupChainAndDailyStamina()
+    {
+        StartPastGuide();
+        Assert.Contains("Log: LowPriority", Do("log"));
+        Assert.False(Shown<CMGuidePanel>());
+        // Signed today: the next start shows no sign-in; the day after tops stamina up to 30 once.
+        Do("click BtnSign");
+        Do("click CMSignPanel/Content/BtnSign");
+        Assert.Equal(1, Pd.pSignCount);
+        Pd.AddAll(20006, -25);
+        Pd.pPhyRecoverDate = System.DateTime.Now.AddDays(-1).ToString();
+        Pd.Save();
+        Restart();
+        Assert.False(Shown<CMSignPanel>());
+        Assert.Contains("Log: LowPriority", Do("log"));
+        Assert.Equal("30", Text("TxtPhy"));
+        Pd.AddAll(20006, -5);
+        Pd.Save();
+        Restart();
+        Assert.Equal("25", Text("TxtPhy"));
+    }
+
+    /// <summary>R4: browse, upgrade the four stats with coins, buy (refused while short) and select a car; saved.</summary>
+    [Fact]
+    public void GarageUpgradesBuysAndSelectsCars()
+    {
+        Start("Main");
+        Do("click BtnGarage");
+        Assert.True(Shown<CMCarPanel>());
+        for (int i = 0; i < 4; i++)
+        {
+            Do("click CMCarPanel/CMUICarInfo/BG/CarInfo/item" + i + "/BtnUp");
+            Do("wait 0.6");
+        }
+        Assert.Equal("2/15", Text("CarInfo/item3/TxtLvl"));
+        Assert.Equal("200", Text("CarInfo/item0/BtnUp/TxtCost"));
+        Assert.Equal(600, Pd.GetPropNum(20004));
+
+        // Car 17101 costs 2000 coins: refused at 600.
+        Do("click CMCarPanel/Content/BtnRight");
+        Assert.Contains("sprite=car_17101", Do("screen TitleContent"));
+        Do("click CMCarPanel/CMUICarInfo/BtnBuy");
+        Assert.Equal("金币不足，请前往商店购买", Tip());
+        Assert.False(Pd.GetUnLockCar(17101));
+        Assert.Equal(600, Pd.GetPropNum(20004));
+
+        Pd.AddAll(20004, 1400);
+        Do("click CMCarPanel/CMUICarInfo/BtnBuy");
+        Assert.True(Pd.GetUnLockCar(17101));
+        Assert.Equal(0, Pd.GetPropNum(20004));
+        Assert.Equal(17101, Pd.pInGameCarName);
+        Assert.Contains("sprite=car_17101_m", Do("screen CMMainScene/BG/RawImgs/Car"));
+        Do("click CMCarPanel/BtnClose");
+
+        // Saved: a new start has the car and the levels.
+        Restart();
+        Assert.Equal(17101, Pd.pInGameCarName);
+        Assert.Equal(2, Pd.GetCMCarBase(16101).pCurDefLvl);
+        Assert.Contains("sprite=car_17101_m", Do("screen CMMainScene/BG/RawImgs/Car"));
+        NoErrors();
+    }
+
+    /// <summary>R5: mode and difficulty, stamina taken, the boost shop, the race started; refused without stamina.</summary>
+    [Fact]
+    public void LevelSelectTakesStaminaAndStartsTheRace()
+    {
+        StartPastGuide();
+        Do("click " + Start_);
+        Assert.True(Shown<CMLevelPanel>());
+        Do("click CMLevelPanel/LevelInfo/ScrollView/Viewport/Content/Item1/BtnTip");
+        Assert.Equal("赢得冠军争夺赛前三名一次解锁水果争夺赛", Tip());
+        Do("click BtnStartNormal");
+        Assert.Equal(29, Pd.GetPropNum(20006));
+        Do("wait 1");
+        Assert.Equal("GameScreen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+        Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
+        Assert.False(Shown<CMLevelPanel>() || Shown<CMMainPanel>());
+        Assert.True(Shown<CMGameBuyPanel>());
+        Assert.Equal(1, Pd.pCurUniqueLevelID);
+        Assert.Equal(0, ActivityOnlineCtl.Instance.pLevelDiffculty);
+
+        StartPastGuide();
+        Pd.AddAll(20006, -Pd.GetPropNum(20006));
+        Do("click " + Start_);
+        Do("click BtnStartNormal");
+        Assert.Equal("体力不足，请前往商店购买", Tip());
+        Do("wait 1");
+        Assert.True(Shown<CMLevelPanel>());
+        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        NoErrors();
+    }
+
+    /// <summary>R5: a win's exp (kept by the results) plays on the next level select: rank up, a harder difficulty opened.</summary>
+    [Fact]
+    public void LevelSelectPlaysTheRankUpOfAWin()
+    {
+        StartPastGuide();
+        Pd.SetUniqueLevelExpByExp(1, 100);
+        ActivityOnlineCtl.Instance.pLevelDiffculty = 0;
+        Pd.SetDiffcultyDegree(1, 0);
+        Pd.Save();
+        Restart();
+        Do("click CMSignPanel/Content/CloseContent/BtnClose");
+        Do("click " + Start_);
+        Assert.Equal(2, Pd.GetUniqueLevelRank(1));
+        Assert.Equal(125, Pd.GetUniqueLevelExp(1));
+        Assert.Equal(string.Empty, Pd.pRecordUniqueDegree);
+        Assert.Contains("ImgUpFill", Do("screen LevelInfo/ScrollView/Viewport/Content/Item0"));
+        Assert.Contains("ImgTip", Do("screen CMUISelectInfo/ScrollView/Viewport/Content/Child1"));
+        Do("wait 2");
+        Assert.Contains("TxtLvl (0.0, 0.0) \"2\"", Do("screen LevelInfo/ScrollView/Viewport/Content/Item0"));
+        Do("click BtnStartNormal");
+        Assert.Equal(1, ActivityOnlineCtl.Instance.pLevelDiffculty);
+        NoErrors();
+    }
+
+    /// <summary>R5: the leaderboard of mode 3 and the rank profile editor; a sensitive name is refused.</summary>
+    [Fact]
+    public void LeaderboardAndRankEditorCheckTheName()
+    {
+        StartPastGuide();
+        Pd.SetUniqueLevelUnLock(3);
+        Do("click " + Start_);
+        Do("click CMLevelPanel/LevelInfo/ScrollView/Viewport/Content/Item2/Content/ObjUnLock/BtnSelect");
+        Assert.Contains("item0", Do("screen CMUIRank/Rank/Board/ScrollView"));
+        // The first visit opens the editor, which can only be left by confirming.
+        Assert.True(Shown<CMRankEditorPanel>());
+        Assert.Null(ScenePlayer.FindActive("CMRankEditorPanel/Content/CloseContent"));
+        InputField input = ScenePlayer.FindActive("CMRankEditorPanel/InputName").GetComponent<InputField>();
+        input.text = "fuck you";
+        Do("click CMRankEditorPanel/BtnSure");
+        Assert.Equal("包含敏感词汇，请重新输入", Tip());
+        Assert.True(Shown<CMRankEditorPanel>());
+        Assert.NotEqual("fuck you", Pd.pRankName);
+        input.text = "Racer";
+        Do("click CMRankEditorPanel/BtnSure");
+        Assert.False(Shown<CMRankEditorPanel>());
+        Assert.Equal("Racer", Pd.pRankName);
+        // Later visits open it from the editor button, with a close button.
+        Do("click CMUILevelInfo/BtnEditor");
+        Assert.NotNull(ScenePlayer.FindActive("CMRankEditorPanel/Content/CloseContent/BtnClose"));
+        NoErrors();
+    }
+
+    /// <summary>R6: music and sound switches saved and heard by the audio; About shows the platform's text.</summary>
+    [Fact]
+    public void SettingsSwitchAudioAndShowAbout()
+    {
+        Start("Main");
+        AudioSource music = SEHAudioManager.Instance.GetComponents<AudioSource>()[0];
+        Assert.True(music.isPlaying);
+        Do("click BtnSetting");
+        Do("click BtnMusic");
+        Assert.False(music.isPlaying);
+        Do("click BtnSound");
+        Do("click CMSettingPanel/Content/CloseContent/BtnClose");
+        Do("click BtnRight");
+        Assert.DoesNotContain("audio=VO_", Do("screen AudioPoolManager"));
+
+        Restart();
+        Assert.False(Pd.pIsMusic);
+        Assert.False(Pd.pIsSound);
+        Assert.False(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
+        Do("click BtnSetting");
+        Do("click BtnMusic");
+        Do("click BtnSound");
+        Assert.True(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
+        Do("click CMSettingPanel/Content/CloseContent/BtnClose");
+        Do("click BtnRight");
+        Assert.Contains("audio=VO_2101", Do("screen AudioPoolManager"));
+
+        Do("click BtnSetting");
+        Do("click BtnAbout");
+        Assert.Contains(Application.productName, Text("CMUIAbout/Content/Paper/Text"));
+    }
+
+    /// <summary>R7: boosts bought with coins (refused when short) and used; their flags last one run.</summary>
+    [Fact]
+    public void BoostShopSetsOneRunFlags()
+    {
+        StartPastGuide();
+        Do("click " + Start_);
+        Do("click BtnStartNormal");
+        Do("wait 1");
+        Do("click " + Items + "Item1/BtnBuy");
+        Do("click " + Items + "Item2/BtnBuy");
+        Assert.Equal(200, Pd.GetPropNum(20004));
+        Assert.Equal("1", Text(Items + "Item2/Num/Text"));
+        // Plus-time costs 10 diamonds: none.
+        Do("click " + Items + "Item3/BtnBuy");
+        Assert.Equal("钻石不足，请前往商店购买", Tip());
+        Assert.Equal(0, Pd.GetPropNum(20024));
+        Do("click " + Items + "Item1/BtnUse");
+        Do("click " + Items + "Item2/BtnUse");
+        Assert.NotNull(ScenePlayer.FindActive(Items + "Item2/ImgHad"));
+        Assert.Equal(0, Pd.GetPropNum(20002));
+        ActivityOnlineCtl ctl = ActivityOnlineCtl.Instance;
+        Assert.True(ctl.pTempDoubleCoin && ctl.pTempShield);
+        Assert.False(ctl.pTempPlusTime || ctl.pTempUpMaxSpeed);
+
+        // The run takes the shield at its start and keeps double coins; leaving it clears every flag.
+        Do("click CMGameBuyPanel/Content/BtnStart");
+        Do("click BtnSkip");
+        Do("wait 5");
+        Assert.False(ctl.pTempShield);
+        Assert.True(ctl.pTempDoubleCoin);
+        NoErrors();
+        Do("click CMGamePanel/Content/CommonBtn/BtnPause");
+        Do("click CMPausePanel/Content/BtnHome");
+        Do("wait 1");
+        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        Assert.False(ctl.pTempDoubleCoin || ctl.pTempShield);
+        Assert.True(Shown<CMMainPanel>());
+    }
+
+    /// <summary>R8: paid offers go to billing, which answers unpaid: nothing granted, the chains go on.</summary>
+    [Fact]
+    public void GiftPacksAreUnpaidAndTheChainGoesOn()
+    {
+        StartPastGuide();
+        Do("click BtnLeft");
+        Do("click " + Start_);
+        Assert.Contains("GiftClick 205: billing is not available, not bought", Do("log"));
+        Assert.False(Pd.GetRoleUnlock(5101));
+        Do("click BtnRight");
+        Do("click " + Start_);
+        Do("click BtnStartNormal");
+        Assert.Contains("GiftClick 202", Do("log"));
+        Do("wait 1");
+        Do("click " + Items + "Item0/BtnBuy");
+        Assert.Contains("GiftClick 201", Do("log"));
+        Assert.Equal("0", Text(Items + "Item0/Num/Text"));
+        Assert.Equal(0, Pd.GetPropNum(20003));
+        Do("click CMGameBuyPanel/Content/BtnStart");
+        Assert.Contains("GiftClick 211", Do("log"));
+        Assert.False(Shown<CMGameBuyPanel>());
+        Do("click BtnSkip");
+        Do("wait 5");
+        Assert.True(Shown<CMGamePanel>());
+        NoErrors();
+    }
+
+    /// <summary>R9: the showroom shows the chosen role and car, switched with the carousel.</summary>
+    [Fact]
+    public void ShowroomShowsAndSwitchesRoleAndCar()
+    {
+        Start("Main");
+        Assert.Contains("Car (0.0, 0.0) sprite=car_16101_m", Do("screen CMMainScene"));
+        Assert.Contains("1101 ", Do("screen RenderIdleUnit/Idles"));
+        Do("click BtnRight");
+        Assert.Contains("2101 ", Do("screen RenderIdleUnit/Idles"));
+        Assert.DoesNotContain("1101 ", Do("screen RenderIdleUnit/Idles"));
+        Assert.Contains("sprite=car_16101_m", Do("screen CMMainScene"));
+        // Role 4101 rides car 14101, which has no car picture; leaving it brings the player's car back.
+        Do("click BtnRight");
+        Do("click BtnRight");
+        Assert.Contains("4101 ", Do("screen RenderIdleUnit/Idles"));
+        Assert.DoesNotContain("Car (", Do("screen CMMainScene"));
+        Do("click BtnRight");
+        Assert.Contains("5101 ", Do("screen RenderIdleUnit/Idles"));
+        Assert.Contains("sprite=car_16101_m", Do("screen CMMainScene"));
+        Assert.Equal(16101, Pd.pInGameCarName);
+        NoErrors();
+    }
+}
