@@ -39,6 +39,7 @@ public static class GameScenes
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
+                GameStateManager.Instance.ChangeGS<GSMain>();
                 break;
             case Crazy:
             case "Empty":

@@ -18,6 +18,8 @@ public abstract class SceneTest : IDisposable
 
     protected SceneTest()
     {
+        // The earlier test's program ends first: what it saves as it goes lands before the folder is emptied.
+        ScenePlayer.Stop();
         Directory.CreateDirectory(DataDir);
         foreach (string file in Directory.GetFiles(DataDir, "*", SearchOption.AllDirectories)) File.Delete(file);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);

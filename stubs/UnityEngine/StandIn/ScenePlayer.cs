@@ -40,6 +40,9 @@ namespace UnityEngine.StandIn
             else SceneManager.LoadNow(scene);
         }
 
+        /// <summary>Ends the running program: every object goes (with its OnDisable / OnDestroy).</summary>
+        public static void Stop() { PlayerLoop.Reset(); }
+
         static IEnumerable<Assembly> GameAssemblies()
         {
             var seen = new Dictionary<string, Assembly>();
