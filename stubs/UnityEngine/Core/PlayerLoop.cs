@@ -1,5 +1,5 @@
 // Stand-in for Unity's player loop (Unity is not on this machine): one fixed frame step (1/30 s) at a
-// time it sends FixedUpdate, Start, Update, LateUpdate, resumes coroutines, fires Invoke timers and
+// time it sends Start, FixedUpdate, Update, LateUpdate, resumes coroutines, fires Invoke timers and
 // destroys what was destroyed during the frame. Message methods are found by name through reflection.
 using System;
 using System.Collections;
@@ -263,11 +263,12 @@ namespace UnityEngine
         {
             Time.Advance(FrameStep);
             Input.BeginFrame();
+            // Unity starts the new scripts before the frame's physics, so no trigger message comes first.
+            foreach (Behaviour b in Runners())
+                if (b.Runs && !b.m_Started) { b.m_Started = true; Call(b, "Start", null) ; }
             Send("FixedUpdate");
             Safe(() => AfterFixedUpdate?.Invoke());
             RunCoroutines(c => c.Wait is WaitForFixedUpdate);
-            foreach (Behaviour b in Runners())
-                if (b.Runs && !b.m_Started) { b.m_Started = true; Call(b, "Start", null) ; }
             Safe(() => BeforeUpdate?.Invoke());
             Send("Update");
             RunTimers();

@@ -1,0 +1,318 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.StandIn;
+using Xunit;
+
+/// <summary>Jobs A1, A2: the bumper-car arena and its settings panel, from the Arena scene.</summary>
+public class ArenaTests : SceneTest
+{
+    // The arena's art is not shipped. Before the start the cached car prefabs get what they hold in
+    // the game: a body, eight side hit boxes (layer 17), a ground box and, on the AI car, the sensor
+    // ahead; the skill areas a trigger. The scene's floor (layer 13) is laid by StartArena.
+    static readonly Vector3[] ColPos =
+    {
+        new Vector3(0, 0.5f, 1.2f), new Vector3(0, 0.5f, -1.2f), new Vector3(-0.9f, 0.5f, 0), new Vector3(0.9f, 0.5f, 0),
+        new Vector3(-0.7f, 0.5f, 0.9f), new Vector3(0.7f, 0.5f, 0.9f), new Vector3(-0.7f, 0.5f, -0.9f), new Vector3(0.7f, 0.5f, -0.9f),
+    };
+
+    static T Part<T>(GameObject prefab, string child, int layer, Vector3 pos, Vector3 size) where T : Component
+    {
+        GameObject go = prefab.transform.Find(child).gameObject;
+        go.layer = layer;
+        go.transform.localPosition = pos;
+        BoxCollider box = go.AddComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = size;
+        return go.AddComponent<T>();
+    }
+
+    static void OutfitCar(string path, bool ai)
+    {
+        GameObject car = (GameObject)Resources.Load(path);
+        if (car.GetComponent<Rigidbody>().isKinematic) return;
+        car.GetComponent<Rigidbody>().isKinematic = true;
+        for (int i = 0; i < 8; i++)
+        {
+            CCCharacterCol col = Part<CCCharacterCol>(car, "Col" + (CCCharacterCol.Type)i, 17, ColPos[i], new Vector3(0.6f, 1f, 0.6f));
+            col.m_type = (CCCharacterCol.Type)i;
+            Object.DestroyImmediate(col.m_player.gameObject);   // the placeholder's own made-up car; Init sets the real one
+        }
+        Object.DestroyImmediate(Part<CCGroundTrigger>(car, "Ground", 0, Vector3.zero, new Vector3(1f, 0.4f, 1f)).m_player.gameObject);
+        if (ai) Part<CCAiPlayerTrigger>(car, "Sensor", 0, new Vector3(0, 0.5f, 2.5f), Vector3.one);
+    }
+
+    static GameObject Block(string name, int layer, Vector3 pos, Vector3 size)
+    {
+        GameObject go = new GameObject(name);
+        go.layer = layer;
+        go.transform.position = pos;
+        go.AddComponent<BoxCollider>().size = size;
+        return go;
+    }
+
+    /// <summary>Starts the arena with a fixed dice, the floor (size wide, centred at z) under it.</summary>
+    void StartArena(int seed, float size = 30f, float z = 0f)
+    {
+        OutfitCar("PELLEVIK/Player/Player", false);
+        OutfitCar("PELLEVIK/Player/AIPlayer", true);
+        GameObject skill = (GameObject)Resources.Load("Prefabs/Effects/Skill_08");
+        if (skill.GetComponents<SphereCollider>().Length == 0) { SphereCollider s = skill.AddComponent<SphereCollider>(); s.isTrigger = true; s.radius = 8f; }
+        // The manager outlives the scene in this process: a fresh start has no rivals yet.
+        CCCharacterManage.Instance.m_lstAiPlayer?.Clear();
+        CCCharacterManage.Instance.m_lstSkillAiPlayer?.Clear();
+        Start("Arena");
+        Random.InitState(seed);
+        Block("Floor", 13, new Vector3(0, -0.5f, z), new Vector3(size, 1, size));
+    }
+
+    static void PickCar(int id) { while (PELLEVIKPlayerData.Instance.pPlayerID != id) Do("click RightBtn"); }
+    static ColCarPlayer Player { get { return CCCharacterManage.Instance.pPlayer; } }
+    static List<ColCarAiPlayer> Ais { get { return CCCharacterManage.Instance.m_lstAiPlayer; } }
+    static float Scale(ColCarPlayer car) { return car.transform.Cast<Transform>().First(t => t.name.StartsWith("Model")).localScale.x; }
+    static int Count(string screen, string text) { return screen.Split('\n').Count(l => l.Contains(text)); }
+
+    /// <summary>A1: the car picked and saved, the cars spawned from the layout, driving, the skill
+    /// knocking and electrifying the rivals, kills growing the killer and filling the kill list, the
+    /// stop when no rival is left and the clean-up back to the main screen.</summary>
+    [Fact]
+    public void MatchRunsFromTheLayoutToTheCleanUp()
+    {
+        StartArena(7);
+        PlayerPosData layout = LoadJson.Instance.pDicPlayerPosData["1"];
+        Assert.Equal(layout.GetPos()[0], Player.transform.position);
+        int id = PELLEVIKPlayerData.Instance.pPlayerID;
+        Do("click RightBtn");
+        Assert.Equal(id % 7 + 1, PELLEVIKPlayerData.Instance.pPlayerID);
+        Assert.Contains("Model" + (id % 7 + 1) + "(Clone)", Do("screen Player(Clone)"));
+        Assert.DoesNotContain("Model" + id + "(Clone)", Do("screen Player(Clone)"));
+        PickCar(2);
+
+        Do("click StartBtn");
+        Assert.Contains("PELLEVIKGamePanel", Do("screen UICamera"));
+        Assert.Equal(layout.GetPos().Count - 1, Ais.Count);
+        for (int i = 0; i < Ais.Count; i++)
+            Assert.True(Vector3.Distance(layout.GetPos()[i + 1], Ais[i].transform.position) < 1f, "AI " + i + " at " + Ais[i].transform.position);
+        Do("hold W 0.3");
+        Assert.InRange(Player.transform.position.z, -6f, -5f);
+
+        // Car 2's skill: the area at the car after 0.5 s knocks the rivals in reach and electrifies them.
+        Do("click SkillBtn");
+        Do("wait 0.5");
+        string screen = Do("screen");
+        Assert.Contains("Model2(Clone) (0.0, 0.0, -5.6) state=Skill", screen);
+        Assert.Contains("Skill_08 (0.0, 0.0, -5.6)", screen);
+        Assert.Contains("audio=skill2 playing", screen);
+        Assert.Equal(3, Count(screen, "state=Lightning"));
+        Assert.Equal(3, Count(screen, "hit_electric"));
+
+        // The rivals fall off one by one; the player's kills grow it and lead the kill list.
+        var behaviours = new HashSet<ColCarAiPlayer.AiBehavior>();
+        float scale = 1f;
+        int kills = 0;
+        while (Ais.Count > 0 && Time.time < 60f)
+        {
+            Do("frames 1");
+            foreach (ColCarAiPlayer ai in Ais) behaviours.Add(ai.pAiBehavior);
+            if (Scale(Player) > scale)
+            {
+                scale = Scale(Player);
+                kills++;
+                Assert.Contains("Item0 (0.0, 0.0)\n    A (0.0, 0.0) texture=2", Do("screen KillerList"));
+            }
+        }
+        Assert.Empty(Ais);
+        Assert.True(kills > 0);
+        Assert.Subset(behaviours, new HashSet<ColCarAiPlayer.AiBehavior> { ColCarAiPlayer.AiBehavior.RandPoint,
+            ColCarAiPlayer.AiBehavior.TraceAI, ColCarAiPlayer.AiBehavior.TracePlayer, ColCarAiPlayer.AiBehavior.StrikeBack });
+
+        // No rival left: the cars stop; two seconds on the round is cleared and the main screen is back.
+        Do("frames 1");
+        Vector3 at = Player.transform.position;
+        Do("hold W 1");
+        Assert.Equal(at, Player.transform.position);
+        Do("wait 1");
+        screen = Do("screen");
+        Assert.Contains("PELLEVIKMainPanel", screen);
+        Assert.DoesNotContain("PELLEVIKGamePanel", screen);
+        Assert.DoesNotContain("impact_front", screen);
+        Assert.DoesNotContain("AIPlayer", screen);
+        Assert.Equal(1, Count(screen, "Camera(Clone)"));
+        Assert.Contains("Player(Clone) (0.0, 0.0, -8.0)", screen);
+        Assert.Equal(1f, Scale(Player));
+        Assert.Empty(ScenePlayer.Errors);
+    }
+
+    /// <summary>A2: music and sound switched off in the settings panel stay off after a restart.</summary>
+    [Fact]
+    public void SettingsPanelSavesMusicAndSoundOff()
+    {
+        string first = RunHost("Arena", "click SettingBtn", "screen PELLEVIKSettingPanel", "click MusicBtn", "click SoundBtn",
+            "screen PELLEVIKSettingPanel", "screen Singleton of SEHAudioManager", "click ReturnBtn", "screen UICamera");
+        string[] parts = first.Split("== screen");
+        Assert.Contains("MusicBtn (0.0, 0.0)\n    k (0.0, 0.0)\n  SoundBtn (0.0, 0.0)\n    k", parts[1]);
+        Assert.Contains("MusicBtn (0.0, 0.0)\n    g (0.0, 0.0)\n  SoundBtn (0.0, 0.0)\n    g", parts[2]);
+        Assert.Contains("audio=", parts[3]);
+        Assert.Contains("stopped", parts[3]);
+        Assert.DoesNotContain("PELLEVIKSettingPanel", parts[4]);
+
+        string second = RunHost("Arena", "screen", "click SettingBtn", "screen PELLEVIKSettingPanel");
+        Assert.DoesNotContain("SEHAudioManager", second);
+        Assert.Contains("MusicBtn (0.0, 0.0)\n    g (0.0, 0.0)\n  SoundBtn (0.0, 0.0)\n    g", second);
+    }
+
+    /// <summary>The car choice runs round both ways (1 back to 7) and is the car of the next start.</summary>
+    [Fact]
+    public void CarChoiceWrapsAroundAndSurvivesARestart()
+    {
+        string first = RunHost("Arena", "screen Player(Clone)", "click LeftBtn", "screen Player(Clone)", "click RightBtn", "click LeftBtn");
+        Assert.Contains("Model1(Clone)", first.Split("== screen")[1]);
+        Assert.Contains("Model7(Clone)", first.Split("== screen")[2]);
+        Assert.Contains("Model7(Clone)", RunHost("Arena", "screen Player(Clone)"));
+    }
+
+    /// <summary>Music on again plays one of the two arena tracks; sound off keeps the skill silent
+    /// until it is switched back on.</summary>
+    [Fact]
+    public void MusicSwitchesAtOnceAndSoundGatesTheSkill()
+    {
+        StartArena(3, 6f, -8f);
+        PickCar(1);
+        Do("click SettingBtn");
+        Do("click MusicBtn");
+        if (PELLEVIKPlayerData.Instance.pMusic == 1) Do("click MusicBtn");
+        Assert.Contains("stopped", Do("screen Singleton of SEHAudioManager"));
+        Do("click MusicBtn");
+        Assert.Equal(1, PELLEVIKPlayerData.Instance.pMusic);
+        Assert.Matches("audio=[12] playing loop", Do("screen Singleton of SEHAudioManager"));
+        if (PELLEVIKPlayerData.Instance.pSound == 1) Do("click SoundBtn");
+        Do("click ReturnBtn");
+
+        // Only the player's floor is laid: the rivals fall at once and the round ends by itself.
+        Do("click StartBtn");
+        Do("click SkillBtn");
+        Assert.Contains("state=Skill", Do("screen Player(Clone)"));
+        Assert.DoesNotContain("audio=skill1", Do("screen"));
+        Do("wait 3");
+        Do("click SettingBtn");
+        Do("click SoundBtn");
+        Assert.Equal(1, PELLEVIKPlayerData.Instance.pSound);
+        Do("click ReturnBtn");
+        Do("click StartBtn");
+        Do("click SkillBtn");
+        Assert.Contains("audio=skill1 playing", Do("screen"));
+        Assert.Empty(ScenePlayer.Errors);
+    }
+
+    /// <summary>Rivals that fall unhit leave without a kill or growth; the player that falls comes
+    /// back at its start point.</summary>
+    [Fact]
+    public void FallsLeaveNoKillAndThePlayerComesBack()
+    {
+        // Only the player's floor is laid: the rivals fall at once and the round ends by itself.
+        StartArena(5, 6f, -8f);
+        Do("click StartBtn");
+        Do("wait 1");
+        Assert.Empty(Ais);
+        string screen = Do("screen");
+        Assert.DoesNotContain("Item0", screen);
+        Assert.DoesNotContain("plus", screen);
+        Assert.Equal(1f, Scale(Player));
+
+        // The next round on the whole floor: the player drives back off its edge and comes back.
+        Do("wait 2");
+        Block("Floor", 13, new Vector3(0, -0.5f, 0), new Vector3(30, 1, 30));
+        Do("click StartBtn");
+        Do("hold S 1.2");
+        Assert.True(Player.transform.position.z < -14f, "player at " + Player.transform.position);
+        Do("wait 1");
+        Assert.True(Vector3.Distance(new Vector3(0, 0, -8), Player.transform.position) < 0.5f, "player at " + Player.transform.position);
+        Assert.Equal(0f, Player.transform.eulerAngles.y);
+        Assert.Empty(ScenePlayer.Errors);
+    }
+
+    /// <summary>A head-on bump: one impact effect, neither car keeps the one-effect flag, both are
+    /// knocked back from their front boxes and the rival answers.</summary>
+    [Fact]
+    public void BumpShowsOneImpactAndKnocksBothCarsBack()
+    {
+        StartArena(11);
+        Do("click StartBtn");
+        ColCarAiPlayer ai = Ais[2];
+        ai.transform.position = new Vector3(0, 0, -5.4f);
+        ai.transform.eulerAngles = new Vector3(0, 180, 0);
+        Do("frames 1");
+        string screen = Do("screen");
+        Assert.Equal(1, Count(screen, "impact_front"));
+        Assert.False(Player.m_bIsOnlyColEff || ai.m_bIsOnlyColEff);
+        Assert.Contains("state=ToHit", Do("screen Player(Clone)"));
+        Do("wait 0.5");
+        Assert.True(Player.transform.position.z < -10f, "player at " + Player.transform.position);
+        Assert.Contains(ai.pAiBehavior, new[] { ColCarAiPlayer.AiBehavior.StrikeBack, ColCarAiPlayer.AiBehavior.RandPoint,
+            ColCarAiPlayer.AiBehavior.TracePlayer, ColCarAiPlayer.AiBehavior.TraceAI });
+        Assert.Empty(ScenePlayer.Errors);
+    }
+
+    /// <summary>AI cars turn away from a wall ahead, head for a road point's target, and take turns at
+    /// their skills: one at a time, 15 to 30 s into the match.</summary>
+    [Fact]
+    public void AiTurnsAtWallsFollowsRoadPointsAndCastsOneAtATime()
+    {
+        StartArena(2, 400f);
+        Block("Wall", 14, new Vector3(0, 0.5f, 5.2f), new Vector3(2, 1, 0.5f));
+        GameObject road = Block("Road", 16, new Vector3(4.8f, 0.5f, -2.8f), Vector3.one);
+        PELLEVIKRoadPoint point = road.AddComponent<PELLEVIKRoadPoint>();
+        point.m_leftPoint = new GameObject("Target");
+        point.m_leftPoint.transform.position = new Vector3(7f, 0, -30f);
+        Do("click StartBtn");
+        ColCarAiPlayer walled = Ais[2], routed = Ais[0];
+        Assert.Empty(ScenePlayer.Errors);
+        Assert.Equal(ColCarAiPlayer.AiBehavior.ColWall, walled.pAiBehavior);
+        Assert.Equal(ColCarAiPlayer.AiBehavior.MovePoint, routed.pAiBehavior);
+        Do("wait 0.4");
+        Assert.True(walled.transform.forward.z > 0.9f, "heading " + walled.transform.forward);
+        Assert.True(routed.transform.forward.z < -0.9f, "heading " + routed.transform.forward);
+
+        int casts = 0;
+        ColCarAiPlayer caster = null;
+        while (Time.time < 45f)
+        {
+            Do("frames 1");
+            List<ColCarAiPlayer> slot = CCCharacterManage.Instance.m_lstSkillAiPlayer;
+            Assert.True(slot.Count <= 1);
+            if (slot.Count == 1 && slot[0] != caster)
+            {
+                caster = slot[0];
+                casts++;
+                if (casts == 1) Assert.InRange(Time.time, 15f, 31f);
+                Assert.True(caster.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
+            }
+            else if (slot.Count == 0) caster = null;
+        }
+        Assert.True(casts >= 1);
+        Assert.Empty(ScenePlayer.Errors);
+    }
+
+    /// <summary>The player's skill locks the car while cast and comes back only after its cooldown.</summary>
+    [Fact]
+    public void SkillLocksTheCarAndWaitsForItsCooldown()
+    {
+        StartArena(4, 400f);
+        PickCar(1);
+        Do("click StartBtn");
+        Do("click SkillBtn");
+        Vector3 at = Player.transform.position;
+        Do("hold W 1");
+        Assert.Equal(at, Player.transform.position);
+        Do("wait 1.5");
+        Assert.Contains("skill_02", Do("screen"));
+        Do("click SkillBtn");
+        Assert.DoesNotContain("state=Skill", Do("screen Player(Clone)"));
+        Do("hold W 0.5");
+        Assert.NotEqual(at, Player.transform.position);
+        Do("wait 12.5");
+        Do("click SkillBtn");
+        Assert.Contains("state=Skill", Do("screen Player(Clone)"));
+        Assert.Empty(ScenePlayer.Errors);
+    }
+}
