@@ -33,7 +33,7 @@ public class DLRushModPanel : UIBoxBase
             GameStateManager.Instance.pCurrentGS.GetUIPage<CommonPanel>().Hide();
             if (!GuideManager.Instance.StartGuide(1))
             {
-                GameStateManager.Instance.ChangeGS<GSGame>();
+                GameStateManager.Instance.LoadGS<GSGame>();
             }
         }
         else

@@ -19,6 +19,14 @@ public class DataCenter
 
     private DataCenter()
     {
+        Load();
+    }
+
+    /// <summary>
+    /// The program's start: the player's save is read anew and the passes start from the first.
+    /// </summary>
+    public void Load()
+    {
         PlayerData = new DLPlayerData();
         PlayerData.Load();
         PassData = new PassDataHandle();

@@ -234,10 +234,11 @@ public static class GameScenes
                 break;
             }
             case "DL":
-                // The DL menu: the saved player first (its music and sound switches), then the root
-                // starts the systems and its game states enter the DL menu.
+                // The DL menu: the saved players first (the racing one holds the music and sound
+                // switches), then the root starts the systems and its game states enter the DL menu.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
+                DataCenter.Instance.Load();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
                 GameStateManager.Instance.ChangeGS<GSSelect>();
                 break;

@@ -37,6 +37,17 @@ public class GameStateManager : SystemBase
     }
 
     /// <summary>
+    /// Leaves the current state for a new T through the loading state (GSLoading), which clears the
+    /// switched states and unloads the level before it goes on to T.
+    /// </summary>
+    public void LoadGS<T>() where T : GameState, new()
+    {
+        mNextGS = new GSLoading();
+        JmpToGS();
+        mNextGS = new T();
+    }
+
+    /// <summary>
     /// Goes to the state waiting to be entered: the switched states and the old state are left, the
     /// new one starts; unless it asks for a scene, it loads at once.
     /// </summary>
@@ -57,11 +68,19 @@ public class GameStateManager : SystemBase
     }
 
     /// <summary>
-    /// Puts a state over the current one, which rests until the state is popped.
+    /// Puts a state over the current one, which rests until the state is popped; a switched state
+    /// switching on (a stage to its exit) is left for it, so the pop goes back to the state under it.
     /// </summary>
     public void SwitchGS(GameState gs)
     {
-        pCurrentGS.Deactivity();
+        if (mSwitchGS.Count > 0)
+        {
+            GameState top = mSwitchGS[mSwitchGS.Count - 1];
+            mSwitchGS.RemoveAt(mSwitchGS.Count - 1);
+            Leave(top);
+        }
+        else
+            pCurrentGS.Deactivity();
         mSwitchGS.Add(gs);
         gs.SwitchGS();
     }

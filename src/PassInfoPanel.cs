@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The info of a pass (opened with the pass number): start it in GSGame, or go back to the DL menu.
+/// The info of a pass (opened with the pass number): start it in GSGame, or go back to the DL menu
+/// (either through the loading state).
 /// </summary>
 public class PassInfoPanel : UIBoxBase
 {
@@ -31,11 +32,11 @@ public class PassInfoPanel : UIBoxBase
         if (go == mBtnStart.gameObject)
         {
             DataCenter.Instance.PassData.curGamePass = mPass;
-            GameStateManager.Instance.ChangeGS<GSGame>();
+            GameStateManager.Instance.LoadGS<GSGame>();
         }
         else
         {
-            GameStateManager.Instance.ChangeGS<GSSelect>();
+            GameStateManager.Instance.LoadGS<GSSelect>();
         }
     }
 }

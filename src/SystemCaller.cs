@@ -20,7 +20,7 @@ public class SystemCaller
     public void MoreGameStart_Function() { Debug.Log("SystemCaller: more games (not on this machine)"); }
     public int GameAct_Function() { return Off; }
     public void GameActStart_Function() { Debug.Log("SystemCaller: game activity (not on this machine)"); }
-    public int GameInSideAct_Function() { return Off; }
+    public int GameInSideAct_Function() { return TestInSideAct ? 1 : Off; }
     public int HolidayCtl() { return Off; }
     public int TouShu_Ctl() { return Off; }
     public int DropA_Function() { return Off; }
@@ -41,6 +41,8 @@ public class SystemCaller
     public void HideADNotify(string id) { }
     public void ADThirdShow_Function(int type, string id) { }
 
+    /// <summary>Set only by a test's own call: the in-game online activities switched on (default off).</summary>
+    public static bool TestInSideAct;
     /// <summary>Set only by a test's own call: the platform's answer to a purchase (default unpaid).</summary>
     public static bool TestPaid;
     /// <summary>A purchase: the answer goes back as the platform's message to PaymentManager.PaySuccess.</summary>
