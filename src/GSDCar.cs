@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The race (CMMainPanel.SimpleStart): loads the race scene, builds the chosen level's track, the
-/// cars and the HUD for the level's mode, starts the countdown, and releases all of it when the
-/// state is left (CMVictoryPanel's close goes back to GSMain).
+/// cars and the HUD for the level's mode, opens the pre-race shop whose start begins the countdown,
+/// and releases all of it when the state is left (CMVictoryPanel's close goes back to GSMain).
 /// </summary>
 public class GSDCar : GameState
 {
@@ -66,7 +66,10 @@ public class GSDCar : GameState
         // Shown after the cars exist: the HUD reads the player on show.
         CreateAndGetUIPage<CMGamePanel>().Show();
         mSwipeObj = CreateSwipeArea();
-        GameInterface.Instance.StartCoroutine(BeginCount());
+        // The one-run boost shop comes first; its start button closes it and the countdown begins.
+        CMGameBuyPanel buyPanel = CreateAndGetUIPage<CMGameBuyPanel>();
+        buyPanel.pHideAction = flag => GameInterface.Instance.StartCoroutine(BeginCount());
+        buyPanel.Show();
     }
 
     protected override void OnGameStateGoingUnload()
@@ -74,12 +77,17 @@ public class GSDCar : GameState
         base.OnGameStateGoingUnload();
 
         GetUIPage<CMGamePanel>().Hide();
-        GetUIPage<CMVictoryPanel>().Hide();
+        // Left from the pause panel, the results were never made.
+        CMVictoryPanel victoryPanel = GetUIPage<CMVictoryPanel>();
+        if (victoryPanel != null)
+            victoryPanel.Hide();
         Object.Destroy(mSwipeObj);
 
         SEHCharacterManager.Instance.Release();
         SEHEffectManage.Instance.Release();
         sceneManager.Release();
+        // The boosts bought in the pre-race shop last one run.
+        MonoSingleton<ActivityOnlineCtl>.Instance.ResetTempData();
     }
 
     /// <summary>

@@ -27,5 +27,9 @@ public class GSMain : GameState
         CMMainScene scene = GetUIPage<CMMainScene>();
         if (scene.pIsShow)
             scene.Hide();
+        // The level select the race was started from closes with the menu.
+        CMLevelPanel levelPanel = GetUIPage<CMLevelPanel>();
+        if (levelPanel != null)
+            levelPanel.Hide();
     }
 }

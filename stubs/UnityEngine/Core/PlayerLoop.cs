@@ -255,6 +255,8 @@ namespace UnityEngine
         }
         static void Send(string message)
         {
+            // As in Unity, no fixed step runs while time stands still (timeScale 0).
+            if (message == "FixedUpdate" && Time.timeScale <= 0f) return;
             foreach (Behaviour b in Runners()) if (b.Runs && b.m_Started) Call(b, message, null);
         }
 
@@ -276,6 +278,12 @@ namespace UnityEngine
             Send("LateUpdate");
             Safe(() => AfterLateUpdate?.Invoke());
             RunCoroutines(c => c.Wait is WaitForEndOfFrame);
+            DestroyQueued();
+        }
+
+        /// <summary>Destroys what was destroyed during the frame (or during a typed pointer event, which ends its frame).</summary>
+        internal static void DestroyQueued()
+        {
             foreach (Object o in s_DestroyQueue.ToArray()) if (Object.IsAlive(o)) o.DestroyNow();
             s_DestroyQueue.Clear();
         }

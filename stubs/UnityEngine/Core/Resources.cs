@@ -42,6 +42,8 @@ namespace UnityEngine
             else
                 result = Blank(systemTypeInstance == typeof(Object) ? typeof(GameObject) : systemTypeInstance, Path.GetFileName(path));
             if (result != null) s_Cache[key] = result;
+            // A prefab is one asset however it is asked for: Load(path) and Load<GameObject>(path) share it.
+            if (result is GameObject && file == null) s_Cache[typeof(Object).FullName + ":" + path] = s_Cache[typeof(GameObject).FullName + ":" + path] = result;
             return result;
         }
 

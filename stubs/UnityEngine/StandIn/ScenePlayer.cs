@@ -194,6 +194,7 @@ namespace UnityEngine.StandIn
                 data.pointerPressRaycast = new RaycastResult { gameObject = go };
                 data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? go;
                 s_Pressed[path] = data.pointerPress;
+                PlayerLoop.DestroyQueued();
                 Frames(1);
             }
             if (up)
@@ -202,6 +203,8 @@ namespace UnityEngine.StandIn
                 s_Pressed.Remove(path);
                 ExecuteEvents.ExecuteHierarchy(pressed, data, ExecuteEvents.pointerUpHandler);
                 if (down) ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerClickHandler);
+                // As in Unity, what the event destroyed is gone before the next frame's physics.
+                PlayerLoop.DestroyQueued();
                 Frames(1);
             }
         }

@@ -1,0 +1,541 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.StandIn;
+using UnityEngine.UI;
+using Xunit;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
+
+/// <summary>Jobs R11 to R15 and R18: the race, from the racing game's start (scene Main).</summary>
+public class RaceTests : SceneTest, IDisposable
+{
+    const string Buy = "CMGameBuyPanel/Content/BtnStart", Guide = "CMGuidePanel/Main/BtnStart";
+    const string Menu = "CMMainPanel/FuncBtns/RightGroup/StartContent/BtnStart", Prop = "Prefabs/GameScene/Prop/xcm_jb";
+    static readonly string[] Cars = { "Jeep", "Scooter", "Motorcycle", "Airship", "4101", "1101_Bicycle", "2101_Bicycle", "3101_Bicycle", "5101_Bicycle" };
+    static readonly List<string> sArt = new List<string>();
+
+    static SEHPlayer Player { get { return SEHCharacterManager.Instance.pPlayer; } }
+    static List<SEHAIPlayer> Rivals { get { return SEHCharacterManager.Instance.pLstAIPlayer; } }
+    static CMGamePanel Hud { get { return SingletonNoMono<RCUILogic>.Instance.GetGamePanel(); } }
+    static RCPlayerData Pd { get { return RCPlayerData.Instance; } }
+    static string Text(string path) { return ScenePlayer.FindActive(path).GetComponent<Text>().text; }
+    static bool Shown(string path) { return ScenePlayer.FindActive(path) != null; }
+    static string Symbol() { return ScenePlayer.FindActive("EUI_GameP_13/Symbol").GetComponent<Image>().sprite.name; }
+    static void NoErrors() { Assert.True(ScenePlayer.Errors.Count == 0, string.Join("\n", ScenePlayer.Errors)); }
+
+    public RaceTests() { Forget(); }
+
+    void IDisposable.Dispose()
+    {
+        // A race still running is left as the game leaves it (the track, cars and effects released).
+        if (GameStateManager.Instance.pCurrentGS is GSDCar) GameStateManager.Instance.ChangeGS<GSMain>();
+        Forget();
+        foreach (string path in sArt) Object.DestroyImmediate(Resources.Load<GameObject>(path));
+        sArt.Clear();
+        Dispose();
+    }
+
+    /// <summary>A new process: the earlier run's objects gone, the save, the UI hub and the car manager as a start has them.</summary>
+    static void Forget()
+    {
+        const BindingFlags Static = BindingFlags.NonPublic | BindingFlags.Static;
+        ScenePlayer.Start("None");
+        typeof(LocalDataBase<RCPlayerData>).GetMethod("Init", Static).Invoke(null, null);
+        typeof(RCPlayerData).GetField("mInstance", Static).SetValue(null, null);
+        typeof(SingletonNoMono<RCUILogic>).GetField("mInstance", Static).SetValue(null, null);
+        typeof(SEHCharacterManager).GetField("mInstance", Static).SetValue(null, null);
+    }
+
+    /// <summary>A player past the guide (modes 2 and 3 open when asked): the save written, the game started again on it.</summary>
+    void Returning(bool allModes = false)
+    {
+        Start("Main");
+        Pd.pIsFinishGuide = true;
+        Pd.pIsFirstRankEditor = true;
+        if (allModes)
+        {
+            Pd.SetUniqueLevelUnLock(2);
+            Pd.SetUniqueLevelUnLock(3);
+        }
+        Pd.Save();
+        Forget();
+        Start("Main");
+        Do("click CMSignPanel/Content/CloseContent/BtnClose");
+    }
+
+    /// <summary>The cached blank prefab the game will spawn (forgotten after the test).</summary>
+    static GameObject Art(string path)
+    {
+        if (!sArt.Contains(path)) sArt.Add(path);
+        return Resources.Load<GameObject>(path);
+    }
+    /// <summary>A child of blank art: made up as the art's own when it lacks one.</summary>
+    static GameObject Child(Transform parent, string name) { return parent.Find(name).gameObject; }
+    static GameObject Trigger(GameObject car, string name, Vector3 pos, Vector3 size)
+    {
+        Transform t = car.transform.Find(name);
+        t.localPosition = pos;
+        BoxCollider box = t.GetComponent<BoxCollider>();
+        box.isTrigger = true;
+        box.size = size;
+        return t.gameObject;
+    }
+
+    /// <summary>
+    /// The art the race needs: roads 100 long on a long ground, cars (tagged "Car") with their controller over a
+    /// ground trigger, front, side and prop triggers, the HUD's countdown digits and the results' stars; the track's
+    /// prop (xcm_jb) is a trigger of the given layer, with a PropBase of the type unless it is a bare obstacle or pad.
+    /// </summary>
+    static void Parts(PropType type, int layer = 0, string tag = "Untagged")
+    {
+        foreach (string road in new[] { "Road01", "Road02", "Road03" })
+        {
+            Transform r = Art("Prefabs/GameScene/Road/" + road).transform;
+            r.Find("Point/EndPoint").localPosition = new Vector3(0, 0, 100);
+            GameObject ground = Child(r, "Ground");
+            ground.layer = (int)EItemLayer.Ground;
+            BoxCollider box = ground.GetComponent<BoxCollider>();
+            box.center = new Vector3(0, -0.5f, 500);
+            box.size = new Vector3(30, 1, 1000);
+        }
+        foreach (string name in Cars)
+        {
+            GameObject car = Art("Prefabs/PlayerCar/" + name);
+            car.tag = "Car";
+            // The model (with its animator) is the first child.
+            car.transform.GetChild(0).GetComponent<Animator>();
+            car.GetComponent<Rigidbody>().isKinematic = true;
+            car.GetComponent<CharacterController>().center = new Vector3(0, 1, 0);
+            Trigger(car, "GroundTrigger", new Vector3(0, 0.1f, 0), new Vector3(1, 0.4f, 1)).GetComponent<GroundTrigger>();
+            Trigger(car, "FrontTrigger", new Vector3(0, 1, 1.2f), new Vector3(1, 1, 0.4f));
+            Trigger(car, "LeftSideTrigger", new Vector3(-0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
+            Trigger(car, "RightSideTrigger", new Vector3(0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
+            Trigger(car, "PropTrigger", new Vector3(0, 1, 2), new Vector3(1.5f, 2, 1)).layer = 15;
+        }
+        GameObject prop = Art(Prop);
+        Transform collider = prop.transform.GetChild(0).Find("Collider").GetChild(0);
+        // Just behind the prop's place, so the first one (at the start line) is not touched before the start.
+        collider.localPosition = new Vector3(0, 0, -1.5f);
+        collider.gameObject.layer = layer;
+        collider.gameObject.tag = tag;
+        collider.GetComponent<BoxCollider>().isTrigger = true;
+        if (layer == 0)
+        {
+            typeof(ItemBase).GetField("type", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prop.GetComponent<PropBase>(), type);
+            collider.GetComponent<PropBaseCollider>();
+        }
+
+        Transform nums = Art("Prefabs/UI/CMGamePanel").transform.Find("Nums");
+        for (int i = 1; i <= 3; i++) Child(nums, i.ToString());
+        GameObject results = Art("Prefabs/UI/CMVictoryPanel");
+        foreach (string view in new[] { "CMUIRaceVic/UI/Content", "CMUIFruitVic/UI/CulContent" })
+        {
+            Transform stars = results.transform.Find(view + "/Stars"), tips = results.transform.Find(view + "/TipContent");
+            for (int i = 1; i <= 3; i++)
+            {
+                Child(Child(stars, "Star" + i).transform, "On").GetComponent<UGUI.UITweenerFill>();
+                if (tips != null) Child(tips, "Txt" + i).GetComponent<Text>();
+            }
+        }
+    }
+
+    /// <summary>The shop's start, the intro camera skipped, the count run to the start (with a great start when asked).</summary>
+    static void Go(bool greatStart = false)
+    {
+        Do("click " + Buy);
+        Do("click BtnSkip");
+        Do("wait 3.3");
+        if (greatStart) Do("click BtnSpeed");
+        Do("wait 0.4");
+    }
+
+    /// <summary>R11: the guide's race is built (player, camera, four rivals), the shop first, then the intro camera, 3-2-1 and a great start.</summary>
+    [Fact]
+    public void RaceStartsWithCarsCameraCountdownAndStartBoost()
+    {
+        Start("Main");
+        Parts(PropType.Coin);
+        Random.InitState(1);
+        Do("click " + Guide);
+        Do("wait 1");
+        Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
+        Assert.True(Shown("CMGameBuyPanel"));
+        Assert.Equal(Vector3.zero, Player.transform.position - new Vector3(0, Player.transform.position.y, 0));
+        Assert.Same(Player.gameObject, Object.FindObjectOfType<SmoothFollow>().target);
+        Assert.Equal(new[] { -9.6f, -4.8f, 4.8f, 9.6f }, Rivals.Select(r => r.transform.position.x).OrderBy(x => x).ToArray());
+
+        // The shop's start lets the intro camera fly (with a skip button); skipped, the count goes 3, 2, 1.
+        Do("click " + Buy);
+        Assert.Equal("Camera_Get set", SEHCameraManage.Instance.pCameraParent.parent.name);
+        Do("click BtnSkip");
+        Assert.Equal("Camera_03", SEHCameraManage.Instance.pCameraParent.parent.name);
+        Assert.True(Shown("CMGamePanel/Nums/3"));
+        Do("wait 1");
+        Assert.True(Shown("CMGamePanel/Nums/2") && !Shown("CMGamePanel/Nums/3"));
+        Do("wait 1");
+        Assert.True(Shown("CMGamePanel/Nums/1") && Shown("CMGamePanel/BtnSpeed"));
+        Assert.Equal(0f, Player.GetPlayerCurSpeed());
+
+        // Tapped in the count's last moment, the start is great: the car sets off boosted.
+        Do("wait 1.3");
+        Do("click BtnSpeed");
+        Assert.Equal("wmkc", Symbol());
+        Do("wait 0.4");
+        Assert.Null(SEHGameBeginManage.Instance);
+        Assert.False(Shown("CMGamePanel/Nums/1"));
+        Assert.True(Player.IsSpeedUp());
+        Assert.True(Player.GetPlayerCurSpeed() > 35f / 30f - 0.01f, "boosted: " + Player.GetPlayerCurSpeed());
+        Do("wait 0.5");
+        Assert.True(Rivals.All(r => r.transform.position.z > 1f));
+        NoErrors();
+    }
+
+    /// <summary>R12: the car runs on the ground, changes lanes under A / D, jumps under W and lands, picks up the coins in its lane.</summary>
+    [Fact]
+    public void CarDrivesChangesLanesJumpsAndPicksUpCoins()
+    {
+        Start("Main");
+        Parts(PropType.Coin);
+        Do("click " + Guide);
+        Do("wait 1");
+        Go();
+        Transform car = Player.transform;
+        Assert.Equal(0.02f, car.position.y, 2);
+        Assert.True(Player.GetPlayerCurSpeed() > 0f);
+
+        // The coins at 10 and 20 lie in the middle lane, the car's.
+        Do("wait 1.3");
+        Assert.InRange(car.position.z, 22f, 35f);
+        Assert.Equal(2, Hud.pCoin);
+        Assert.Equal(2, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectCoin]);
+
+        Do("key A");
+        Do("wait 0.5");
+        Assert.Equal(-4.8f, car.position.x, 2);
+        Do("key D");
+        Do("wait 0.5");
+        Assert.Equal(0f, car.position.x, 2);
+        Assert.Equal(2, Player.pCurRoadPosID);
+
+        Do("key W");
+        Do("wait 0.4");
+        Assert.True(car.position.y > 1f, "in the air: " + car.position);
+        Do("wait 1");
+        Assert.Equal(0.02f, car.position.y, 1);
+        Assert.InRange(car.position.z, 80f, 100f);
+        NoErrors();
+    }
+
+    /// <summary>R13: the four rivals drive at their own levels (one row entry each), pass one another, and the HUD shows the live place and their heads.</summary>
+    [Fact]
+    public void RivalsDriveAndTheHudShowsTheLiveRanking()
+    {
+        Start("Main");
+        Parts(PropType.Coin);
+        Random.InitState(1);
+        Do("click " + Guide);
+        Do("wait 1");
+        Assert.Equal(1, Player.pCurRanking);
+        Go();
+        Do("wait 2");
+        List<SEHAIPlayer> byOrder = Rivals.OrderBy(r => r.pAiOrderID).ToList();
+        Assert.Equal(new[] { 0, 1, 2, 3 }, byOrder.Select(r => r.pAiOrderID));
+        for (int i = 1; i < 4; i++)
+            Assert.True(byOrder[i].GetPlayerCurSpeed() > byOrder[i - 1].GetPlayerCurSpeed(), "faster at a higher level");
+        // The fastest (the last one made) leads; the places follow the distance driven.
+        Assert.Equal(1, byOrder[3].pCurRanking);
+        var field = Rivals.Cast<SEHCharacter>().Concat(new[] { Player }).ToList();
+        Assert.Equal(new[] { 1, 2, 3, 4, 5 }, field.Select(c => c.pCurRanking).OrderBy(r => r));
+        foreach (SEHCharacter a in field)
+            Assert.All(field.Where(b => b.pCurRanking > a.pCurRanking), b => Assert.True(a.pRankingWalkDis >= b.pRankingWalkDis));
+        Assert.Equal(Player.pCurRanking + "/5", Text("CMUIRaceInfo/Rank/TxtRank"));
+        string heads = Do("screen CMUIRaceInfo/Heads");
+        foreach (SEHAIPlayer r in Rivals)
+            Assert.Contains(r.m_strPlayerName + "_Head (0.0, 0.0) sprite=head_" + r.m_strPlayerName, heads);
+        NoErrors();
+    }
+
+    /// <summary>R14: speed and distance on the HUD, the steering and jump buttons (held and clicked), pause and continue.</summary>
+    [Fact]
+    public void HudShowsSpeedAndDistanceSteersAndPauses()
+    {
+        Returning();
+        Parts(PropType.Coin);
+        Do("click " + Menu);
+        Do("click BtnStartNormal");
+        Do("wait 1");
+        Go();
+        Do("wait 1");
+        Transform car = Player.transform;
+        Assert.Equal(((int)(Player.pController.velocity.magnitude * 3.6f)).ToString(), Text("SpeedContent/Text"));
+        Assert.Equal(car.position.z, Hud.pDistance, 0);
+
+        // Held, the left arrow steers lane after lane; a click on the right one moves one lane back.
+        Do("press CommonBtn/BtnLeft");
+        Do("wait 0.6");
+        Do("release CommonBtn/BtnLeft");
+        Assert.Equal(-9.6f, car.position.x, 2);
+        Do("click CommonBtn/BtnRight");
+        Do("wait 0.5");
+        Assert.Equal(-4.8f, car.position.x, 2);
+        Do("click CommonBtn/BtnJump");
+        Do("wait 0.3");
+        Assert.True(car.position.y > 1f);
+
+        Do("click CommonBtn/BtnPause");
+        Assert.True(Shown("CMPausePanel"));
+        float z = car.position.z;
+        Do("wait 1");
+        Assert.Equal(z, car.position.z);
+        Do("click CMPausePanel/Content/BtnContinue");
+        Do("wait 0.5");
+        Assert.True(car.position.z > z + 5f);
+        NoErrors();
+    }
+
+    /// <summary>R15: a win at the finish line: results with three stars, the coins paid and saved over a restart, mode 2 open, back to the menu.</summary>
+    [Fact]
+    public void FinishPaysSavesUnlocksAndGoesBackToTheMenu()
+    {
+        Start("Main");
+        Parts(PropType.FinishLevel);
+        Random.InitState(1);
+        Do("click " + Guide);
+        Do("wait 1");
+        Go(true);
+        Do("wait 1");
+        Assert.True(Player.pIsPassGame);
+        Assert.Equal(1, Player.pCurRanking);
+        Assert.False(Shown("CMGamePanel"));
+        Do("wait 3");
+        string results = Do("screen CMUIRaceVic");
+        Assert.Contains("Image (0.0, 0.0) sprite=1", results);
+        Assert.Equal(3, results.Split('\n').Count(l => l.Trim().StartsWith("On ")));
+        Assert.Equal(new[] { "100", "200", "300" }, new[] { 1, 2, 3 }.Select(i => Text("TipContent/Txt" + i)));
+        Assert.Equal(1600, Pd.GetPropNum(20004));
+        Assert.True(Pd.GetUniqueLevelUnLock(2));
+        Assert.True(Pd.pIsFinishGuide);
+
+        Do("click CMUIRaceVic/UI/Content/BtnClose");
+        Do("wait 1");
+        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        Assert.Null(SEHCharacterManager.Instance.pPlayer);
+        Assert.Equal("1600", Text("UICostInfo/Coin/TxtCoin"));
+        NoErrors();
+        Assert.Contains("TxtCoin (0.0, 0.0) \"1600\"", RunHost("Main", "wait 1", "screen TopLeft"));
+    }
+
+    /// <summary>R18: swipes on the screen (away from the HUD) steer left and right, jump and roll.</summary>
+    [Fact]
+    public void SwipesSteerJumpAndRoll()
+    {
+        Start("Main");
+        Parts(PropType.Coin);
+        Do("click " + Guide);
+        Do("wait 1");
+        Go();
+        Transform car = Player.transform;
+        Do("drag 300 200 100 200");
+        Do("wait 0.3");
+        Assert.Equal(-4.8f, car.position.x, 2);
+        Do("drag 300 200 500 200");
+        Do("wait 0.3");
+        Assert.Equal(0f, car.position.x, 2);
+        Do("drag 300 200 300 400");
+        Assert.True(car.position.y > 0.5f, "up jumps: " + car.position);
+        Do("wait 1.5");
+        Do("drag 300 400 300 200");
+        Assert.Equal(0f, Player.pController.height);
+        Do("wait 0.7");
+        Assert.Equal(2f, Player.pController.height);
+        NoErrors();
+    }
+
+    /// <summary>Crashes and boost pads: an obstacle ahead slows the car to 0.6 of its speed and is knocked away; an "Acc" pad lifts it 10 over its top speed while on it.</summary>
+    [Fact]
+    public void ObstacleSlowsTheCarAndBoostPadSpeedsItUp()
+    {
+        Start("Main");
+        Parts(PropType.None, (int)EItemLayer.Obstacle);
+        Do("click " + Guide);
+        Do("wait 1");
+        Go();
+        float before = 0f;
+        for (int i = 0; i < 60 && Player.GetPlayerCurSpeed() >= before; i++)
+        {
+            before = Player.GetPlayerCurSpeed();
+            Do("frames 1");
+        }
+        Assert.Equal(before * 0.6f, Player.GetPlayerCurSpeed(), 3);
+        Assert.InRange(Player.transform.position.z, 7f, 7.5f);
+        Assert.Equal("js_B", Symbol());
+        Assert.Contains("Game_Crash", Do("screen AudioPoolManager"));
+        Transform hit = ScenePlayer.FindActive("PropPool").transform.Cast<Transform>().First(t => t.position == new Vector3(0, 0.5f, 10));
+        Assert.False(hit.gameObject.activeSelf);
+        NoErrors();
+
+        Forget();
+        Start("Main");
+        Parts(PropType.None, 24, "Acc");
+        Do("click " + Guide);
+        Do("wait 1");
+        Go();
+        float top = 0f;
+        for (int i = 0; i < 15; i++)
+        {
+            Do("frames 1");
+            top = Math.Max(top, Player.GetPlayerCurSpeed());
+        }
+        Assert.Equal("js_A", Symbol());
+        Assert.Equal(1, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectAcceBelt]);
+        Assert.InRange(top * 30f - 20.5f, 9.5f, 11f);
+        Assert.Equal(20.5f / 30f, Player.GetPlayerCurSpeed(), 2);
+        NoErrors();
+    }
+
+    /// <summary>Coming in last pays the flat 100 coins, no stars, and mode 2 stays locked.</summary>
+    [Fact]
+    public void LastPlacePaysLittleAndOpensNothing()
+    {
+        Start("Main");
+        Parts(PropType.FinishLevel);
+        Random.InitState(1);
+        Do("click " + Guide);
+        Do("wait 1");
+        Go();
+        Do("wait 4");
+        Assert.Equal(4, Player.pCurRanking);
+        Assert.Contains("Image (0.0, 0.0) sprite=4", Do("screen CMUIRaceVic"));
+        Assert.True(Shown("CMUIRaceVic/UI/Content/ImgAdi") && !Shown("CMUIRaceVic/UI/Content/Stars"));
+        Assert.Equal(1100, Pd.GetPropNum(20004));
+        Assert.False(Pd.GetUniqueLevelUnLock(2));
+        Assert.Contains("SystemCaller fail level 10", Do("log"));
+        NoErrors();
+    }
+
+    /// <summary>Fruit mode (one rival): fruit picked fill the target bar; reaching the target passes, pays all three stars and opens mode 3.</summary>
+    [Fact]
+    public void FruitTargetPassesPaysAndOpensTheEndlessMode()
+    {
+        Returning(true);
+        Parts(PropType.Banana);
+        Do("click " + Menu);
+        Do("click Item1/Content/ObjUnLock/BtnSelect");
+        Do("click BtnStartNormal");
+        Do("wait 1");
+        Assert.Single(Rivals);
+        Go();
+        Do("wait 1.3");
+        Assert.Equal("2", Text("CMUIFruitInfo/ImgFruit/TxtFruit"));
+        Assert.Equal(2, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectFruit]);
+        float fill = ScenePlayer.FindActive("CMUIFruitInfo/FillContent/Fill").GetComponent<Image>().fillAmount;
+        Assert.InRange(fill, 2f / 81, 2f / 59);
+
+        // The rest of the target through the fruit's own handler; then the track's fruit turns into the finish.
+        SingletonNoMono<RCUILogic>.Instance.pPickFruit((int)(2 / fill) - 2);
+        Assert.True(Hud.pIsFruitPass);
+        Assert.True(Shown("Effect/EUI_GameP_21"));
+        foreach (PropBaseCollider c in Object.FindObjectsOfType<PropBaseCollider>()) c.Init(PropType.FinishLevel);
+        Do("wait 5");
+        Assert.True(Shown("CMUIFruitVic/UI/CulContent/TitleSuccess"));
+        Assert.Equal(1600, Pd.GetPropNum(20004));
+        Assert.True(Pd.GetUniqueLevelUnLock(3));
+        NoErrors();
+    }
+
+    /// <summary>
+    /// Endless mode (two random rivals): the countdown runs from 15, an energy prop fills it again, a distance task pays
+    /// its reward; at 0 the car stops and the revive panel offers the free revive, then refuses; giving up shows the
+    /// results, paid with distance, task and task-count coins, and the best distance kept.
+    /// </summary>
+    [Fact]
+    public void EndlessCountdownEnergyTaskReviveAndResults()
+    {
+        Returning(true);
+        Parts(PropType.EnergyProp);
+        Do("click " + Menu);
+        Do("click Item2/Content/ObjUnLock/BtnSelect");
+        Do("click BtnStartRank");
+        Do("wait 1");
+        Assert.Equal(new[] { -4.8f, 4.8f }, Rivals.Select(r => r.transform.position.x).OrderBy(x => x));
+        // No intro camera: the shop's start runs the count at once.
+        Do("click " + Buy);
+        Assert.True(Shown("CMGamePanel/Nums/3"));
+        Do("wait 3.6");
+        Assert.Equal("14", Text("TimeContent/TxtTime"));
+        TaskCalManager.Instance.TaskPropLogic(1, 0);
+        Assert.Equal("行驶 0/500 米", Text("TaskContent/TxtTask"));
+        Do("wait 0.5");
+        Assert.Equal("jias", Symbol());
+        Do("wait 4");
+        Assert.Equal("11", Text("TimeContent/TxtTime"));
+        Do("wait 0.5");
+        Assert.Equal("14", Text("TimeContent/TxtTime"));
+
+        // Run out, the car brakes to a stop and the revive panel comes; the free revive drives on.
+        Do("wait 19");
+        Assert.Equal(0f, Player.pController.velocity.magnitude);
+        Assert.True(Shown("CMRebornPanel"));
+        Assert.Equal(0, Hud.pTaskCount);
+        Do("click CMRebornPanel/Content/BtnReborn");
+        Assert.Equal(0, Pd.pFreeRebornCount);
+        Do("wait 4");
+        Assert.Equal(1, Hud.pTaskCount);
+        Assert.Equal(300, Hud.pTaskCoin);
+        Do("wait 15");
+        Do("click CMRebornPanel/Content/BtnReborn");
+        Assert.Equal("复活次数不足", Text("TipPanel/Content/Text"));
+        Do("click BtnSure");
+        int distance = (int)Hud.pDistance;
+        Do("click CMRebornPanel/Content/BtnClose");
+        Do("wait 3");
+        CMVictoryPanel results = QQKPUIManager.Instance.GetUIPage<CMVictoryPanel>();
+        Assert.Equal(300 + distance / 100 + 500, results.pCoin);
+        // The distance climbs the leaderboard into the nineties, which pays 1000 more.
+        Assert.True(results.pIsRankUp);
+        Assert.InRange(results.pNewRank, 91, 100);
+        Assert.Equal(1000 + results.pCoin + 1000, Pd.GetPropNum(20004));
+        Assert.Equal(distance, Pd.pBestEndlessDis);
+        Assert.Equal(distance.ToString("#,#"), Text("CMUIEndlessVic/UI/Content/Award/Dis/TxtDis"));
+        Do("click CMUIEndlessVic/UI/BtnClose");
+        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        NoErrors();
+    }
+
+    /// <summary>The pre-race shop: bought and used, the shield is on from the start and each coin counts twice; left by pause and home, no results, the boosts are gone.</summary>
+    [Fact]
+    public void ShopBoostsLastOneRunAndPauseHomeLeavesTheRace()
+    {
+        const string Items = "CMGameBuyPanel/Content/ScrollView/Viewport/Content/";
+        Returning();
+        Parts(PropType.Coin);
+        Do("click " + Menu);
+        Do("click BtnStartNormal");
+        Do("wait 1");
+        foreach (string item in new[] { "Item1", "Item2" })
+        {
+            Do("click " + Items + item + "/BtnBuy");
+            Do("click " + Items + item + "/BtnUse");
+        }
+        Assert.Equal(200, Pd.GetPropNum(20004));
+        Go();
+        SEHCharacterSkill skill = Player.pCharacterSkill;
+        Assert.Equal(1, skill.GetSkill() >> (int)RoleSkills.Invincible & 1);
+        Assert.False(ActivityOnlineCtl.Instance.pTempShield);
+        Do("wait 1");
+        Assert.Equal(4, Hud.pCoin);
+
+        Do("click CommonBtn/BtnPause");
+        Do("click CMPausePanel/Content/BtnHome");
+        Do("wait 1");
+        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        Assert.True(Shown("CMMainPanel"));
+        Assert.False(ActivityOnlineCtl.Instance.pTempDoubleCoin);
+        Assert.Equal(200, Pd.GetPropNum(20004));
+        Assert.Equal(1f, Time.timeScale);
+        NoErrors();
+    }
+}
