@@ -4,8 +4,8 @@ using UnityEngine.UI;
 
 /// <summary>
 /// The race (CMMainPanel.SimpleStart): loads the race scene, builds the chosen level's track, the
-/// cars and the HUD for the level's mode, starts the countdown, and releases all of it when the
-/// state is left (CMVictoryPanel's close goes back to GSMain).
+/// cars and the HUD for the level's mode, opens the pre-race shop whose start begins the countdown,
+/// and releases all of it when the state is left (CMVictoryPanel's close goes back to GSMain).
 /// </summary>
 public class GSDCar : GameState
 {
