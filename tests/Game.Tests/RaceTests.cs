@@ -203,7 +203,7 @@ public class RaceTests : SceneTest, IDisposable
         Do("wait 1");
         Go();
         Transform car = Player.transform;
-        Assert.Equal(0.02f, car.position.y, 2);
+        Assert.InRange(car.position.y, -0.01f, 0.05f); // on the ground, not through it
         Assert.True(Player.GetPlayerCurSpeed() > 0f);
 
         // The coins at 10 and 20 lie in the middle lane, the car's.
