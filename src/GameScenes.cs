@@ -74,14 +74,6 @@ public static class GameScenes
                 // The cake tower: a canvas holding the camera (one cake layer, 55 canvas units, is one
                 // world unit), the panels and the score; the player above the start floor; the game
                 // manager. The cake and rocket prefabs nobody ships get their tag and collider here.
-                GameObject Ui(Transform parent, string name, float x, float y, UnityEngine.Events.UnityAction click = null)
-                {
-                    GameObject go = new GameObject(name);
-                    go.AddComponent<RectTransform>().SetParent(parent, false);
-                    ((RectTransform)go.transform).anchoredPosition = new Vector2(x, y);
-                    if (click != null) { go.AddComponent<Image>(); go.AddComponent<Button>().onClick.AddListener(click); }
-                    return go;
-                }
                 CreatObj.GetInstance().ObjPoolClear();
                 GameObject cake = (GameObject)Resources.Load("Ladder/cake"), rocket = (GameObject)Resources.Load("Ladder/rocket");
                 cake.tag = "Ground";
@@ -160,14 +152,6 @@ public static class GameScenes
                 // The hop game: the camera, the block parent with its spawn effect, the player with its
                 // effects (PlayerOperate first: Player's Start uses what PlayerOperate's Start finds),
                 // and the canvas with the score, the pause and the result panels.
-                GameObject Ui(Transform parent, string name, float x, float y, UnityEngine.Events.UnityAction click = null)
-                {
-                    GameObject go = new GameObject(name);
-                    go.AddComponent<RectTransform>().SetParent(parent, false);
-                    ((RectTransform)go.transform).anchoredPosition = new Vector2(x, y);
-                    if (click != null) { go.AddComponent<Image>(); go.AddComponent<Button>().onClick.AddListener(click); }
-                    return go;
-                }
                 CreatObj.GetInstance().ObjPoolClear();
                 Camera cam = new GameObject("Main Camera").AddComponent<Camera>();
                 cam.tag = "MainCamera";
@@ -249,5 +233,17 @@ public static class GameScenes
                 GameStateManager.Instance.ChangeGS<GSSelect>();
                 break;
         }
+    }
+
+    /// <summary>
+    /// A UI object of a scene at an anchored position; with a click action it is a button.
+    /// </summary>
+    private static GameObject Ui(Transform parent, string name, float x, float y, UnityEngine.Events.UnityAction click = null)
+    {
+        GameObject go = new GameObject(name);
+        go.AddComponent<RectTransform>().SetParent(parent, false);
+        ((RectTransform)go.transform).anchoredPosition = new Vector2(x, y);
+        if (click != null) { go.AddComponent<Image>(); go.AddComponent<Button>().onClick.AddListener(click); }
+        return go;
     }
 }
