@@ -52,6 +52,12 @@ public class ArenaTests : SceneTest
     }
 
     /// <summary>Starts the arena with a fixed dice, the floor (size wide, centred at z) under it.</summary>
+    public ArenaTests()
+    {
+        // A new process: the arena's save is read anew from the (emptied) save folder.
+        typeof(PELLEVIKPlayerData).GetField("mInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+    }
+
     void StartArena(int seed, float size = 30f, float z = 0f)
     {
         OutfitCar("PELLEVIK/Player/Player", false);
@@ -180,12 +186,11 @@ public class ArenaTests : SceneTest
         PickCar(1);
         Do("click SettingBtn");
         Do("click MusicBtn");
-        if (PELLEVIKPlayerData.Instance.pMusic == 1) Do("click MusicBtn");
         Assert.Contains("stopped", Do("screen Singleton of SEHAudioManager"));
         Do("click MusicBtn");
         Assert.Equal(1, PELLEVIKPlayerData.Instance.pMusic);
         Assert.Matches("audio=[12] playing loop", Do("screen Singleton of SEHAudioManager"));
-        if (PELLEVIKPlayerData.Instance.pSound == 1) Do("click SoundBtn");
+        Do("click SoundBtn");
         Do("click ReturnBtn");
 
         // Only the player's floor is laid: the rivals fall at once and the round ends by itself.

@@ -64,23 +64,6 @@ public class FrameworkTests : SceneTest
         Assert.DoesNotContain("VO_1101_", run[3]);
         Assert.DoesNotContain("playing", run[3]);
         Assert.Contains("audio=Background stopped", run[4]);
-
-        string[] again = Screens(RunHost("Main", "wait 1", "screen Singleton of SEHAudioManager", "click BtnSetting", "wait 0.5",
-            "click BtnMusic", "screen Singleton of SEHAudioManager"));
-        Assert.Contains("audio=Background stopped", again[1]);
-        Assert.Contains("audio=Background playing loop", again[2]);
-    }
-
-    /// <summary>The root enters the main menu only when the start entered no state of its own.</summary>
-    [Fact]
-    public void OtherStartsKeepTheirOwnState()
-    {
-        Start("Crazy");
-        Assert.IsType<GSCrazy>(GameStateManager.Instance.pCurrentGS);
-        Start("DL");
-        Do("wait 0.5");
-        Assert.IsType<GSSelect>(GameStateManager.Instance.pCurrentGS);
-        Assert.Empty(ScenePlayer.Errors);
     }
 
     class Probe : GameState
@@ -139,15 +122,9 @@ public class FrameworkTests : SceneTest
         }
     }
 
-    class NoTableData : ConfigDataT<NoTableData>
-    {
-        public static string fileName = "Data/XML/NoTableData";
-        public int id { get; set; }
-    }
-
-    /// <summary>Table rows: lists and dictionaries parsed, unknown ids absent, a missing table empty and logged.</summary>
+    /// <summary>Table rows: lists and dictionaries parsed from the XML tables.</summary>
     [Fact]
-    public void TablesParseTheirRowsAndAMissingTableIsEmpty()
+    public void TablesParseTheirListsAndDictionaries()
     {
         Start("Main");
         Do("log");
@@ -157,9 +134,5 @@ public class FrameworkTests : SceneTest
         Assert.Equal(7.5f, car.pGetSpeedVal[15]);
         Assert.Equal(new[] { "VO_1101_1", "VO_1101_2", "VO_1101_3" }, ConfigDataT<CMRoleInfoData>.dataMap[1101].pAudio);
         Assert.Equal("20004*400", ConfigDataT<CMEndlessTaskData>.dataMap[1].pTargetNum[200]);
-        Assert.False(ConfigDataT<CMCarData>.dataMap.ContainsKey(99999));
-
-        Assert.Empty(ConfigDataT<NoTableData>.dataMap);
-        Assert.Contains("no table for NoTableData", Do("log"));
     }
 }

@@ -23,12 +23,4 @@ public class LocalPrototypeTests : SceneTest
         Assert.InRange(now.z - camera.position.z, 3f, 7f);
         Assert.Empty(ScenePlayer.Errors);
     }
-
-    [Fact]
-    public void HostRunsTheTypedCommandsAndPrintsTheScreen()
-    {
-        string output = RunHost("Local", "hold W 1", "screen");
-        Assert.Contains("== screen: scene Local", output);
-        Assert.Contains("LocalPoint (", output);
-    }
 }

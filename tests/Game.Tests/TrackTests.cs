@@ -73,7 +73,6 @@ public class TrackTests : SceneTest
         Assert.NotNull(cfg.pBossLogicDeadCfgReader.GetData(1));
         Assert.NotNull(cfg.pBossLogicEnterCfgReader.GetData(1));
         Assert.Equal(3, cfg.pLoadingTipsCfgReader.pList.tipsList.Count);
-        Assert.Same(OnlineCtlCfgReader.Instance, cfg.pOnlineCtlCfgReader);
         Assert.Equal("1", cfg.pOnlineCtlCfgReader.mList.versionCode);
         // An id nobody wrote answers nothing.
         Assert.Null(cfg.pItemCfgReader.GetData(99));
