@@ -145,21 +145,6 @@ namespace LitJson
         }
 
         /// <summary>
-        /// The property names in order; empty when this is not an object.
-        /// </summary>
-        public ICollection<string> Keys
-        {
-            get
-            {
-                if (type != JsonType.Object)
-                {
-                    return new List<string>();
-                }
-                return keyOrder.AsReadOnly();
-            }
-        }
-
-        /// <summary>
         /// Reading a missing key gives null. Setting a key turns an unset value into an object and
         /// adds or replaces the property.
         /// </summary>
@@ -380,11 +365,6 @@ namespace LitJson
                 default:
                     throw new InvalidOperationException("The JsonData instance doesn't hold a number");
             }
-        }
-
-        public float GetFloat()
-        {
-            return (float)GetDouble();
         }
 
         public int GetInt()

@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Reflection;
 using System.Text.Json;
 
@@ -25,12 +24,6 @@ namespace LitJson
         private static readonly Dictionary<Type, IList<PropertyMetadata>> exportMetadata =
             new Dictionary<Type, IList<PropertyMetadata>>();
 
-        private static readonly Dictionary<Type, ExporterFunc> customExporters =
-            new Dictionary<Type, ExporterFunc>();
-
-        private static readonly Dictionary<Type, Dictionary<Type, ImporterFunc>> customImporters =
-            new Dictionary<Type, Dictionary<Type, ImporterFunc>>();
-
         private static readonly JsonDocumentOptions documentOptions = new JsonDocumentOptions
         {
             AllowTrailingCommas = true,
@@ -51,15 +44,6 @@ namespace LitJson
             return writer.ToString();
         }
 
-        public static void ToJson(object obj, JsonWriter writer)
-        {
-            if (writer == null)
-            {
-                throw new ArgumentNullException("writer");
-            }
-            WriteValue(obj, writer, 0);
-        }
-
         /// <summary>
         /// Parses the text into JsonData. Blank text or a JSON null gives null; malformed text
         /// throws JsonException.
@@ -67,15 +51,6 @@ namespace LitJson
         public static JsonData ToObject(string json)
         {
             return (JsonData)ToWrapper(delegate { return new JsonData(); }, json);
-        }
-
-        public static JsonData ToObject(TextReader reader)
-        {
-            if (reader == null)
-            {
-                throw new ArgumentNullException("reader");
-            }
-            return ToObject(reader.ReadToEnd());
         }
 
         /// <summary>
@@ -90,15 +65,6 @@ namespace LitJson
                 return default(T);
             }
             return (T)value;
-        }
-
-        public static T ToObject<T>(TextReader reader)
-        {
-            if (reader == null)
-            {
-                throw new ArgumentNullException("reader");
-            }
-            return ToObject<T>(reader.ReadToEnd());
         }
 
         public static object ToObject(string json, Type convertType)
@@ -133,67 +99,6 @@ namespace LitJson
                     return null;
                 }
                 return ReadWrapper(factory, document.RootElement);
-            }
-        }
-
-        /// <summary>
-        /// Writes values of type T (exactly) with the given function instead of by reflection.
-        /// </summary>
-        public static void RegisterExporter<T>(ExporterFunc<T> exporter)
-        {
-            if (exporter == null)
-            {
-                throw new ArgumentNullException("exporter");
-            }
-            ExporterFunc wrapped = delegate (object obj, JsonWriter writer)
-            {
-                exporter((T)obj, writer);
-            };
-            lock (sync)
-            {
-                customExporters[typeof(T)] = wrapped;
-            }
-        }
-
-        /// <summary>
-        /// Converts a JSON value read as TJson (string, int, long, double or bool) into a TValue
-        /// member.
-        /// </summary>
-        public static void RegisterImporter<TJson, TValue>(ImporterFunc<TJson, TValue> importer)
-        {
-            if (importer == null)
-            {
-                throw new ArgumentNullException("importer");
-            }
-            ImporterFunc wrapped = delegate (object input)
-            {
-                return importer((TJson)input);
-            };
-            lock (sync)
-            {
-                Dictionary<Type, ImporterFunc> table;
-                if (!customImporters.TryGetValue(typeof(TJson), out table))
-                {
-                    table = new Dictionary<Type, ImporterFunc>();
-                    customImporters[typeof(TJson)] = table;
-                }
-                table[typeof(TValue)] = wrapped;
-            }
-        }
-
-        public static void UnregisterExporters()
-        {
-            lock (sync)
-            {
-                customExporters.Clear();
-            }
-        }
-
-        public static void UnregisterImporters()
-        {
-            lock (sync)
-            {
-                customImporters.Clear();
             }
         }
 
@@ -384,11 +289,6 @@ namespace LitJson
         {
             Type jsonType = value.GetType();
 
-            ImporterFunc importer = FindImporter(jsonType, target);
-            if (importer != null)
-            {
-                return importer(value);
-            }
             if (target.IsAssignableFrom(jsonType))
             {
                 return value;
@@ -473,20 +373,6 @@ namespace LitJson
             return type == typeof(int) || type == typeof(long) || type == typeof(short) || type == typeof(byte)
                 || type == typeof(uint) || type == typeof(ulong) || type == typeof(ushort) || type == typeof(sbyte)
                 || type == typeof(char);
-        }
-
-        private static ImporterFunc FindImporter(Type jsonType, Type target)
-        {
-            lock (sync)
-            {
-                Dictionary<Type, ImporterFunc> table;
-                ImporterFunc importer;
-                if (customImporters.TryGetValue(jsonType, out table) && table.TryGetValue(target, out importer))
-                {
-                    return importer;
-                }
-            }
-            return null;
         }
 
         private static object ReadArray(Type type, JsonElement element, int depth)
@@ -751,17 +637,6 @@ namespace LitJson
             }
 
             Type type = obj.GetType();
-            ExporterFunc exporter = null;
-            lock (sync)
-            {
-                customExporters.TryGetValue(type, out exporter);
-            }
-            if (exporter != null)
-            {
-                exporter(obj, writer);
-                return;
-            }
-
             if (WritePrimitive(obj, writer))
             {
                 return;

@@ -2,7 +2,6 @@ using System;
 using System.Buffers;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Text;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -12,7 +11,7 @@ namespace LitJson
     /// <summary>
     /// Streams JSON text token by token. The text itself is produced by System.Text.Json's
     /// Utf8JsonWriter; this class checks the order of the calls and hands the finished text on to
-    /// a StringBuilder or TextWriter. Numbers are always written with the invariant culture.
+    /// a StringBuilder. Numbers are always written with the invariant culture.
     /// </summary>
     public class JsonWriter
     {
@@ -27,63 +26,11 @@ namespace LitJson
         }
 
         private readonly StringBuilder builder;
-        private readonly TextWriter writer;
         private readonly Stack<Frame> frames = new Stack<Frame>();
 
         private ArrayBufferWriter<byte> buffer;
         private Utf8JsonWriter utf8;
         private bool hasReachedEnd;
-        private bool prettyPrint;
-        private int indentValue = 4;
-        private bool validate = true;
-
-        /// <summary>
-        /// Spaces per level when PrettyPrint is on (1 to 127). Read when writing starts.
-        /// </summary>
-        public int IndentValue
-        {
-            get { return indentValue; }
-            set
-            {
-                if (value < 1 || value > 127)
-                {
-                    throw new ArgumentOutOfRangeException("value");
-                }
-                indentValue = value;
-            }
-        }
-
-        /// <summary>
-        /// Indented output. Read when writing starts, so it has to be set before the first token
-        /// (or before Reset).
-        /// </summary>
-        public bool PrettyPrint
-        {
-            get { return prettyPrint; }
-            set { prettyPrint = value; }
-        }
-
-        /// <summary>
-        /// Property names are lowered before they are written.
-        /// </summary>
-        public bool LowerCaseProperties { get; set; }
-
-        /// <summary>
-        /// When true (the default) calls made out of order throw a JsonException.
-        /// </summary>
-        public bool Validate
-        {
-            get { return validate; }
-            set { validate = value; }
-        }
-
-        /// <summary>
-        /// Where the finished text goes.
-        /// </summary>
-        public TextWriter TextWriter
-        {
-            get { return writer; }
-        }
 
         public JsonWriter() : this(new StringBuilder())
         {
@@ -96,41 +43,11 @@ namespace LitJson
                 throw new ArgumentNullException("sb");
             }
             builder = sb;
-            writer = new StringWriter(sb, CultureInfo.InvariantCulture);
-            Init();
-        }
-
-        public JsonWriter(TextWriter writer)
-        {
-            if (writer == null)
-            {
-                throw new ArgumentNullException("writer");
-            }
-            this.writer = writer;
-            Init();
-        }
-
-        private void Init()
-        {
-            frames.Clear();
             frames.Push(new Frame());
-            hasReachedEnd = false;
-            utf8 = null;
-            buffer = null;
         }
 
         /// <summary>
-        /// Forgets the writing state so a new JSON value can be written after a complete one.
-        /// Text already handed on stays where it is.
-        /// </summary>
-        public void Reset()
-        {
-            Flush();
-            Init();
-        }
-
-        /// <summary>
-        /// Hands everything written so far on to the StringBuilder or TextWriter.
+        /// Hands everything written so far on to the StringBuilder.
         /// </summary>
         public void Flush()
         {
@@ -141,22 +58,17 @@ namespace LitJson
             utf8.Flush();
             if (buffer.WrittenCount > 0)
             {
-                writer.Write(Encoding.UTF8.GetString(buffer.WrittenSpan));
+                builder.Append(Encoding.UTF8.GetString(buffer.WrittenSpan));
                 buffer.ResetWrittenCount();
             }
-            writer.Flush();
         }
 
         /// <summary>
-        /// The text written so far when the writer was made over a StringBuilder; otherwise empty.
+        /// The text written so far.
         /// </summary>
         public override string ToString()
         {
             Flush();
-            if (builder == null)
-            {
-                return string.Empty;
-            }
             return builder.ToString();
         }
 
@@ -197,8 +109,7 @@ namespace LitJson
                 throw new ArgumentNullException("propertyName");
             }
             DoValidation(Condition.Property);
-            string name = LowerCaseProperties ? propertyName.ToLowerInvariant() : propertyName;
-            Output().WritePropertyName(name);
+            Output().WritePropertyName(propertyName);
             frames.Peek().ExpectingValue = true;
         }
 
@@ -267,7 +178,7 @@ namespace LitJson
             }
             else
             {
-                WriteNumberText(FormatDouble(number));
+                Output().WriteRawValue(FormatDouble(number), true);
             }
             ValueDone();
         }
@@ -284,27 +195,9 @@ namespace LitJson
             }
             else
             {
-                WriteNumberText(FormatFloat(number));
+                Output().WriteRawValue(FormatFloat(number), true);
             }
             ValueDone();
-        }
-
-        /// <summary>
-        /// Raw values are not indented by Utf8JsonWriter, so indented output passes the number
-        /// through a parsed element instead.
-        /// </summary>
-        private void WriteNumberText(string text)
-        {
-            Utf8JsonWriter output = Output();
-            if (!output.Options.Indented)
-            {
-                output.WriteRawValue(text, true);
-                return;
-            }
-            using (JsonDocument number = JsonDocument.Parse(text))
-            {
-                number.RootElement.WriteTo(output);
-            }
         }
 
         internal static string FormatDouble(double number)
@@ -332,10 +225,7 @@ namespace LitJson
             {
                 buffer = new ArrayBufferWriter<byte>();
                 JsonWriterOptions options = new JsonWriterOptions();
-                options.Indented = prettyPrint;
-                options.IndentSize = indentValue;
                 options.Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping;
-                options.SkipValidation = !validate;
                 utf8 = new Utf8JsonWriter(buffer, options);
             }
             return utf8;
@@ -363,10 +253,6 @@ namespace LitJson
 
         private void DoValidation(Condition cond)
         {
-            if (!validate)
-            {
-                return;
-            }
             if (hasReachedEnd)
             {
                 throw new JsonException("A complete JSON symbol has already been written");

@@ -25,26 +25,6 @@ namespace UnityEngine
             set { m_Keys = value == null ? new Keyframe[0] : (Keyframe[])value.Clone(); Sort(); }
         }
 
-        public int length { get { return m_Keys.Length; } }
-
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        // Returns the new key's index, or -1 when a key already sits at that time.
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Length && m_Keys[i].time < key.time) i++;
-            if (i < m_Keys.Length && m_Keys[i].time == key.time) return -1;
-            Keyframe[] n = new Keyframe[m_Keys.Length + 1];
-            Array.Copy(m_Keys, 0, n, 0, i);
-            n[i] = key;
-            Array.Copy(m_Keys, i, n, i + 1, m_Keys.Length - i);
-            m_Keys = n;
-            return i;
-        }
-
-        public int AddKey(float time, float value) { return AddKey(new Keyframe(time, value)); }
-
         public float Evaluate(float time)
         {
             int n = m_Keys.Length;

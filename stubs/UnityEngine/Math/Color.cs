@@ -13,45 +13,12 @@ namespace UnityEngine
         public Color(float r, float g, float b, float a) { this.r = r; this.g = g; this.b = b; this.a = a; }
         public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1F; }
 
-        public float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return r;
-                    case 1: return g;
-                    case 2: return b;
-                    case 3: return a;
-                    default: throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!");
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: r = value; break;
-                    case 1: g = value; break;
-                    case 2: b = value; break;
-                    case 3: a = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Color index(" + index + ")!");
-                }
-            }
-        }
-
         public static Color red { get { return new Color(1F, 0F, 0F, 1F); } }
         public static Color green { get { return new Color(0F, 1F, 0F, 1F); } }
         public static Color blue { get { return new Color(0F, 0F, 1F, 1F); } }
         public static Color white { get { return new Color(1F, 1F, 1F, 1F); } }
-        public static Color black { get { return new Color(0F, 0F, 0F, 1F); } }
-        public static Color yellow { get { return new Color(1F, 235F / 255F, 4F / 255F, 1F); } }
-        public static Color cyan { get { return new Color(0F, 1F, 1F, 1F); } }
-        public static Color magenta { get { return new Color(1F, 0F, 1F, 1F); } }
         public static Color gray { get { return new Color(.5F, .5F, .5F, 1F); } }
-        public static Color grey { get { return new Color(.5F, .5F, .5F, 1F); } }
         public static Color clear { get { return new Color(0F, 0F, 0F, 0F); } }
-
-        public float grayscale { get { return 0.299F * r + 0.587F * g + 0.114F * b; } }
 
         public static Color Lerp(Color a, Color b, float t) { return LerpUnclamped(a, b, Mathf.Clamp01(t)); }
 

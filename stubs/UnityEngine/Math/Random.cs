@@ -44,40 +44,5 @@ namespace UnityEngine
             if (minInclusive > maxExclusive) return (int)(minInclusive - (long)(Next() % (ulong)((long)minInclusive - maxExclusive)));
             return minInclusive;
         }
-
-        public static Vector3 insideUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 p = new Vector3(Range(-1F, 1F), Range(-1F, 1F), Range(-1F, 1F));
-                    if (p.sqrMagnitude <= 1F) return p;
-                }
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 p = new Vector2(Range(-1F, 1F), Range(-1F, 1F));
-                    if (p.sqrMagnitude <= 1F) return p;
-                }
-            }
-        }
-
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                float z = Range(-1F, 1F);
-                float angle = Range(0F, 2F * Mathf.PI);
-                float r = Mathf.Sqrt(1F - z * z);
-                return new Vector3(r * Mathf.Cos(angle), r * Mathf.Sin(angle), z);
-            }
-        }
     }
 }

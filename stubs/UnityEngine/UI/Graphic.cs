@@ -1,8 +1,7 @@
 // Stand-in for UnityEngine.UI's graphics (Unity is not on this machine): Graphic, Text, Image, RawImage,
 // Mask, Shadow keep what the code sets (text, sprite, texture, fill, colour) and the printed screen
-// shows it; Text measures itself with a plain per-character font metric.
+// shows it.
 using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -59,17 +58,7 @@ namespace UnityEngine.UI
         public Font font { get; set; }
         public int fontSize { get; set; } = 14;
         public FontStyle fontStyle { get; set; }
-        public float lineSpacing { get; set; } = 1f;
-        public bool supportRichText { get; set; } = true;
         public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
-
-        string[] Lines() { return (supportRichText ? Regex.Replace(m_Text, "<[^<>]+>", "") : m_Text).Split('\n'); }
-        /// <summary>The width the text needs on one line each: a full-width (CJK) character is fontSize wide, others half.</summary>
-        public virtual float preferredWidth
-        {
-            get { return Lines().Select(l => l.Sum(c => c >= 0x2E80 ? 1f : 0.5f) * fontSize).DefaultIfEmpty(0f).Max(); }
-        }
-        public virtual float preferredHeight { get { return m_Text.Length == 0 ? 0f : Lines().Length * fontSize * lineSpacing; } }
 
         internal override string Describe()
         {
@@ -79,7 +68,6 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum Type { Simple = 0, Sliced = 1, Tiled = 2, Filled = 3 }
         public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
 
         Sprite m_Sprite, m_OverrideSprite;
@@ -88,7 +76,6 @@ namespace UnityEngine.UI
         /// <summary>Shown instead of sprite while set; reading it gives the sprite shown.</summary>
         public Sprite overrideSprite { get { return activeSprite; } set { m_OverrideSprite = value; } }
         Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
-        public Type type { get; set; } = Type.Simple;
         public bool preserveAspect { get; set; }
         public bool fillCenter { get; set; } = true;
         public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
