@@ -7,17 +7,17 @@ using System.Collections.Generic;
 /// </summary>
 public class CreatObj {
 
-    private static CreatObj instance;
+    private static CreatObj mInstance;
     //回收后闲置的物体
     private Dictionary<string, List<GameObject>> m_dicPool = new Dictionary<string, List<GameObject>>();
     //已取出还未回收的物体
     private List<GameObject> m_lstUntreated = new List<GameObject>();
 
     public static CreatObj GetInstance() {
-        if (instance == null) {
-            instance = new CreatObj();
+        if (mInstance == null) {
+            mInstance = new CreatObj();
         }
-        return instance;
+        return mInstance;
     }
 
     //取出一个物体

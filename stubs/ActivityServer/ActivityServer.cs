@@ -54,7 +54,7 @@ namespace ActivityServer
         };
 
         /// <summary>Gift codes not yet used → the activation code they give.</summary>
-        public Dictionary<string, string> GiftCodes = new Dictionary<string, string> { { "DL0001", "ACT-DL0001" } };
+        public Dictionary<string, string> GiftCodes = new Dictionary<string, string>();
 
         public readonly List<Award> Awards = new List<Award>();
 

@@ -271,6 +271,7 @@ public class DLTests : SceneTest
             Assert.Equal(new[] { "eggs 2", "SummerActivity 1" }, server.Awards.Skip(1).Select(a => a.Activity + " " + a.AwardID));
 
             // A gift code is good once.
+            server.GiftCodes["DL0001"] = "ACT-DL0001";
             Do("click AExchangeTab");
             Input("CodeInput", "DL0001");
             Do("click ExchangeBtn");

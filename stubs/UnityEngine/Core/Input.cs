@@ -207,7 +207,8 @@ namespace UnityEngine
                 s_Touches.Add(moved.TryGetValue(f.Key, out Touch t) ? t : new Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Stationary, tapCount = 1 });
             foreach (var k in s_PendingKeys) { if (k.Value) { if (s_Held.Add(k.Key)) s_Down.Add(k.Key); } else if (s_Held.Remove(k.Key)) s_Up.Add(k.Key); }
             s_PendingKeys.Clear();
-            if (s_Touches.Count > 0) mousePosition = s_Touches[0].position;
+            s_MouseDelta = Vector2.zero;
+            if (s_Touches.Count > 0) { s_MouseDelta = s_Touches[0].deltaPosition; mousePosition = s_Touches[0].position; }
         }
 
         static KeyCode Parse(string name)
@@ -240,6 +241,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
         public static Vector3 mousePosition { get; internal set; }
+        static Vector2 s_MouseDelta;
         public static Vector2 mouseScrollDelta { get { return Vector2.zero; } }
         public static int touchCount { get { return s_Touches.Count; } }
         public static Touch[] touches { get { return s_Touches.ToArray(); } }
@@ -255,6 +257,9 @@ namespace UnityEngine
             {
                 case "Horizontal": return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1f : 0f);
                 case "Vertical": return (GetKey(KeyCode.W) || GetKey(KeyCode.UpArrow) ? 1f : 0f) - (GetKey(KeyCode.S) || GetKey(KeyCode.DownArrow) ? 1f : 0f);
+                // The mouse axes are the pointer's move this frame, scaled as Unity's default sensitivity (0.1).
+                case "Mouse X": return s_MouseDelta.x * 0.1f;
+                case "Mouse Y": return s_MouseDelta.y * 0.1f;
                 default: return 0f;
             }
         }

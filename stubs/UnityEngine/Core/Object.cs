@@ -100,7 +100,7 @@ namespace UnityEngine
             {
                 if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) list.Add(go);
-                foreach (Component c in go.m_Components) if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) list.Add(c);
+                foreach (Component c in go.m_Components) if (type.IsInstanceOfType(c)) list.Add(c);
             }
             return list.ToArray();
         }
