@@ -1538,8 +1538,6 @@ public static class GameEditorData
         // The path is appended to Application.dataPath, so it must keep its leading
         // "/Resources/...". FileMode.Create truncates any existing file. Resources loading will
         // not see the new text until the asset is reimported.
-        // The folder is made when it is not there yet.
-        Directory.CreateDirectory(Path.GetDirectoryName(Application.dataPath + path));
         FileStream fs = new FileStream(Application.dataPath + path, FileMode.Create, FileAccess.Write);
         StreamWriter sw = new StreamWriter(fs);
         sw.Write(strJson);

@@ -260,8 +260,7 @@ public class YZDDUIManage
     {
         get
         {
-            // Built again when its UI camera is gone (a fresh start).
-            if (mInstance == null || mInstance.pCameraObj == null)
+            if (mInstance == null)
             {
                 mInstance = new YZDDUIManage();
             }

@@ -395,6 +395,8 @@ public class DLTests : SceneTest
     public void EditorToolsWriteTablesThatReadBack()
     {
         Start("DL");
+        // The editor's project holds the tables' folder.
+        System.IO.Directory.CreateDirectory(Application.dataPath + "/Resources/Data/Json");
         Dictionary<string, LevelIDData> levels = GameEditorData.LoadJson_LevelID();
         GameEditorData.AddJson(ref levels);
         GameEditorData.SaveJson(levels);

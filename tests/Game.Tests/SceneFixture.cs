@@ -23,6 +23,8 @@ public abstract class SceneTest : IDisposable
         Directory.CreateDirectory(DataDir);
         foreach (string file in Directory.GetFiles(DataDir, "*", SearchOption.AllDirectories)) File.Delete(file);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
+        // As in a new process, the UI manager is made anew with its (kept) UI camera.
+        typeof(YZDDUIManage).GetField("mInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
     }
 
     protected string Start(string scene)
