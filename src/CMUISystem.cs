@@ -1067,16 +1067,14 @@ public class CMSettingPanel : UIBoxBase
         else if (go == mBtnMusic.gameObject)
         {
             pd.pIsMusic = !pd.pIsMusic;
-            pd.Save();
             CommonRefresh(mBtnMusic.transform, pd.pIsMusic);
             // Music applies immediately through the audio manager. Sound only flips the saved flag
-            // here, which the audio manager reads.
+            // here.
             SEHAudioManager.Instance.ResumeBGM(pd.pIsMusic);
         }
         else if (go == mBtnSound.gameObject)
         {
             pd.pIsSound = !pd.pIsSound;
-            pd.Save();
             CommonRefresh(mBtnSound.transform, pd.pIsSound);
         }
         else if(go == mBtnAbout.gameObject)

@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Plays the named clips (Resources "Audio/name"): one background music channel, and sounds on
 /// sources from the AudioPoolManager, given back to the pool when they end. Where the racing game's
-/// framework runs, music and sounds follow its saved music / sound switches; the arena keeps its own
-/// switches and checks them before it calls.
+/// framework runs, music and sounds follow its saved music / sound switches (the ball run's in
+/// MBPlayerData); the arena keeps its own switches and checks them before it calls.
 /// </summary>
 public class SEHAudioManager : MonoSingleton<SEHAudioManager>
 {
@@ -15,8 +15,10 @@ public class SEHAudioManager : MonoSingleton<SEHAudioManager>
     private AudioSource mCoinSource;
     private Dictionary<string, AudioSource> mSounds = new Dictionary<string, AudioSource>();
 
-    private static bool pIsMusic { get { return GameInterface.Instance == null || RCPlayerData.Instance.pIsMusic; } }
-    private static bool pIsSound { get { return GameInterface.Instance == null || RCPlayerData.Instance.pIsSound; } }
+    private static bool pIsMusic { get { return GameInterface.Instance == null || (pInBallRun ? MBPlayerData.Instance.pMusic == 1 : RCPlayerData.Instance.pIsMusic); } }
+    private static bool pIsSound { get { return GameInterface.Instance == null || (pInBallRun ? MBPlayerData.Instance.pSound == 1 : RCPlayerData.Instance.pIsSound); } }
+    // The ball run (GSCrazy) keeps its own switches in MBPlayerData.
+    private static bool pInBallRun { get { return GameStateManager.Instance.pCurrentGS is GSCrazy; } }
 
     void Awake()
     {

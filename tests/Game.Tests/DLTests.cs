@@ -24,7 +24,7 @@ public class DLTests : SceneTest
 
     static string Tip() { return ScenePlayer.FindActive("TipPanel") != null ? Do("screen TipPanel/Content/Text") : ""; }
 
-    static void Input(string path, string text) { ScenePlayer.FindActive(path).GetComponent<InputField>().text = text; }
+    static void Input(string path, string text) { Assert.Equal("", Do("type " + path + " " + text)); }
 
     // The menu hides its activity button (TestShow_Flag stays off); a test shows it as that switch
     // would, and the click goes through the menu's own handler.

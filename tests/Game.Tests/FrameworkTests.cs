@@ -29,12 +29,12 @@ public class FrameworkTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>R2: a new player's defaults, an upgrade saved encrypted, loaded back by the next start.</summary>
+    /// <summary>R2: a new player's defaults, an upgrade saved encrypted, loaded back by the next start; the end of a run saves too.</summary>
     [Fact]
     public void SavedCoinsAndLevelsSurviveARestart()
     {
         string[] first = Screens(RunHost("Main", "wait 1", "screen TopLeft", "click BtnGarage", "wait 1",
-            "click item0/BtnUp", "wait 0.5", "screen CMCarPanel"));
+            "click item0/BtnUp", "wait 0.5", "screen CMCarPanel", "click BtnAward"));
         Assert.Contains("TxtCoin (0.0, 0.0) \"1000\"", first[1]);
         Assert.Contains("TxtDiamond (0.0, 0.0) \"0\"", first[1]);
         Assert.Contains("TxtPhy (0.0, 0.0) \"30\"", first[1]);
@@ -45,9 +45,11 @@ public class FrameworkTests : SceneTest
         Assert.DoesNotContain("pListRole", file);
         Assert.NotEmpty(Convert.FromBase64String(file));
 
-        string[] second = Screens(RunHost("Main", "wait 1", "click BtnGarage", "wait 1", "screen CMCarPanel"));
+        string[] second = Screens(RunHost("Main", "wait 1", "click BtnGarage", "wait 1", "screen CMCarPanel", "screen Diamond"));
         Assert.Contains("TxtCoin (0.0, 0.0) \"900\"", second[1]);
         Assert.Contains("TxtLvl (0.0, 0.0) \"2/15\"", second[1]);
+        // The award claimed last was saved as the run ended (ActivityOnlineCtl.OnDestroy).
+        Assert.Contains("TxtDiamond (0.0, 0.0) \"2\"", second[2]);
     }
 
     /// <summary>R19: menu music and role voices play; the settings' switches stop them and hold after a restart.</summary>

@@ -245,13 +245,12 @@ public class MenuTests : SceneTest
         // The first visit opens the editor, which can only be left by confirming.
         Assert.True(Shown<CMRankEditorPanel>());
         Assert.Null(ScenePlayer.FindActive("CMRankEditorPanel/Content/CloseContent"));
-        InputField input = ScenePlayer.FindActive("CMRankEditorPanel/InputName").GetComponent<InputField>();
-        input.text = "fuck you";
+        Do("type CMRankEditorPanel/InputName fuck you");
         Do("click CMRankEditorPanel/BtnSure");
         Assert.Equal("包含敏感词汇，请重新输入", Tip());
         Assert.True(Shown<CMRankEditorPanel>());
         Assert.NotEqual("fuck you", Pd.pRankName);
-        input.text = "Racer";
+        Do("type CMRankEditorPanel/InputName Racer");
         Do("click CMRankEditorPanel/BtnSure");
         Assert.False(Shown<CMRankEditorPanel>());
         Assert.Equal("Racer", Pd.pRankName);
@@ -281,6 +280,7 @@ public class MenuTests : SceneTest
         Assert.False(Pd.pIsSound);
         Assert.False(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
         Do("click BtnSetting");
+        Assert.DoesNotContain("Child0", Do("screen BtnMusic"));
         Do("click BtnMusic");
         Do("click BtnSound");
         Assert.True(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);

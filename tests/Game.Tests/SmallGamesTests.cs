@@ -14,6 +14,7 @@ public class SmallGamesTests : SceneTest
         Transform player = GameObject.Find("Player").transform;
         GameManager game = GameManager.instance;
         Do("click StartButton");
+        Assert.Contains("audio=Button playing", Do("screen"));
         // Too early a jump comes back down on the start floor (paused meanwhile): no score, jumps again.
         Do("tap 640 360");
         Do("click PauseButton");
@@ -105,6 +106,7 @@ public class SmallGamesTests : SceneTest
             bonus = target.name == "block9" ? 5 : target.name == "block10" ? 15 : target.name == "block11" ? 10 : 0;
         }
         Assert.NotEqual(0, bonus);
+        Assert.Contains("One shot audio", Do("screen"));
         int score = int.Parse(Score());
         Do("wait 2.6");
         Assert.Equal(score + bonus, int.Parse(Score()));

@@ -250,11 +250,14 @@ public class TrackTests : SceneTest
         Assert.Equal(0f, Ball.transform.position.z);
         Assert.Contains("BtnStart", Do("screen MBGamePanel"));
         Assert.DoesNotContain("MBPausePanel", Do("screen"));
+        Do("click BtnStart");
+        Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying);
         Assert.Empty(ScenePlayer.Errors);
 
         // A real restart: the switches come back from the save, and switching one on is saved too.
-        string again = RunHost("Crazy", "wait 1", "click Btn", "click BtnPause", "screen MBPausePanel", "click BtnMusic");
+        string again = RunHost("Crazy", "wait 1", "click Btn", "click BtnStart", "screen Singleton of SEHAudioManager", "click BtnPause", "screen MBPausePanel", "click BtnMusic");
         Assert.Equal(3, Regex.Matches(again, "ImageClose").Count);
+        Assert.Contains("audio=background4 stopped", again);
         again = RunHost("Crazy", "wait 1", "click Btn", "click BtnPause", "screen MBPausePanel");
         Assert.Matches("BtnVibrate[^\\n]*\\n *ImageClose", again);
         Assert.Matches("BtnMusic[^\\n]*\\n *ImageOpen", again);

@@ -1,10 +1,13 @@
 // Stand-in for UnityEngine.Resources (Unity is not on this machine): a file under the project's
 // Resources/ folder with the asked path and any extension is a TextAsset; any other asset nobody ships
-// (prefab, sprite, texture, material, clip ...) is a blank placeholder of the asked type.
+// (prefab, sprite, texture, material, clip ...) is a blank placeholder of the asked type (untyped: of
+// the type the caller casts it to).
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 
 namespace UnityEngine
 {
@@ -26,7 +29,7 @@ namespace UnityEngine
             return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == file && !f.EndsWith(".meta")).OrderBy(f => f).FirstOrDefault();
         }
 
-        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static Object Load(string path) { return Load(path, CallerCast() ?? typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
         public static Object Load(string path, Type systemTypeInstance)
         {
@@ -45,6 +48,28 @@ namespace UnityEngine
             // A prefab is one asset however it is asked for: Load(path) and Load<GameObject>(path) share it.
             if (result is GameObject && file == null) s_Cache[typeof(Object).FullName + ":" + path] = s_Cache[typeof(GameObject).FullName + ":" + path] = result;
             return result;
+        }
+
+        /// <summary>The asset type the caller of an untyped Load casts its result to right after the call
+        /// (`as AudioClip`, `(GameObject)`), read from the caller's IL; null when it casts to none.</summary>
+        static Type CallerCast()
+        {
+            StackFrame frame = new StackTrace(false).GetFrames().Skip(1).FirstOrDefault(f => f.GetMethod()?.DeclaringType != typeof(Resources));
+            MethodBase caller = frame?.GetMethod();
+            byte[] il = caller?.GetMethodBody()?.GetILAsByteArray();
+            if (il == null) return null;
+            for (int i = Math.Max(0, frame.GetILOffset() - 5); i + 10 <= il.Length; i++)
+            {
+                if (il[i] != 0x28) continue;
+                MethodBase called;
+                try { called = caller.Module.ResolveMethod(BitConverter.ToInt32(il, i + 1), caller.DeclaringType?.GetGenericArguments(), caller.IsGenericMethod ? caller.GetGenericArguments() : null); }
+                catch (ArgumentException) { continue; }
+                if (called.DeclaringType != typeof(Resources) || called.Name != "Load") continue;
+                if (il[i + 5] != 0x75 && il[i + 5] != 0x74) return null;
+                Type t = caller.Module.ResolveType(BitConverter.ToInt32(il, i + 6));
+                return typeof(Object).IsAssignableFrom(t) ? t : null;
+            }
+            return null;
         }
 
         /// <summary>A blank placeholder of the asked type (missing art), named after its path.</summary>

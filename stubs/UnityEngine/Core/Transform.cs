@@ -57,7 +57,8 @@ namespace UnityEngine
         public int childCount { get { return m_Children.Count; } }
         public Transform GetChild(int index)
         {
-            if (gameObject.m_Blank) while (m_Children.Count <= index) BlankChild("Child" + m_Children.Count);
+            // The children made up before the asked one are hidden: only the child asked for shows.
+            if (gameObject.m_Blank) while (m_Children.Count <= index) BlankChild("Child" + m_Children.Count).gameObject.SetActive(m_Children.Count > index);
             if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
             return m_Children[index];
         }

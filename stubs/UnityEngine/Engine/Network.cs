@@ -18,6 +18,8 @@ namespace UnityEngine
         byte[] m_Bytes = new byte[0];
         string m_Error;
         volatile bool m_Done;
+        /// <summary>Requests not yet answered: meanwhile the player runs its frames in real time.</summary>
+        internal static int s_InFlight;
 
         public WWW(string url) : this(url, (byte[])null, null) { }
         public WWW(string url, WWWForm form) : this(url, form.data, form.headers) { }
@@ -26,6 +28,7 @@ namespace UnityEngine
         {
             this.url = url;
             var sendHeaders = headers != null ? new Dictionary<string, string>(headers) : new Dictionary<string, string>();
+            Interlocked.Increment(ref s_InFlight);
             Task.Run(() => Send(url, postData, sendHeaders));
         }
 
@@ -61,7 +64,7 @@ namespace UnityEngine
                 }
             }
             catch (Exception e) { m_Error = e is TaskCanceledException && !m_Cancel.IsCancellationRequested ? "Request timeout" : e.Message; }
-            finally { m_Done = true; }
+            finally { m_Done = true; Interlocked.Decrement(ref s_InFlight); }
         }
 
         public string url { get; private set; }

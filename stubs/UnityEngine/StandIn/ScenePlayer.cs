@@ -18,7 +18,7 @@ namespace UnityEngine.StandIn
         static bool s_Initialised;
         public const string Help =
             "wait S | frames N | key K | hold K S | down K | up K | click PATH | press PATH | release PATH | " +
-            "tap X Y | drag X1 Y1 X2 Y2 [S] | pinch X Y D1 D2 [S] | screen [PATH] | log | quit";
+            "type PATH TEXT | tap X Y | drag X1 Y1 X2 Y2 [S] | pinch X Y D1 D2 [S] | screen [PATH] | log | quit";
 
         /// <summary>Exceptions the game's code threw inside the loop since the start.</summary>
         public static IReadOnlyList<Exception> Errors { get { return PlayerLoop.Errors; } }
@@ -79,11 +79,13 @@ namespace UnityEngine.StandIn
             }
         }
 
-        /// <summary>Runs whole frames; a scene load asked for during a frame takes effect at its end.</summary>
+        /// <summary>Runs whole frames; a scene load asked for during a frame takes effect at its end. While a
+        /// web request is out, a frame takes its real time, as in Unity, so the answer comes in time.</summary>
         public static void Frames(int count)
         {
             for (int i = 0; i < count; i++)
             {
+                if (WWW.s_InFlight > 0) System.Threading.Thread.Sleep((int)(PlayerLoop.FrameStep * 1000));
                 PlayerLoop.Frame();
                 SceneManager.ApplyPending();
             }
@@ -105,6 +107,17 @@ namespace UnityEngine.StandIn
                 if (result.Length > 0) output.Write(result);
                 output.Flush();
             }
+            Quit();
+        }
+
+        /// <summary>Ends the run as Unity does: OnApplicationQuit to the running scripts, then every
+        /// object destroyed (OnDisable, OnDestroy).</summary>
+        public static void Quit()
+        {
+            foreach (GameObject go in PlayerLoop.AllSceneObjects())
+                foreach (Component c in go.m_Components.ToArray())
+                    if (c is Behaviour b && b.Runs) PlayerLoop.Call(b, "OnApplicationQuit", null);
+            Stop();
         }
 
         /// <summary>Acts one typed command and gives back what it prints.</summary>
@@ -158,6 +171,7 @@ namespace UnityEngine.StandIn
                     case "click": Pointer(rest, sb, true, true); break;
                     case "press": Pointer(rest, sb, true, false); break;
                     case "release": Pointer(rest, sb, false, true); break;
+                    case "type": TypeText(a[1], rest.Substring(a[1].Length).Trim(), sb); break;
                     case "screen": sb.Append(Screenshot(rest.Length > 0 ? rest : null)); break;
                     case "log":
                         lock (Debug.Messages) { foreach (string m in Debug.Messages) sb.AppendLine(m); Debug.Messages.Clear(); }
@@ -212,6 +226,20 @@ namespace UnityEngine.StandIn
             }
         }
         static readonly Dictionary<string, GameObject> s_Pressed = new Dictionary<string, GameObject>();
+
+        /// <summary>Types into the active input field at the path as a user would: it takes the focus, the
+        /// old text goes, each character is a value change, then the edit ends.</summary>
+        static void TypeText(string path, string text, StringBuilder sb)
+        {
+            GameObject go = FindActive(path);
+            UI.InputField field = go == null ? null : go.m_Components.OfType<UI.InputField>().FirstOrDefault(f => !f.m_Destroyed);
+            if (field != null) field.ActivateInputField();
+            if (field == null || !field.isFocused || field.readOnly) { sb.AppendLine("no input field taking text at " + path); return; }
+            field.text = "";
+            foreach (char c in text) field.text += c;
+            field.DeactivateInputField();
+            Frames(1);
+        }
 
         /// <summary>The active objects, indented by depth, with positions, texts and sprites.</summary>
         public static string Screenshot(string under)
