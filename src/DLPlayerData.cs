@@ -69,8 +69,9 @@ public class DLPlayerData : LocalDataBase<DLPlayerData>
     /// </summary>
     public void SaveConfigData()
     {
+        Dictionary<int, int> info = DLPropDataInfo;
         pListProp.Clear();
-        foreach (KeyValuePair<int, int> item in DLPropDataInfo)
+        foreach (KeyValuePair<int, int> item in info)
         {
             pListProp.Add(item.Key + "|" + item.Value);
         }

@@ -106,7 +106,7 @@ public class DLTests : SceneTest
         Assert.Contains("ImageClose", screen);
     }
 
-    /// <summary>D2: a pass ends in the lottery stage; its prize is won, GSL2G leads back, the pass is won.</summary>
+    /// <summary>D2: a pass ends in the lottery stage; its prize is won and kept, GSL2G leads back, the pass is won.</summary>
     [Fact]
     public void PassEndsInTheLotteryStageAndGSL2GLeadsBack()
     {
@@ -142,6 +142,11 @@ public class DLTests : SceneTest
         Assert.IsType<GSSelect>(State);
         Assert.NotNull(ScenePlayer.FindActive("MELRATECMainPanel/RushModeBtn"));
         Assert.Empty(ScenePlayer.Errors);
+
+        // The next start (its menu saves the props as it shows) keeps the prize.
+        int won = Player.DLPropDataInfo[id];
+        Start("DL");
+        Assert.Equal(won, Player.DLPropDataInfo[id]);
     }
 
     /// <summary>D2: the lottery of an endless run leaves through GSB2E; GSB2G leaves a battle; both pop back.</summary>
