@@ -7,8 +7,8 @@ using Object = UnityEngine.Object;
 /// <summary>
 /// The CM UI root: a UI camera with the canvas every page sits under, kept across scenes; one page
 /// per type (prefab "Prefabs/UI/" + type name), the tip popup, and the gift-pack prompts. Gift packs
-/// go to billing, which is not on this machine: nothing is bought and the callers' callbacks get
-/// false.
+/// go to billing through the platform stand-in (SystemCaller), which answers not bought unless a
+/// test has set it paid; the callers' callbacks get its answer.
 /// </summary>
 public class QQKPUIManager
 {
@@ -170,15 +170,16 @@ public class QQKPUIManager
     }
 
     /// <summary>
-    /// Asks billing for gift pack id; billing answers not bought, so nothing is granted and the
-    /// callback gets false.
+    /// Asks billing (the platform stand-in, SystemCaller) for gift pack id; the callback gets its
+    /// answer, whether the pack was bought.
     /// </summary>
     public void GiftClick(int id, Action<bool> callback = null, int mode = 0)
     {
-        Debug.Log("GiftClick " + id + ": billing is not available, not bought");
+        bool isBuy = SingletonNoMono<SystemCaller>.Instance.Gift_Function(id);
+        Debug.Log("GiftClick " + id + (isBuy ? ": bought" : ": billing is not available, not bought"));
         if (callback != null)
         {
-            callback(false);
+            callback(isBuy);
         }
     }
 

@@ -359,6 +359,29 @@ public class MenuTests : SceneTest
         NoErrors();
     }
 
+    /// <summary>R8: the shop's pages sell for coins or diamonds (refused when short); its pack grants only when paid.</summary>
+    [Fact]
+    public void ShopSellsForCurrencyAndItsPackOnlyWhenPaid()
+    {
+        Start("Main");
+        Do("click BtnPlus1");
+        Do("click Item22/BtnBuy");
+        Assert.Equal(new[] { 500, 10 }, new[] { Pd.GetPropNum(20004), Pd.GetPropNum(20005) });
+        Do("click Item21/BtnBuy");
+        Do("click Item21/BtnBuy");
+        Assert.Equal("钻石不足", Tip());
+        Assert.Equal(new[] { 1500, 0 }, new[] { Pd.GetPropNum(20004), Pd.GetPropNum(20005) });
+        Do("click BtnSure");
+        Do("click Tab1");
+        Do("click Item15/BtnBuy");
+        Assert.False(Pd.GetRoleUnlock(5101));
+        SystemCaller.TestPaid = true;
+        try { Do("click Item15/BtnBuy"); }
+        finally { SystemCaller.TestPaid = false; }
+        Assert.True(Pd.GetRoleUnlock(5101));
+        Assert.NotNull(ScenePlayer.FindActive("Item15/Had"));
+    }
+
     /// <summary>R9: the showroom shows the chosen role and car, switched with the carousel.</summary>
     [Fact]
     public void ShowroomShowsAndSwitchesRoleAndCar()
