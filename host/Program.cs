@@ -12,6 +12,7 @@ public static class Program
             Console.Error.WriteLine("usage: Host SCENE   (then type commands: " + ScenePlayer.Help + ")");
             return 2;
         }
+        if (args[0] == "Editor") return EditorExample.Run();
         // The online activities' server: the stand-in on this machine, unless ACTIVITY_SERVER names one.
         ActivityServer.StandInServer activityServer = null;
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("ACTIVITY_SERVER")))
