@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// The scenes' start: the scenes themselves are not shipped, so when one is loaded this creates the
 /// root objects it would hold and sets them going.
 /// </summary>
-public static class GameScenes
+public static partial class GameScenes
 {
     public const string Local = "Local";
     public const string Main = "Main";
@@ -25,6 +25,7 @@ public static class GameScenes
             case Local:
                 // A fresh start: the systems of an earlier run are torn down and start anew.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
+                LocalTrackParts();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
                 break;
             case "1":
@@ -48,6 +49,7 @@ public static class GameScenes
                 break;
             case "Arena":
                 // The bumper-car arena: car models, the main screen with the saved car, its main panel.
+                ArenaParts();
                 CCCharacterManage.Instance.AdvanceResLoad();
                 CCCharacterManage.Instance.MainInit();
                 YZDDUIManage.Instance.GetPanel("PELLEVIKMainPanel").Show();
