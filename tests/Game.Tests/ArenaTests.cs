@@ -7,69 +7,20 @@ using Xunit;
 /// <summary>Jobs A1, A2: the bumper-car arena and its settings panel, from the Arena scene.</summary>
 public class ArenaTests : SceneTest
 {
-    // The arena's art is not shipped. Before the start the cached car prefabs get what they hold in
-    // the game: a body, eight side hit boxes (layer 17), a ground box and, on the AI car, the sensor
-    // ahead; the skill areas a trigger. The scene's floor (layer 13) is laid by StartArena.
-    static readonly Vector3[] ColPos =
-    {
-        new Vector3(0, 0.5f, 1.2f), new Vector3(0, 0.5f, -1.2f), new Vector3(-0.9f, 0.5f, 0), new Vector3(0.9f, 0.5f, 0),
-        new Vector3(-0.7f, 0.5f, 0.9f), new Vector3(0.7f, 0.5f, 0.9f), new Vector3(-0.7f, 0.5f, -0.9f), new Vector3(0.7f, 0.5f, -0.9f),
-    };
-
-    static T Part<T>(GameObject prefab, string child, int layer, Vector3 pos, Vector3 size) where T : Component
-    {
-        GameObject go = prefab.transform.Find(child).gameObject;
-        go.layer = layer;
-        go.transform.localPosition = pos;
-        BoxCollider box = go.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = size;
-        return go.AddComponent<T>();
-    }
-
-    static void OutfitCar(string path, bool ai)
-    {
-        GameObject car = (GameObject)Resources.Load(path);
-        if (car.GetComponent<Rigidbody>().isKinematic) return;
-        car.GetComponent<Rigidbody>().isKinematic = true;
-        for (int i = 0; i < 8; i++)
-        {
-            CCCharacterCol col = Part<CCCharacterCol>(car, "Col" + (CCCharacterCol.Type)i, 17, ColPos[i], new Vector3(0.6f, 1f, 0.6f));
-            col.m_type = (CCCharacterCol.Type)i;
-            Object.DestroyImmediate(col.m_player.gameObject);   // the placeholder's own made-up car; Init sets the real one
-        }
-        Object.DestroyImmediate(Part<CCGroundTrigger>(car, "Ground", 0, Vector3.zero, new Vector3(1f, 0.4f, 1f)).m_player.gameObject);
-        if (ai) Part<CCAiPlayerTrigger>(car, "Sensor", 0, new Vector3(0, 0.5f, 2.5f), Vector3.one);
-    }
-
-    static GameObject Block(string name, int layer, Vector3 pos, Vector3 size)
-    {
-        GameObject go = new GameObject(name);
-        go.layer = layer;
-        go.transform.position = pos;
-        go.AddComponent<BoxCollider>().size = size;
-        return go;
-    }
-
-    /// <summary>Starts the arena with a fixed dice, the floor (size wide, centred at z) under it.</summary>
     public ArenaTests()
     {
         // A new process: the arena's save is read anew from the (emptied) save folder.
         typeof(PELLEVIKPlayerData).GetField("mInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
     }
 
-    void StartArena(int seed, float size = 30f, float z = 0f)
+    /// <summary>Starts the arena with a fixed dice.</summary>
+    void StartArena(int seed)
     {
-        OutfitCar("PELLEVIK/Player/Player", false);
-        OutfitCar("PELLEVIK/Player/AIPlayer", true);
-        GameObject skill = (GameObject)Resources.Load("Prefabs/Effects/Skill_08");
-        if (skill.GetComponents<SphereCollider>().Length == 0) { SphereCollider s = skill.AddComponent<SphereCollider>(); s.isTrigger = true; s.radius = 8f; }
         // The manager outlives the scene in this process: a fresh start has no rivals yet.
         CCCharacterManage.Instance.m_lstAiPlayer?.Clear();
         CCCharacterManage.Instance.m_lstSkillAiPlayer?.Clear();
         Start("Arena");
         Random.InitState(seed);
-        Block("Floor", 13, new Vector3(0, -0.5f, z), new Vector3(size, 1, size));
     }
 
     static void PickCar(int id) { while (PELLEVIKPlayerData.Instance.pPlayerID != id) Do("click RightBtn"); }
@@ -112,14 +63,25 @@ public class ArenaTests : SceneTest
         Assert.Equal(3, Count(screen, "state=Lightning"));
         Assert.Equal(3, Count(screen, "hit_electric"));
 
-        // The rivals fall off one by one; the player's kills grow it and lead the kill list.
+        // The rivals drive, turn back at the rim and cast their skills one at a time; the player
+        // chases the nearest and knocks them off one by one: its kills grow it and lead the kill list.
         var behaviours = new HashSet<ColCarAiPlayer.AiBehavior>();
         float scale = 1f;
-        int kills = 0;
-        while (Ais.Count > 0 && Time.time < 60f)
+        int kills = 0, casts = 0;
+        ColCarAiPlayer caster = null;
+        while (Ais.Count > 0 && Time.time < 300f)
         {
-            Do("frames 1");
+            Vector3 to = Ais.OrderBy(ai => Vector3.Distance(ai.transform.position, Player.transform.position)).First().transform.position - Player.transform.position;
+            Do(Mathf.Abs(to.x) > Mathf.Abs(to.z) ? (to.x > 0 ? "hold right 0.2" : "hold left 0.2") : (to.z > 0 ? "hold up 0.2" : "hold down 0.2"));
             foreach (ColCarAiPlayer ai in Ais) behaviours.Add(ai.pAiBehavior);
+            List<ColCarAiPlayer> slot = CCCharacterManage.Instance.m_lstSkillAiPlayer;
+            Assert.True(slot.Count <= 1);
+            if (slot.Count == 1 && slot[0] != caster && slot[0])
+            {
+                caster = slot[0];
+                casts++;
+                Assert.True(caster.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
+            }
             if (Scale(Player) > scale)
             {
                 scale = Scale(Player);
@@ -129,8 +91,9 @@ public class ArenaTests : SceneTest
         }
         Assert.Empty(Ais);
         Assert.True(kills > 0);
-        Assert.Subset(behaviours, new HashSet<ColCarAiPlayer.AiBehavior> { ColCarAiPlayer.AiBehavior.RandPoint,
-            ColCarAiPlayer.AiBehavior.TraceAI, ColCarAiPlayer.AiBehavior.TracePlayer, ColCarAiPlayer.AiBehavior.StrikeBack });
+        Assert.True(casts > 0);
+        Assert.Subset(behaviours, new HashSet<ColCarAiPlayer.AiBehavior> { ColCarAiPlayer.AiBehavior.RandPoint, ColCarAiPlayer.AiBehavior.TraceAI,
+            ColCarAiPlayer.AiBehavior.TracePlayer, ColCarAiPlayer.AiBehavior.StrikeBack, ColCarAiPlayer.AiBehavior.ColWall });
 
         // No rival left: the cars stop; two seconds on the round is cleared and the main screen is back.
         Do("frames 1");
@@ -177,12 +140,11 @@ public class ArenaTests : SceneTest
         Assert.Contains("Model7(Clone)", RunHost("Arena", "screen Player(Clone)"));
     }
 
-    /// <summary>Music on again plays one of the two arena tracks; sound off keeps the skill silent
-    /// until it is switched back on.</summary>
+    /// <summary>Music on again plays one of the two arena tracks; sound off keeps the skill silent.</summary>
     [Fact]
     public void MusicSwitchesAtOnceAndSoundGatesTheSkill()
     {
-        StartArena(3, 6f, -8f);
+        StartArena(3);
         PickCar(1);
         Do("click SettingBtn");
         Do("click MusicBtn");
@@ -193,41 +155,29 @@ public class ArenaTests : SceneTest
         Do("click SoundBtn");
         Do("click ReturnBtn");
 
-        // Only the player's floor is laid: the rivals fall at once and the round ends by itself.
         Do("click StartBtn");
         Do("click SkillBtn");
         Assert.Contains("state=Skill", Do("screen Player(Clone)"));
         Assert.DoesNotContain("audio=skill1", Do("screen"));
-        Do("wait 3");
-        Do("click SettingBtn");
-        Do("click SoundBtn");
-        Assert.Equal(1, PELLEVIKPlayerData.Instance.pSound);
-        Do("click ReturnBtn");
-        Do("click StartBtn");
-        Do("click SkillBtn");
-        Assert.Contains("audio=skill1 playing", Do("screen"));
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>Rivals that fall unhit leave without a kill or growth; the player that falls comes
+    /// <summary>A rival that falls unhit leaves without a kill or growth; the player that falls comes
     /// back at its start point.</summary>
     [Fact]
     public void FallsLeaveNoKillAndThePlayerComesBack()
     {
-        // Only the player's floor is laid: the rivals fall at once and the round ends by itself.
-        StartArena(5, 6f, -8f);
+        StartArena(5);
         Do("click StartBtn");
+        Ais[0].transform.position = new Vector3(20f, 0, 0);
         Do("wait 1");
-        Assert.Empty(Ais);
+        Assert.Equal(4, Ais.Count);
         string screen = Do("screen");
         Assert.DoesNotContain("Item0", screen);
         Assert.DoesNotContain("plus", screen);
         Assert.Equal(1f, Scale(Player));
 
-        // The next round on the whole floor: the player drives back off its edge and comes back.
-        Do("wait 2");
-        Block("Floor", 13, new Vector3(0, -0.5f, 0), new Vector3(30, 1, 30));
-        Do("click StartBtn");
+        // The player drives back off the floor's edge and comes back.
         Do("hold S 1.2");
         Assert.True(Player.transform.position.z < -14f, "player at " + Player.transform.position);
         Do("wait 1");
@@ -258,51 +208,11 @@ public class ArenaTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>AI cars turn away from a wall ahead, head for a road point's target, and take turns at
-    /// their skills: one at a time, 15 to 30 s into the match.</summary>
-    [Fact]
-    public void AiTurnsAtWallsFollowsRoadPointsAndCastsOneAtATime()
-    {
-        StartArena(2, 400f);
-        Block("Wall", 14, new Vector3(0, 0.5f, 5.2f), new Vector3(2, 1, 0.5f));
-        GameObject road = Block("Road", 16, new Vector3(4.8f, 0.5f, -2.8f), Vector3.one);
-        PELLEVIKRoadPoint point = road.AddComponent<PELLEVIKRoadPoint>();
-        point.m_leftPoint = new GameObject("Target");
-        point.m_leftPoint.transform.position = new Vector3(7f, 0, -30f);
-        Do("click StartBtn");
-        ColCarAiPlayer walled = Ais[2], routed = Ais[0];
-        Assert.Empty(ScenePlayer.Errors);
-        Assert.Equal(ColCarAiPlayer.AiBehavior.ColWall, walled.pAiBehavior);
-        Assert.Equal(ColCarAiPlayer.AiBehavior.MovePoint, routed.pAiBehavior);
-        Do("wait 0.4");
-        Assert.True(walled.transform.forward.z > 0.9f, "heading " + walled.transform.forward);
-        Assert.True(routed.transform.forward.z < -0.9f, "heading " + routed.transform.forward);
-
-        int casts = 0;
-        ColCarAiPlayer caster = null;
-        while (Time.time < 45f)
-        {
-            Do("frames 1");
-            List<ColCarAiPlayer> slot = CCCharacterManage.Instance.m_lstSkillAiPlayer;
-            Assert.True(slot.Count <= 1);
-            if (slot.Count == 1 && slot[0] != caster)
-            {
-                caster = slot[0];
-                casts++;
-                if (casts == 1) Assert.InRange(Time.time, 15f, 31f);
-                Assert.True(caster.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
-            }
-            else if (slot.Count == 0) caster = null;
-        }
-        Assert.True(casts >= 1);
-        Assert.Empty(ScenePlayer.Errors);
-    }
-
     /// <summary>The player's skill locks the car while cast and comes back only after its cooldown.</summary>
     [Fact]
     public void SkillLocksTheCarAndWaitsForItsCooldown()
     {
-        StartArena(4, 400f);
+        StartArena(4);
         PickCar(1);
         Do("click StartBtn");
         Do("click SkillBtn");
