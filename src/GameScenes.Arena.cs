@@ -22,7 +22,8 @@ public static partial class GameScenes
     /// <summary>
     /// The arena: a 30 x 30 floor on the ground layer (13) under the level layout; each car a
     /// kinematic body (the trigger messages need one) with eight side hit boxes (layer 17), a ground
-    /// box and, on the AI car, the sensor ahead; each skill's hit area a trigger sphere.
+    /// box and, on the AI car, the sensor ahead; each skill's hit area a trigger sphere. The AI cars
+    /// turn back at the walls round the floor (layer 14).
     /// </summary>
     private static void ArenaParts()
     {
@@ -46,6 +47,9 @@ public static partial class GameScenes
             area.isTrigger = true;
             area.radius = ArenaSkillRadius;
         }
+        // The pooled areas that no skill hides again hide themselves, as SEHEffectManage's pool expects.
+        foreach (string skill in new[] { "skill_02", "Skill_08", "Skill_07" })
+            ((GameObject)Resources.Load("Prefabs/Effects/" + skill)).GetComponent<HidePrefabs>();
     }
 
     private static void ArenaCar(string path, bool ai)

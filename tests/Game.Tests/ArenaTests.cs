@@ -30,8 +30,9 @@ public class ArenaTests : SceneTest
     static int Count(string screen, string text) { return screen.Split('\n').Count(l => l.Contains(text)); }
 
     /// <summary>A1: the car picked and saved, the cars spawned from the layout, driving, the skill
-    /// knocking and electrifying the rivals, kills growing the killer and filling the kill list, the
-    /// stop when no rival is left and the clean-up back to the main screen.</summary>
+    /// knocking and electrifying the rivals, the rivals' behaviours and skills (one at a time), the
+    /// player's kills growing it and filling the kill list, the stop when no rival is left and the
+    /// clean-up back to the main screen.</summary>
     [Fact]
     public void MatchRunsFromTheLayoutToTheCleanUp()
     {
@@ -73,6 +74,7 @@ public class ArenaTests : SceneTest
         {
             Vector3 to = Ais.OrderBy(ai => Vector3.Distance(ai.transform.position, Player.transform.position)).First().transform.position - Player.transform.position;
             Do(Mathf.Abs(to.x) > Mathf.Abs(to.z) ? (to.x > 0 ? "hold right 0.2" : "hold left 0.2") : (to.z > 0 ? "hold up 0.2" : "hold down 0.2"));
+            if (to.magnitude < 5f) Do("click SkillBtn");
             foreach (ColCarAiPlayer ai in Ais) behaviours.Add(ai.pAiBehavior);
             List<ColCarAiPlayer> slot = CCCharacterManage.Instance.m_lstSkillAiPlayer;
             Assert.True(slot.Count <= 1);
@@ -219,8 +221,9 @@ public class ArenaTests : SceneTest
         Vector3 at = Player.transform.position;
         Do("hold W 1");
         Assert.Equal(at, Player.transform.position);
-        Do("wait 1.5");
+        Do("wait 0.3");
         Assert.Contains("skill_02", Do("screen"));
+        Do("wait 1.2");
         Do("click SkillBtn");
         Assert.DoesNotContain("state=Skill", Do("screen Player(Clone)"));
         Do("hold W 0.5");
