@@ -7,7 +7,7 @@ using UnityEngine;
 public static partial class GameScenes
 {
     private const float ArenaSkillRadius = 8f;      // a skill's hit area round where it is cast
-    private const float LocalTrackRadius = 4f;      // the Local track's axis under its sides
+    private const float LocalTrackRadius = 4f;      // from the Local track's axis to its sides
     private const float LocalTrackLength = 2000f;
 
     // A car's side hit boxes, in CCCharacterCol.Type order: F, B, L, R, FL, FR, BL, BR.

@@ -23,7 +23,8 @@ public static partial class GameScenes
         switch (scene.name)
         {
             case Local:
-                // A fresh start: the systems of an earlier run are torn down and start anew.
+                // A fresh start: the systems of an earlier run are torn down and start anew; the blank
+                // track gets its banked sides.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 LocalTrackParts();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
@@ -48,7 +49,8 @@ public static partial class GameScenes
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
             case "Arena":
-                // The bumper-car arena: car models, the main screen with the saved car, its main panel.
+                // The bumper-car arena: the parts of its blank art, car models, the main screen with the
+                // saved car, its main panel.
                 ArenaParts();
                 CCCharacterManage.Instance.AdvanceResLoad();
                 CCCharacterManage.Instance.MainInit();
