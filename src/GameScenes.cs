@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// The scenes' start: the scenes themselves are not shipped, so when one is loaded this creates the
 /// root objects it would hold and sets them going.
 /// </summary>
-public static class GameScenes
+public static partial class GameScenes
 {
     public const string Local = "Local";
     public const string Main = "Main";
@@ -23,8 +23,10 @@ public static class GameScenes
         switch (scene.name)
         {
             case Local:
-                // A fresh start: the systems of an earlier run are torn down and start anew.
+                // A fresh start: the systems of an earlier run are torn down and start anew; the blank
+                // track gets its banked sides.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
+                LocalTrackParts();
                 new GameObject("LocalUIInterface").AddComponent<LocalUIInterface>();
                 break;
             case "1":
@@ -47,7 +49,9 @@ public static class GameScenes
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
             case "Arena":
-                // The bumper-car arena: car models, the main screen with the saved car, its main panel.
+                // The bumper-car arena: the parts of its blank art, car models, the main screen with the
+                // saved car, its main panel.
+                ArenaParts();
                 CCCharacterManage.Instance.AdvanceResLoad();
                 CCCharacterManage.Instance.MainInit();
                 YZDDUIManage.Instance.GetPanel("PELLEVIKMainPanel").Show();
