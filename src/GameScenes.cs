@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// The scenes' start: the scenes themselves are not shipped, so when one is loaded this creates the
 /// root objects it would hold and sets them going.
 /// </summary>
-public static class GameScenes
+public static partial class GameScenes
 {
     public const string Local = "Local";
     public const string Main = "Main";
@@ -40,9 +40,11 @@ public static class GameScenes
                 RCPlayerData.Instance.Load();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
                 GameStateManager.Instance.ChangeGS<GSMain>();
+                TrackObjectParts();
                 break;
             case Crazy:
             case "Empty":
+                TrackObjectParts();
                 // The ball run; MBBlackPanel reloads it through the scene "Empty".
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;

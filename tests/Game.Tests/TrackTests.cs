@@ -159,66 +159,45 @@ public class TrackTests : SceneTest
         finally { Forget(Roads); }
     }
 
-    /// <summary>R16: level 6 opens with track objects (unit 10004); given their parts, each behaves on the track.</summary>
+    /// <summary>R16: level 6 opens with track objects (unit 10004), each behaving on the track with the parts the start gives it.</summary>
     [Fact]
     public void TrackObjectsBehaveOnTheTrack()
     {
-        string[] arts = { "Car01", "Monster01", "ScriptCar01", "Aircraft01", "Tornado01", "Pole01" };
-        arts = arts.Select(a => "Prefabs/GameScene/Prop/" + a).Append("Prefabs/Effects/EScene_CM_02_007").ToArray();
-        try
+        StartRun(5);
+        Transform Obj(string id) { return Pool("Prop").Cast<Transform>().First(t => t.name.StartsWith(id)); }
+        Transform pole = Obj("40106").GetChild(0), monster = Obj("40102"), aircraft = Obj("40104"), mover = Obj("40103");
+        Animator animator = monster.GetChild(0).GetChild(0).GetComponent<Animator>();
+        float monsterZ = monster.position.z;
+        // The traffic car within reach shows its effect; the scripted mover (VarSpeedData 1)
+        // waits while the ball is farther than 30.
+        Assert.True(Obj("40101").GetChild(0).Find("EffectAnimation").gameObject.activeSelf);
+        Assert.Equal(40f, mover.position.z);
+        Do("click Btn");
+        Do("click BtnStart");
+        bool taunt = false, reversePole = false, horn = false;
+        for (int i = 0; i < 150; i++)
         {
-            Art(arts[0]).AddComponent<CarBase>();
-            AniCarEffect car = Art(arts[0]).AddComponent<AniCarEffect>();
-            car.NearEffectTrigger = true;
-            car.NearEffectDis = 15;
-            Art(arts[1]).AddComponent<AniMonsterIntelligent>();
-            Art(arts[2]).AddComponent<AniScriptBase>();
-            Art(arts[3]).AddComponent<AniFollowAircraft>();
-            AniSenseBlew tornado = Art(arts[4]).AddComponent<AniSenseBlew>();
-            tornado.UseBlew = true;
-            tornado.BlewDic = 5;
-            tornado.BlewObjectID = 40006;
-            Art(arts[5]).AddComponent<Ani2PoleTransfor>();
-            foreach (string a in arts.Skip(1).Take(5)) Art(a).AddComponent<PropBase>();
-            Art(arts[6]).AddComponent<HideEffectWithSpawn>();
-
-            StartRun(5);
-            Transform Obj(string id) { return Pool("Prop").Cast<Transform>().First(t => t.name.StartsWith(id)); }
-            Transform pole = Obj("40106").GetChild(0), monster = Obj("40102"), aircraft = Obj("40104"), mover = Obj("40103");
-            Animator animator = monster.GetChild(0).GetChild(0).GetComponent<Animator>();
-            float monsterZ = monster.position.z;
-            // The traffic car within reach shows its effect; the scripted mover (VarSpeedData 1)
-            // waits while the ball is farther than 30.
-            Assert.True(Obj("40101").GetChild(0).Find("EffectAnimation").gameObject.activeSelf);
-            Assert.Equal(40f, mover.position.z);
-            Do("click Btn");
-            Do("click BtnStart");
-            bool taunt = false, reversePole = false, horn = false;
-            for (int i = 0; i < 150; i++)
-            {
-                Do("frames 1");
-                taunt |= animator.GetCurrentAnimatorStateInfo(0).IsName("Taunt");
-                reversePole |= pole.Find("ReversePole").gameObject.activeSelf && !pole.Find("Pole").gameObject.activeSelf;
-                horn |= Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip.name == "trumpet");
-            }
-            // The monster's idle steps (stand, taunt, move 5 ahead) run; the pole switches; the car
-            // honks once the ball is within 15 of it.
-            Assert.True(taunt && reversePole && horn);
-            Assert.InRange(monster.position.z - monsterZ, 5f, 10f);
-            // The mover has run its script: a second still, then 20 ahead.
-            Assert.True(mover.position.z > 55f, "mover " + mover.position);
-            // The aircraft keeps ahead of the ball, swaying, and drops a shot (40073) every 0.5 s.
-            Assert.True(aircraft.position.z > Ball.transform.position.z + 20f && aircraft.position.x != 0f);
-            Assert.True(Live("Prop").Count(n => n.StartsWith("40073")) >= 10);
-            // The tornado (z 70) met the ball: it left a coin and its effect and went.
-            Assert.False(Obj("40105").gameObject.activeSelf);
-            Assert.Contains("40006004@70", Live("Prop"));
-            Assert.Equal(new[] { "EScene_CM_02_007001@70" }, Live("Effect"));
-            Do("wait 1");
-            Assert.Empty(Live("Effect"));
-            Assert.Empty(ScenePlayer.Errors);
+            Do("frames 1");
+            taunt |= animator.GetCurrentAnimatorStateInfo(0).IsName("Taunt");
+            reversePole |= pole.Find("ReversePole").gameObject.activeSelf && !pole.Find("Pole").gameObject.activeSelf;
+            horn |= Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip.name == "trumpet");
         }
-        finally { Forget(arts); }
+        // The monster's idle steps (stand, taunt, move 5 ahead) run; the pole switches; the car
+        // honks once the ball is within 15 of it.
+        Assert.True(taunt && reversePole && horn);
+        Assert.InRange(monster.position.z - monsterZ, 5f, 10f);
+        // The mover has run its script: a second still, then 20 ahead.
+        Assert.True(mover.position.z > 55f, "mover " + mover.position);
+        // The aircraft keeps ahead of the ball, swaying, and drops a shot (40073) every 0.5 s.
+        Assert.True(aircraft.position.z > Ball.transform.position.z + 20f && aircraft.position.x != 0f);
+        Assert.True(Live("Prop").Count(n => n.StartsWith("40073")) >= 10);
+        // The tornado (z 70) met the ball: it left a coin and its effect and went.
+        Assert.False(Obj("40105").gameObject.activeSelf);
+        Assert.Contains("40006004@70", Live("Prop"));
+        Assert.Equal(new[] { "EScene_CM_02_007001@70" }, Live("Effect"));
+        Do("wait 1");
+        Assert.Empty(Live("Effect"));
+        Assert.Empty(ScenePlayer.Errors);
     }
 
     /// <summary>B2: pause freezes the run; vibrate, music and sound are switched and saved; restart lays the level anew.</summary>
