@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// The scenes' start: the scenes themselves are not shipped, so when one is loaded this creates the
 /// root objects it would hold and sets them going.
 /// </summary>
-public static class GameScenes
+public static partial class GameScenes
 {
     public const string Local = "Local";
     public const string Main = "Main";
@@ -38,12 +38,14 @@ public static class GameScenes
                 // root starts the systems and enters the main menu.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
+                RaceParts();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
                 GameStateManager.Instance.ChangeGS<GSMain>();
                 break;
             case Crazy:
             case "Empty":
                 // The ball run; MBBlackPanel reloads it through the scene "Empty".
+                RoadParts();
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
             case "Arena":

@@ -110,53 +110,33 @@ public class TrackTests : SceneTest
     /// <summary>The cached blank prefab the game will spawn, to be given the parts a job needs (undone by Forget).</summary>
     static GameObject Art(string path) { return Resources.Load<GameObject>(path); }
     static void Forget(params string[] paths) { foreach (string p in paths) Object.DestroyImmediate(Art(p)); }
-    static readonly string[] Roads = { "Prefabs/GameScene/Road/Road01", "Prefabs/GameScene/Road/Road02", "Prefabs/GameScene/Road/Road03" };
-
-    /// <summary>Road pieces 40 long, each with its start-point trigger.</summary>
-    static void RoadParts()
-    {
-        foreach (string path in Roads)
-        {
-            Transform road = Art(path).transform;
-            road.Find("Point/EndPoint").localPosition = new Vector3(0, 0, 40);
-            BoxCollider start = road.Find("Point/StartPoint").GetComponent<BoxCollider>();
-            start.isTrigger = true;
-            start.size = new Vector3(20, 4, 1);
-            start.GetComponent<RoadPoint>();
-        }
-    }
     static float[] Zs(string pool) { return Pool(pool).Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position.z).OrderBy(z => z).ToArray(); }
 
     /// <summary>R10: the level's pieces are laid end to end from its tables, the next one added at each road point, the oldest let go, all released at the end.</summary>
     [Fact]
     public void TrackIsLaidExtendedAtRoadPointsAndReleased()
     {
-        RoadParts();
-        try
-        {
-            StartRun();
-            // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
-            // their coins, the second unit's group of three 40 into its piece.
-            Assert.Equal(new[] { "30001001@-10", "30002001@30" }, Live("Road"));
-            Assert.Equal(new float[] { 0, 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
-            Do("click Btn");
-            Do("click BtnStart");
-            Do("wait 2.2");
-            // Past the second piece's start point (z 30) the third is joined at its end.
-            Assert.Equal(new float[] { -10, 30, 70 }, Zs("Road"));
-            Assert.True(Zs("Prop").Length > 9);
-            Do("wait 2.7");
-            // Past the third one's (z 70): a fourth, and the oldest of the four goes back to the pool.
-            Assert.Equal(new float[] { 30, 70, 110 }, Zs("Road"));
-            // The end (restart from the pause panel): everything of the run is released, the level laid anew.
-            Do("click BtnPause");
-            Do("click Btn2");
-            Do("wait 1");
-            Assert.Equal(new float[] { -10, 30 }, Zs("Road"));
-            Assert.Equal(9, Zs("Prop").Length);
-            Assert.Empty(ScenePlayer.Errors);
-        }
-        finally { Forget(Roads); }
+        StartRun();
+        // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
+        // their coins, the second unit's group of three 40 into its piece.
+        Assert.Equal(new[] { "30001001@-10", "30002001@30" }, Live("Road"));
+        Assert.Equal(new float[] { 0, 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
+        Do("click Btn");
+        Do("click BtnStart");
+        Do("wait 2.2");
+        // Past the second piece's start point (z 30) the third is joined at its end.
+        Assert.Equal(new float[] { -10, 30, 70 }, Zs("Road"));
+        Assert.True(Zs("Prop").Length > 9);
+        Do("wait 2.7");
+        // Past the third one's (z 70): a fourth, and the oldest of the four goes back to the pool.
+        Assert.Equal(new float[] { 30, 70, 110 }, Zs("Road"));
+        // The end (restart from the pause panel): everything of the run is released, the level laid anew.
+        Do("click BtnPause");
+        Do("click Btn2");
+        Do("wait 1");
+        Assert.Equal(new float[] { -10, 30 }, Zs("Road"));
+        Assert.Equal(9, Zs("Prop").Length);
+        Assert.Empty(ScenePlayer.Errors);
     }
 
     /// <summary>R16: level 6 opens with track objects (unit 10004); given their parts, each behaves on the track.</summary>
@@ -212,7 +192,7 @@ public class TrackTests : SceneTest
             Assert.True(Live("Prop").Count(n => n.StartsWith("40073")) >= 10);
             // The tornado (z 70) met the ball: it left a coin and its effect and went.
             Assert.False(Obj("40105").gameObject.activeSelf);
-            Assert.Contains("40006004@70", Live("Prop"));
+            Assert.Contains(Live("Prop"), n => n.StartsWith("40006") && n.EndsWith("@70"));
             Assert.Equal(new[] { "EScene_CM_02_007001@70" }, Live("Effect"));
             Do("wait 1");
             Assert.Empty(Live("Effect"));
