@@ -38,6 +38,7 @@ public static partial class GameScenes
                 // root starts the systems and enters the main menu.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
+                RaceParts();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
                 GameStateManager.Instance.ChangeGS<GSMain>();
                 TrackObjectParts();
@@ -46,6 +47,7 @@ public static partial class GameScenes
             case "Empty":
                 TrackObjectParts();
                 // The ball run; MBBlackPanel reloads it through the scene "Empty".
+                RoadParts();
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
             case "Arena":
