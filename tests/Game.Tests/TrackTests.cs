@@ -110,115 +110,74 @@ public class TrackTests : SceneTest
     /// <summary>The cached blank prefab the game will spawn, to be given the parts a job needs (undone by Forget).</summary>
     static GameObject Art(string path) { return Resources.Load<GameObject>(path); }
     static void Forget(params string[] paths) { foreach (string p in paths) Object.DestroyImmediate(Art(p)); }
-    static readonly string[] Roads = { "Prefabs/GameScene/Road/Road01", "Prefabs/GameScene/Road/Road02", "Prefabs/GameScene/Road/Road03" };
-
-    /// <summary>Road pieces 40 long, each with its start-point trigger.</summary>
-    static void RoadParts()
-    {
-        foreach (string path in Roads)
-        {
-            Transform road = Art(path).transform;
-            road.Find("Point/EndPoint").localPosition = new Vector3(0, 0, 40);
-            BoxCollider start = road.Find("Point/StartPoint").GetComponent<BoxCollider>();
-            start.isTrigger = true;
-            start.size = new Vector3(20, 4, 1);
-            start.GetComponent<RoadPoint>();
-        }
-    }
     static float[] Zs(string pool) { return Pool(pool).Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position.z).OrderBy(z => z).ToArray(); }
 
     /// <summary>R10: the level's pieces are laid end to end from its tables, the next one added at each road point, the oldest let go, all released at the end.</summary>
     [Fact]
     public void TrackIsLaidExtendedAtRoadPointsAndReleased()
     {
-        RoadParts();
-        try
-        {
-            StartRun();
-            // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
-            // their coins, the second unit's group of three 40 into its piece.
-            Assert.Equal(new[] { "30001001@-10", "30002001@30" }, Live("Road"));
-            Assert.Equal(new float[] { 0, 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
-            Do("click Btn");
-            Do("click BtnStart");
-            Do("wait 2.2");
-            // Past the second piece's start point (z 30) the third is joined at its end.
-            Assert.Equal(new float[] { -10, 30, 70 }, Zs("Road"));
-            Assert.True(Zs("Prop").Length > 9);
-            Do("wait 2.7");
-            // Past the third one's (z 70): a fourth, and the oldest of the four goes back to the pool.
-            Assert.Equal(new float[] { 30, 70, 110 }, Zs("Road"));
-            // The end (restart from the pause panel): everything of the run is released, the level laid anew.
-            Do("click BtnPause");
-            Do("click Btn2");
-            Do("wait 1");
-            Assert.Equal(new float[] { -10, 30 }, Zs("Road"));
-            Assert.Equal(9, Zs("Prop").Length);
-            Assert.Empty(ScenePlayer.Errors);
-        }
-        finally { Forget(Roads); }
+        StartRun();
+        // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
+        // their coins, the second unit's group of three 40 into its piece.
+        Assert.Equal(new[] { "30001001@-10", "30002001@30" }, Live("Road"));
+        Assert.Equal(new float[] { 0, 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
+        Do("click Btn");
+        Do("click BtnStart");
+        Do("wait 2.2");
+        // Past the second piece's start point (z 30) the third is joined at its end.
+        Assert.Equal(new float[] { -10, 30, 70 }, Zs("Road"));
+        Assert.True(Zs("Prop").Length > 9);
+        Do("wait 2.7");
+        // Past the third one's (z 70): a fourth, and the oldest of the four goes back to the pool.
+        Assert.Equal(new float[] { 30, 70, 110 }, Zs("Road"));
+        // The end (restart from the pause panel): everything of the run is released, the level laid anew.
+        Do("click BtnPause");
+        Do("click Btn2");
+        Do("wait 1");
+        Assert.Equal(new float[] { -10, 30 }, Zs("Road"));
+        Assert.Equal(9, Zs("Prop").Length);
+        Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>R16: level 6 opens with track objects (unit 10004); given their parts, each behaves on the track.</summary>
+    /// <summary>R16: level 6 opens with track objects (unit 10004), each behaving on the track with the parts the start gives it.</summary>
     [Fact]
     public void TrackObjectsBehaveOnTheTrack()
     {
-        string[] arts = { "Car01", "Monster01", "ScriptCar01", "Aircraft01", "Tornado01", "Pole01" };
-        arts = arts.Select(a => "Prefabs/GameScene/Prop/" + a).Append("Prefabs/Effects/EScene_CM_02_007").ToArray();
-        try
+        StartRun(5);
+        Transform Obj(string id) { return Pool("Prop").Cast<Transform>().First(t => t.name.StartsWith(id)); }
+        Transform pole = Obj("40106").GetChild(0), monster = Obj("40102"), aircraft = Obj("40104"), mover = Obj("40103");
+        Animator animator = monster.GetChild(0).GetChild(0).GetComponent<Animator>();
+        float monsterZ = monster.position.z;
+        // The traffic car within reach shows its effect; the scripted mover (VarSpeedData 1)
+        // waits while the ball is farther than 30.
+        Assert.True(Obj("40101").GetChild(0).Find("EffectAnimation").gameObject.activeSelf);
+        Assert.Equal(40f, mover.position.z);
+        Do("click Btn");
+        Do("click BtnStart");
+        bool taunt = false, reversePole = false, horn = false;
+        for (int i = 0; i < 150; i++)
         {
-            Art(arts[0]).AddComponent<CarBase>();
-            AniCarEffect car = Art(arts[0]).AddComponent<AniCarEffect>();
-            car.NearEffectTrigger = true;
-            car.NearEffectDis = 15;
-            Art(arts[1]).AddComponent<AniMonsterIntelligent>();
-            Art(arts[2]).AddComponent<AniScriptBase>();
-            Art(arts[3]).AddComponent<AniFollowAircraft>();
-            AniSenseBlew tornado = Art(arts[4]).AddComponent<AniSenseBlew>();
-            tornado.UseBlew = true;
-            tornado.BlewDic = 5;
-            tornado.BlewObjectID = 40006;
-            Art(arts[5]).AddComponent<Ani2PoleTransfor>();
-            foreach (string a in arts.Skip(1).Take(5)) Art(a).AddComponent<PropBase>();
-            Art(arts[6]).AddComponent<HideEffectWithSpawn>();
-
-            StartRun(5);
-            Transform Obj(string id) { return Pool("Prop").Cast<Transform>().First(t => t.name.StartsWith(id)); }
-            Transform pole = Obj("40106").GetChild(0), monster = Obj("40102"), aircraft = Obj("40104"), mover = Obj("40103");
-            Animator animator = monster.GetChild(0).GetChild(0).GetComponent<Animator>();
-            float monsterZ = monster.position.z;
-            // The traffic car within reach shows its effect; the scripted mover (VarSpeedData 1)
-            // waits while the ball is farther than 30.
-            Assert.True(Obj("40101").GetChild(0).Find("EffectAnimation").gameObject.activeSelf);
-            Assert.Equal(40f, mover.position.z);
-            Do("click Btn");
-            Do("click BtnStart");
-            bool taunt = false, reversePole = false, horn = false;
-            for (int i = 0; i < 150; i++)
-            {
-                Do("frames 1");
-                taunt |= animator.GetCurrentAnimatorStateInfo(0).IsName("Taunt");
-                reversePole |= pole.Find("ReversePole").gameObject.activeSelf && !pole.Find("Pole").gameObject.activeSelf;
-                horn |= Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip.name == "trumpet");
-            }
-            // The monster's idle steps (stand, taunt, move 5 ahead) run; the pole switches; the car
-            // honks once the ball is within 15 of it.
-            Assert.True(taunt && reversePole && horn);
-            Assert.InRange(monster.position.z - monsterZ, 5f, 10f);
-            // The mover has run its script: a second still, then 20 ahead.
-            Assert.True(mover.position.z > 55f, "mover " + mover.position);
-            // The aircraft keeps ahead of the ball, swaying, and drops a shot (40073) every 0.5 s.
-            Assert.True(aircraft.position.z > Ball.transform.position.z + 20f && aircraft.position.x != 0f);
-            Assert.True(Live("Prop").Count(n => n.StartsWith("40073")) >= 10);
-            // The tornado (z 70) met the ball: it left a coin and its effect and went.
-            Assert.False(Obj("40105").gameObject.activeSelf);
-            Assert.Contains("40006004@70", Live("Prop"));
-            Assert.Equal(new[] { "EScene_CM_02_007001@70" }, Live("Effect"));
-            Do("wait 1");
-            Assert.Empty(Live("Effect"));
-            Assert.Empty(ScenePlayer.Errors);
+            Do("frames 1");
+            taunt |= animator.GetCurrentAnimatorStateInfo(0).IsName("Taunt");
+            reversePole |= pole.Find("ReversePole").gameObject.activeSelf && !pole.Find("Pole").gameObject.activeSelf;
+            horn |= Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip.name == "trumpet");
         }
-        finally { Forget(arts); }
+        // The monster's idle steps (stand, taunt, move 5 ahead) run; the pole switches; the car
+        // honks once the ball is within 15 of it.
+        Assert.True(taunt && reversePole && horn);
+        Assert.InRange(monster.position.z - monsterZ, 5f, 10f);
+        // The mover has run its script: a second still, then 20 ahead.
+        Assert.True(mover.position.z > 55f, "mover " + mover.position);
+        // The aircraft keeps ahead of the ball, swaying, and drops a shot (40073) every 0.5 s.
+        Assert.True(aircraft.position.z > Ball.transform.position.z + 20f && aircraft.position.x != 0f);
+        Assert.True(Live("Prop").Count(n => n.StartsWith("40073")) >= 10);
+        // The tornado (z 70) met the ball: it left a coin and its effect and went.
+        Assert.False(Obj("40105").gameObject.activeSelf);
+        Assert.Contains(Live("Prop"), n => n.StartsWith("40006") && n.EndsWith("@70"));
+        Assert.Equal(new[] { "EScene_CM_02_007001@70" }, Live("Effect"));
+        Do("wait 1");
+        Assert.Empty(Live("Effect"));
+        Assert.Empty(ScenePlayer.Errors);
     }
 
     /// <summary>B2: pause freezes the run; vibrate, music and sound are switched and saved; restart lays the level anew.</summary>
