@@ -59,6 +59,12 @@ public class GSDCar : GameState
         GameSceneManager.Instance.SetTargetProcess(100);
     }
 
+    /// <summary>A race after another in one run: the race scene is still there, the race is built anew.</summary>
+    protected override IEnumerator OnPreloadingResAgain()
+    {
+        return OnPreloadingRes();
+    }
+
     protected override void OnFinishLoadingScene()
     {
         base.OnFinishLoadingScene();

@@ -38,8 +38,8 @@ public static partial class GameScenes
                 // root starts the systems and enters the main menu.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
-                RaceParts();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
+                RaceParts();
                 GameStateManager.Instance.ChangeGS<GSMain>();
                 break;
             case Crazy:

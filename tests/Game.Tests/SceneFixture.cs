@@ -23,8 +23,10 @@ public abstract class SceneTest : IDisposable
         Directory.CreateDirectory(DataDir);
         foreach (string file in Directory.GetFiles(DataDir, "*", SearchOption.AllDirectories)) File.Delete(file);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", DataDir);
-        // As in a new process, the UI manager is made anew with its (kept) UI camera.
+        // As in a new process, the UI manager is made anew with its (kept) UI camera, and the assets
+        // are loaded anew (the blank prefabs without the parts an earlier start gave them).
         typeof(YZDDUIManage).GetField("mInstance", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, null);
+        ((System.Collections.IDictionary)typeof(UnityEngine.Resources).GetField("s_Cache", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null)).Clear();
     }
 
     protected string Start(string scene)

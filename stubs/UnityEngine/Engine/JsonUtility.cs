@@ -38,6 +38,13 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>Sets the fields the JSON names on an existing object (a component too), as Unity's serializer would.</summary>
+        public static void FromJsonOverwrite(string json, object objectToOverwrite)
+        {
+            using (JsonDocument doc = JsonDocument.Parse(json))
+                ReadObject(doc.RootElement, ref objectToOverwrite, objectToOverwrite.GetType(), 0);
+        }
+
         // ---- which fields Unity's serializer keeps ----
         static IEnumerable<FieldInfo> Fields(Type type)
         {
