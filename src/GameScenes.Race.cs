@@ -40,9 +40,9 @@ public static partial class GameScenes
         }
 
         // Each prop of ItemConfig.csv has its type (the type column) and a trigger where PropBase
-        // looks for it (child 0, "Collider", one child): an obstacle's on the Obstacle layer (met by
-        // the cars' front and side triggers), a boost belt's on the PhysicalTrigger layer tagged "Acc"
-        // (met by the ground trigger), any other answering the player's prop trigger.
+        // looks for it (child 0, "Collider", one child): an obstacle's is bare, on the Obstacle layer
+        // (met by the cars' front and side triggers), a boost belt's bare on the PhysicalTrigger layer
+        // tagged "Acc" (met by the ground trigger), any other's answers the player's prop trigger.
         ItemCfgReader items = CfgCollectorManager.Instance.pItemCfgReader;
         for (int id = 1; items.GetData(id) != null; id++)
         {
@@ -51,7 +51,6 @@ public static partial class GameScenes
             JsonUtility.FromJsonOverwrite("{\"type\":" + (int)type + "}", prop.GetComponent<PropBase>());
             GameObject collider = prop.transform.GetChild(0).Find("Collider").GetChild(0).gameObject;
             collider.GetComponent<BoxCollider>().isTrigger = true;
-            collider.GetComponent<PropBaseCollider>();
             if (type == PropType.Obstacle)
                 collider.layer = (int)EItemLayer.Obstacle;
             else if (type == PropType.AccProp)
@@ -59,6 +58,8 @@ public static partial class GameScenes
                 collider.layer = (int)EItemLayer.PhysicalTrigger;
                 collider.tag = "Acc";
             }
+            else
+                collider.GetComponent<PropBaseCollider>();
         }
 
         // The HUD's 3-2-1 (CMGamePanel shows Nums' children by index) and the results' three stars

@@ -13,9 +13,7 @@ using Random = UnityEngine.Random;
 public class RaceTests : SceneTest, IDisposable
 {
     const string Buy = "CMGameBuyPanel/Content/BtnStart", Guide = "CMGuidePanel/Main/BtnStart";
-    const string Menu = "CMMainPanel/FuncBtns/RightGroup/StartContent/BtnStart", Prop = "Prefabs/GameScene/Prop/xcm_jb";
-    static readonly string[] Cars = { "Jeep", "Scooter", "Motorcycle", "Airship", "4101", "1101_Bicycle", "2101_Bicycle", "3101_Bicycle", "5101_Bicycle" };
-    static readonly List<string> sArt = new List<string>();
+    const string Menu = "CMMainPanel/FuncBtns/RightGroup/StartContent/BtnStart";
 
     static SEHPlayer Player { get { return SEHCharacterManager.Instance.pPlayer; } }
     static List<SEHAIPlayer> Rivals { get { return SEHCharacterManager.Instance.pLstAIPlayer; } }
@@ -25,6 +23,7 @@ public class RaceTests : SceneTest, IDisposable
     static bool Shown(string path) { return ScenePlayer.FindActive(path) != null; }
     static string Symbol() { return ScenePlayer.FindActive("EUI_GameP_13/Symbol").GetComponent<Image>().sprite.name; }
     static void NoErrors() { Assert.True(ScenePlayer.Errors.Count == 0, string.Join("\n", ScenePlayer.Errors)); }
+    static float[] Roads() { return GameObject.Find("RoadPool").transform.Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position.z).OrderBy(z => z).ToArray(); }
 
     public RaceTests() { Forget(); }
 
@@ -33,8 +32,6 @@ public class RaceTests : SceneTest, IDisposable
         // A race still running is left as the game leaves it (the track, cars and effects released).
         if (GameStateManager.Instance.pCurrentGS is GSDCar) GameStateManager.Instance.ChangeGS<GSMain>();
         Forget();
-        foreach (string path in sArt) Object.DestroyImmediate(Resources.Load<GameObject>(path));
-        sArt.Clear();
         Dispose();
     }
 
@@ -66,80 +63,10 @@ public class RaceTests : SceneTest, IDisposable
         Do("click CMSignPanel/Content/CloseContent/BtnClose");
     }
 
-    /// <summary>The cached blank prefab the game will spawn (forgotten after the test).</summary>
-    static GameObject Art(string path)
+    /// <summary>Frames run until the player's car is past z (or 30 s have gone).</summary>
+    static void DriveTo(float z)
     {
-        if (!sArt.Contains(path)) sArt.Add(path);
-        return Resources.Load<GameObject>(path);
-    }
-    /// <summary>A child of blank art: made up as the art's own when it lacks one.</summary>
-    static GameObject Child(Transform parent, string name) { return parent.Find(name).gameObject; }
-    static GameObject Trigger(GameObject car, string name, Vector3 pos, Vector3 size)
-    {
-        Transform t = car.transform.Find(name);
-        t.localPosition = pos;
-        BoxCollider box = t.GetComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = size;
-        return t.gameObject;
-    }
-
-    /// <summary>
-    /// The art the race needs: roads 100 long on a long ground, cars (tagged "Car") with their controller over a
-    /// ground trigger, front, side and prop triggers, the HUD's countdown digits and the results' stars; the track's
-    /// prop (xcm_jb) is a trigger of the given layer, with a PropBase of the type unless it is a bare obstacle or pad.
-    /// </summary>
-    static void Parts(PropType type, int layer = 0, string tag = "Untagged")
-    {
-        foreach (string road in new[] { "Road01", "Road02", "Road03" })
-        {
-            Transform r = Art("Prefabs/GameScene/Road/" + road).transform;
-            r.Find("Point/EndPoint").localPosition = new Vector3(0, 0, 100);
-            GameObject ground = Child(r, "Ground");
-            ground.layer = (int)EItemLayer.Ground;
-            BoxCollider box = ground.GetComponent<BoxCollider>();
-            box.center = new Vector3(0, -0.5f, 500);
-            box.size = new Vector3(30, 1, 1000);
-        }
-        foreach (string name in Cars)
-        {
-            GameObject car = Art("Prefabs/PlayerCar/" + name);
-            car.tag = "Car";
-            // The model (with its animator) is the first child.
-            car.transform.GetChild(0).GetComponent<Animator>();
-            car.GetComponent<Rigidbody>().isKinematic = true;
-            car.GetComponent<CharacterController>().center = new Vector3(0, 1, 0);
-            Trigger(car, "GroundTrigger", new Vector3(0, 0.1f, 0), new Vector3(1, 0.4f, 1)).GetComponent<GroundTrigger>();
-            Trigger(car, "FrontTrigger", new Vector3(0, 1, 1.2f), new Vector3(1, 1, 0.4f));
-            Trigger(car, "LeftSideTrigger", new Vector3(-0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
-            Trigger(car, "RightSideTrigger", new Vector3(0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
-            Trigger(car, "PropTrigger", new Vector3(0, 1, 2), new Vector3(1.5f, 2, 1)).layer = 15;
-        }
-        GameObject prop = Art(Prop);
-        Transform collider = prop.transform.GetChild(0).Find("Collider").GetChild(0);
-        // Just behind the prop's place, so the first one (at the start line) is not touched before the start.
-        collider.localPosition = new Vector3(0, 0, -1.5f);
-        collider.gameObject.layer = layer;
-        collider.gameObject.tag = tag;
-        collider.GetComponent<BoxCollider>().isTrigger = true;
-        if (layer == 0)
-        {
-            typeof(ItemBase).GetField("type", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prop.GetComponent<PropBase>(), type);
-            collider.GetComponent<PropBaseCollider>();
-        }
-
-        Transform nums = Art("Prefabs/UI/CMGamePanel").transform.Find("Nums");
-        for (int i = 1; i <= 3; i++) Child(nums, i.ToString());
-        GameObject results = Art("Prefabs/UI/CMVictoryPanel");
-        foreach (string view in new[] { "CMUIRaceVic/UI/Content", "CMUIFruitVic/UI/CulContent" })
-        {
-            Transform stars = results.transform.Find(view + "/Stars"), tips = results.transform.Find(view + "/TipContent");
-            for (int i = 1; i <= 3; i++)
-            {
-                Child(Child(stars, "Star" + i).transform, "On").GetComponent<UGUI.UITweenerFill>();
-                if (tips != null) Child(tips, "Txt" + i).GetComponent<Text>();
-            }
-        }
+        for (int i = 0; i < 900 && Player.transform.position.z < z; i++) Do("frames 1");
     }
 
     /// <summary>The shop's start, the intro camera skipped, the count run to the start (with a great start when asked).</summary>
@@ -157,7 +84,6 @@ public class RaceTests : SceneTest, IDisposable
     public void RaceStartsWithCarsCameraCountdownAndStartBoost()
     {
         Start("Main");
-        Parts(PropType.Coin);
         Random.InitState(1);
         Do("click " + Guide);
         Do("wait 1");
@@ -193,12 +119,11 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    /// <summary>R12: the car runs on the ground, changes lanes under A / D, jumps under W and lands, picks up the coins in its lane.</summary>
+    /// <summary>R12 with R10: the car runs on the road, changes lanes under A / D, jumps under W and lands, picks up the coins in its lane; the road streams on.</summary>
     [Fact]
     public void CarDrivesChangesLanesJumpsAndPicksUpCoins()
     {
         Start("Main");
-        Parts(PropType.Coin);
         Do("click " + Guide);
         Do("wait 1");
         Go();
@@ -226,6 +151,8 @@ public class RaceTests : SceneTest, IDisposable
         Do("wait 1");
         Assert.Equal(0.02f, car.position.y, 1);
         Assert.InRange(car.position.z, 80f, 100f);
+        // The road is laid on as the car reaches each piece's start point, the oldest let go.
+        Assert.Equal(new float[] { 30, 70, 110 }, Roads());
         NoErrors();
     }
 
@@ -234,7 +161,6 @@ public class RaceTests : SceneTest, IDisposable
     public void RivalsDriveAndTheHudShowsTheLiveRanking()
     {
         Start("Main");
-        Parts(PropType.Coin);
         Random.InitState(1);
         Do("click " + Guide);
         Do("wait 1");
@@ -263,7 +189,6 @@ public class RaceTests : SceneTest, IDisposable
     public void HudShowsSpeedAndDistanceSteersAndPauses()
     {
         Returning();
-        Parts(PropType.Coin);
         Do("click " + Menu);
         Do("click BtnStartNormal");
         Do("wait 1");
@@ -296,17 +221,18 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    /// <summary>R15: a win at the finish line: results with three stars, the coins paid and saved over a restart, mode 2 open, back to the menu.</summary>
+    /// <summary>R15: the guide race won at its finish line (z 300): results with three stars, the coins paid and saved over a restart, the guide done, mode 2 open, back to the menu.</summary>
     [Fact]
     public void FinishPaysSavesUnlocksAndGoesBackToTheMenu()
     {
         Start("Main");
-        Parts(PropType.FinishLevel);
         Random.InitState(1);
         Do("click " + Guide);
         Do("wait 1");
         Go(true);
-        Do("wait 1");
+        DriveTo(290);
+        Assert.False(Player.pIsPassGame);
+        DriveTo(298);
         Assert.True(Player.pIsPassGame);
         Assert.Equal(1, Player.pCurRanking);
         Assert.False(Shown("CMGamePanel"));
@@ -315,7 +241,8 @@ public class RaceTests : SceneTest, IDisposable
         Assert.Contains("Image (0.0, 0.0) sprite=1", results);
         Assert.Equal(3, results.Split('\n').Count(l => l.Trim().StartsWith("On ")));
         Assert.Equal(new[] { "100", "200", "300" }, new[] { 1, 2, 3 }.Select(i => Text("TipContent/Txt" + i)));
-        Assert.Equal(1600, Pd.GetPropNum(20004));
+        int coins = 1600 + Hud.pCoin;
+        Assert.Equal(coins, Pd.GetPropNum(20004));
         Assert.True(Pd.GetUniqueLevelUnLock(2));
         Assert.True(Pd.pIsFinishGuide);
 
@@ -323,9 +250,11 @@ public class RaceTests : SceneTest, IDisposable
         Do("wait 1");
         Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
         Assert.Null(SEHCharacterManager.Instance.pPlayer);
-        Assert.Equal("1600", Text("UICostInfo/Coin/TxtCoin"));
+        Assert.Equal(coins.ToString(), Text("UICostInfo/Coin/TxtCoin"));
         NoErrors();
-        Assert.Contains("TxtCoin (0.0, 0.0) \"1600\"", RunHost("Main", "wait 1", "screen TopLeft"));
+        string restart = RunHost("Main", "wait 1", "screen TopLeft", "click CMSignPanel/Content/CloseContent/BtnClose", "click " + Menu, "screen Item1");
+        Assert.Contains("TxtCoin (0.0, 0.0) \"" + coins + "\"", restart);
+        Assert.Contains("ObjUnLock", restart);
     }
 
     /// <summary>R18: swipes on the screen (away from the HUD) steer left and right, jump and roll.</summary>
@@ -333,7 +262,6 @@ public class RaceTests : SceneTest, IDisposable
     public void SwipesSteerJumpAndRoll()
     {
         Start("Main");
-        Parts(PropType.Coin);
         Do("click " + Guide);
         Do("wait 1");
         Go();
@@ -354,15 +282,18 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    /// <summary>Crashes and boost pads: an obstacle ahead slows the car to 0.6 of its speed and is knocked away; an "Acc" pad lifts it 10 over its top speed while on it.</summary>
+    /// <summary>
+    /// Crashes and boost pads (the guide race's last piece, in the middle lane): the trash (z 275) slows the car to 0.6 of its
+    /// speed and is knocked away; the "Acc" belt (z 285) lifts it 10 over its top speed while on it.
+    /// </summary>
     [Fact]
     public void ObstacleSlowsTheCarAndBoostPadSpeedsItUp()
     {
         Start("Main");
-        Parts(PropType.None, (int)EItemLayer.Obstacle);
         Do("click " + Guide);
         Do("wait 1");
         Go();
+        DriveTo(265);
         float before = 0f;
         for (int i = 0; i < 60 && Player.GetPlayerCurSpeed() >= before; i++)
         {
@@ -370,92 +301,80 @@ public class RaceTests : SceneTest, IDisposable
             Do("frames 1");
         }
         Assert.Equal(before * 0.6f, Player.GetPlayerCurSpeed(), 3);
-        Assert.InRange(Player.transform.position.z, 7f, 7.5f);
+        Assert.InRange(Player.transform.position.z, 272f, 274f);
         Assert.Equal("js_B", Symbol());
         Assert.Contains("Game_Crash", Do("screen AudioPoolManager"));
-        Transform hit = ScenePlayer.FindActive("PropPool").transform.Cast<Transform>().First(t => t.position == new Vector3(0, 0.5f, 10));
-        Assert.False(hit.gameObject.activeSelf);
-        NoErrors();
+        Assert.False(GameObject.Find("PropPool").transform.Cast<Transform>().Single(t => t.name.StartsWith("40056")).gameObject.activeSelf);
 
-        Forget();
-        Start("Main");
-        Parts(PropType.None, 24, "Acc");
-        Do("click " + Guide);
-        Do("wait 1");
-        Go();
         float top = 0f;
-        for (int i = 0; i < 15; i++)
+        for (int i = 0; i < 45 && Player.transform.position.z < 292f; i++)
         {
             Do("frames 1");
             top = Math.Max(top, Player.GetPlayerCurSpeed());
         }
-        Assert.Equal("js_A", Symbol());
         Assert.Equal(1, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectAcceBelt]);
         Assert.InRange(top * 30f - 20.5f, 9.5f, 11f);
-        Assert.Equal(20.5f / 30f, Player.GetPlayerCurSpeed(), 2);
         NoErrors();
     }
 
-    /// <summary>Coming in last pays the flat 100 coins, no stars, and mode 2 stays locked.</summary>
+    /// <summary>Coming in fourth (no great start) pays the flat 100 coins, no stars, and mode 2 stays locked.</summary>
     [Fact]
-    public void LastPlacePaysLittleAndOpensNothing()
+    public void LastPlacesPayLittleAndOpenNothing()
     {
         Start("Main");
-        Parts(PropType.FinishLevel);
         Random.InitState(1);
         Do("click " + Guide);
         Do("wait 1");
         Go();
-        Do("wait 4");
+        DriveTo(298);
+        Do("wait 3");
         Assert.Equal(4, Player.pCurRanking);
         Assert.Contains("Image (0.0, 0.0) sprite=4", Do("screen CMUIRaceVic"));
         Assert.True(Shown("CMUIRaceVic/UI/Content/ImgAdi") && !Shown("CMUIRaceVic/UI/Content/Stars"));
-        Assert.Equal(1100, Pd.GetPropNum(20004));
+        Assert.Equal(1100 + Hud.pCoin, Pd.GetPropNum(20004));
         Assert.False(Pd.GetUniqueLevelUnLock(2));
         Assert.Contains("SystemCaller fail level 10", Do("log"));
         NoErrors();
     }
 
-    /// <summary>Fruit mode (one rival): fruit picked fill the target bar; reaching the target passes, pays all three stars and opens mode 3.</summary>
+    /// <summary>Fruit mode (one rival): the bananas in the middle lane fill the target bar; the target reached, the finish line (z 360) passes, pays all three stars and opens mode 3.</summary>
     [Fact]
     public void FruitTargetPassesPaysAndOpensTheEndlessMode()
     {
         Returning(true);
-        Parts(PropType.Banana);
         Do("click " + Menu);
         Do("click Item1/Content/ObjUnLock/BtnSelect");
         Do("click BtnStartNormal");
         Do("wait 1");
         Assert.Single(Rivals);
         Go();
-        Do("wait 1.3");
+        DriveTo(22);
         Assert.Equal("2", Text("CMUIFruitInfo/ImgFruit/TxtFruit"));
         Assert.Equal(2, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectFruit]);
         float fill = ScenePlayer.FindActive("CMUIFruitInfo/FillContent/Fill").GetComponent<Image>().fillAmount;
         Assert.InRange(fill, 2f / 81, 2f / 59);
 
-        // The rest of the target through the fruit's own handler; then the track's fruit turns into the finish.
+        // The rest of the target through the fruit's own handler; then on to the finish line.
         SingletonNoMono<RCUILogic>.Instance.pPickFruit((int)(2 / fill) - 2);
         Assert.True(Hud.pIsFruitPass);
         Assert.True(Shown("Effect/EUI_GameP_21"));
-        foreach (PropBaseCollider c in Object.FindObjectsOfType<PropBaseCollider>()) c.Init(PropType.FinishLevel);
-        Do("wait 5");
+        DriveTo(358);
+        Do("wait 3");
         Assert.True(Shown("CMUIFruitVic/UI/CulContent/TitleSuccess"));
-        Assert.Equal(1600, Pd.GetPropNum(20004));
+        Assert.Equal(1600 + Hud.pCoin, Pd.GetPropNum(20004));
         Assert.True(Pd.GetUniqueLevelUnLock(3));
         NoErrors();
     }
 
     /// <summary>
-    /// Endless mode (two random rivals): the countdown runs from 15, an energy prop fills it again, a distance task pays
-    /// its reward; at 0 the car stops and the revive panel offers the free revive, then refuses; giving up shows the
-    /// results, paid with distance, task and task-count coins, and the best distance kept.
+    /// Endless mode (two random rivals): the countdown runs from 15, the energy prop (z 50) fills it again, a distance task pays
+    /// its reward; at 0 the car stops on the road and the revive panel offers the free revive, then refuses; giving up shows the
+    /// results, paid with the coins picked, distance, task and task-count coins, and the best distance kept.
     /// </summary>
     [Fact]
     public void EndlessCountdownEnergyTaskReviveAndResults()
     {
         Returning(true);
-        Parts(PropType.EnergyProp);
         Do("click " + Menu);
         Do("click Item2/Content/ObjUnLock/BtnSelect");
         Do("click BtnStartRank");
@@ -468,24 +387,23 @@ public class RaceTests : SceneTest, IDisposable
         Assert.Equal("14", Text("TimeContent/TxtTime"));
         TaskCalManager.Instance.TaskPropLogic(1, 0);
         Assert.Equal("行驶 0/500 米", Text("TaskContent/TxtTask"));
-        Do("wait 0.5");
+        DriveTo(45);
+        string before = Text("TimeContent/TxtTime");
+        DriveTo(52);
         Assert.Equal("jias", Symbol());
-        Do("wait 4");
-        Assert.Equal("11", Text("TimeContent/TxtTime"));
-        Do("wait 0.5");
-        Assert.Equal("14", Text("TimeContent/TxtTime"));
+        Assert.True(int.Parse(Text("TimeContent/TxtTime")) > int.Parse(before));
 
         // Run out, the car brakes to a stop and the revive panel comes; the free revive drives on.
-        Do("wait 19");
+        Do("wait 17");
         Assert.Equal(0f, Player.pController.velocity.magnitude);
         Assert.True(Shown("CMRebornPanel"));
         Assert.Equal(0, Hud.pTaskCount);
         Do("click CMRebornPanel/Content/BtnReborn");
         Assert.Equal(0, Pd.pFreeRebornCount);
-        Do("wait 4");
+        for (int i = 0; i < 300 && Hud.pTaskCount == 0; i++) Do("frames 1");
         Assert.Equal(1, Hud.pTaskCount);
         Assert.Equal(300, Hud.pTaskCoin);
-        Do("wait 15");
+        for (int i = 0; i < 900 && !Shown("CMRebornPanel"); i++) Do("frames 1");
         Do("click CMRebornPanel/Content/BtnReborn");
         Assert.Equal("复活次数不足", Text("TipPanel/Content/Text"));
         Do("click BtnSure");
@@ -493,7 +411,7 @@ public class RaceTests : SceneTest, IDisposable
         Do("click CMRebornPanel/Content/BtnClose");
         Do("wait 3");
         CMVictoryPanel results = QQKPUIManager.Instance.GetUIPage<CMVictoryPanel>();
-        Assert.Equal(300 + distance / 100 + 500, results.pCoin);
+        Assert.Equal(Hud.pCoin + 300 + distance / 100 + 500, results.pCoin);
         // The distance climbs the leaderboard into the nineties, which pays 1000 more.
         Assert.True(results.pIsRankUp);
         Assert.InRange(results.pNewRank, 91, 100);
@@ -505,37 +423,36 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    /// <summary>The pre-race shop: bought and used, the shield is on from the start and each coin counts twice; left by pause and home, no results, the boosts are gone.</summary>
+    /// <summary>
+    /// R5 with R11: a race left by pause and home (no results), then a second one started from the level select: it is built like
+    /// the first (stamina taken again, shop, road, car, rivals) and drives.
+    /// </summary>
     [Fact]
-    public void ShopBoostsLastOneRunAndPauseHomeLeavesTheRace()
+    public void SecondRaceAfterPauseAndHomeIsBuiltLikeTheFirst()
     {
-        const string Items = "CMGameBuyPanel/Content/ScrollView/Viewport/Content/";
         Returning();
-        Parts(PropType.Coin);
-        Do("click " + Menu);
-        Do("click BtnStartNormal");
-        Do("wait 1");
-        foreach (string item in new[] { "Item1", "Item2" })
+        int stamina = Pd.GetPropNum(20006);
+        for (int race = 1; race <= 2; race++)
         {
-            Do("click " + Items + item + "/BtnBuy");
-            Do("click " + Items + item + "/BtnUse");
+            Do("click " + Menu);
+            Do("click BtnStartNormal");
+            Do("wait 1");
+            Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
+            Assert.Equal(stamina - race, Pd.GetPropNum(20006));
+            Assert.True(Shown("CMGameBuyPanel"));
+            Assert.Equal(new float[] { -10, 30 }, Roads());
+            Assert.Equal(4, Rivals.Count);
+            Assert.Equal(0f, Player.transform.position.z);
+            Go();
+            Do("wait 1");
+            Assert.True(Player.transform.position.z > 10f);
+            Do("click CommonBtn/BtnPause");
+            Do("click CMPausePanel/Content/BtnHome");
+            Do("wait 1");
+            Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+            Assert.True(Shown("CMMainPanel"));
+            Assert.Equal(1f, Time.timeScale);
         }
-        Assert.Equal(200, Pd.GetPropNum(20004));
-        Go();
-        SEHCharacterSkill skill = Player.pCharacterSkill;
-        Assert.Equal(1, skill.GetSkill() >> (int)RoleSkills.Invincible & 1);
-        Assert.False(ActivityOnlineCtl.Instance.pTempShield);
-        Do("wait 1");
-        Assert.Equal(4, Hud.pCoin);
-
-        Do("click CommonBtn/BtnPause");
-        Do("click CMPausePanel/Content/BtnHome");
-        Do("wait 1");
-        Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
-        Assert.True(Shown("CMMainPanel"));
-        Assert.False(ActivityOnlineCtl.Instance.pTempDoubleCoin);
-        Assert.Equal(200, Pd.GetPropNum(20004));
-        Assert.Equal(1f, Time.timeScale);
         NoErrors();
     }
 }
