@@ -337,7 +337,7 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    /// <summary>Fruit mode (one rival): the bananas in the middle lane fill the target bar; the target reached, the finish line (z 360) passes, pays all three stars and opens mode 3.</summary>
+    /// <summary>Fruit mode (one rival): the bananas in the middle lane (every 4) fill the target bar; the target reached, the finish line (z 360) passes, pays all three stars and opens mode 3.</summary>
     [Fact]
     public void FruitTargetPassesPaysAndOpensTheEndlessMode()
     {
@@ -349,13 +349,12 @@ public class RaceTests : SceneTest, IDisposable
         Assert.Single(Rivals);
         Go();
         DriveTo(22);
-        Assert.Equal("2", Text("CMUIFruitInfo/ImgFruit/TxtFruit"));
-        Assert.Equal(2, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectFruit]);
+        Assert.Equal("6", Text("CMUIFruitInfo/ImgFruit/TxtFruit"));
+        Assert.Equal(6, Hud.pDicDayInfo[EGlobalResetDayInfo.DayCollectFruit]);
         float fill = ScenePlayer.FindActive("CMUIFruitInfo/FillContent/Fill").GetComponent<Image>().fillAmount;
-        Assert.InRange(fill, 2f / 81, 2f / 59);
+        Assert.InRange(fill, 6f / 81, 6f / 59);
 
-        // The rest of the target through the fruit's own handler; then on to the finish line.
-        SingletonNoMono<RCUILogic>.Instance.pPickFruit((int)(2 / fill) - 2);
+        DriveTo(340);
         Assert.True(Hud.pIsFruitPass);
         Assert.True(Shown("Effect/EUI_GameP_21"));
         DriveTo(358);
