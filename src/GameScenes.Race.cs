@@ -30,8 +30,9 @@ public static partial class GameScenes
             // The ground trigger under the car is also what meets the roads' start points (layer 26,
             // RoadPoint); a rival's children go to its own layer (SEHAIPlayer.Init), so only the
             // player's car adds road.
-            Trigger(car, "GroundTrigger", new Vector3(0, 0.1f, 0), new Vector3(1, 0.4f, 1)).layer = 26;
-            car.transform.Find("GroundTrigger").GetComponent<GroundTrigger>();
+            GameObject ground = Trigger(car, "GroundTrigger", new Vector3(0, 0.1f, 0), new Vector3(1, 0.4f, 1));
+            ground.layer = 26;
+            ground.GetComponent<GroundTrigger>();
             Trigger(car, "FrontTrigger", new Vector3(0, 1, 1.2f), new Vector3(1, 1, 0.4f));
             Trigger(car, "LeftSideTrigger", new Vector3(-0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
             Trigger(car, "RightSideTrigger", new Vector3(0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
@@ -46,8 +47,9 @@ public static partial class GameScenes
         ItemCfgReader items = CfgCollectorManager.Instance.pItemCfgReader;
         for (int id = 1; items.GetData(id) != null; id++)
         {
-            GameObject prop = Resources.Load<GameObject>(items.GetData(id).pResPath);
-            PropType type = (PropType)int.Parse(items.GetData(id).pType);
+            ItemCfgUnit item = items.GetData(id);
+            GameObject prop = Resources.Load<GameObject>(item.pResPath);
+            PropType type = (PropType)int.Parse(item.pType);
             JsonUtility.FromJsonOverwrite("{\"type\":" + (int)type + "}", prop.GetComponent<PropBase>());
             GameObject collider = prop.transform.GetChild(0).Find("Collider").GetChild(0).gameObject;
             collider.GetComponent<BoxCollider>().isTrigger = true;

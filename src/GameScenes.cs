@@ -35,7 +35,7 @@ public static partial class GameScenes
                 goto case Main;
             case Main:
                 // The racing game: the saved player is loaded before anything reads it, then the
-                // root starts the systems and enters the main menu.
+                // root starts the systems (the tables the race's parts read) and enters the main menu.
                 SingletonNoMono<SystemManager>.Instance.RemoveSystem();
                 RCPlayerData.Instance.Load();
                 new GameObject("GameInterface").AddComponent<GameInterface>();
