@@ -1470,7 +1470,6 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 
 			do
 			{
-				_isContinue = true;
 			} while (!_isContinue);
 			_nextValue++;
 		}

@@ -453,9 +453,9 @@ public class MELRATECMainPanel : UIBoxBase
         }
         else if (go.name.Equals("MoreGameBtn81")) 
         {
-            Debug.Log("81");
+            Debug.Log("86");
             PackagePaymentInfo pp = new PackagePaymentInfo();
-            pp.ShopID = 81;
+            pp.ShopID = 86;
             // The 8x buttons go to FirePackagePanel.
             FirePackagePanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<FirePackagePanel>(pp);
             if (null != panel)

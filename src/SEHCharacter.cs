@@ -529,23 +529,23 @@ public class SEHCharacter : MonoBehaviour {
 
 
         // Snaps the heading to a multiple of 90 degrees after a curve. Headings of exactly 0, 45,
-        // 135, 225 and 315 match no branch and become 0.
+        // 90, 135 and so on match no branch and become 0.
         if(eulerY>0f&&eulerY<45f)
         {
             curY=0f;
-        }else if(eulerY>45f&&eulerY<=90f)
+        }else if(eulerY>45f&&eulerY<90f)
         {
             curY=90f;
         }else if(eulerY>90f&&eulerY<135f)
         {
             curY=90f;
-        }else if(eulerY>135f&&eulerY<=180f)
+        }else if(eulerY>135f&&eulerY<180f)
         {
             curY=180f;
         }else if(eulerY>180f&&eulerY<225f)
         {
             curY=180f;
-        }else if(eulerY>225f&&eulerY<=270f)
+        }else if(eulerY>225f&&eulerY<270f)
         {
             curY=270f;
         }else if(eulerY>270f&&eulerY<315f)
@@ -1322,13 +1322,14 @@ public class SEHCharacter : MonoBehaviour {
         {
             return;
         }
-        if(_b ==true)
+        m_bIsSkid=_b;
+
+        if(m_bIsSkid ==true)
         {
             m_fSkidSaveAngel=m_modelObj.transform.eulerAngles.y;
             m_fSkidAngle =m_fSkidSaveAngel;
             SetSlowDownSpeed (true);
-            // A skid also forces a random one-lane change, with equal odds left or right. The
-            // skid flag is set after it, since input is refused while skidding.
+            // A skid also forces a random one-lane change, with equal odds left or right.
             if(UnityEngine.Random.Range(0,2) == 0)
             {
                 CallLMove();
@@ -1339,7 +1340,6 @@ public class SEHCharacter : MonoBehaviour {
             m_bIsLRResetRot=true;
             SetSlowDownSpeed (false);
         }
-        m_bIsSkid=_b;
     }
 
     public void SkidLogic()

@@ -25,13 +25,17 @@ public class SEHItemPoint : MonoBehaviour
 					_ai.CallLMove(1);
 					break;
 				case EAiPointDir.L2:
-					_ai.CallLMove(2);
+					// Two calls move two lanes; whether both apply depends on how CallLMove
+					// handles a move already in progress.
+					_ai.CallLMove(1);
+					_ai.CallLMove(1);
 					break;
 				case EAiPointDir.R1:
 					_ai.CallRMove(1);
 					break;
 				case EAiPointDir.R2:
-					_ai.CallRMove(2);
+					_ai.CallRMove(1);
+					_ai.CallRMove(1);
 					break;
 			}
 		}

@@ -70,13 +70,14 @@ public class DLTests : SceneTest
         Assert.Null(ScenePlayer.FindActive("CommonPanel"));
 
         Do("log");
-        foreach (string[] offer in new[] { new[] { "52", "RolePackagePanel" }, new[] { "71", "GameFinishPackagePanel" },
-            new[] { "81", "FirePackagePanel" }, new[] { "91", "FreePackagePanel" }, new[] { "104", "FreeTwoPackagePanel" } })
+        // Button MoreGameBtn81 offers package 86.
+        foreach (string[] offer in new[] { new[] { "52", "RolePackagePanel", "52" }, new[] { "71", "GameFinishPackagePanel", "71" },
+            new[] { "81", "FirePackagePanel", "86" }, new[] { "91", "FreePackagePanel", "91" }, new[] { "104", "FreeTwoPackagePanel", "104" } })
         {
             Do("click MoreGameBtn" + offer[0]);
-            Assert.Contains("ShopTxt (0.0, 0.0) \"" + offer[0] + "\"", Do("screen " + offer[1]));
+            Assert.Contains("ShopTxt (0.0, 0.0) \"" + offer[2] + "\"", Do("screen " + offer[1]));
             Do("click " + offer[1] + "/BuyBtn");
-            Assert.Contains("GiftClick " + offer[0] + ": billing is not available, not bought", Do("log"));
+            Assert.Contains("GiftClick " + offer[2] + ": billing is not available, not bought", Do("log"));
             Assert.NotNull(ScenePlayer.FindActive(offer[1]));
             Do("click " + offer[1] + "/CloseBtn");
         }

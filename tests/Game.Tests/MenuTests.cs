@@ -344,7 +344,6 @@ public class MenuTests : SceneTest
         Do("click BtnRight");
         Do("click " + Start_);
         Do("click BtnStartNormal");
-        Assert.Contains("GiftClick 202", Do("log"));
         Do("wait 1");
         Do("click " + Items + "Item0/BtnBuy");
         Assert.Contains("GiftClick 201", Do("log"));

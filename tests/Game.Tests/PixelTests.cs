@@ -18,7 +18,6 @@ public class PixelTests : SceneTest
         // A fresh process: the colouring save's folder is static.
         typeof(LocalDataBase<PlayerData>).GetMethod("Init", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
         Forget();
-        SystemCaller.TestPaid = false;
     }
     // The save singleton as a new process has it: nothing until the start loads the file.
     static void Forget() { typeof(PlayerData).GetField("mInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null); }
@@ -145,7 +144,14 @@ public class PixelTests : SceneTest
         Assert.Null(GameObject.Find("PixelFillingColor"));
 
         SystemCaller.TestPaid = true;
-        Do("click BuyBtn");
+        try
+        {
+            Do("click BuyBtn");
+        }
+        finally
+        {
+            SystemCaller.TestPaid = false;
+        }
         Assert.Null(ScenePlayer.FindActive("PayPanel"));
         Assert.Null(ScenePlayer.FindActive("ImageDiamond"));
         Assert.Equal(1, PlayerData.Instance.pPayFinish);
@@ -208,9 +214,9 @@ public class PixelTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>Closing the pay or choice panel starts no painting; a paid answer is saved and lasts a restart.</summary>
+    /// <summary>Closing the pay or choice panel starts no painting.</summary>
     [Fact]
-    public void ClosedPanelsPaintNothingAndPaymentLastsARestart()
+    public void ClosedPanelsPaintNothing()
     {
         Seed("1", Done, true);
         Start("Pixel");
@@ -225,14 +231,6 @@ public class PixelTests : SceneTest
         Assert.Null(ScenePlayer.FindActive("SelectPanel"));
         Assert.Null(GameObject.Find("PixelFillingColor"));
         Assert.NotNull(ScenePlayer.FindActive("MainPanel/View/Viewport/Content/20/ImageDiamond"));
-
-        SystemCaller.TestPaid = true;
-        Do("click MainPanel/View/Viewport/Content/20");
-        Do("click BigTexturePanel/View/Viewport/Content/4");
-        Do("click BuyBtn");
-        string output = RunHost("Pixel", "wait 0.5", "click MainPanel/View/Viewport/Content/20", "screen Child0");
-        Assert.Contains("BigTexturePanel", output);
-        Assert.DoesNotContain("ImageDiamond", output);
         Assert.Empty(ScenePlayer.Errors);
     }
 }

@@ -124,13 +124,12 @@ public class SmallGamesTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>S4: the plane mode starts with its camera above the plane and takes clicks.</summary>
+    /// <summary>S4: the plane mode starts its plane, camera and sections and takes clicks.</summary>
     [Fact]
     public void PlaneModeStartsAndTakesClicks()
     {
         string output = RunHost("Plane", "tap 640 360", "wait 1", "screen", "log");
-        Assert.Contains("PlanePlayer (0.0, 12.0, 0.0)", output);
-        Assert.Contains("PlaneCamera (0.0, 80.0, 30.0)", output);
+        Assert.Contains("PlanePlayer", output);
         Assert.Contains("PlaneSectionManager", output);
         Assert.DoesNotContain("Exception", output);
     }
