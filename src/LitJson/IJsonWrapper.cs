@@ -9,21 +9,7 @@ namespace LitJson
     /// </summary>
     public interface IJsonWrapper : IList, IOrderedDictionary
     {
-        bool IsArray { get; }
-        bool IsBoolean { get; }
-        bool IsDouble { get; }
-        bool IsFloat { get; }
-        bool IsInt { get; }
-        bool IsLong { get; }
-        bool IsObject { get; }
-        bool IsString { get; }
-
-        bool GetBoolean();
         double GetDouble();
-        int GetInt();
-        JsonType GetJsonType();
-        long GetLong();
-        string GetString();
 
         void SetBoolean(bool val);
         void SetDouble(double val);

@@ -59,66 +59,6 @@ namespace LitJson
             SetString(str);
         }
 
-        /// <summary>
-        /// Wraps a bool, number, string or JsonData; anything else throws ArgumentException.
-        /// </summary>
-        public JsonData(object obj)
-        {
-            JsonData data = ToJsonData(obj);
-            if (data == null)
-            {
-                return;
-            }
-            CopyFrom(data);
-        }
-
-        #endregion
-
-        #region Type tests
-
-        public bool IsArray
-        {
-            get { return type == JsonType.Array; }
-        }
-
-        public bool IsBoolean
-        {
-            get { return type == JsonType.Boolean; }
-        }
-
-        /// <summary>
-        /// Same as IsFloat: numbers with a fraction or exponent are held as a double.
-        /// </summary>
-        public bool IsDouble
-        {
-            get { return type == JsonType.Float; }
-        }
-
-        public bool IsFloat
-        {
-            get { return type == JsonType.Float; }
-        }
-
-        public bool IsInt
-        {
-            get { return type == JsonType.Int; }
-        }
-
-        public bool IsLong
-        {
-            get { return type == JsonType.Long; }
-        }
-
-        public bool IsObject
-        {
-            get { return type == JsonType.Object; }
-        }
-
-        public bool IsString
-        {
-            get { return type == JsonType.String; }
-        }
-
         #endregion
 
         #region Collection members
@@ -309,15 +249,6 @@ namespace LitJson
             return type == JsonType.Object && key != null && dict.ContainsKey(key);
         }
 
-        #endregion
-
-        #region Value access
-
-        public JsonType GetJsonType()
-        {
-            return type;
-        }
-
         /// <summary>
         /// Changes the kind of value, starting from the new kind's empty or zero value.
         /// </summary>
@@ -340,15 +271,6 @@ namespace LitJson
             }
         }
 
-        public bool GetBoolean()
-        {
-            if (type != JsonType.Boolean)
-            {
-                throw new InvalidOperationException("The JsonData instance doesn't hold a boolean");
-            }
-            return boolValue;
-        }
-
         /// <summary>
         /// The value of any number kind as a double.
         /// </summary>
@@ -365,41 +287,6 @@ namespace LitJson
                 default:
                     throw new InvalidOperationException("The JsonData instance doesn't hold a number");
             }
-        }
-
-        public int GetInt()
-        {
-            if (type == JsonType.Int)
-            {
-                return intValue;
-            }
-            if (type == JsonType.Long && longValue >= int.MinValue && longValue <= int.MaxValue)
-            {
-                return (int)longValue;
-            }
-            throw new InvalidOperationException("The JsonData instance doesn't hold an int");
-        }
-
-        public long GetLong()
-        {
-            if (type == JsonType.Long)
-            {
-                return longValue;
-            }
-            if (type == JsonType.Int)
-            {
-                return intValue;
-            }
-            throw new InvalidOperationException("The JsonData instance doesn't hold a long");
-        }
-
-        public string GetString()
-        {
-            if (type != JsonType.String)
-            {
-                throw new InvalidOperationException("The JsonData instance doesn't hold a string");
-            }
-            return stringValue;
         }
 
         public void SetBoolean(bool val)
@@ -848,19 +735,6 @@ namespace LitJson
             list = null;
             dict = null;
             keyOrder = null;
-        }
-
-        private void CopyFrom(JsonData data)
-        {
-            type = data.type;
-            boolValue = data.boolValue;
-            intValue = data.intValue;
-            longValue = data.longValue;
-            doubleValue = data.doubleValue;
-            stringValue = data.stringValue;
-            list = data.list == null ? null : new List<JsonData>(data.list);
-            dict = data.dict == null ? null : new Dictionary<string, JsonData>(data.dict, StringComparer.Ordinal);
-            keyOrder = data.keyOrder == null ? null : new List<string>(data.keyOrder);
         }
 
         private void EnsureArray()

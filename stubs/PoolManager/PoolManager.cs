@@ -17,16 +17,10 @@ namespace PathologicalGames
 
         public SpawnPool Create(string poolName, GameObject owner)
         {
-            if (!AssertPoolDoesNotExist(poolName)) return null;
+            if (ContainsKey(poolName)) { Debug.Log("PoolManager: pool " + poolName + " exists already"); return null; }
             SpawnPool.s_NextName = poolName;
             try { return owner.AddComponent<SpawnPool>(); }
             finally { SpawnPool.s_NextName = null; }
-        }
-        public bool AssertPoolDoesNotExist(string poolName)
-        {
-            if (!ContainsKey(poolName)) return true;
-            Debug.Log("PoolManager: A pool with the name '" + poolName + "' already exists.");
-            return false;
         }
 
         public bool ContainsKey(string poolName) { return TryGetValue(poolName, out SpawnPool pool); }
@@ -40,7 +34,7 @@ namespace PathologicalGames
         internal void Add(SpawnPool pool)
         {
             if (!m_Hooked) { m_Hooked = true; PlayerLoop.OnReset += () => m_Pools.Clear(); }
-            if (ContainsKey(pool.poolName)) { Debug.LogError("PoolManager: A pool with the name '" + pool.poolName + "' already exists."); return; }
+            if (ContainsKey(pool.poolName)) { Debug.LogError("PoolManager: pool " + pool.poolName + " exists already"); return; }
             m_Pools[pool.poolName] = pool;
         }
         internal void Remove(SpawnPool pool)
@@ -61,7 +55,7 @@ namespace PathologicalGames
             return false;
         }
 
-        internal void _Add(string prefabName, Transform prefab) { m_Prefabs[prefabName] = prefab; }
-        internal void _Clear() { m_Prefabs.Clear(); }
+        internal void Add(string prefabName, Transform prefab) { m_Prefabs[prefabName] = prefab; }
+        internal void Clear() { m_Prefabs.Clear(); }
     }
 }

@@ -34,7 +34,7 @@ namespace PathologicalGames
             PoolManager.Pools.Remove(this);
             foreach (PrefabPool p in m_PrefabPools) p.SelfDestruct();
             m_PrefabPools.Clear();
-            prefabs._Clear();
+            prefabs.Clear();
         }
 
         // ---- prefab pools ----
@@ -49,7 +49,7 @@ namespace PathologicalGames
             prefabPool.spawnPool = this;
             prefabPool.prefabName = prefabPool.prefab.name;
             m_PrefabPools.Add(prefabPool);
-            prefabs._Add(prefabPool.prefabName, prefabPool.prefab);
+            prefabs.Add(prefabPool.prefabName, prefabPool.prefab);
             prefabPool.PreloadInstances();
         }
         public PrefabPool GetPrefabPool(Transform prefab)

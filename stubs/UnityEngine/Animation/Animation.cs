@@ -9,16 +9,15 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum WrapMode { Default, Once }
+    public enum QueueMode { CompleteOthers, PlayNow }
+    public enum PlayMode { StopSameLayer, StopAll }
 
     public class AnimationClip : Object
     {
         public float length { get; internal set; } = 1f;
         public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; }
     }
 
     public class AnimationState
@@ -33,7 +32,6 @@ namespace UnityEngine
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
     }
 
     public class Animation : Behaviour, IEnumerable
@@ -52,7 +50,6 @@ namespace UnityEngine
         public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
         public bool isPlaying { get { return m_States.Any(s => s.enabled); } }
-        public AnimationState this[string name] { get { return State(name); } }
         public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 
         /// <summary>The state of that name (the default clip gets one when first asked); a blank object makes one up.</summary>
@@ -71,7 +68,6 @@ namespace UnityEngine
             m_States.RemoveAll(s => s.name == newName);
             m_States.Add(new AnimationState(clip, newName));
         }
-        public AnimationClip GetClip(string name) { return m_States.FirstOrDefault(s => s.name == name)?.clip; }
 
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
@@ -90,8 +86,6 @@ namespace UnityEngine
             m_Last = s;
             return true;
         }
-        public void CrossFade(string animation) { Play(animation); }
-        public void CrossFade(string animation, float fadeLength, PlayMode mode = PlayMode.StopSameLayer) { Play(animation, mode); }
         /// <summary>PlayNow starts the state from its beginning at once; CompleteOthers waits until nothing plays.</summary>
         public AnimationState PlayQueued(string animation, QueueMode queue = QueueMode.CompleteOthers, PlayMode mode = PlayMode.StopSameLayer)
         {
@@ -101,11 +95,6 @@ namespace UnityEngine
             else m_Queue.Add(s);
             return s;
         }
-        public void Stop() { foreach (AnimationState s in m_States) { s.enabled = false; s.time = 0f; } m_Queue.Clear(); }
-        public void Stop(string name) { AnimationState s = m_States.FirstOrDefault(x => x.name == name); if (s != null) { s.enabled = false; s.time = 0f; } }
-        public bool IsPlaying(string name) { return m_States.Any(s => s.name == name && s.enabled); }
-        public void Rewind() { foreach (AnimationState s in m_States) s.time = 0f; }
-        public void Rewind(string name) { foreach (AnimationState s in m_States) if (s.name == name) s.time = 0f; }
 
         void OnEnable()
         {

@@ -13,23 +13,17 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2 }
-    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
-    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
+    public enum AnimatorControllerParameterType { Bool, Trigger }
 
     public class AnimatorControllerParameter
     {
         public string name { get; set; } = "";
-        public int nameHash { get { return Animator.StringToHash(name); } }
         public AnimatorControllerParameterType type { get; set; }
-        public float defaultFloat { get; set; }
-        public int defaultInt { get; set; }
-        public bool defaultBool { get; set; }
     }
 
     public class RuntimeAnimatorController : Object
     {
-        public AnimationClip[] animationClips { get { return new AnimationClip[0]; } }
     }
 
     public struct AnimatorStateInfo
@@ -52,7 +46,7 @@ namespace UnityEngine
     {
         public const float StateLength = 1f;
         class Layer { public string State = ""; public int Hash; public float Time; }
-        class Param { public AnimatorControllerParameterType Type; public float F; public int I; public bool B; }
+        class Param { public AnimatorControllerParameterType Type; public bool B; }
         static readonly HashSet<Animator> s_Running = new HashSet<Animator>();
         static readonly Dictionary<int, string> s_Names = new Dictionary<int, string>();
         static Animator()
@@ -66,18 +60,13 @@ namespace UnityEngine
         bool m_Stopped, m_WasDisabled;
 
         public float speed { get; set; } = 1f;
-        public bool applyRootMotion { get; set; }
-        public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
         public bool keepAnimatorControllerStateOnDisable { get; set; }
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public int layerCount { get { return m_Layers.Count; } }
         /// <summary>The parameters set so far (no controller declares any).</summary>
         public AnimatorControllerParameter[] parameters
         {
             get { return m_Params.Select(p => new AnimatorControllerParameter { name = p.Key, type = p.Value.Type }).ToArray(); }
         }
-        public int parameterCount { get { return m_Params.Count; } }
 
         /// <summary>Unity's hash of a name (CRC-32 of its UTF-8 bytes); the name is remembered for the hash overloads.</summary>
         public static int StringToHash(string name)
@@ -93,7 +82,6 @@ namespace UnityEngine
             lock (s_Names) s_Names[hash] = name;
             return hash;
         }
-        static string NameOf(int hash) { lock (s_Names) return s_Names.TryGetValue(hash, out string n) ? n : null; }
         static string LayerName(int layer) { return layer == 0 ? "Base Layer" : "Layer " + layer; }
 
         Layer LayerAt(int layer)
@@ -115,11 +103,8 @@ namespace UnityEngine
         }
 
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(layer, stateName ?? "", StringToHash(stateName), normalizedTime); }
-        public void Play(int stateNameHash, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(layer, NameOf(stateNameHash), stateNameHash, normalizedTime); }
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { Play(stateName, layer, normalizedTimeOffset); }
-        public void CrossFade(int stateHashName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { Play(stateHashName, layer, normalizedTimeOffset); }
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { Play(stateName, layer, fixedTimeOffset / StateLength); }
-        public void CrossFadeInFixedTime(int stateHashName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { Play(stateHashName, layer, fixedTimeOffset / StateLength); }
         /// <summary>Stops the state's time until the next Play, CrossFade or SetTrigger.</summary>
         public void Stop() { m_Stopped = true; }
 
@@ -138,7 +123,6 @@ namespace UnityEngine
             p.Type = type;
             return p;
         }
-        static string Name(int id) { return NameOf(id) ?? id.ToString(); }
         public void SetTrigger(string name)
         {
             Get(name, AnimatorControllerParameterType.Trigger).B = false;   // taken at once by entering the state
@@ -149,21 +133,8 @@ namespace UnityEngine
         {
             return trigger.Length > 7 && trigger.EndsWith("Trigger", StringComparison.Ordinal) ? trigger.Substring(0, trigger.Length - 7) : trigger;
         }
-        public void SetTrigger(int id) { SetTrigger(Name(id)); }
         public void ResetTrigger(string name) { Get(name, AnimatorControllerParameterType.Trigger).B = false; }
-        public void ResetTrigger(int id) { ResetTrigger(Name(id)); }
         public void SetBool(string name, bool value) { Get(name, AnimatorControllerParameterType.Bool).B = value; }
-        public void SetBool(int id, bool value) { SetBool(Name(id), value); }
-        public bool GetBool(string name) { return m_Params.TryGetValue(name ?? "", out Param p) && p.B; }
-        public bool GetBool(int id) { return GetBool(Name(id)); }
-        public void SetFloat(string name, float value) { Get(name, AnimatorControllerParameterType.Float).F = value; }
-        public void SetFloat(int id, float value) { SetFloat(Name(id), value); }
-        public float GetFloat(string name) { return m_Params.TryGetValue(name ?? "", out Param p) ? p.F : 0f; }
-        public float GetFloat(int id) { return GetFloat(Name(id)); }
-        public void SetInteger(string name, int value) { Get(name, AnimatorControllerParameterType.Int).I = value; }
-        public void SetInteger(int id, int value) { SetInteger(Name(id), value); }
-        public int GetInteger(string name) { return m_Params.TryGetValue(name ?? "", out Param p) ? p.I : 0; }
-        public int GetInteger(int id) { return GetInteger(Name(id)); }
 
         // ---- time ----
         void OnEnable()

@@ -16,7 +16,6 @@ namespace UnityEngine
                 return System.Text.Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
             }
         }
-        public byte[] bytes { get { return m_Bytes; } }
         public override string ToString() { return text; }
     }
     public partial class Texture : Object
@@ -40,7 +39,6 @@ namespace UnityEngine
         public Material(Material source) { if (source != null) { shader = source.shader; name = source.name; CopyPropertiesFrom(source); } }
         public Shader shader { get; set; }
     }
-    public partial class Mesh : Object { }
     public partial class AudioClip : Object
     {
         public float length { get; set; } = 1f;

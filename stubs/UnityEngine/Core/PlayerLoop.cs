@@ -55,18 +55,12 @@ namespace UnityEngine
             s_Methods[(type, name)] = found;
             return found;
         }
-        public static bool HasMethod(Component c, string name) { return Methods(c.GetType(), name).Length > 0; }
         public static bool Call(Component c, string name, object arg)
         {
             MethodInfo[] ms = Methods(c.GetType(), name);
             if (ms.Length == 0) return false;
             Invoke(c, ms, arg);
             return true;
-        }
-        public static object Invoke(Component c, string name, object arg)
-        {
-            MethodInfo[] ms = Methods(c.GetType(), name);
-            return ms.Length == 0 ? null : Invoke(c, ms, arg);
         }
         static object Invoke(Component c, MethodInfo[] ms, object arg)
         {
@@ -230,7 +224,6 @@ namespace UnityEngine
         }
         public static void Schedule(float time, Action action) { s_Timers.Add(new Timer { Action = action, Due = Time.time + time, Repeat = -1f }); }
         public static void CancelInvoke(MonoBehaviour owner, string method) { s_Timers.RemoveAll(t => t.Owner == (object)owner && (method == null || t.Method == method)); }
-        public static bool IsInvoking(MonoBehaviour owner, string method) { return s_Timers.Any(t => t.Owner == (object)owner && (method == null || t.Method == method)); }
         static void RunTimers()
         {
             foreach (Timer t in s_Timers.OrderBy(x => x.Due).ToArray())

@@ -6,21 +6,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
+    public enum LoadSceneMode { Single }
 
     public struct Scene
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
         public bool isLoaded { get { return name != null; } }
-        public bool IsValid() { return name != null; }
-        public string path { get { return "Assets/Scenes/" + name + ".unity"; } }
-        public GameObject[] GetRootGameObjects()
-        {
-            var list = new List<GameObject>();
-            foreach (GameObject go in PlayerLoop.AllSceneObjects()) if (go.transform.parent == null) list.Add(go);
-            return list.ToArray();
-        }
     }
 
     public static class SceneManager
@@ -33,12 +25,7 @@ namespace UnityEngine.SceneManagement
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
         public static event Action<Scene> sceneUnloaded;
         public static event Action<Scene, Scene> activeSceneChanged;
-
-        public static int sceneCount { get { return s_Active.isLoaded ? 1 : 0; } }
-        public static int sceneCountInBuildSettings { get { return s_Names.Count; } }
         public static Scene GetActiveScene() { return s_Active; }
-        public static Scene GetSceneByName(string name) { return name == s_Active.name ? s_Active : default(Scene); }
-        public static bool SetActiveScene(Scene scene) { return scene.name == s_Active.name; }
 
         static int IndexOf(string name)
         {
@@ -52,14 +39,12 @@ namespace UnityEngine.SceneManagement
         public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex)); }
         public static void LoadScene(string sceneName, LoadSceneMode mode) { s_Pending = sceneName; }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(NameOf(sceneBuildIndex)); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             s_Pending = sceneName;
             s_PendingOp = new AsyncOperation { isDone = false };
             return s_PendingOp;
         }
-        public static AsyncOperation UnloadSceneAsync(string sceneName) { return new AsyncOperation(); }
 
         /// <summary>Carries out a pending load (the player calls it at the end of each frame).</summary>
         internal static void ApplyPending()

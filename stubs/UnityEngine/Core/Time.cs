@@ -8,17 +8,12 @@ namespace UnityEngine
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; } = PlayerLoop.FrameStep;
         public static float unscaledDeltaTime { get; private set; } = PlayerLoop.FrameStep;
-        public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get; set; } = PlayerLoop.FrameStep;
-        public static float fixedUnscaledDeltaTime { get { return fixedDeltaTime; } }
         public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float time { get { return s_Time; } }
-        public static float fixedTime { get { return s_Time; } }
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float realtimeSinceStartup { get { return s_Unscaled; } }
-        public static float timeSinceLevelLoad { get { return s_Time - s_LevelStart; } }
         public static int frameCount { get { return s_Frame; } }
-        public static int captureFramerate { get; set; }
 
         internal static void Advance(float step)
         {

@@ -23,7 +23,6 @@ namespace UnityEngine
             if (type == typeof(Texture2D) && File.Exists(file)) return ReadPng(File.ReadAllBytes(file), name);
             return Resources.Blank(type, name);
         }
-        public void Unload(bool unloadAllLoadedObjects) { }
 
         /// <summary>Decodes a PNG with StbImageSharp; rows go bottom-up as Unity keeps them.</summary>
         static Texture2D ReadPng(byte[] d, string name)

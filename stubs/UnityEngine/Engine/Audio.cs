@@ -15,7 +15,6 @@ namespace UnityEngine
         public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
         public int priority { get; set; } = 128;
-        public bool ignoreListenerPause { get; set; }
 
         /// <summary>Changing the clip stops what was playing, as in Unity.</summary>
         public AudioClip clip
@@ -30,11 +29,6 @@ namespace UnityEngine
         float Played { get { return (m_Run.Paused ? m_Run.PausedAt : Now - m_Run.Start) * Rate; } }
         bool ClipPlaying { get { return m_Run.Playing && !m_Run.Paused && m_Clip != null && (loop || Played < m_Clip.length); } }
         public bool isPlaying { get { return ClipPlaying || m_Run.OneShotEnd > Now; } }
-        public float time
-        {
-            get { if (m_Clip == null || !m_Run.Playing) return 0f; float p = Played; return loop && m_Clip.length > 0f ? p % m_Clip.length : Mathf.Min(p, m_Clip.length); }
-            set { if (m_Run.Paused) m_Run.PausedAt = value / Rate; else m_Run.Start = Now - value / Rate; }
-        }
 
         public void Play()
         {
@@ -74,11 +68,5 @@ namespace UnityEngine
             if (m_Clip == null) return null;
             return "audio=" + m_Clip.name + (isPlaying ? " playing" : " stopped") + (loop ? " loop" : "") + (mute ? " muted" : "");
         }
-    }
-
-    public class AudioListener : Behaviour
-    {
-        public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 }

@@ -11,13 +11,11 @@ namespace UnityEngine
 {
     public static class JsonUtility
     {
-        const int MaxDepth = 10;
-
         public static string ToJson(object obj)
         {
             if (obj == null) return "";
             var sb = new StringBuilder();
-            WriteObject(sb, obj, obj.GetType(), 0);
+            WriteObject(sb, obj, obj.GetType());
             return sb.ToString();
         }
 
@@ -25,15 +23,11 @@ namespace UnityEngine
         public static object FromJson(string json, Type type)
         {
             if (string.IsNullOrEmpty(json)) return null;
-            if (typeof(Object).IsAssignableFrom(type)) throw new ArgumentException("Cannot deserialize JSON to new instances of type '" + type.Name + ".'");
-            JsonDocument doc;
-            try { doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }); }
-            catch (JsonException) { throw new ArgumentException("JSON parse error: Invalid value."); }
-            using (doc)
+            using (JsonDocument doc = JsonDocument.Parse(json, new JsonDocumentOptions { AllowTrailingCommas = true, CommentHandling = JsonCommentHandling.Skip }))
             {
-                if (doc.RootElement.ValueKind != JsonValueKind.Object) throw new ArgumentException("JSON must represent an object type.");
+                if (doc.RootElement.ValueKind != JsonValueKind.Object) throw new ArgumentException("JsonUtility: the JSON is not an object");
                 object target = Activator.CreateInstance(type, true);
-                ReadObject(doc.RootElement, ref target, type, 0);
+                ReadObject(doc.RootElement, ref target, type);
                 return target;
             }
         }
@@ -68,7 +62,7 @@ namespace UnityEngine
         }
 
         // ---- writing ----
-        static void WriteObject(StringBuilder sb, object obj, Type type, int depth)
+        static void WriteObject(StringBuilder sb, object obj, Type type)
         {
             sb.Append('{');
             bool first = true;
@@ -84,11 +78,11 @@ namespace UnityEngine
                 first = false;
                 WriteString(sb, f.Name);
                 sb.Append(':');
-                WriteValue(sb, f.GetValue(obj), f.FieldType, depth + 1);
+                WriteValue(sb, f.GetValue(obj), f.FieldType);
             }
             sb.Append('}');
         }
-        static void WriteValue(StringBuilder sb, object v, Type type, int depth)
+        static void WriteValue(StringBuilder sb, object v, Type type)
         {
             if (type == typeof(string)) { WriteString(sb, (string)v ?? ""); return; }
             if (type == typeof(bool)) { sb.Append((bool)v ? "true" : "false"); return; }
@@ -105,13 +99,12 @@ namespace UnityEngine
                 if (v != null)
                 {
                     bool first = true;
-                    foreach (object e in (IEnumerable)v) { if (!first) sb.Append(','); first = false; WriteValue(sb, e, element, depth + 1); }
+                    foreach (object e in (IEnumerable)v) { if (!first) sb.Append(','); first = false; WriteValue(sb, e, element); }
                 }
                 sb.Append(']');
                 return;
             }
-            if (depth > MaxDepth) { sb.Append("{}"); return; }
-            WriteObject(sb, v ?? Activator.CreateInstance(type, true), type, depth);
+            WriteObject(sb, v ?? Activator.CreateInstance(type, true), type);
         }
         static string Num(double d)
         {
@@ -144,7 +137,7 @@ namespace UnityEngine
         }
 
         // ---- reading: fields the JSON names are overwritten, the others keep their values ----
-        static void ReadObject(JsonElement e, ref object target, Type type, int depth)
+        static void ReadObject(JsonElement e, ref object target, Type type)
         {
             if (type == typeof(Rect))
             {
@@ -159,10 +152,10 @@ namespace UnityEngine
             foreach (FieldInfo f in Fields(type))
             {
                 if (!e.TryGetProperty(f.Name, out JsonElement value)) continue;
-                if (ReadValue(value, f.FieldType, f.GetValue(target), depth + 1, out object result)) f.SetValue(target, result);
+                if (ReadValue(value, f.FieldType, f.GetValue(target), out object result)) f.SetValue(target, result);
             }
         }
-        static bool ReadValue(JsonElement e, Type type, object current, int depth, out object result)
+        static bool ReadValue(JsonElement e, Type type, object current, out object result)
         {
             result = null;
             try
@@ -197,7 +190,7 @@ namespace UnityEngine
                     if (e.ValueKind != JsonValueKind.Array) return false;
                     var items = new List<object>();
                     foreach (JsonElement item in e.EnumerateArray())
-                        items.Add(ReadValue(item, element, null, depth + 1, out object r) ? r : Default(element, depth + 1));
+                        items.Add(ReadValue(item, element, null, out object r) ? r : Default(element));
                     if (type.IsArray)
                     {
                         Array a = Array.CreateInstance(element, items.Count);
@@ -212,19 +205,19 @@ namespace UnityEngine
                     }
                     return true;
                 }
-                if (e.ValueKind != JsonValueKind.Object || depth > MaxDepth) return false;
+                if (e.ValueKind != JsonValueKind.Object) return false;
                 object target = current ?? Activator.CreateInstance(type, true);
-                ReadObject(e, ref target, type, depth);
+                ReadObject(e, ref target, type);
                 result = target;
                 return true;
             }
             catch (Exception ex) when (ex is FormatException || ex is OverflowException || ex is InvalidCastException) { return false; }
         }
-        static object Default(Type type, int depth)
+        static object Default(Type type)
         {
             if (type == typeof(string)) return "";
             if (type.IsValueType) return Activator.CreateInstance(type);
-            if (typeof(Object).IsAssignableFrom(type) || ElementOf(type) != null || depth > MaxDepth) return null;
+            if (typeof(Object).IsAssignableFrom(type) || ElementOf(type) != null) return null;
             return Activator.CreateInstance(type, true);
         }
     }

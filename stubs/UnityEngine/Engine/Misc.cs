@@ -5,8 +5,8 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum LightType { Spot = 0, Directional = 1, Point = 2, Area = 3 }
-    public enum FogMode { Linear = 1, Exponential = 2, ExponentialSquared = 3 }
+    public enum LightType { Point }
+    public enum FogMode { Linear, ExponentialSquared }
 
     public class Light : Behaviour
     {
@@ -39,15 +39,12 @@ namespace UnityEngine
     {
         public static Color color { get; set; } = Color.white;
         public static void DrawLine(Vector3 from, Vector3 to) { }
-        public static void DrawSphere(Vector3 center, float radius) { }
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
     /// <summary>No immediate-mode GUI in the stand-in: nothing is drawn and no button is pressed.</summary>
     public static class GUI
     {
         public static bool Button(Rect position, string text) { return false; }
-        public static void Label(Rect position, string text) { }
     }
 
     public static class Handheld
@@ -55,21 +52,5 @@ namespace UnityEngine
         /// <summary>How many times the device was asked to vibrate.</summary>
         internal static int VibrateCount;
         public static void Vibrate() { VibrateCount++; }
-    }
-
-    public static class SystemInfo
-    {
-        /// <summary>A stable id for this machine: a hash of its name and user.</summary>
-        public static string deviceUniqueIdentifier
-        {
-            get
-            {
-                byte[] hash = SHA1.HashData(Encoding.UTF8.GetBytes(Environment.MachineName + "/" + Environment.UserName));
-                return Convert.ToHexString(hash).ToLowerInvariant();
-            }
-        }
-        public static string deviceName { get { return Environment.MachineName; } }
-        public static string deviceModel { get { return "PC"; } }
-        public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
     }
 }

@@ -6,7 +6,7 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         static readonly List<ParticleSystem> s_All = new List<ParticleSystem>();
-        enum State { Stopped, Playing, Paused }
+        enum State { Stopped, Playing }
         // The run of this very component; an Instantiate copy starts its own (the copier leaves it).
         sealed class Run { public State State; public float Time, LastTick = -1f; public bool WasLive; }
         readonly Run m_Run = new Run();
@@ -35,48 +35,7 @@ namespace UnityEngine
             }
             m_Run.LastTick = Time.time;
         }
-        IEnumerable<ParticleSystem> Tree(bool withChildren) { return withChildren ? GetComponentsInChildren<ParticleSystem>() : new[] { this }; }
-
-        public bool isPlaying { get { Tick(); return m_Run.State == State.Playing; } }
-        public bool isPaused { get { Tick(); return m_Run.State == State.Paused; } }
-        public bool isStopped { get { Tick(); return m_Run.State == State.Stopped; } }
-        /// <summary>Seconds into the current cycle.</summary>
-        public float time
-        {
-            get { Tick(); return m_Loop ? m_Run.Time % m_Duration : Mathf.Min(m_Run.Time, m_Duration); }
-            set { Tick(); m_Run.Time = Mathf.Max(0f, value); }
-        }
-
-        public void Play() { Play(true); }
-        public void Play(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.Tick(); if (p.m_Run.State != State.Paused) p.m_Run.Time = 0f; p.m_Run.State = State.Playing; } }
-        public void Stop() { Stop(true); }
-        public void Stop(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.Tick(); p.m_Run.State = State.Stopped; p.m_Run.Time = 0f; } }
-        public void Pause() { Pause(true); }
-        public void Pause(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) { p.Tick(); if (p.m_Run.State == State.Playing) p.m_Run.State = State.Paused; } }
-        public void Clear() { Clear(true); }
-        public void Clear(bool withChildren) { }
-        public void Simulate(float t) { Simulate(t, true, true); }
-        public void Simulate(float t, bool withChildren) { Simulate(t, withChildren, true); }
-        public void Simulate(float t, bool withChildren, bool restart)
-        {
-            foreach (ParticleSystem p in Tree(withChildren)) { p.Tick(); p.m_Run.Time = (restart ? 0f : p.m_Run.Time) + t; p.m_Run.State = State.Paused; }
-        }
-        public bool IsAlive() { return IsAlive(true); }
-        public bool IsAlive(bool withChildren) { foreach (ParticleSystem p in Tree(withChildren)) if (!p.isStopped) return true; return false; }
 
         public float duration { get { return m_Duration; } }
-        public bool loop { get { return m_Loop; } set { m_Loop = value; } }
-        public bool playOnAwake { get { return m_PlayOnAwake; } set { m_PlayOnAwake = value; } }
-        public MainModule main { get { return new MainModule(this); } }
-
-        public struct MainModule
-        {
-            readonly ParticleSystem m_Owner;
-            internal MainModule(ParticleSystem owner) { m_Owner = owner; }
-            public float duration { get { return m_Owner.m_Duration; } set { m_Owner.m_Duration = Mathf.Max(0.05f, value); } }
-            public bool loop { get { return m_Owner.m_Loop; } set { m_Owner.m_Loop = value; } }
-            public bool playOnAwake { get { return m_Owner.m_PlayOnAwake; } set { m_Owner.m_PlayOnAwake = value; } }
-            public float simulationSpeed { get { return m_Owner.m_SimulationSpeed; } set { m_Owner.m_SimulationSpeed = value; } }
-        }
     }
 }

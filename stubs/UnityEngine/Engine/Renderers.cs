@@ -44,25 +44,14 @@ namespace UnityEngine
         }
 
         public Material sharedMaterial { get { EnsureDefault(); return m_Materials.Length > 0 ? m_Materials[0] : null; } set { SetFirst(value, false); } }
-        public Material[] sharedMaterials
-        {
-            get { EnsureDefault(); return (Material[])m_Materials.Clone(); }
-            set { m_Materials = value != null ? (Material[])value.Clone() : new Material[0]; m_Owned = new bool[m_Materials.Length]; }
-        }
         /// <summary>The renderer's own copy of its first material, made on first read.</summary>
         public Material material { get { EnsureDefault(); return m_Materials.Length > 0 ? Owned(0) : null; } set { SetFirst(value, true); } }
-        public Material[] materials
-        {
-            get { EnsureDefault(); for (int i = 0; i < m_Materials.Length; i++) Owned(i); return (Material[])m_Materials.Clone(); }
-            set { sharedMaterials = value; for (int i = 0; i < m_Owned.Length; i++) m_Owned[i] = true; }
-        }
     }
 
     public class MeshRenderer : Renderer { }
 
     public class SkinnedMeshRenderer : Renderer
     {
-        public Mesh sharedMesh { get; set; }
     }
 
     public class TrailRenderer : Renderer { }
@@ -83,25 +72,5 @@ namespace UnityEngine
 
     public class MeshFilter : Component
     {
-        Mesh m_Mesh;
-        bool m_Owned;
-        /// <summary>The mesh; an object nobody ships holds a blank mesh of its name.</summary>
-        public Mesh sharedMesh
-        {
-            get { if (m_Mesh == null && gameObject != null && gameObject.m_Blank) m_Mesh = new Mesh { name = gameObject.name }; return m_Mesh; }
-            set { m_Mesh = value; m_Owned = false; }
-        }
-        /// <summary>The filter's own copy of its mesh, made on first read.</summary>
-        public Mesh mesh
-        {
-            get
-            {
-                Mesh shared = sharedMesh;
-                if (shared == null) { m_Mesh = new Mesh(); m_Owned = true; }
-                else if (!m_Owned) { m_Mesh = (Mesh)Object.Instantiate(shared); m_Mesh.name = shared.name + " Instance"; m_Owned = true; }
-                return m_Mesh;
-            }
-            set { m_Mesh = value; m_Owned = true; }
-        }
     }
 }

@@ -8,7 +8,7 @@ using System;
 namespace UnityEngine
 {
     [Flags]
-    public enum CollisionFlags { None = 0, Sides = 1, CollidedSides = 1, Above = 2, CollidedAbove = 2, Below = 4, CollidedBelow = 4 }
+    public enum CollisionFlags { None, Below }
 
     public class CharacterController : Collider
     {
@@ -23,7 +23,6 @@ namespace UnityEngine
         public bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
-        float m_FallSpeed;
 
         internal override Shape WorldShape() { return CapsuleShape(center, radius, height, 1); }
 
@@ -69,13 +68,6 @@ namespace UnityEngine
             collisionFlags = flags;
             velocity = Time.deltaTime > 0f ? (t.position - before) / Time.deltaTime : Vector3.zero;
             return flags;
-        }
-        /// <summary>Moves at speed (units per second) along x / z, falling under gravity; true when grounded.</summary>
-        public bool SimpleMove(Vector3 speed)
-        {
-            m_FallSpeed = isGrounded ? 0f : m_FallSpeed + Physics.gravity.y * Time.deltaTime;
-            Move(new Vector3(speed.x, m_FallSpeed, speed.z) * Time.deltaTime);
-            return isGrounded;
         }
 
         bool IsOwn(Collider c) { return c == this || c.transform.IsChildOf(transform); }

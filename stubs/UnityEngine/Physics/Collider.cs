@@ -17,15 +17,7 @@ namespace UnityEngine
         internal abstract Shape WorldShape();
 
         public Bounds bounds { get { return enabled && gameObject != null && gameObject.activeInHierarchy ? WorldShape().Bounds : new Bounds(); } }
-        public Vector3 ClosestPoint(Vector3 position) { return WorldShape().ClosestPoint(position); }
         public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
-        public bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
-        {
-            hitInfo = new RaycastHit();
-            if (!Live || !WorldShape().Raycast(ray.origin, ray.direction, out float d, out Vector3 n) || d > maxDistance) return false;
-            hitInfo = new RaycastHit(this, ray.GetPoint(d), n, d);
-            return true;
-        }
 
         internal static float MaxAbs(float a, float b) { return Math.Max(Math.Abs(a), Math.Abs(b)); }
         internal Shape CapsuleShape(Vector3 center, float radius, float height, int direction)
@@ -79,8 +71,6 @@ namespace UnityEngine
 
     public class MeshCollider : Collider
     {
-        public Mesh sharedMesh { get; set; }
-        public bool convex { get; set; }
         internal override Shape WorldShape()
         {
             Transform t = transform;

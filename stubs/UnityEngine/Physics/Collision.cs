@@ -24,15 +24,10 @@ namespace UnityEngine
         {
             m_Collider = other; this.relativeVelocity = relativeVelocity; m_Contacts = contacts;
         }
-        /// <summary>The other collider.</summary>
-        public Collider collider { get { return m_Collider; } }
         public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
         /// <summary>The other object: its rigidbody's when it has one, as in Unity.</summary>
         public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : ReferenceEquals(m_Collider, null) ? null : m_Collider.gameObject; } }
         public Transform transform { get { return gameObject?.transform; } }
         public Vector3 relativeVelocity { get; }
-        public ContactPoint[] contacts { get { return (ContactPoint[])m_Contacts.Clone(); } }
-        public int contactCount { get { return m_Contacts.Length; } }
-        public ContactPoint GetContact(int index) { return m_Contacts[index]; }
     }
 }

@@ -5,7 +5,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force = 0, Impulse = 1 }
+    public enum ForceMode2D { Force }
 
     public static class Physics2D
     {
@@ -20,8 +20,6 @@ namespace UnityEngine
         public Vector2 offset { get; set; }
         public Rigidbody2D attachedRigidbody { get { return gameObject != null ? gameObject.GetComponentInParent<Rigidbody2D>() : null; } }
         internal bool Live { get { return enabled && !m_Destroyed && gameObject != null && gameObject.IsLive; } }
-        /// <summary>The world rectangle (z is kept at the transform's).</summary>
-        public Bounds bounds { get { return enabled && gameObject != null && gameObject.activeInHierarchy ? WorldBounds() : new Bounds(); } }
         internal abstract Bounds WorldBounds();
         internal static bool Overlap(Bounds a, Bounds b)
         {
@@ -84,7 +82,6 @@ namespace UnityEngine
         /// <summary>This object's collider.</summary>
         public Collider2D otherCollider { get; }
         public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-        public Rigidbody2D otherRigidbody { get { return otherCollider != null ? otherCollider.attachedRigidbody : null; } }
         /// <summary>The other object: its rigidbody's when it has one, as in Unity.</summary>
         public GameObject gameObject { get { Rigidbody2D rb = rigidbody; return rb != null ? rb.gameObject : ReferenceEquals(collider, null) ? null : collider.gameObject; } }
         public Transform transform { get { return gameObject?.transform; } }

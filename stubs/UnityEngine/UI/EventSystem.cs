@@ -15,12 +15,10 @@ namespace UnityEngine.EventSystems
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
         public virtual bool IsActive() { return isActiveAndEnabled; }
-        public bool IsDestroyed() { return this == null; }
     }
 
     public abstract class BaseRaycaster : UIBehaviour
     {
-        public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
     public class EventSystem : UIBehaviour
@@ -59,8 +57,6 @@ namespace UnityEngine.EventSystems
         public bool sendNavigationEvents { get; set; } = true;
         public int pixelDragThreshold { get; set; } = 10;
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-        public bool alreadySelecting { get { return m_SelectionGuard; } }
-        public bool isFocused { get { return true; } }
 
         protected override void OnEnable() { s_Systems.Add(this); }
         protected override void OnDisable() { s_Systems.Remove(this); }
@@ -87,12 +83,6 @@ namespace UnityEngine.EventSystems
         {
             if (pointerId < 0) return UIScreen.RaycastAll(Input.mousePosition).Count > 0;
             return PointerInput.Over(pointerId);
-        }
-
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            raycastResults.AddRange(UIScreen.RaycastAll(eventData.position));
         }
         public override string ToString() { return "<b>Selected:</b>" + currentSelectedGameObject; }
     }

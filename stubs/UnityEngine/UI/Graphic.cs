@@ -6,14 +6,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
-    public sealed class Font : Object
-    {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-    }
+    public enum TextAnchor { UpperLeft }
 }
 
 namespace UnityEngine.UI
@@ -33,7 +26,6 @@ namespace UnityEngine.UI
         public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
         public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
-        public virtual Material materialForRendering { get { return material; } }
         public virtual Texture mainTexture { get { return null; } }
         /// <summary>The object's transform, made a RectTransform (as Unity's UI components require).</summary>
         public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
@@ -55,9 +47,7 @@ namespace UnityEngine.UI
     {
         string m_Text = "";
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public Font font { get; set; }
         public int fontSize { get; set; } = 14;
-        public FontStyle fontStyle { get; set; }
         public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
 
         internal override string Describe()
@@ -68,7 +58,7 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
+        public enum FillMethod { Radial360 }
 
         Sprite m_Sprite, m_OverrideSprite;
         float m_FillAmount = 1f;
@@ -76,12 +66,10 @@ namespace UnityEngine.UI
         /// <summary>Shown instead of sprite while set; reading it gives the sprite shown.</summary>
         public Sprite overrideSprite { get { return activeSprite; } set { m_OverrideSprite = value; } }
         Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
-        public bool preserveAspect { get; set; }
         public bool fillCenter { get; set; } = true;
         public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
         public bool fillClockwise { get; set; } = true;
-        public int fillOrigin { get; set; }
         public float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
 
         /// <summary>Sizes the rect to the sprite's pixels.</summary>
@@ -133,7 +121,6 @@ namespace UnityEngine.UI
     public class Mask : UIBehaviour
     {
         public bool showMaskGraphic { get; set; } = true;
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
         public Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
         public virtual bool MaskEnabled() { return IsActive() && graphic != null; }
@@ -142,21 +129,6 @@ namespace UnityEngine.UI
     /// <summary>Clips its children (and their raycasts) to its rect.</summary>
     public class RectMask2D : UIBehaviour
     {
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
     }
-
-    public abstract class BaseMeshEffect : UIBehaviour
-    {
-        protected Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
-    }
-
-    public class Shadow : BaseMeshEffect
-    {
-        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-        public bool useGraphicAlpha { get; set; } = true;
-    }
-
-    public class Outline : Shadow { }
 }

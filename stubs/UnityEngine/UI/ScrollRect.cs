@@ -9,7 +9,7 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        public enum MovementType { Unrestricted = 0, Elastic = 1, Clamped = 2 }
+        public enum MovementType { Unrestricted, Elastic, Clamped }
         [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
 
         public RectTransform content { get; set; }
@@ -26,9 +26,6 @@ namespace UnityEngine.UI
         Vector2 m_Velocity, m_PointerStartLocalCursor, m_ContentStartPosition, m_PrevPosition;
         Vector2 m_ViewMin, m_ViewMax, m_ContentMin, m_ContentMax, m_PrevViewMin, m_PrevViewMax, m_PrevContentMin, m_PrevContentMax;
         bool m_Dragging, m_HasPrevData;
-
-        public Vector2 velocity { get { return m_Velocity; } set { m_Velocity = value; } }
-        public void StopMovement() { m_Velocity = Vector2.zero; }
         public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
         RectTransform viewRect { get { return viewport != null ? viewport : rectTransform; } }
 

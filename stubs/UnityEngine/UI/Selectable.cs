@@ -12,7 +12,7 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
-        public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
+        public enum Transition { ColorTint }
 
         bool m_Interactable = true;
         Graphic m_TargetGraphic;
@@ -21,19 +21,6 @@ namespace UnityEngine.UI
         protected bool hasSelection { get; set; }
 
         public Transition transition { get; set; } = Transition.ColorTint;
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set
-            {
-                m_Interactable = value;
-                EventSystem es = EventSystem.current;
-                if (!value && es.currentSelectedGameObject == gameObject) es.SetSelectedGameObject(null);
-            }
-        }
         /// <summary>Interactable, and every CanvasGroup above it lets it be.</summary>
         public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
 
@@ -45,13 +32,6 @@ namespace UnityEngine.UI
             if (m_TargetGraphic == null) m_TargetGraphic = gameObject.GetComponents<Graphic>().FirstOrDefault();
         }
         protected override void OnDisable() { isPointerInside = isPointerDown = hasSelection = false; base.OnDisable(); }
-
-        public virtual void Select()
-        {
-            EventSystem es = EventSystem.current;
-            if (es.alreadySelecting) return;
-            es.SetSelectedGameObject(gameObject);
-        }
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
@@ -90,16 +70,13 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        public enum ToggleTransition { None = 0, Fade = 1 }
+        public enum ToggleTransition { Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
 
         public ToggleTransition toggleTransition = ToggleTransition.Fade;
-        public Graphic graphic;
         public ToggleEvent onValueChanged = new ToggleEvent();
         ToggleGroup m_Group;
         bool m_IsOn;
-
-        public ToggleGroup group { get { return m_Group; } set { SetToggleGroup(value, true); } }
         public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
         public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
@@ -154,21 +131,13 @@ namespace UnityEngine.UI
             }
         }
         public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
-        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (Toggle t in m_Toggles.ToArray()) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
-            allowSwitchOff = old;
-        }
     }
 
     public class InputField : Selectable
     {
-        public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
-        public enum LineType { SingleLine = 0, MultiLineSubmit = 1, MultiLineNewline = 2 }
-        public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2, Alphanumeric = 3, Name = 4, EmailAddress = 5 }
+        public enum ContentType { Standard, Password }
+        public enum LineType { SingleLine }
+        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
         [Serializable] public class OnChangeEvent : UnityEvent<string> { }
 
@@ -181,33 +150,10 @@ namespace UnityEngine.UI
         public int characterLimit { get; set; }
         public LineType lineType { get; set; }
         public CharacterValidation characterValidation { get; set; }
-        public bool readOnly { get; set; }
         public bool isFocused { get; private set; }
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
 
         /// <summary>Setting it validates the characters for the content type and limit, updates the label and sends onValueChanged.</summary>
         public string text { get { return m_Text; } set { SetText(value, true); } }
-        public void SetTextWithoutNotify(string value) { SetText(value, false); }
-
-        public ContentType contentType
-        {
-            get { return m_ContentType; }
-            set
-            {
-                m_ContentType = value;
-                switch (value)
-                {
-                    case ContentType.Standard: case ContentType.Autocorrected: case ContentType.Password: characterValidation = CharacterValidation.None; break;
-                    case ContentType.IntegerNumber: case ContentType.Pin: characterValidation = CharacterValidation.Integer; break;
-                    case ContentType.DecimalNumber: characterValidation = CharacterValidation.Decimal; break;
-                    case ContentType.Alphanumeric: characterValidation = CharacterValidation.Alphanumeric; break;
-                    case ContentType.Name: characterValidation = CharacterValidation.Name; break;
-                    case ContentType.EmailAddress: characterValidation = CharacterValidation.EmailAddress; break;
-                }
-                if (value != ContentType.Standard && value != ContentType.Autocorrected && value != ContentType.Custom) lineType = LineType.SingleLine;
-            }
-        }
 
         void SetText(string value, bool sendCallback)
         {
