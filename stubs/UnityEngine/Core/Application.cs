@@ -11,7 +11,6 @@ namespace UnityEngine
 {
     public enum RuntimePlatform { IPhonePlayer, Android, LinuxPlayer }
     public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
-    public enum ScreenOrientation { LandscapeLeft }
 
     public static class Application
     {
@@ -30,7 +29,6 @@ namespace UnityEngine
         public static string streamingAssetsPath { get { return Path.Combine(Resources.Root, "StreamingAssets"); } }
         public static RuntimePlatform platform { get { return RuntimePlatform.LinuxPlayer; } }
         public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }
-        public static int targetFrameRate { get; set; } = 30;
         public static string version { get { return "1.0"; } }
         public static string productName { get { return "Game"; } }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
@@ -77,6 +75,5 @@ namespace UnityEngine
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
         public static float dpi { get { return 96f; } }
-        public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
     }
 }

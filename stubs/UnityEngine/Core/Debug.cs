@@ -10,9 +10,6 @@ namespace UnityEngine
     {
         internal static readonly List<string> Messages = new List<string>();
         public static System.IO.TextWriter Output = Console.Error;
-        public static ILogger unityLogger { get; } = new Logger();
-        public class Logger : ILogger { public bool logEnabled { get; set; } = true; }
-        public interface ILogger { }
 
         static void Write(string kind, object message)
         {

@@ -9,7 +9,6 @@ namespace UnityEngine
         public static float deltaTime { get; private set; } = PlayerLoop.FrameStep;
         public static float unscaledDeltaTime { get; private set; } = PlayerLoop.FrameStep;
         public static float fixedDeltaTime { get; set; } = PlayerLoop.FrameStep;
-        public static float maximumDeltaTime { get; set; } = 0.3333333f;
         public static float time { get { return s_Time; } }
         public static float unscaledTime { get { return s_Unscaled; } }
         public static float realtimeSinceStartup { get { return s_Unscaled; } }

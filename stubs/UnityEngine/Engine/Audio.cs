@@ -14,7 +14,6 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public float spatialBlend { get; set; }
-        public int priority { get; set; } = 128;
 
         /// <summary>Changing the clip stops what was playing, as in Unity.</summary>
         public AudioClip clip

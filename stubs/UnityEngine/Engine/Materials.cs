@@ -10,7 +10,6 @@ namespace UnityEngine
 
     public partial class Shader
     {
-        static readonly Dictionary<string, int> s_Ids = new Dictionary<string, int>();
     }
 
     public partial class Material
@@ -42,7 +41,6 @@ namespace UnityEngine
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
-        public int renderQueue { get; set; } = 2000;
 
         public void SetColor(string name, Color value) { Props[name] = value; }
         public Color GetColor(string name)

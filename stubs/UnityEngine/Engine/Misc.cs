@@ -5,15 +5,11 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum LightType { Point }
     public enum FogMode { Linear, ExponentialSquared }
 
     public class Light : Behaviour
     {
-        public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
-        public float intensity { get; set; } = 1f;
-        public float range { get; set; } = 10f;
     }
 
     /// <summary>The scene's fog and ambient settings; a fresh start puts back Unity's defaults.</summary>

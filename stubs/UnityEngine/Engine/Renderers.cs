@@ -60,7 +60,6 @@ namespace UnityEngine
     {
         internal override string DefaultMaterial { get { return "Sprites-Default"; } }
         public Sprite sprite { get; set; }
-        public Color color { get; set; } = Color.white;
         public bool flipX { get; set; }
         public bool flipY { get; set; }
         internal override string Describe()

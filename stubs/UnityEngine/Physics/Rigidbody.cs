@@ -9,7 +9,8 @@ namespace UnityEngine
     [Flags]
     public enum RigidbodyConstraints
     {
-FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64    }
+        FreezePositionX = 1, FreezePositionY = 2, FreezePositionZ = 4, FreezeRotationX = 8, FreezeRotationY = 16, FreezeRotationZ = 32
+    }
 
     public class Rigidbody : Component
     {

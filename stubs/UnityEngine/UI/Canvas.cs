@@ -64,7 +64,6 @@ namespace UnityEngine
 
     public sealed class CanvasGroup : Behaviour
     {
-        public float alpha { get; set; } = 1f;
         public bool interactable { get; set; } = true;
         public bool blocksRaycasts { get; set; } = true;
         public bool ignoreParentGroups { get; set; }
@@ -155,7 +154,6 @@ namespace UnityEngine.UI
     /// lack theirs); one whose raycasters are all disabled is not.</summary>
     public class GraphicRaycaster : BaseRaycaster
     {
-        public bool ignoreReversedGraphics { get; set; } = true;
     }
 
     /// <summary>Screen points and UI rects: the mapping between screen pixels and a canvas, and the raycast.</summary>

@@ -54,7 +54,6 @@ namespace UnityEngine.EventSystems
         }
 
         public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents { get; set; } = true;
         public int pixelDragThreshold { get; set; } = 10;
         public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
 

@@ -6,7 +6,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft }
 }
 
 namespace UnityEngine.UI
@@ -40,7 +39,6 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Text : MaskableGraphic
@@ -48,7 +46,6 @@ namespace UnityEngine.UI
         string m_Text = "";
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
         public int fontSize { get; set; } = 14;
-        public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
 
         internal override string Describe()
         {
@@ -58,7 +55,6 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum FillMethod { Radial360 }
 
         Sprite m_Sprite, m_OverrideSprite;
         float m_FillAmount = 1f;
@@ -66,10 +62,7 @@ namespace UnityEngine.UI
         /// <summary>Shown instead of sprite while set; reading it gives the sprite shown.</summary>
         public Sprite overrideSprite { get { return activeSprite; } set { m_OverrideSprite = value; } }
         Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
-        public bool fillCenter { get; set; } = true;
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-        public bool fillClockwise { get; set; } = true;
         public float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
 
         /// <summary>Sizes the rect to the sprite's pixels.</summary>
@@ -120,7 +113,6 @@ namespace UnityEngine.UI
     /// <summary>Clips its children (and their raycasts) to its rect while it has a graphic.</summary>
     public class Mask : UIBehaviour
     {
-        public bool showMaskGraphic { get; set; } = true;
         public Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
         public virtual bool MaskEnabled() { return IsActive() && graphic != null; }

@@ -12,15 +12,12 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
-        public enum Transition { ColorTint }
 
         bool m_Interactable = true;
         Graphic m_TargetGraphic;
         protected bool isPointerInside { get; set; }
         protected bool isPointerDown { get; set; }
         protected bool hasSelection { get; set; }
-
-        public Transition transition { get; set; } = Transition.ColorTint;
         /// <summary>Interactable, and every CanvasGroup above it lets it be.</summary>
         public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
 
@@ -70,10 +67,7 @@ namespace UnityEngine.UI
 
     public class Toggle : Selectable, IPointerClickHandler
     {
-        public enum ToggleTransition { Fade }
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
-
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
         public ToggleEvent onValueChanged = new ToggleEvent();
         ToggleGroup m_Group;
         bool m_IsOn;
