@@ -29,32 +29,32 @@ namespace LitJson
         {
         }
 
-        public JsonData(bool boolean)
+        internal JsonData(bool boolean)
         {
             SetBoolean(boolean);
         }
 
-        public JsonData(double number)
+        internal JsonData(double number)
         {
             SetDouble(number);
         }
 
-        public JsonData(float number)
+        internal JsonData(float number)
         {
             SetFloat(number);
         }
 
-        public JsonData(int number)
+        internal JsonData(int number)
         {
             SetInt(number);
         }
 
-        public JsonData(long number)
+        internal JsonData(long number)
         {
             SetLong(number);
         }
 
-        public JsonData(string str)
+        internal JsonData(string str)
         {
             SetString(str);
         }
@@ -165,7 +165,7 @@ namespace LitJson
         /// Appends to an array (an unset value becomes one). Accepts JsonData, bool, numbers,
         /// strings and null. Returns the new element's index.
         /// </summary>
-        public int Add(object value)
+        internal int Add(object value)
         {
             JsonData data = ToJsonData(value);
             EnsureArray();
@@ -192,7 +192,7 @@ namespace LitJson
         /// <summary>
         /// For an object removes the property of that name; for an array the first equal element.
         /// </summary>
-        public bool Remove(object obj)
+        internal bool Remove(object obj)
         {
             if (type == JsonType.Object)
             {
@@ -244,7 +244,7 @@ namespace LitJson
         /// <summary>
         /// True when this is an object holding the key (even with a null value).
         /// </summary>
-        public bool ContainsKey(string key)
+        internal bool ContainsKey(string key)
         {
             return type == JsonType.Object && key != null && dict.ContainsKey(key);
         }
@@ -304,7 +304,7 @@ namespace LitJson
         /// <summary>
         /// Stored as the double with the float's shortest text, so 0.1f stays 0.1.
         /// </summary>
-        public void SetFloat(float val)
+        internal void SetFloat(float val)
         {
             SetJsonType(JsonType.Float);
             if (float.IsNaN(val) || float.IsInfinity(val))
@@ -339,7 +339,7 @@ namespace LitJson
         /// This value as text: a string's own text, a number in invariant form, "True"/"False";
         /// empty for an unset value or a null string, JSON text for arrays and objects.
         /// </summary>
-        public string ValueStr()
+        internal string ValueStr()
         {
             string text = ToString();
             return text ?? string.Empty;
@@ -360,7 +360,7 @@ namespace LitJson
         /// <summary>
         /// Like ValueStr but "0" when the text would be empty or blank.
         /// </summary>
-        public string ValueStr_Zero()
+        internal string ValueStr_Zero()
         {
             string text = ValueStr();
             if (string.IsNullOrWhiteSpace(text))

@@ -6,17 +6,17 @@ namespace LitJson
     /// Thrown for malformed JSON text, for values that cannot be mapped to the requested type,
     /// and for writer calls made out of order.
     /// </summary>
-    public class JsonException : ApplicationException
+    internal class JsonException : ApplicationException
     {
-        public JsonException()
+        internal JsonException()
         {
         }
 
-        public JsonException(string message) : base(message)
+        internal JsonException(string message) : base(message)
         {
         }
 
-        public JsonException(string message, Exception innerException) : base(message, innerException)
+        internal JsonException(string message, Exception innerException) : base(message, innerException)
         {
         }
     }

@@ -67,7 +67,7 @@ namespace LitJson
             return (T)value;
         }
 
-        public static object ToObject(string json, Type convertType)
+        internal static object ToObject(string json, Type convertType)
         {
             if (convertType == null)
             {
@@ -86,7 +86,7 @@ namespace LitJson
         /// <summary>
         /// Parses the text into wrappers made by factory. Blank text or a JSON null gives null.
         /// </summary>
-        public static IJsonWrapper ToWrapper(WrapperFactory factory, string json)
+        internal static IJsonWrapper ToWrapper(WrapperFactory factory, string json)
         {
             if (factory == null)
             {

@@ -32,11 +32,11 @@ namespace LitJson
         private Utf8JsonWriter utf8;
         private bool hasReachedEnd;
 
-        public JsonWriter() : this(new StringBuilder())
+        internal JsonWriter() : this(new StringBuilder())
         {
         }
 
-        public JsonWriter(StringBuilder sb)
+        internal JsonWriter(StringBuilder sb)
         {
             if (sb == null)
             {
@@ -49,7 +49,7 @@ namespace LitJson
         /// <summary>
         /// Hands everything written so far on to the StringBuilder.
         /// </summary>
-        public void Flush()
+        internal void Flush()
         {
             if (utf8 == null)
             {
@@ -72,14 +72,14 @@ namespace LitJson
             return builder.ToString();
         }
 
-        public void WriteArrayStart()
+        internal void WriteArrayStart()
         {
             DoValidation(Condition.Value);
             Output().WriteStartArray();
             frames.Push(new Frame { InArray = true });
         }
 
-        public void WriteArrayEnd()
+        internal void WriteArrayEnd()
         {
             DoValidation(Condition.InArray);
             Output().WriteEndArray();
@@ -87,14 +87,14 @@ namespace LitJson
             ValueDone();
         }
 
-        public void WriteObjectStart()
+        internal void WriteObjectStart()
         {
             DoValidation(Condition.Value);
             Output().WriteStartObject();
             frames.Push(new Frame { InObject = true });
         }
 
-        public void WriteObjectEnd()
+        internal void WriteObjectEnd()
         {
             DoValidation(Condition.InObject);
             Output().WriteEndObject();
@@ -102,7 +102,7 @@ namespace LitJson
             ValueDone();
         }
 
-        public void WritePropertyName(string propertyName)
+        internal void WritePropertyName(string propertyName)
         {
             if (propertyName == null)
             {
@@ -116,7 +116,7 @@ namespace LitJson
         /// <summary>
         /// A null string is written as JSON null.
         /// </summary>
-        public void Write(string str)
+        internal void Write(string str)
         {
             DoValidation(Condition.Value);
             if (str == null)
@@ -130,35 +130,35 @@ namespace LitJson
             ValueDone();
         }
 
-        public void Write(bool boolean)
+        internal void Write(bool boolean)
         {
             DoValidation(Condition.Value);
             Output().WriteBooleanValue(boolean);
             ValueDone();
         }
 
-        public void Write(int number)
+        internal void Write(int number)
         {
             DoValidation(Condition.Value);
             Output().WriteNumberValue(number);
             ValueDone();
         }
 
-        public void Write(long number)
+        internal void Write(long number)
         {
             DoValidation(Condition.Value);
             Output().WriteNumberValue(number);
             ValueDone();
         }
 
-        public void Write(ulong number)
+        internal void Write(ulong number)
         {
             DoValidation(Condition.Value);
             Output().WriteNumberValue(number);
             ValueDone();
         }
 
-        public void Write(decimal number)
+        internal void Write(decimal number)
         {
             DoValidation(Condition.Value);
             Output().WriteNumberValue(number);
@@ -169,7 +169,7 @@ namespace LitJson
         /// Written in round-trip form with a ".0" added to whole values, so the number reads back
         /// as a Float. NaN and infinities, which JSON has no number for, are written as strings.
         /// </summary>
-        public void Write(double number)
+        internal void Write(double number)
         {
             DoValidation(Condition.Value);
             if (double.IsNaN(number) || double.IsInfinity(number))
@@ -186,7 +186,7 @@ namespace LitJson
         /// <summary>
         /// Like Write(double) but with the shortest text that gives the same float back.
         /// </summary>
-        public void Write(float number)
+        internal void Write(float number)
         {
             DoValidation(Condition.Value);
             if (float.IsNaN(number) || float.IsInfinity(number))

@@ -22,7 +22,7 @@ namespace ActivityServer
             public string Name;
             public int IsGoods;
             public int Weight;
-            public Prize(string name, int isGoods, int weight) { Name = name; IsGoods = isGoods; Weight = weight; }
+            internal Prize(string name, int isGoods, int weight) { Name = name; IsGoods = isGoods; Weight = weight; }
         }
 
         /// <summary>A prize a device drew: activity, prize index, and whether it was claimed.</summary>

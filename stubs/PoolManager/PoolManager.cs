@@ -23,7 +23,7 @@ namespace PathologicalGames
             finally { SpawnPool.s_NextName = null; }
         }
 
-        public bool ContainsKey(string poolName) { return TryGetValue(poolName, out SpawnPool pool); }
+        internal bool ContainsKey(string poolName) { return TryGetValue(poolName, out SpawnPool pool); }
         public bool TryGetValue(string poolName, out SpawnPool spawnPool)
         {
             if (poolName != null && m_Pools.TryGetValue(poolName, out spawnPool) && spawnPool != null) return true;
@@ -48,7 +48,7 @@ namespace PathologicalGames
     {
         readonly Dictionary<string, Transform> m_Prefabs = new Dictionary<string, Transform>();
 
-        public bool TryGetValue(string prefabName, out Transform prefab)
+        internal bool TryGetValue(string prefabName, out Transform prefab)
         {
             if (prefabName != null && m_Prefabs.TryGetValue(prefabName, out prefab)) return true;
             prefab = null;

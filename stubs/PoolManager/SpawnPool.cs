@@ -15,7 +15,7 @@ namespace PathologicalGames
         public readonly PrefabsDict prefabs = new PrefabsDict();
         readonly List<PrefabPool> m_PrefabPools = new List<PrefabPool>();
 
-        public Transform group { get; private set; }
+        internal Transform group { get; private set; }
 
         void Awake()
         {
@@ -52,7 +52,7 @@ namespace PathologicalGames
             prefabs.Add(prefabPool.prefabName, prefabPool.prefab);
             prefabPool.PreloadInstances();
         }
-        public PrefabPool GetPrefabPool(Transform prefab)
+        internal PrefabPool GetPrefabPool(Transform prefab)
         {
             foreach (PrefabPool p in m_PrefabPools) if (ReferenceEquals(p.prefab, prefab) && (object)prefab != null) return p;
             return null;

@@ -9,26 +9,26 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default, Once }
+    internal enum WrapMode { Default, Once }
     public enum QueueMode { CompleteOthers, PlayNow }
     public enum PlayMode { StopSameLayer, StopAll }
 
-    public class AnimationClip : Object
+    internal class AnimationClip : Object
     {
         public float length { get; internal set; } = 1f;
-        public WrapMode wrapMode { get; set; }
+        internal WrapMode wrapMode { get; set; }
     }
 
     public class AnimationState
     {
         internal AnimationState(AnimationClip clip, string name) { this.clip = clip; this.name = name; }
         public string name { get; set; }
-        public AnimationClip clip { get; }
-        public bool enabled { get; set; }
-        public float speed { get; set; } = 1f;
-        public float time { get; set; }
-        public int layer { get; set; }
-        public WrapMode wrapMode { get; set; }
+        internal AnimationClip clip { get; }
+        internal bool enabled { get; set; }
+        internal float speed { get; set; } = 1f;
+        internal float time { get; set; }
+        internal int layer { get; set; }
+        internal WrapMode wrapMode { get; set; }
         public float length { get { return clip != null ? clip.length : 0f; } }
     }
 
@@ -44,10 +44,10 @@ namespace UnityEngine
         readonly List<AnimationState> m_Queue = new List<AnimationState>();
         AnimationState m_Last;
 
-        public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
-        public WrapMode wrapMode { get; set; }
-        public bool isPlaying { get { return m_States.Any(s => s.enabled); } }
+        internal AnimationClip clip { get; set; }
+        internal bool playAutomatically { get; set; } = true;
+        internal WrapMode wrapMode { get; set; }
+        internal bool isPlaying { get { return m_States.Any(s => s.enabled); } }
         public IEnumerator GetEnumerator() { return m_States.ToArray().GetEnumerator(); }
 
         /// <summary>The state of that name (the default clip gets one when first asked); a blank object makes one up.</summary>
@@ -60,17 +60,17 @@ namespace UnityEngine
             AddClip(new AnimationClip { name = name }, name);
             return m_States[m_States.Count - 1];
         }
-        public void AddClip(AnimationClip clip, string newName)
+        internal void AddClip(AnimationClip clip, string newName)
         {
             if (clip == null) return;
             m_States.RemoveAll(s => s.name == newName);
             m_States.Add(new AnimationState(clip, newName));
         }
 
-        public bool Play() { return clip != null && Play(clip.name); }
+        internal bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
         /// <summary>Stops the others; a state already playing is not rewound (as in Unity).</summary>
-        public bool Play(string animation, PlayMode mode)
+        internal bool Play(string animation, PlayMode mode)
         {
             AnimationState s = State(animation);
             if (s == null)

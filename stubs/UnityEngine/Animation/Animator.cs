@@ -13,13 +13,13 @@ using System.Text;
 
 namespace UnityEngine
 {
-    public enum AnimatorUpdateMode { Normal, UnscaledTime }
-    public enum AnimatorControllerParameterType { Bool, Trigger }
+    internal enum AnimatorUpdateMode { Normal, UnscaledTime }
+    internal enum AnimatorControllerParameterType { Bool, Trigger }
 
     public class AnimatorControllerParameter
     {
         public string name { get; set; } = "";
-        public AnimatorControllerParameterType type { get; set; }
+        internal AnimatorControllerParameterType type { get; set; }
     }
 
     public class RuntimeAnimatorController : Object
@@ -32,8 +32,8 @@ namespace UnityEngine
         {
             this.fullPathHash = fullPathHash; this.shortNameHash = shortNameHash; this.normalizedTime = normalizedTime; this.length = length;
         }
-        public int fullPathHash { get; }
-        public int shortNameHash { get; }
+        internal int fullPathHash { get; }
+        internal int shortNameHash { get; }
         /// <summary>Time in the state over its length: keeps growing past 1.</summary>
         public float normalizedTime { get; }
         public float length { get; }
@@ -44,7 +44,7 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        public const float StateLength = 1f;
+        internal const float StateLength = 1f;
         class Layer { public string State = ""; public int Hash; public float Time; }
         class Param { public AnimatorControllerParameterType Type; public bool B; }
         static readonly HashSet<Animator> s_Running = new HashSet<Animator>();
@@ -60,8 +60,8 @@ namespace UnityEngine
         bool m_Stopped, m_WasDisabled;
 
         public float speed { get; set; } = 1f;
-        public AnimatorUpdateMode updateMode { get; set; }
-        public bool keepAnimatorControllerStateOnDisable { get; set; }
+        internal AnimatorUpdateMode updateMode { get; set; }
+        internal bool keepAnimatorControllerStateOnDisable { get; set; }
         /// <summary>The parameters set so far (no controller declares any).</summary>
         public AnimatorControllerParameter[] parameters
         {
@@ -69,7 +69,7 @@ namespace UnityEngine
         }
 
         /// <summary>Unity's hash of a name (CRC-32 of its UTF-8 bytes); the name is remembered for the hash overloads.</summary>
-        public static int StringToHash(string name)
+        internal static int StringToHash(string name)
         {
             name = name ?? "";
             uint crc = 0xFFFFFFFFu;
@@ -102,7 +102,7 @@ namespace UnityEngine
             m_Stopped = false;
         }
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(layer, stateName ?? "", StringToHash(stateName), normalizedTime); }
+        internal void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) { Enter(layer, stateName ?? "", StringToHash(stateName), normalizedTime); }
         public void CrossFade(string stateName, float normalizedTransitionDuration, int layer = -1, float normalizedTimeOffset = float.NegativeInfinity) { Play(stateName, layer, normalizedTimeOffset); }
         public void CrossFadeInFixedTime(string stateName, float fixedTransitionDuration, int layer = -1, float fixedTimeOffset = 0f) { Play(stateName, layer, fixedTimeOffset / StateLength); }
         /// <summary>Stops the state's time until the next Play, CrossFade or SetTrigger.</summary>

@@ -33,7 +33,7 @@ namespace UnityEngine
         public static string productName { get { return "Game"; } }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-        public static bool Quitting { get; private set; }
+        internal static bool Quitting { get; private set; }
     }
 
     public static class PlayerPrefs
@@ -57,14 +57,14 @@ namespace UnityEngine
         }
         /// <summary>Forgets what was read, so the next read comes from the file (a restart).</summary>
         internal static void Reload() { s_Values = null; }
-        public static void Save()
+        internal static void Save()
         {
             File.WriteAllLines(FilePath, Values.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)));
         }
         static void Set(string key, string value) { Values[key] = value; Save(); }
         public static void SetInt(string key, int value) { Set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
         public static int GetInt(string key) { return GetInt(key, 0); }
-        public static int GetInt(string key, int defaultValue)
+        internal static int GetInt(string key, int defaultValue)
         {
             return Values.TryGetValue(key, out string v) && v[0] == 'i' ? int.Parse(v.Substring(1), CultureInfo.InvariantCulture) : defaultValue;
         }
@@ -74,6 +74,6 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        public static float dpi { get { return 96f; } }
+        internal static float dpi { get { return 96f; } }
     }
 }

@@ -5,8 +5,8 @@ namespace UnityEngine
     public partial class TextAsset : Object
     {
         readonly byte[] m_Bytes;
-        public TextAsset() : this("") { }
-        public TextAsset(string text) { m_Bytes = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
+        internal TextAsset() : this("") { }
+        internal TextAsset(string text) { m_Bytes = System.Text.Encoding.UTF8.GetBytes(text ?? ""); }
         internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
         public string text
         {
@@ -25,7 +25,7 @@ namespace UnityEngine
     }
     public partial class Texture2D : Texture
     {
-        public Texture2D() { }
+        internal Texture2D() { }
         public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
     public partial class Sprite : Object { }
@@ -36,8 +36,8 @@ namespace UnityEngine
     public partial class Material : Object
     {
         public Material(Shader shader) { this.shader = shader; name = shader != null ? shader.name : ""; }
-        public Material(Material source) { if (source != null) { shader = source.shader; name = source.name; CopyPropertiesFrom(source); } }
-        public Shader shader { get; set; }
+        internal Material(Material source) { if (source != null) { shader = source.shader; name = source.name; CopyPropertiesFrom(source); } }
+        internal Shader shader { get; set; }
     }
     public partial class AudioClip : Object
     {

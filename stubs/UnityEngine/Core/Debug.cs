@@ -9,7 +9,7 @@ namespace UnityEngine
     public static class Debug
     {
         internal static readonly List<string> Messages = new List<string>();
-        public static System.IO.TextWriter Output = Console.Error;
+        internal static System.IO.TextWriter Output = Console.Error;
 
         static void Write(string kind, object message)
         {
@@ -20,13 +20,13 @@ namespace UnityEngine
         public static void Log(object message) { Write("Log", message); }
         public static void LogWarning(object message) { Write("Warning", message); }
         public static void LogError(object message) { Write("Error", message); }
-        public static void LogException(Exception exception) { Write("Exception", exception); }
+        internal static void LogException(Exception exception) { Write("Exception", exception); }
     }
 
     public class UnityException : Exception
     {
-        public UnityException() { }
-        public UnityException(string message) : base(message) { }
+        internal UnityException() { }
+        internal UnityException(string message) : base(message) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
@@ -35,8 +35,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
-        public RuntimeInitializeLoadType loadType { get; }
-        public RuntimeInitializeOnLoadMethodAttribute() { loadType = RuntimeInitializeLoadType.AfterSceneLoad; }
+        internal RuntimeInitializeLoadType loadType { get; }
+        internal RuntimeInitializeOnLoadMethodAttribute() { loadType = RuntimeInitializeLoadType.AfterSceneLoad; }
         public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
     }
 }

@@ -15,8 +15,8 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        public float deltaTime { get; set; }
-        public int tapCount { get; set; }
+        internal float deltaTime { get; set; }
+        internal int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -95,7 +95,7 @@ namespace UnityEngine
         public static Touch[] touches { get { return s_Touches.ToArray(); } }
         public static Touch GetTouch(int index) { return s_Touches[index]; }
         public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
-        public static float GetAxisRaw(string axisName)
+        internal static float GetAxisRaw(string axisName)
         {
             switch (axisName)
             {

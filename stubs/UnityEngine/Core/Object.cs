@@ -15,7 +15,7 @@ namespace UnityEngine
         internal bool m_Destroyed;
 
         public string name { get { return this is Component c && !c.m_Destroyed && c.gameObject is GameObject g ? g.name : m_Name; } set { if (this is Component c && c.gameObject is GameObject g) g.name = value; else m_Name = value ?? ""; } }
-        public int GetInstanceID() { return m_InstanceID; }
+        internal int GetInstanceID() { return m_InstanceID; }
         public override int GetHashCode() { return m_InstanceID; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && !IsAlive(this); }
         public override string ToString() { return IsAlive(this) ? name + " (" + GetType().FullName + ")" : "null"; }
@@ -38,7 +38,7 @@ namespace UnityEngine
             else PlayerLoop.QueueDestroy(obj);
         }
         public static void DestroyImmediate(Object obj) { DestroyImmediate(obj, false); }
-        public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (IsAlive(obj)) obj.DestroyNow(); }
+        internal static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { if (IsAlive(obj)) obj.DestroyNow(); }
 
         internal virtual void DestroyNow() { m_Destroyed = true; }
 
@@ -50,15 +50,15 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
         public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, null); }
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+        internal static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
+        internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, position, rotation, null); }
+        internal static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
         {
             return CloneObject(original, parent, false, t => { t.position = position; t.rotation = rotation; });
         }
         public static Object Instantiate(Object original) { return CloneObject(original, null, false, null); }
-        public static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
-        public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return CloneObject(original, parent, instantiateInWorldSpace, null); }
+        internal static Object Instantiate(Object original, Transform parent) { return Instantiate(original, parent, false); }
+        internal static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return CloneObject(original, parent, instantiateInWorldSpace, null); }
 
         static Object CloneObject(Object original, Transform parent, bool worldStays, Action<Transform> place)
         {
@@ -85,9 +85,9 @@ namespace UnityEngine
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-        public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
+        internal static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
-        public static Object[] FindObjectsOfType(Type type)
+        internal static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();
             foreach (GameObject go in PlayerLoop.AllSceneObjects())

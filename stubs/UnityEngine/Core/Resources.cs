@@ -13,7 +13,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
 
         /// <summary>The Resources folder: RESOURCES_DIR, else Resources/ beside the program.</summary>
-        public static string Root
+        internal static string Root
         {
             get { return Environment.GetEnvironmentVariable("RESOURCES_DIR") ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
         }
@@ -28,7 +28,7 @@ namespace UnityEngine
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
         public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-        public static Object Load(string path, Type systemTypeInstance)
+        internal static Object Load(string path, Type systemTypeInstance)
         {
             if (path == null) return null;
             string key = systemTypeInstance.FullName + ":" + path;

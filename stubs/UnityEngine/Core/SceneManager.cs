@@ -12,7 +12,7 @@ namespace UnityEngine.SceneManagement
     {
         public string name { get; internal set; }
         public int buildIndex { get; internal set; }
-        public bool isLoaded { get { return name != null; } }
+        internal bool isLoaded { get { return name != null; } }
     }
 
     public static class SceneManager
@@ -23,8 +23,8 @@ namespace UnityEngine.SceneManagement
         static AsyncOperation s_PendingOp;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        public static event Action<Scene> sceneUnloaded;
-        public static event Action<Scene, Scene> activeSceneChanged;
+        internal static event Action<Scene> sceneUnloaded;
+        internal static event Action<Scene, Scene> activeSceneChanged;
         public static Scene GetActiveScene() { return s_Active; }
 
         static int IndexOf(string name)
@@ -35,11 +35,11 @@ namespace UnityEngine.SceneManagement
         }
         static string NameOf(int index) { return index >= 0 && index < s_Names.Count ? s_Names[index] : index.ToString(); }
 
-        public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
-        public static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex)); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { s_Pending = sceneName; }
+        internal static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
+        internal static void LoadScene(int sceneBuildIndex) { LoadScene(NameOf(sceneBuildIndex)); }
+        internal static void LoadScene(string sceneName, LoadSceneMode mode) { s_Pending = sceneName; }
         public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
-        public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
+        internal static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
         {
             s_Pending = sceneName;
             s_PendingOp = new AsyncOperation { isDone = false };

@@ -10,9 +10,9 @@ namespace UnityEngine
         public static float unscaledDeltaTime { get; private set; } = PlayerLoop.FrameStep;
         public static float fixedDeltaTime { get; set; } = PlayerLoop.FrameStep;
         public static float time { get { return s_Time; } }
-        public static float unscaledTime { get { return s_Unscaled; } }
-        public static float realtimeSinceStartup { get { return s_Unscaled; } }
-        public static int frameCount { get { return s_Frame; } }
+        internal static float unscaledTime { get { return s_Unscaled; } }
+        internal static float realtimeSinceStartup { get { return s_Unscaled; } }
+        internal static int frameCount { get { return s_Frame; } }
 
         internal static void Advance(float step)
         {

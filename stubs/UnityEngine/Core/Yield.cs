@@ -25,10 +25,10 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
-    public class WaitForSecondsRealtime
+    internal sealed class WaitForFixedUpdate : YieldInstruction { }
+    internal class WaitForSecondsRealtime
     {
-        public float waitTime { get; set; }
+        internal float waitTime { get; set; }
     }
 
     public abstract class CustomYieldInstruction : IEnumerator
@@ -38,12 +38,12 @@ namespace UnityEngine
         public bool MoveNext() { return keepWaiting; }
         public virtual void Reset() { }
     }
-    public sealed class WaitUntil : CustomYieldInstruction
+    internal sealed class WaitUntil : CustomYieldInstruction
     {
         readonly Func<bool> m_Predicate;
         public override bool keepWaiting { get { return !m_Predicate(); } }
     }
-    public sealed class WaitWhile : CustomYieldInstruction
+    internal sealed class WaitWhile : CustomYieldInstruction
     {
         readonly Func<bool> m_Predicate;
         public override bool keepWaiting { get { return m_Predicate(); } }
@@ -52,7 +52,7 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; } = true;
-        public event Action<AsyncOperation> completed;
+        internal event Action<AsyncOperation> completed;
         internal void Complete() { isDone = true; completed?.Invoke(this); }
     }
 }

@@ -17,7 +17,7 @@ namespace UnityEngine
             return Directory.Exists(path) ? new AssetBundle { m_Dir = path, name = Path.GetFileName(path) } : null;
         }
         public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
-        public Object LoadAsset(string name, Type type)
+        internal Object LoadAsset(string name, Type type)
         {
             string file = Path.Combine(m_Dir, name + ".png");
             if (type == typeof(Texture2D) && File.Exists(file)) return ReadPng(File.ReadAllBytes(file), name);

@@ -9,11 +9,11 @@ namespace UnityEngine
         AudioClip m_Clip;
 
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
+        internal float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        public bool mute { get; set; }
+        internal bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        public float spatialBlend { get; set; }
+        internal float spatialBlend { get; set; }
 
         /// <summary>Changing the clip stops what was playing, as in Unity.</summary>
         public AudioClip clip
@@ -40,14 +40,14 @@ namespace UnityEngine
         public void Pause() { if (ClipPlaying) { m_Run.PausedAt = Now - m_Run.Start; m_Run.Paused = true; } }
         public void UnPause() { if (m_Run.Paused) { m_Run.Start = Now - m_Run.PausedAt; m_Run.Paused = false; } }
         public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        public void PlayOneShot(AudioClip clip, float volumeScale)
+        internal void PlayOneShot(AudioClip clip, float volumeScale)
         {
             if (clip == null) return;
             m_Run.OneShotEnd = Mathf.Max(m_Run.OneShotEnd, Now + clip.length / Rate);
         }
         /// <summary>Plays a clip from a new object at the point, destroyed when the clip ends.</summary>
         public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        internal static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
         {
             var go = new GameObject("One shot audio");
             go.transform.position = position;

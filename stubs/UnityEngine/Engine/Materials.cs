@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public enum TextureFormat { RGB24, RGBA32 }
     public enum FilterMode { Point, Bilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
+    internal enum TextureWrapMode { Repeat, Clamp }
 
     public partial class Shader
     {
@@ -42,22 +42,22 @@ namespace UnityEngine
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
         public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
 
-        public void SetColor(string name, Color value) { Props[name] = value; }
-        public Color GetColor(string name)
+        internal void SetColor(string name, Color value) { Props[name] = value; }
+        internal Color GetColor(string name)
         {
             if (Props.TryGetValue(name, out object v)) return v is Vector4 w ? (Color)w : v is Color c ? c : Color.clear;
             return name == "_Color" ? Color.white : Color.clear;
         }
         public void SetVector(string name, Vector4 value) { Props[name] = value; }
         public void SetFloat(string name, float value) { Props[name] = value; }
-        public void SetTexture(string name, Texture value) { Props[name] = value; }
-        public Texture GetTexture(string name) { return Get<Texture>(name, null); }
+        internal void SetTexture(string name, Texture value) { Props[name] = value; }
+        internal Texture GetTexture(string name) { return Get<Texture>(name, null); }
     }
 
     public partial class Texture
     {
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        public TextureWrapMode wrapMode { get; set; }
+        internal TextureWrapMode wrapMode { get; set; }
     }
 
     public partial class Texture2D
@@ -66,7 +66,7 @@ namespace UnityEngine
         // copy until one of them writes.
         Color[] m_Pixels;
         Texture2D m_PixelsOwner;
-        public TextureFormat format { get; private set; } = TextureFormat.RGBA32;
+        internal TextureFormat format { get; private set; } = TextureFormat.RGBA32;
         public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
 
         Color[] Pixels
@@ -111,7 +111,7 @@ namespace UnityEngine
         internal Color m_Color = Color.clear;
         bool m_Created;
         public static RenderTexture active { get; set; }
-        public int depth { get; set; }
+        internal int depth { get; set; }
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         internal RenderTexture() { }
         public bool Create() { m_Created = true; return true; }
@@ -143,8 +143,8 @@ namespace UnityEngine
             m_Rect = new Rect(0, 0, m_Texture.width, m_Texture.height);
             m_Pivot = m_Rect.size * 0.5f;
         }
-        public Texture2D texture { get { EnsureTexture(); return m_Texture; } }
-        public Rect rect { get { EnsureTexture(); return m_Rect; } }
-        public float pixelsPerUnit { get { return m_PixelsPerUnit; } }
+        internal Texture2D texture { get { EnsureTexture(); return m_Texture; } }
+        internal Rect rect { get { EnsureTexture(); return m_Rect; } }
+        internal float pixelsPerUnit { get { return m_PixelsPerUnit; } }
     }
 }

@@ -26,9 +26,9 @@ namespace UnityEngine
         public static Color fogColor { get; set; }
         public static float fogStartDistance { get; set; }
         public static float fogEndDistance { get; set; }
-        public static float fogDensity { get; set; }
-        public static Color ambientLight { get; set; }
-        public static Material skybox { get; set; }
+        internal static float fogDensity { get; set; }
+        internal static Color ambientLight { get; set; }
+        internal static Material skybox { get; set; }
     }
 
     public static class Gizmos

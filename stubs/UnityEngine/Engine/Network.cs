@@ -60,11 +60,11 @@ namespace UnityEngine
             finally { m_Done = true; }
         }
 
-        public string url { get; private set; }
+        internal string url { get; private set; }
         public override bool keepWaiting { get { return !m_Done; } }
         /// <summary>Null while running and on success; the failure's message otherwise.</summary>
         public string error { get { return m_Done ? m_Error : null; } }
-        public byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
+        internal byte[] bytes { get { return m_Done ? m_Bytes : new byte[0]; } }
         public string text
         {
             get

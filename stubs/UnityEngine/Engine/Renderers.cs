@@ -60,8 +60,8 @@ namespace UnityEngine
     {
         internal override string DefaultMaterial { get { return "Sprites-Default"; } }
         public Sprite sprite { get; set; }
-        public bool flipX { get; set; }
-        public bool flipY { get; set; }
+        internal bool flipX { get; set; }
+        internal bool flipY { get; set; }
         internal override string Describe()
         {
             if (sprite == null) return null;
@@ -69,7 +69,7 @@ namespace UnityEngine
         }
     }
 
-    public class MeshFilter : Component
+    internal class MeshFilter : Component
     {
     }
 }

@@ -15,7 +15,7 @@ namespace UnityEngine
             Sort();
         }
 
-        public AnimationCurve() { m_Keys = new Keyframe[0]; }
+        internal AnimationCurve() { m_Keys = new Keyframe[0]; }
 
         void Sort() { Array.Sort(m_Keys, (a, b) => a.time.CompareTo(b.time)); }
 

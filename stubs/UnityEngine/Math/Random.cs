@@ -28,7 +28,7 @@ namespace UnityEngine
         }
 
         // In [0, 1], both ends included.
-        public static float value { get { return (Next() & 0x007FFFFFU) / 8388607.0F; } }
+        internal static float value { get { return (Next() & 0x007FFFFFU) / 8388607.0F; } }
 
         // Both ends included.
         public static float Range(float minInclusive, float maxInclusive)

@@ -5,14 +5,14 @@ namespace UnityEngine
 {
     public struct Vector2 : IEquatable<Vector2>
     {
-        public const float kEpsilon = 0.00001F;
+        internal const float kEpsilon = 0.00001F;
 
         public float x;
         public float y;
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-        public float this[int index]
+        internal float this[int index]
         {
             get
             {
@@ -35,21 +35,21 @@ namespace UnityEngine
         }
 
         public static Vector2 zero { get { return new Vector2(0F, 0F); } }
-        public static Vector2 one { get { return new Vector2(1F, 1F); } }
+        internal static Vector2 one { get { return new Vector2(1F, 1F); } }
         public static Vector2 up { get { return new Vector2(0F, 1F); } }
         public static Vector2 right { get { return new Vector2(1F, 0F); } }
 
-        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-        public float sqrMagnitude { get { return x * x + y * y; } }
+        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+        internal float sqrMagnitude { get { return x * x + y * y; } }
 
-        public static Vector2 Lerp(Vector2 a, Vector2 b, float t)
+        internal static Vector2 Lerp(Vector2 a, Vector2 b, float t)
         {
             t = Mathf.Clamp01(t);
             return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
         }
 
-        public static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y)); }
-        public static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y)); }
+        internal static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Mathf.Min(a.x, b.x), Mathf.Min(a.y, b.y)); }
+        internal static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y)); }
 
         public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
         public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
@@ -75,7 +75,7 @@ namespace UnityEngine
 
         public override string ToString() { return ToString("F1"); }
 
-        public string ToString(string format)
+        internal string ToString(string format)
         {
             return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ")";
         }

@@ -5,7 +5,7 @@ namespace UnityEngine
 {
     public struct Vector4 : IEquatable<Vector4>
     {
-        public const float kEpsilon = 0.00001F;
+        internal const float kEpsilon = 0.00001F;
 
         public float x;
         public float y;
@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public static Vector4 zero { get { return new Vector4(0F, 0F, 0F, 0F); } }
 
-        public float sqrMagnitude { get { return Dot(this, this); } }
+        internal float sqrMagnitude { get { return Dot(this, this); } }
 
         public static Vector4 Lerp(Vector4 a, Vector4 b, float t)
         {
@@ -24,7 +24,7 @@ namespace UnityEngine
             return new Vector4(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t, a.w + (b.w - a.w) * t);
         }
 
-        public static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+        internal static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
         public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
 
         // Approximate, as in Unity: equal when less than 1e-5 apart.
@@ -42,7 +42,7 @@ namespace UnityEngine
 
         public override string ToString() { return ToString("F1"); }
 
-        public string ToString(string format)
+        internal string ToString(string format)
         {
             return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ", " + Mathf.Format(z, format) + ", " + Mathf.Format(w, format) + ")";
         }

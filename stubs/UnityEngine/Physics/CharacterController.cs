@@ -15,11 +15,11 @@ namespace UnityEngine
         public Vector3 center { get; set; } = Vector3.zero;
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
-        public float stepOffset { get; set; } = 0.3f;
-        public float skinWidth { get; set; } = 0.08f;
-        public bool isGrounded { get; private set; }
+        internal float stepOffset { get; set; } = 0.3f;
+        internal float skinWidth { get; set; } = 0.08f;
+        internal bool isGrounded { get; private set; }
         public Vector3 velocity { get; private set; }
-        public CollisionFlags collisionFlags { get; private set; }
+        internal CollisionFlags collisionFlags { get; private set; }
 
         internal override Shape WorldShape() { return CapsuleShape(center, radius, height, 1); }
 

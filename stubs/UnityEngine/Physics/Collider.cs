@@ -11,12 +11,12 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Rigidbody attachedRigidbody { get { return gameObject != null ? gameObject.GetComponentInParent<Rigidbody>() : null; } }
+        internal Rigidbody attachedRigidbody { get { return gameObject != null ? gameObject.GetComponentInParent<Rigidbody>() : null; } }
         /// <summary>Enabled, not destroyed and on an active scene object: what physics sees.</summary>
         internal bool Live { get { return enabled && !m_Destroyed && gameObject != null && gameObject.IsLive; } }
         internal abstract Shape WorldShape();
 
-        public Bounds bounds { get { return enabled && gameObject != null && gameObject.activeInHierarchy ? WorldShape().Bounds : new Bounds(); } }
+        internal Bounds bounds { get { return enabled && gameObject != null && gameObject.activeInHierarchy ? WorldShape().Bounds : new Bounds(); } }
         public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 
         internal static float MaxAbs(float a, float b) { return Math.Max(Math.Abs(a), Math.Abs(b)); }
@@ -49,7 +49,7 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; } = Vector3.zero;
+        internal Vector3 center { get; set; } = Vector3.zero;
         public float radius { get; set; } = 0.5f;
         internal override Shape WorldShape()
         {
@@ -59,17 +59,17 @@ namespace UnityEngine
         }
     }
 
-    public class CapsuleCollider : Collider
+    internal class CapsuleCollider : Collider
     {
-        public Vector3 center { get; set; } = Vector3.zero;
-        public float radius { get; set; } = 0.5f;
-        public float height { get; set; } = 2f;
+        internal Vector3 center { get; set; } = Vector3.zero;
+        internal float radius { get; set; } = 0.5f;
+        internal float height { get; set; } = 2f;
         /// <summary>The axis of the capsule: 0 x, 1 y, 2 z.</summary>
-        public int direction { get; set; } = 1;
+        internal int direction { get; set; } = 1;
         internal override Shape WorldShape() { return CapsuleShape(center, radius, height, direction); }
     }
 
-    public class MeshCollider : Collider
+    internal class MeshCollider : Collider
     {
         internal override Shape WorldShape()
         {

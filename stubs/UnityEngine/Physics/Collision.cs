@@ -2,18 +2,18 @@
 // OnCollisionEnter / Stay / Exit receive from PhysicsWorld, seen from the receiving side.
 namespace UnityEngine
 {
-    public struct ContactPoint
+    internal struct ContactPoint
     {
         internal ContactPoint(Vector3 point, Vector3 normal, Collider thisCollider, Collider otherCollider, float separation)
         {
             this.point = point; this.normal = normal; this.thisCollider = thisCollider; this.otherCollider = otherCollider; this.separation = separation;
         }
-        public Vector3 point { get; }
+        internal Vector3 point { get; }
         /// <summary>Points from the other collider toward this one.</summary>
-        public Vector3 normal { get; }
-        public Collider thisCollider { get; }
-        public Collider otherCollider { get; }
-        public float separation { get; }
+        internal Vector3 normal { get; }
+        internal Collider thisCollider { get; }
+        internal Collider otherCollider { get; }
+        internal float separation { get; }
     }
 
     public class Collision
@@ -24,10 +24,10 @@ namespace UnityEngine
         {
             m_Collider = other; this.relativeVelocity = relativeVelocity; m_Contacts = contacts;
         }
-        public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
+        internal Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
         /// <summary>The other object: its rigidbody's when it has one, as in Unity.</summary>
         public GameObject gameObject { get { Rigidbody rb = rigidbody; return rb != null ? rb.gameObject : ReferenceEquals(m_Collider, null) ? null : m_Collider.gameObject; } }
         public Transform transform { get { return gameObject?.transform; } }
-        public Vector3 relativeVelocity { get; }
+        internal Vector3 relativeVelocity { get; }
     }
 }

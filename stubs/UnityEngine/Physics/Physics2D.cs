@@ -5,20 +5,20 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ForceMode2D { Force }
+    internal enum ForceMode2D { Force }
 
-    public static class Physics2D
+    internal static class Physics2D
     {
-        public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
+        internal static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
     }
 
     public abstract class Collider2D : Component
     {
         static Collider2D() { PhysicsWorld.Register(); }
-        public bool enabled { get; set; } = true;
-        public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
-        public Rigidbody2D attachedRigidbody { get { return gameObject != null ? gameObject.GetComponentInParent<Rigidbody2D>() : null; } }
+        internal bool enabled { get; set; } = true;
+        internal bool isTrigger { get; set; }
+        internal Vector2 offset { get; set; }
+        internal Rigidbody2D attachedRigidbody { get { return gameObject != null ? gameObject.GetComponentInParent<Rigidbody2D>() : null; } }
         internal bool Live { get { return enabled && !m_Destroyed && gameObject != null && gameObject.IsLive; } }
         internal abstract Bounds WorldBounds();
         internal static bool Overlap(Bounds a, Bounds b)
@@ -45,14 +45,14 @@ namespace UnityEngine
         Vector2 m_Accel, m_DeltaV;
 
         public Vector2 velocity { get; set; }
-        public float angularVelocity { get; set; }
+        internal float angularVelocity { get; set; }
         public float gravityScale { get; set; } = 1f;
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public bool isKinematic { get; set; }
+        internal float mass { get; set; } = 1f;
+        internal float drag { get; set; }
+        internal bool isKinematic { get; set; }
 
         public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-        public void AddForce(Vector2 force, ForceMode2D mode)
+        internal void AddForce(Vector2 force, ForceMode2D mode)
         {
             float m = mass > 0f ? mass : 1f;
             if (mode == ForceMode2D.Force) m_Accel += force / m; else m_DeltaV += force / m;
@@ -78,13 +78,13 @@ namespace UnityEngine
             this.collider = collider; this.otherCollider = otherCollider; this.relativeVelocity = relativeVelocity;
         }
         /// <summary>The other object's collider.</summary>
-        public Collider2D collider { get; }
+        internal Collider2D collider { get; }
         /// <summary>This object's collider.</summary>
-        public Collider2D otherCollider { get; }
-        public Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
+        internal Collider2D otherCollider { get; }
+        internal Rigidbody2D rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
         /// <summary>The other object: its rigidbody's when it has one, as in Unity.</summary>
         public GameObject gameObject { get { Rigidbody2D rb = rigidbody; return rb != null ? rb.gameObject : ReferenceEquals(collider, null) ? null : collider.gameObject; } }
         public Transform transform { get { return gameObject?.transform; } }
-        public Vector2 relativeVelocity { get; }
+        internal Vector2 relativeVelocity { get; }
     }
 }

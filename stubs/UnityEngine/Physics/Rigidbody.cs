@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum ForceMode { Force, Impulse, Acceleration }
     [Flags]
-    public enum RigidbodyConstraints
+    internal enum RigidbodyConstraints
     {
         FreezePositionX = 1, FreezePositionY = 2, FreezePositionZ = 4, FreezeRotationX = 8, FreezeRotationY = 16, FreezeRotationZ = 32
     }
@@ -22,15 +22,15 @@ namespace UnityEngine
         Vector3 m_MovePosition;
         Quaternion m_MoveRotation;
 
-        public Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; m_Sleeping = false; } }
-        public float mass { get; set; } = 1f;
-        public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
-        public float maxAngularVelocity { get; set; } = 7f;
-        public bool useGravity { get; set; } = true;
+        internal Vector3 velocity { get { return m_Velocity; } set { m_Velocity = value; m_Sleeping = false; } }
+        internal float mass { get; set; } = 1f;
+        internal float drag { get; set; }
+        internal float angularDrag { get; set; } = 0.05f;
+        internal float maxAngularVelocity { get; set; } = 7f;
+        internal bool useGravity { get; set; } = true;
         public bool isKinematic { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public RigidbodyConstraints constraints { get; set; }
+        internal bool detectCollisions { get; set; } = true;
+        internal RigidbodyConstraints constraints { get; set; }
         public void AddForce(Vector3 force, ForceMode mode)
         {
             float m = mass > 0f ? mass : 1f;

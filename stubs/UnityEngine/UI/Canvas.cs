@@ -19,9 +19,9 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public bool overrideSorting { get; set; }
-        public float planeDistance { get; set; } = 100f;
+        internal float planeDistance { get; set; } = 100f;
         public float scaleFactor { get; set; } = 1f;
-        public float referencePixelsPerUnit { get; set; } = 100f;
+        internal float referencePixelsPerUnit { get; set; } = 100f;
 
         internal static Canvas Of(Transform t)
         {
@@ -29,8 +29,8 @@ namespace UnityEngine
                 foreach (Component c in t.gameObject.m_Components) if (c is Canvas cv && !cv.m_Destroyed && cv.enabled) return cv;
             return null;
         }
-        public bool isRootCanvas { get { return transform.parent == null || Of(transform.parent) == null; } }
-        public Canvas rootCanvas { get { Canvas c = this; for (Canvas p; c.transform.parent != null && (p = Of(c.transform.parent)) != null;) c = p; return c; } }
+        internal bool isRootCanvas { get { return transform.parent == null || Of(transform.parent) == null; } }
+        internal Canvas rootCanvas { get { Canvas c = this; for (Canvas p; c.transform.parent != null && (p = Of(c.transform.parent)) != null;) c = p; return c; } }
         /// <summary>The canvas whose sortingOrder places this one: itself when root or overriding, else its parent's.</summary>
         internal Canvas sortingCanvas { get { Canvas c = this; while (!c.overrideSorting && !c.isRootCanvas) c = Of(c.transform.parent); return c; } }
         /// <summary>Overlay canvases, and camera canvases without a camera, lie on the screen itself.</summary>
@@ -62,11 +62,11 @@ namespace UnityEngine
         }
     }
 
-    public sealed class CanvasGroup : Behaviour
+    internal sealed class CanvasGroup : Behaviour
     {
-        public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
-        public bool ignoreParentGroups { get; set; }
+        internal bool interactable { get; set; } = true;
+        internal bool blocksRaycasts { get; set; } = true;
+        internal bool ignoreParentGroups { get; set; }
 
         /// <summary>Whether every enabled group from t up (until one ignores its parents) allows it.</summary>
         internal static bool Allow(Transform t, Func<CanvasGroup, bool> allows)
@@ -101,18 +101,18 @@ namespace UnityEngine.UI
     public class CanvasScaler : UIBehaviour
     {
         public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        public enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
-        public enum Unit { Centimeters, Millimeters, Inches, Points }
+        internal enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
+        internal enum Unit { Centimeters, Millimeters, Inches, Points }
 
         public ScaleMode uiScaleMode { get; set; } = ScaleMode.ConstantPixelSize;
-        public float referencePixelsPerUnit { get; set; } = 100f;
-        public float scaleFactor { get; set; } = 1f;
+        internal float referencePixelsPerUnit { get; set; } = 100f;
+        internal float scaleFactor { get; set; } = 1f;
         public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
-        public ScreenMatchMode screenMatchMode { get; set; } = ScreenMatchMode.MatchWidthOrHeight;
+        internal ScreenMatchMode screenMatchMode { get; set; } = ScreenMatchMode.MatchWidthOrHeight;
         public float matchWidthOrHeight { get; set; }
-        public Unit physicalUnit { get; set; } = Unit.Points;
-        public float fallbackScreenDPI { get; set; } = 96f;
-        public float defaultSpriteDPI { get; set; } = 96f;
+        internal Unit physicalUnit { get; set; } = Unit.Points;
+        internal float fallbackScreenDPI { get; set; } = 96f;
+        internal float defaultSpriteDPI { get; set; } = 96f;
 
         protected override void OnEnable() { Handle(); }
         protected virtual void Update() { Handle(); }

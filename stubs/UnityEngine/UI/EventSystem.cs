@@ -14,7 +14,7 @@ namespace UnityEngine.EventSystems
         protected virtual void Start() { }
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
-        public virtual bool IsActive() { return isActiveAndEnabled; }
+        internal virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
     public abstract class BaseRaycaster : UIBehaviour
@@ -54,15 +54,15 @@ namespace UnityEngine.EventSystems
         }
 
         public GameObject firstSelectedGameObject;
-        public int pixelDragThreshold { get; set; } = 10;
-        public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
+        internal int pixelDragThreshold { get; set; } = 10;
+        internal GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
 
         protected override void OnEnable() { s_Systems.Add(this); }
         protected override void OnDisable() { s_Systems.Remove(this); }
         protected override void Start() { if (firstSelectedGameObject != null && m_CurrentSelected == null) SetSelectedGameObject(firstSelectedGameObject); }
 
-        public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
-        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
+        internal void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
+        internal void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
         {
             if (m_SelectionGuard) { Debug.LogError("Attempting to select " + selected + "while already selecting an object."); return; }
             m_SelectionGuard = true;

@@ -13,7 +13,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         static Material s_DefaultUI;
-        public static Material defaultGraphicMaterial
+        internal static Material defaultGraphicMaterial
         {
             get { if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }; return s_DefaultUI; }
         }
@@ -22,13 +22,13 @@ namespace UnityEngine.UI
         Color m_Color = Color.white;
         bool m_RaycastTarget = true;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
+        internal virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        internal virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
         public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
         public virtual Texture mainTexture { get { return null; } }
         /// <summary>The object's transform, made a RectTransform (as Unity's UI components require).</summary>
         public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
-        public Canvas canvas { get { return Canvas.Of(transform); } }
+        internal Canvas canvas { get { return Canvas.Of(transform); } }
 
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
         protected override void OnEnable() { base.OnEnable(); UIScreen.Rect(this); }
@@ -63,7 +63,7 @@ namespace UnityEngine.UI
         public Sprite overrideSprite { get { return activeSprite; } set { m_OverrideSprite = value; } }
         Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-        public float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
+        internal float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
 
         /// <summary>Sizes the rect to the sprite's pixels.</summary>
         public override void SetNativeSize()
@@ -89,7 +89,7 @@ namespace UnityEngine.UI
     {
         Texture m_Texture;
         public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        internal Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public override Texture mainTexture { get { return m_Texture; } }
 
         /// <summary>Sizes the rect to the texture's pixels in uvRect.</summary>
@@ -111,15 +111,15 @@ namespace UnityEngine.UI
     }
 
     /// <summary>Clips its children (and their raycasts) to its rect while it has a graphic.</summary>
-    public class Mask : UIBehaviour
+    internal class Mask : UIBehaviour
     {
-        public Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
+        internal Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
-        public virtual bool MaskEnabled() { return IsActive() && graphic != null; }
+        internal virtual bool MaskEnabled() { return IsActive() && graphic != null; }
     }
 
     /// <summary>Clips its children (and their raycasts) to its rect.</summary>
-    public class RectMask2D : UIBehaviour
+    internal class RectMask2D : UIBehaviour
     {
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
     }

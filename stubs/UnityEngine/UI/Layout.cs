@@ -8,11 +8,11 @@ namespace UnityEngine
 {
     public class RectOffset
     {
-        public int left { get; set; }
-        public int right { get; set; }
+        internal int left { get; set; }
+        internal int right { get; set; }
         public int top { get; set; }
-        public int bottom { get; set; }
-        public int horizontal { get { return left + right; } }
+        internal int bottom { get; set; }
+        internal int horizontal { get { return left + right; } }
         public override string ToString() { return "RectOffset (l:" + left + " r:" + right + " t:" + top + " b:" + bottom + ")"; }
     }
 }

@@ -9,23 +9,23 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : UIBehaviour, IInitializePotentialDragHandler, IBeginDragHandler, IDragHandler, IEndDragHandler
     {
-        public enum MovementType { Unrestricted, Elastic, Clamped }
-        [Serializable] public class ScrollRectEvent : UnityEvent<Vector2> { }
+        internal enum MovementType { Unrestricted, Elastic, Clamped }
+        [Serializable] internal class ScrollRectEvent : UnityEvent<Vector2> { }
 
-        public RectTransform content { get; set; }
-        public RectTransform viewport { get; set; }
-        public bool horizontal { get; set; } = true;
-        public bool vertical { get; set; } = true;
-        public MovementType movementType { get; set; } = MovementType.Elastic;
-        public float elasticity { get; set; } = 0.1f;
-        public bool inertia { get; set; } = true;
-        public float decelerationRate { get; set; } = 0.135f;
-        public ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
+        internal RectTransform content { get; set; }
+        internal RectTransform viewport { get; set; }
+        internal bool horizontal { get; set; } = true;
+        internal bool vertical { get; set; } = true;
+        internal MovementType movementType { get; set; } = MovementType.Elastic;
+        internal float elasticity { get; set; } = 0.1f;
+        internal bool inertia { get; set; } = true;
+        internal float decelerationRate { get; set; } = 0.135f;
+        internal ScrollRectEvent onValueChanged { get; set; } = new ScrollRectEvent();
 
         Vector2 m_Velocity, m_PointerStartLocalCursor, m_ContentStartPosition, m_PrevPosition;
         Vector2 m_ViewMin, m_ViewMax, m_ContentMin, m_ContentMax, m_PrevViewMin, m_PrevViewMax, m_PrevContentMin, m_PrevContentMax;
         bool m_Dragging, m_HasPrevData;
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
+        internal RectTransform rectTransform { get { return UIScreen.Rect(this); } }
         RectTransform viewRect { get { return viewport != null ? viewport : rectTransform; } }
 
         /// <summary>A scroll view nobody ships has the editor's layout: Viewport/Content.</summary>
@@ -87,9 +87,9 @@ namespace UnityEngine.UI
                 UpdateBounds();
             }
         }
-        public float horizontalNormalizedPosition { get { return NormalizedPosition(0); } set { SetNormalizedPosition(value, 0); } }
-        public float verticalNormalizedPosition { get { return NormalizedPosition(1); } set { SetNormalizedPosition(value, 1); } }
-        public Vector2 normalizedPosition
+        internal float horizontalNormalizedPosition { get { return NormalizedPosition(0); } set { SetNormalizedPosition(value, 0); } }
+        internal float verticalNormalizedPosition { get { return NormalizedPosition(1); } set { SetNormalizedPosition(value, 1); } }
+        internal Vector2 normalizedPosition
         {
             get { return new Vector2(horizontalNormalizedPosition, verticalNormalizedPosition); }
             set { SetNormalizedPosition(value.x, 0); SetNormalizedPosition(value.y, 1); }

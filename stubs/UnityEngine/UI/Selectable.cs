@@ -19,7 +19,7 @@ namespace UnityEngine.UI
         protected bool isPointerDown { get; set; }
         protected bool hasSelection { get; set; }
         /// <summary>Interactable, and every CanvasGroup above it lets it be.</summary>
-        public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
+        internal virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
 
         /// <summary>Like the editor does for a scene object, the target graphic is the object's own graphic.</summary>
         protected override void Awake()
@@ -65,14 +65,14 @@ namespace UnityEngine.UI
         internal override string Describe() { return enabled && IsInteractable() ? "[button]" : "[button] (disabled)"; }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler
+    internal class Toggle : Selectable, IPointerClickHandler
     {
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        [Serializable] internal class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         ToggleGroup m_Group;
         bool m_IsOn;
-        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+        internal bool isOn { get { return m_IsOn; } set { Set(value, true); } }
+        internal void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
         protected override void OnEnable() { base.OnEnable(); SetToggleGroup(m_Group, false); }
         protected override void OnDisable() { SetToggleGroup(null, false); base.OnDisable(); }
@@ -107,15 +107,15 @@ namespace UnityEngine.UI
         internal override string Describe() { return m_IsOn ? "on" : "off"; }
     }
 
-    public class ToggleGroup : UIBehaviour
+    internal class ToggleGroup : UIBehaviour
     {
         readonly List<Toggle> m_Toggles = new List<Toggle>();
-        public bool allowSwitchOff { get; set; }
+        internal bool allowSwitchOff { get; set; }
 
-        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
-        public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
+        internal void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
+        internal void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
         /// <summary>Turns the group's other toggles off.</summary>
-        public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
+        internal void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
         {
             if (toggle == null || !m_Toggles.Contains(toggle)) throw new ArgumentException("Toggle " + toggle + " is not part of ToggleGroup " + this);
             foreach (Toggle t in m_Toggles.ToArray())
@@ -124,27 +124,27 @@ namespace UnityEngine.UI
                 if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
             }
         }
-        public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
+        internal bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
     }
 
     public class InputField : Selectable
     {
-        public enum ContentType { Standard, Password }
-        public enum LineType { SingleLine }
-        public enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
-        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+        internal enum ContentType { Standard, Password }
+        internal enum LineType { SingleLine }
+        internal enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
+        [Serializable] internal class SubmitEvent : UnityEvent<string> { }
+        [Serializable] internal class OnChangeEvent : UnityEvent<string> { }
 
         string m_Text = "";
         ContentType m_ContentType;
         Graphic m_Placeholder;
         Text m_TextComponent;
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public int characterLimit { get; set; }
-        public LineType lineType { get; set; }
-        public CharacterValidation characterValidation { get; set; }
-        public bool isFocused { get; private set; }
+        internal SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        internal OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        internal int characterLimit { get; set; }
+        internal LineType lineType { get; set; }
+        internal CharacterValidation characterValidation { get; set; }
+        internal bool isFocused { get; private set; }
 
         /// <summary>Setting it validates the characters for the content type and limit, updates the label and sends onValueChanged.</summary>
         public string text { get { return m_Text; } set { SetText(value, true); } }
@@ -185,9 +185,9 @@ namespace UnityEngine.UI
             if (m_TextComponent != null) m_TextComponent.text = m_ContentType == ContentType.Password ? new string('*', m_Text.Length) : m_Text;
         }
 
-        public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
+        internal void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
         /// <summary>Ends editing: onEndEdit gets the text.</summary>
-        public void DeactivateInputField()
+        internal void DeactivateInputField()
         {
             if (!isFocused) return;
             isFocused = false;
