@@ -29,94 +29,34 @@ namespace LitJson
         {
         }
 
-        public JsonData(bool boolean)
+        internal JsonData(bool boolean)
         {
             SetBoolean(boolean);
         }
 
-        public JsonData(double number)
+        internal JsonData(double number)
         {
             SetDouble(number);
         }
 
-        public JsonData(float number)
+        internal JsonData(float number)
         {
             SetFloat(number);
         }
 
-        public JsonData(int number)
+        internal JsonData(int number)
         {
             SetInt(number);
         }
 
-        public JsonData(long number)
+        internal JsonData(long number)
         {
             SetLong(number);
         }
 
-        public JsonData(string str)
+        internal JsonData(string str)
         {
             SetString(str);
-        }
-
-        /// <summary>
-        /// Wraps a bool, number, string or JsonData; anything else throws ArgumentException.
-        /// </summary>
-        public JsonData(object obj)
-        {
-            JsonData data = ToJsonData(obj);
-            if (data == null)
-            {
-                return;
-            }
-            CopyFrom(data);
-        }
-
-        #endregion
-
-        #region Type tests
-
-        public bool IsArray
-        {
-            get { return type == JsonType.Array; }
-        }
-
-        public bool IsBoolean
-        {
-            get { return type == JsonType.Boolean; }
-        }
-
-        /// <summary>
-        /// Same as IsFloat: numbers with a fraction or exponent are held as a double.
-        /// </summary>
-        public bool IsDouble
-        {
-            get { return type == JsonType.Float; }
-        }
-
-        public bool IsFloat
-        {
-            get { return type == JsonType.Float; }
-        }
-
-        public bool IsInt
-        {
-            get { return type == JsonType.Int; }
-        }
-
-        public bool IsLong
-        {
-            get { return type == JsonType.Long; }
-        }
-
-        public bool IsObject
-        {
-            get { return type == JsonType.Object; }
-        }
-
-        public bool IsString
-        {
-            get { return type == JsonType.String; }
         }
 
         #endregion
@@ -225,7 +165,7 @@ namespace LitJson
         /// Appends to an array (an unset value becomes one). Accepts JsonData, bool, numbers,
         /// strings and null. Returns the new element's index.
         /// </summary>
-        public int Add(object value)
+        internal int Add(object value)
         {
             JsonData data = ToJsonData(value);
             EnsureArray();
@@ -252,7 +192,7 @@ namespace LitJson
         /// <summary>
         /// For an object removes the property of that name; for an array the first equal element.
         /// </summary>
-        public bool Remove(object obj)
+        internal bool Remove(object obj)
         {
             if (type == JsonType.Object)
             {
@@ -304,18 +244,9 @@ namespace LitJson
         /// <summary>
         /// True when this is an object holding the key (even with a null value).
         /// </summary>
-        public bool ContainsKey(string key)
+        internal bool ContainsKey(string key)
         {
             return type == JsonType.Object && key != null && dict.ContainsKey(key);
-        }
-
-        #endregion
-
-        #region Value access
-
-        public JsonType GetJsonType()
-        {
-            return type;
         }
 
         /// <summary>
@@ -340,15 +271,6 @@ namespace LitJson
             }
         }
 
-        public bool GetBoolean()
-        {
-            if (type != JsonType.Boolean)
-            {
-                throw new InvalidOperationException("The JsonData instance doesn't hold a boolean");
-            }
-            return boolValue;
-        }
-
         /// <summary>
         /// The value of any number kind as a double.
         /// </summary>
@@ -367,41 +289,6 @@ namespace LitJson
             }
         }
 
-        public int GetInt()
-        {
-            if (type == JsonType.Int)
-            {
-                return intValue;
-            }
-            if (type == JsonType.Long && longValue >= int.MinValue && longValue <= int.MaxValue)
-            {
-                return (int)longValue;
-            }
-            throw new InvalidOperationException("The JsonData instance doesn't hold an int");
-        }
-
-        public long GetLong()
-        {
-            if (type == JsonType.Long)
-            {
-                return longValue;
-            }
-            if (type == JsonType.Int)
-            {
-                return intValue;
-            }
-            throw new InvalidOperationException("The JsonData instance doesn't hold a long");
-        }
-
-        public string GetString()
-        {
-            if (type != JsonType.String)
-            {
-                throw new InvalidOperationException("The JsonData instance doesn't hold a string");
-            }
-            return stringValue;
-        }
-
         public void SetBoolean(bool val)
         {
             SetJsonType(JsonType.Boolean);
@@ -417,7 +304,7 @@ namespace LitJson
         /// <summary>
         /// Stored as the double with the float's shortest text, so 0.1f stays 0.1.
         /// </summary>
-        public void SetFloat(float val)
+        internal void SetFloat(float val)
         {
             SetJsonType(JsonType.Float);
             if (float.IsNaN(val) || float.IsInfinity(val))
@@ -452,7 +339,7 @@ namespace LitJson
         /// This value as text: a string's own text, a number in invariant form, "True"/"False";
         /// empty for an unset value or a null string, JSON text for arrays and objects.
         /// </summary>
-        public string ValueStr()
+        internal string ValueStr()
         {
             string text = ToString();
             return text ?? string.Empty;
@@ -473,7 +360,7 @@ namespace LitJson
         /// <summary>
         /// Like ValueStr but "0" when the text would be empty or blank.
         /// </summary>
-        public string ValueStr_Zero()
+        internal string ValueStr_Zero()
         {
             string text = ValueStr();
             if (string.IsNullOrWhiteSpace(text))
@@ -848,19 +735,6 @@ namespace LitJson
             list = null;
             dict = null;
             keyOrder = null;
-        }
-
-        private void CopyFrom(JsonData data)
-        {
-            type = data.type;
-            boolValue = data.boolValue;
-            intValue = data.intValue;
-            longValue = data.longValue;
-            doubleValue = data.doubleValue;
-            stringValue = data.stringValue;
-            list = data.list == null ? null : new List<JsonData>(data.list);
-            dict = data.dict == null ? null : new Dictionary<string, JsonData>(data.dict, StringComparer.Ordinal);
-            keyOrder = data.keyOrder == null ? null : new List<string>(data.keyOrder);
         }
 
         private void EnsureArray()

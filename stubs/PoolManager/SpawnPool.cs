@@ -15,7 +15,7 @@ namespace PathologicalGames
         public readonly PrefabsDict prefabs = new PrefabsDict();
         readonly List<PrefabPool> m_PrefabPools = new List<PrefabPool>();
 
-        public Transform group { get; private set; }
+        internal Transform group { get; private set; }
 
         void Awake()
         {
@@ -34,7 +34,7 @@ namespace PathologicalGames
             PoolManager.Pools.Remove(this);
             foreach (PrefabPool p in m_PrefabPools) p.SelfDestruct();
             m_PrefabPools.Clear();
-            prefabs._Clear();
+            prefabs.Clear();
         }
 
         // ---- prefab pools ----
@@ -49,10 +49,10 @@ namespace PathologicalGames
             prefabPool.spawnPool = this;
             prefabPool.prefabName = prefabPool.prefab.name;
             m_PrefabPools.Add(prefabPool);
-            prefabs._Add(prefabPool.prefabName, prefabPool.prefab);
+            prefabs.Add(prefabPool.prefabName, prefabPool.prefab);
             prefabPool.PreloadInstances();
         }
-        public PrefabPool GetPrefabPool(Transform prefab)
+        internal PrefabPool GetPrefabPool(Transform prefab)
         {
             foreach (PrefabPool p in m_PrefabPools) if (ReferenceEquals(p.prefab, prefab) && (object)prefab != null) return p;
             return null;

@@ -234,7 +234,7 @@ namespace UnityEngine.StandIn
             GameObject go = FindActive(path);
             UI.InputField field = go == null ? null : go.m_Components.OfType<UI.InputField>().FirstOrDefault(f => !f.m_Destroyed);
             if (field != null) field.ActivateInputField();
-            if (field == null || !field.isFocused || field.readOnly) { sb.AppendLine("no input field taking text at " + path); return; }
+            if (field == null || !field.isFocused) { sb.AppendLine("no input field taking text at " + path); return; }
             field.text = "";
             foreach (char c in text) field.text += c;
             field.DeactivateInputField();

@@ -14,13 +14,11 @@ namespace UnityEngine.EventSystems
         protected virtual void Start() { }
         protected virtual void OnDisable() { }
         protected virtual void OnDestroy() { }
-        public virtual bool IsActive() { return isActiveAndEnabled; }
-        public bool IsDestroyed() { return this == null; }
+        internal virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
     public abstract class BaseRaycaster : UIBehaviour
     {
-        public abstract void Raycast(PointerEventData eventData, List<RaycastResult> resultAppendList);
     }
 
     public class EventSystem : UIBehaviour
@@ -56,18 +54,15 @@ namespace UnityEngine.EventSystems
         }
 
         public GameObject firstSelectedGameObject;
-        public bool sendNavigationEvents { get; set; } = true;
-        public int pixelDragThreshold { get; set; } = 10;
-        public GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
-        public bool alreadySelecting { get { return m_SelectionGuard; } }
-        public bool isFocused { get { return true; } }
+        internal int pixelDragThreshold { get; set; } = 10;
+        internal GameObject currentSelectedGameObject { get { return m_CurrentSelected; } }
 
         protected override void OnEnable() { s_Systems.Add(this); }
         protected override void OnDisable() { s_Systems.Remove(this); }
         protected override void Start() { if (firstSelectedGameObject != null && m_CurrentSelected == null) SetSelectedGameObject(firstSelectedGameObject); }
 
-        public void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
-        public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
+        internal void SetSelectedGameObject(GameObject selected) { SetSelectedGameObject(selected, new BaseEventData(this)); }
+        internal void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
         {
             if (m_SelectionGuard) { Debug.LogError("Attempting to select " + selected + "while already selecting an object."); return; }
             m_SelectionGuard = true;
@@ -87,12 +82,6 @@ namespace UnityEngine.EventSystems
         {
             if (pointerId < 0) return UIScreen.RaycastAll(Input.mousePosition).Count > 0;
             return PointerInput.Over(pointerId);
-        }
-
-        public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
-        {
-            raycastResults.Clear();
-            raycastResults.AddRange(UIScreen.RaycastAll(eventData.position));
         }
         public override string ToString() { return "<b>Selected:</b>" + currentSelectedGameObject; }
     }

@@ -6,14 +6,6 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum TextAnchor { UpperLeft = 0, UpperCenter = 1, UpperRight = 2, MiddleLeft = 3, MiddleCenter = 4, MiddleRight = 5, LowerLeft = 6, LowerCenter = 7, LowerRight = 8 }
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
-
-    public sealed class Font : Object
-    {
-        public Font() { }
-        public Font(string name) { this.name = name; }
-    }
 }
 
 namespace UnityEngine.UI
@@ -21,7 +13,7 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         static Material s_DefaultUI;
-        public static Material defaultGraphicMaterial
+        internal static Material defaultGraphicMaterial
         {
             get { if (s_DefaultUI == null) s_DefaultUI = new Material(Shader.Find("UI/Default")) { name = "Default UI Material" }; return s_DefaultUI; }
         }
@@ -30,14 +22,13 @@ namespace UnityEngine.UI
         Color m_Color = Color.white;
         bool m_RaycastTarget = true;
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
-        public virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
+        internal virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
+        internal virtual Material defaultMaterial { get { return defaultGraphicMaterial; } }
         public virtual Material material { get { return m_Material != null ? m_Material : defaultMaterial; } set { m_Material = value; } }
-        public virtual Material materialForRendering { get { return material; } }
         public virtual Texture mainTexture { get { return null; } }
         /// <summary>The object's transform, made a RectTransform (as Unity's UI components require).</summary>
         public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
-        public Canvas canvas { get { return Canvas.Of(transform); } }
+        internal Canvas canvas { get { return Canvas.Of(transform); } }
 
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
         protected override void OnEnable() { base.OnEnable(); UIScreen.Rect(this); }
@@ -48,17 +39,13 @@ namespace UnityEngine.UI
 
     public abstract class MaskableGraphic : Graphic
     {
-        public bool maskable { get; set; } = true;
     }
 
     public class Text : MaskableGraphic
     {
         string m_Text = "";
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public Font font { get; set; }
         public int fontSize { get; set; } = 14;
-        public FontStyle fontStyle { get; set; }
-        public TextAnchor alignment { get; set; } = TextAnchor.UpperLeft;
 
         internal override string Describe()
         {
@@ -68,7 +55,6 @@ namespace UnityEngine.UI
 
     public class Image : MaskableGraphic
     {
-        public enum FillMethod { Horizontal = 0, Vertical = 1, Radial90 = 2, Radial180 = 3, Radial360 = 4 }
 
         Sprite m_Sprite, m_OverrideSprite;
         float m_FillAmount = 1f;
@@ -76,13 +62,8 @@ namespace UnityEngine.UI
         /// <summary>Shown instead of sprite while set; reading it gives the sprite shown.</summary>
         public Sprite overrideSprite { get { return activeSprite; } set { m_OverrideSprite = value; } }
         Sprite activeSprite { get { return m_OverrideSprite != null ? m_OverrideSprite : m_Sprite; } }
-        public bool preserveAspect { get; set; }
-        public bool fillCenter { get; set; } = true;
-        public FillMethod fillMethod { get; set; } = FillMethod.Radial360;
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
-        public bool fillClockwise { get; set; } = true;
-        public int fillOrigin { get; set; }
-        public float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
+        internal float pixelsPerUnit { get { Sprite s = activeSprite; return (s != null ? s.pixelsPerUnit : 100f) / ReferencePixelsPerUnit; } }
 
         /// <summary>Sizes the rect to the sprite's pixels.</summary>
         public override void SetNativeSize()
@@ -108,7 +89,7 @@ namespace UnityEngine.UI
     {
         Texture m_Texture;
         public Texture texture { get { return m_Texture; } set { m_Texture = value; } }
-        public Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        internal Rect uvRect { get; set; } = new Rect(0f, 0f, 1f, 1f);
         public override Texture mainTexture { get { return m_Texture; } }
 
         /// <summary>Sizes the rect to the texture's pixels in uvRect.</summary>
@@ -130,33 +111,16 @@ namespace UnityEngine.UI
     }
 
     /// <summary>Clips its children (and their raycasts) to its rect while it has a graphic.</summary>
-    public class Mask : UIBehaviour
+    internal class Mask : UIBehaviour
     {
-        public bool showMaskGraphic { get; set; } = true;
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
-        public Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
+        internal Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
-        public virtual bool MaskEnabled() { return IsActive() && graphic != null; }
+        internal virtual bool MaskEnabled() { return IsActive() && graphic != null; }
     }
 
     /// <summary>Clips its children (and their raycasts) to its rect.</summary>
-    public class RectMask2D : UIBehaviour
+    internal class RectMask2D : UIBehaviour
     {
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
     }
-
-    public abstract class BaseMeshEffect : UIBehaviour
-    {
-        protected Graphic graphic { get { return gameObject.GetComponents<Graphic>().FirstOrDefault(); } }
-    }
-
-    public class Shadow : BaseMeshEffect
-    {
-        public Color effectColor { get; set; } = new Color(0f, 0f, 0f, 0.5f);
-        public Vector2 effectDistance { get; set; } = new Vector2(1f, -1f);
-        public bool useGraphicAlpha { get; set; } = true;
-    }
-
-    public class Outline : Shadow { }
 }

@@ -12,30 +12,14 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour, IPointerDownHandler, IPointerUpHandler, IPointerEnterHandler, IPointerExitHandler, ISelectHandler, IDeselectHandler
     {
-        public enum Transition { None = 0, ColorTint = 1, SpriteSwap = 2, Animation = 3 }
 
         bool m_Interactable = true;
         Graphic m_TargetGraphic;
         protected bool isPointerInside { get; set; }
         protected bool isPointerDown { get; set; }
         protected bool hasSelection { get; set; }
-
-        public Transition transition { get; set; } = Transition.ColorTint;
-        public Graphic targetGraphic { get { return m_TargetGraphic; } set { m_TargetGraphic = value; } }
-        public Image image { get { return m_TargetGraphic as Image; } set { m_TargetGraphic = value; } }
-        public RectTransform rectTransform { get { return UIScreen.Rect(this); } }
-        public bool interactable
-        {
-            get { return m_Interactable; }
-            set
-            {
-                m_Interactable = value;
-                EventSystem es = EventSystem.current;
-                if (!value && es.currentSelectedGameObject == gameObject) es.SetSelectedGameObject(null);
-            }
-        }
         /// <summary>Interactable, and every CanvasGroup above it lets it be.</summary>
-        public virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
+        internal virtual bool IsInteractable() { return m_Interactable && CanvasGroup.Allow(transform, g => g.interactable); }
 
         /// <summary>Like the editor does for a scene object, the target graphic is the object's own graphic.</summary>
         protected override void Awake()
@@ -45,13 +29,6 @@ namespace UnityEngine.UI
             if (m_TargetGraphic == null) m_TargetGraphic = gameObject.GetComponents<Graphic>().FirstOrDefault();
         }
         protected override void OnDisable() { isPointerInside = isPointerDown = hasSelection = false; base.OnDisable(); }
-
-        public virtual void Select()
-        {
-            EventSystem es = EventSystem.current;
-            if (es.alreadySelecting) return;
-            es.SetSelectedGameObject(gameObject);
-        }
         public virtual void OnPointerDown(PointerEventData eventData)
         {
             if (eventData.button != PointerEventData.InputButton.Left) return;
@@ -88,20 +65,14 @@ namespace UnityEngine.UI
         internal override string Describe() { return enabled && IsInteractable() ? "[button]" : "[button] (disabled)"; }
     }
 
-    public class Toggle : Selectable, IPointerClickHandler
+    internal class Toggle : Selectable, IPointerClickHandler
     {
-        public enum ToggleTransition { None = 0, Fade = 1 }
-        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
-
-        public ToggleTransition toggleTransition = ToggleTransition.Fade;
-        public Graphic graphic;
+        [Serializable] internal class ToggleEvent : UnityEvent<bool> { }
         public ToggleEvent onValueChanged = new ToggleEvent();
         ToggleGroup m_Group;
         bool m_IsOn;
-
-        public ToggleGroup group { get { return m_Group; } set { SetToggleGroup(value, true); } }
-        public bool isOn { get { return m_IsOn; } set { Set(value, true); } }
-        public void SetIsOnWithoutNotify(bool value) { Set(value, false); }
+        internal bool isOn { get { return m_IsOn; } set { Set(value, true); } }
+        internal void SetIsOnWithoutNotify(bool value) { Set(value, false); }
 
         protected override void OnEnable() { base.OnEnable(); SetToggleGroup(m_Group, false); }
         protected override void OnDisable() { SetToggleGroup(null, false); base.OnDisable(); }
@@ -136,15 +107,15 @@ namespace UnityEngine.UI
         internal override string Describe() { return m_IsOn ? "on" : "off"; }
     }
 
-    public class ToggleGroup : UIBehaviour
+    internal class ToggleGroup : UIBehaviour
     {
         readonly List<Toggle> m_Toggles = new List<Toggle>();
-        public bool allowSwitchOff { get; set; }
+        internal bool allowSwitchOff { get; set; }
 
-        public void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
-        public void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
+        internal void RegisterToggle(Toggle toggle) { if (!m_Toggles.Contains(toggle)) m_Toggles.Add(toggle); }
+        internal void UnregisterToggle(Toggle toggle) { m_Toggles.Remove(toggle); }
         /// <summary>Turns the group's other toggles off.</summary>
-        public void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
+        internal void NotifyToggleOn(Toggle toggle, bool sendCallback = true)
         {
             if (toggle == null || !m_Toggles.Contains(toggle)) throw new ArgumentException("Toggle " + toggle + " is not part of ToggleGroup " + this);
             foreach (Toggle t in m_Toggles.ToArray())
@@ -153,61 +124,30 @@ namespace UnityEngine.UI
                 if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false);
             }
         }
-        public bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
-        public IEnumerable<Toggle> ActiveToggles() { return m_Toggles.Where(t => t.isOn); }
-        public void SetAllTogglesOff(bool sendCallback = true)
-        {
-            bool old = allowSwitchOff;
-            allowSwitchOff = true;
-            foreach (Toggle t in m_Toggles.ToArray()) { if (sendCallback) t.isOn = false; else t.SetIsOnWithoutNotify(false); }
-            allowSwitchOff = old;
-        }
+        internal bool AnyTogglesOn() { return m_Toggles.Any(t => t.isOn); }
     }
 
     public class InputField : Selectable
     {
-        public enum ContentType { Standard = 0, Autocorrected = 1, IntegerNumber = 2, DecimalNumber = 3, Alphanumeric = 4, Name = 5, EmailAddress = 6, Password = 7, Pin = 8, Custom = 9 }
-        public enum LineType { SingleLine = 0, MultiLineSubmit = 1, MultiLineNewline = 2 }
-        public enum CharacterValidation { None = 0, Integer = 1, Decimal = 2, Alphanumeric = 3, Name = 4, EmailAddress = 5 }
-        [Serializable] public class SubmitEvent : UnityEvent<string> { }
-        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+        internal enum ContentType { Standard, Password }
+        internal enum LineType { SingleLine }
+        internal enum CharacterValidation { None, Integer, Decimal, Alphanumeric, Name, EmailAddress }
+        [Serializable] internal class SubmitEvent : UnityEvent<string> { }
+        [Serializable] internal class OnChangeEvent : UnityEvent<string> { }
 
         string m_Text = "";
         ContentType m_ContentType;
         Graphic m_Placeholder;
         Text m_TextComponent;
-        public SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
-        public OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
-        public int characterLimit { get; set; }
-        public LineType lineType { get; set; }
-        public CharacterValidation characterValidation { get; set; }
-        public bool readOnly { get; set; }
-        public bool isFocused { get; private set; }
-        public Text textComponent { get { return m_TextComponent; } set { m_TextComponent = value; UpdateLabel(); } }
-        public Graphic placeholder { get { return m_Placeholder; } set { m_Placeholder = value; UpdateLabel(); } }
+        internal SubmitEvent onEndEdit { get; set; } = new SubmitEvent();
+        internal OnChangeEvent onValueChanged { get; set; } = new OnChangeEvent();
+        internal int characterLimit { get; set; }
+        internal LineType lineType { get; set; }
+        internal CharacterValidation characterValidation { get; set; }
+        internal bool isFocused { get; private set; }
 
         /// <summary>Setting it validates the characters for the content type and limit, updates the label and sends onValueChanged.</summary>
         public string text { get { return m_Text; } set { SetText(value, true); } }
-        public void SetTextWithoutNotify(string value) { SetText(value, false); }
-
-        public ContentType contentType
-        {
-            get { return m_ContentType; }
-            set
-            {
-                m_ContentType = value;
-                switch (value)
-                {
-                    case ContentType.Standard: case ContentType.Autocorrected: case ContentType.Password: characterValidation = CharacterValidation.None; break;
-                    case ContentType.IntegerNumber: case ContentType.Pin: characterValidation = CharacterValidation.Integer; break;
-                    case ContentType.DecimalNumber: characterValidation = CharacterValidation.Decimal; break;
-                    case ContentType.Alphanumeric: characterValidation = CharacterValidation.Alphanumeric; break;
-                    case ContentType.Name: characterValidation = CharacterValidation.Name; break;
-                    case ContentType.EmailAddress: characterValidation = CharacterValidation.EmailAddress; break;
-                }
-                if (value != ContentType.Standard && value != ContentType.Autocorrected && value != ContentType.Custom) lineType = LineType.SingleLine;
-            }
-        }
 
         void SetText(string value, bool sendCallback)
         {
@@ -245,9 +185,9 @@ namespace UnityEngine.UI
             if (m_TextComponent != null) m_TextComponent.text = m_ContentType == ContentType.Password ? new string('*', m_Text.Length) : m_Text;
         }
 
-        public void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
+        internal void ActivateInputField() { if (IsActive() && IsInteractable()) isFocused = true; }
         /// <summary>Ends editing: onEndEdit gets the text.</summary>
-        public void DeactivateInputField()
+        internal void DeactivateInputField()
         {
             if (!isFocused) return;
             isFocused = false;
