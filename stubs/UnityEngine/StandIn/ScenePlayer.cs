@@ -90,7 +90,7 @@ namespace UnityEngine.StandIn
                 SceneManager.ApplyPending();
             }
         }
-        public static void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Ceiling(seconds / PlayerLoop.FrameStep - 1e-4))); }
+        static void Wait(float seconds) { Frames(Math.Max(1, (int)Math.Ceiling(seconds / PlayerLoop.FrameStep - 1e-4))); }
 
         /// <summary>Starts the scene and acts each line of the input; what the commands print goes to output.</summary>
         public static void Run(string scene, TextReader input, TextWriter output)
@@ -112,7 +112,7 @@ namespace UnityEngine.StandIn
 
         /// <summary>Ends the run as Unity does: OnApplicationQuit to the running scripts, then every
         /// object destroyed (OnDisable, OnDestroy).</summary>
-        public static void Quit()
+        static void Quit()
         {
             foreach (GameObject go in PlayerLoop.AllSceneObjects())
                 foreach (Component c in go.m_Components.ToArray())
@@ -198,7 +198,7 @@ namespace UnityEngine.StandIn
                 if (g.activeInHierarchy && ("/" + PathOf(g.transform)).EndsWith(tail, StringComparison.Ordinal)) return g;
             return null;
         }
-        public static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+        static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
 
         static void Pointer(string path, StringBuilder sb, bool down, bool up)
         {
