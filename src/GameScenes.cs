@@ -47,8 +47,9 @@ public static partial class GameScenes
                 break;
             case Crazy:
             case "Empty":
+                // The ball run; MBBlackPanel reloads it through the scene "Empty". The blank track
+                // objects and road pieces get their parts first.
                 TrackObjectParts();
-                // The ball run; MBBlackPanel reloads it through the scene "Empty".
                 RoadParts();
                 MoveBallManage.EnterScene(scene.name == Crazy);
                 break;
