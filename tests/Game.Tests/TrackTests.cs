@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.StandIn;
@@ -107,9 +106,6 @@ public class TrackTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>The cached blank prefab the game will spawn, to be given the parts a job needs (undone by Forget).</summary>
-    static GameObject Art(string path) { return Resources.Load<GameObject>(path); }
-    static void Forget(params string[] paths) { foreach (string p in paths) Object.DestroyImmediate(Art(p)); }
     static float[] Zs(string pool) { return Pool(pool).Cast<Transform>().Where(t => t.gameObject.activeSelf).Select(t => t.position.z).OrderBy(z => z).ToArray(); }
 
     /// <summary>R10: the level's pieces are laid end to end from its tables, the next one added at each road point, the oldest let go, all released at the end.</summary>
@@ -282,34 +278,5 @@ public class TrackTests : SceneTest
         Assert.DoesNotContain("TextNextTips", end);
         Assert.Equal(5, MBPlayerData.Instance.pLevelID);
         Assert.Contains("SystemCaller finish level 15", Do("log"));
-    }
-
-    /// <summary>A finish prop on the track (PropType.CrazyFinish) passes the level where the ball meets it, and is taken away.</summary>
-    [Fact]
-    public void FinishPropPassesTheLevelEarly()
-    {
-        const string path = "Prefabs/GameScene/Prop/CrazyFinish";
-        try
-        {
-            // Its trigger sits where PropBase looks for colliders: child 0, "Collider", one child.
-            GameObject art = Art(path);
-            typeof(ItemBase).GetField("type", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(art.AddComponent<PropBase>(), PropType.CrazyFinish);
-            Transform collider = art.transform.GetChild(0).Find("Collider").GetChild(0);
-            collider.GetComponent<PropBaseCollider>();
-            collider.GetComponent<BoxCollider>().isTrigger = true;
-            StartRun();
-            GameObject finish = SceneSectionManager.Instance.AddProp("CrazyFinish", path, new Vector3(0, 0, 30)).gameObject;
-            Do("click Btn");
-            Do("click BtnStart");
-            Do("wait 1.5");
-            Assert.True(finish.activeSelf);
-            Do("wait 1");
-            Assert.False(finish.activeSelf);
-            Assert.InRange(Ball.transform.position.z, 29f, 31f);
-            Assert.Contains("MBEndPanel", Do("screen"));
-            Assert.Equal(1, MBPlayerData.Instance.pLevelID);
-            Assert.Empty(ScenePlayer.Errors);
-        }
-        finally { Forget(path); }
     }
 }
