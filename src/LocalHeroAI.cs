@@ -184,11 +184,11 @@ public class LocalHeroAI : MonoBehaviour
             // Matches the hit object's world Z angle, not the surface normal, so each track piece
             // must be rotated to the tilt it shows.
             float tmpRayCastHitZ = mRaycastHit.transform.eulerAngles.z;
-            // Outside a 0.1 degree band the angle eases toward the target; inside it snaps. Angles
-            // near the 0/360 wrap are compared by raw value.
-            if (tmpOriginalZAngle < tmpRayCastHitZ - mRayAngleOff || tmpOriginalZAngle > tmpRayCastHitZ + mRayAngleOff)
+            // Outside a 0.1 degree band the angle eases toward the target; inside it snaps. Both
+            // go by the shortest angle, so a side banked 330 degrees is reached through 360, not 0.
+            if (Mathf.Abs(Mathf.DeltaAngle(tmpOriginalZAngle, tmpRayCastHitZ)) > mRayAngleOff)
             {
-                float tmpZ = Mathf.Lerp(tmpOriginalZAngle, tmpRayCastHitZ, deltaTime * 1f);
+                float tmpZ = Mathf.LerpAngle(tmpOriginalZAngle, tmpRayCastHitZ, deltaTime * 1f);
                 transform.eulerAngles = new Vector3(0, 0, tmpZ);
             }
             else

@@ -63,6 +63,14 @@ namespace UnityEngine
             return a + delta * Clamp01(t);
         }
 
+        // The shortest signed angle from current to target, in -180..180 degrees.
+        public static float DeltaAngle(float current, float target)
+        {
+            float delta = Repeat(target - current, 360);
+            if (delta > 180) delta -= 360;
+            return delta;
+        }
+
         internal static bool Approximately(float a, float b)
         {
             return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8);
