@@ -293,6 +293,22 @@ public class MenuTests : SceneTest
         Assert.Contains(Application.productName, Text("CMUIAbout/Content/Paper/Text"));
     }
 
+    /// <summary>R19: the menu's music, by its name, loops on SEHAudioManager's music channel; in the Ladder
+    /// game SoundManager plays the start button's clip.</summary>
+    [Fact]
+    public void NamedClipsPlayOnTheirChannels()
+    {
+        Start("Main");
+        AudioSource music = SEHAudioManager.Instance.GetComponents<AudioSource>()[0];
+        Assert.Equal("Background", music.clip.name);
+        Assert.True(music.isPlaying && music.loop);
+
+        Start("Ladder");
+        Do("click StartButton");
+        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip.name == "Button");
+        NoErrors();
+    }
+
     /// <summary>R7: boosts bought with coins (refused when short) and used; their flags last one run.</summary>
     [Fact]
     public void BoostShopSetsOneRunFlags()

@@ -14,7 +14,6 @@ public class SmallGamesTests : SceneTest
         Transform player = GameObject.Find("Player").transform;
         GameManager game = GameManager.instance;
         Do("click StartButton");
-        Assert.Contains("audio=Button playing", Do("screen"));
         // Too early a jump comes back down on the start floor (paused meanwhile): no score, jumps again.
         Do("tap 640 360");
         Do("click PauseButton");
