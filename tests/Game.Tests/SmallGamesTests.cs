@@ -125,14 +125,16 @@ public class SmallGamesTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>S4: the plane mode starts its plane, camera and sections and takes clicks.</summary>
+    /// <summary>S4: the plane mode's start puts the plane 12 over the origin and PlaneCamera at (0, 80, 30).
+    /// Clicks go to the plane's SetTargetPos, which the first commit leaves empty, so it stays; the section
+    /// manager hands the plane's place on to the section logic, which no plane code starts, so no
+    /// section is laid. A process of its own: the section logic is not left started by another test.</summary>
     [Fact]
     public void PlaneModeStartsAndTakesClicks()
     {
-        string output = RunHost("Plane", "tap 640 360", "wait 1", "screen", "log");
-        Assert.Contains("PlanePlayer", output);
-        Assert.Contains("PlaneSectionManager", output);
-        Assert.DoesNotContain("Exception", output);
+        string output = RunHost("Plane", "wait 1", "tap 640 360", "tap 100 600", "wait 1", "screen", "log");
+        string[] screen = output.Substring(output.LastIndexOf("== screen")).Split('\n').Skip(1).Where(l => l.Trim() != "").ToArray();
+        Assert.Equal(new[] { "PlaneSectionManager (0.0, 0.0, 0.0)", "PlaneCamera (0.0, 80.0, 30.0)", "PlanePlayer (0.0, 12.0, 0.0)" }, screen);
     }
 
     /// <summary>S5: the test character runs forward, steps left and right, jumps and comes down.</summary>
