@@ -49,7 +49,7 @@ public static class EditorExample
     {
         JsonData rows = GameEditorData.LoadJsonFileStream(path)[0];
         JsonData row = Enumerable.Range(0, rows.Count).Select(i => rows[i]).Single(r => r["ID"].ToString() == id);
-        Console.WriteLine(path + " (" + rows.Count + " rows): " + row.ToJson());
+        Console.WriteLine(path + " (" + rows.Count + " rows): " + JsonMapper.ToJson(row));
     }
 
     static Transform Child(Transform parent, string name)
