@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the boss attack list (Data/Json/BossLogic/Attack/Attack.json), looked up by id.
+/// One row of the boss attack list (Data/Json/BossLogic/Attack/Attack.json).
 /// </summary>
 public class BL_AttackData
 {

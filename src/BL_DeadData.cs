@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the boss dead list (Data/Json/BossLogic/Dead/Dead.json), looked up by id.
+/// One row of the boss dead list (Data/Json/BossLogic/Dead/Dead.json).
 /// </summary>
 public class BL_DeadData
 {

@@ -1,5 +1,5 @@
 /// <summary>
-/// One row of the boss enter list (Data/Json/BossLogic/Enter/Enter.json), looked up by id.
+/// One row of the boss enter list (Data/Json/BossLogic/Enter/Enter.json).
 /// </summary>
 public class BL_EnterData
 {

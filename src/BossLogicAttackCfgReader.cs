@@ -47,22 +47,4 @@ public class BossLogicAttackCfgReader : CfgCollector
             mList.Clear();
         }
     }
-
-    public BL_AttackData GetData(int id)
-	{
-		if(mList == null)
-		{
-			return null;
-		}
-
-		for(int i = 0; i < mList.attackDataList.Count; ++i)
-		{
-			if(mList.attackDataList[i].id == id)
-			{
-				return mList.attackDataList[i];
-			}
-		}
-
-		return null;
-	}
 }

@@ -47,22 +47,4 @@ public class BossLogicDeadCfgReader : CfgCollector
             mList.Clear();
         }
     }
-
-    public BL_DeadData GetData(int id)
-	{
-		if(mList == null)
-		{
-			return null;
-		}
-
-		for(int i = 0; i < mList.deadDataList.Count; ++i)
-		{
-			if(mList.deadDataList[i].id == id)
-			{
-				return mList.deadDataList[i];
-			}
-		}
-
-		return null;
-	}
 }

@@ -47,22 +47,4 @@ public class BossLogicEnterCfgReader : CfgCollector
             mList.Clear();
         }
     }
-
-    public BL_EnterData GetData(int id)
-	{
-		if(mList == null)
-		{
-			return null;
-		}
-
-		for(int i = 0; i < mList.enterDataList.Count; ++i)
-		{
-			if(mList.enterDataList[i].id == id)
-			{
-				return mList.enterDataList[i];
-			}
-		}
-
-		return null;
-	}
 }

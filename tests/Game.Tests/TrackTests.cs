@@ -54,7 +54,7 @@ public class TrackTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    /// <summary>D5: every config reader is registered with the system, has loaded its table and looks rows up.</summary>
+    /// <summary>D5: the config readers are registered with the system, have loaded their tables and look rows up.</summary>
     [Fact]
     public void ConfigReadersAreRegisteredLoadedAndLookedUp()
     {
@@ -68,9 +68,6 @@ public class TrackTests : SceneTest
         Assert.Equal("SkyBox/SkyBoxDesert", cfg.pEnvironmentBackgroundCfgReader.GetData(1).pResPath);
         Assert.Equal(1, cfg.pBossLogicStandCfgReader.GetData(1).id);
         Assert.NotNull(cfg.pBossLogicTauntCfgReader.GetData(1));
-        Assert.NotNull(cfg.pBossLogicAttackCfgReader.GetData(1));
-        Assert.NotNull(cfg.pBossLogicDeadCfgReader.GetData(1));
-        Assert.NotNull(cfg.pBossLogicEnterCfgReader.GetData(1));
         Assert.Equal(3, cfg.pLoadingTipsCfgReader.pList.tipsList.Count);
         Assert.Equal("1", cfg.pOnlineCtlCfgReader.mList.versionCode);
         // An id nobody wrote answers nothing.

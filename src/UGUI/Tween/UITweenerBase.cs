@@ -1,30 +1,19 @@
 using System.Collections.Generic;
-using UGUI.Tween;
 using UnityEngine;
 
 namespace UGUI
 {
     /// <summary>
     /// Base of the UI tweens: while enabled it moves a factor from 0 to 1 over duration seconds
-    /// (once, looping, or back and forth) and lets the tween apply it; a tween played once
-    /// disables itself at the end and calls its finish callbacks.
+    /// and lets the tween apply it; at the end it disables itself and calls its finish callbacks.
     /// </summary>
     public abstract class UITweenerBase : MonoBehaviour
     {
-        public enum Style
-        {
-            Once,
-            Loop,
-            PingPong,
-        }
-
         public delegate void OnFinished(UITweenerBase tween);
 
-        public Style style = Style.Once;
         public float duration = 1f;
 
         private float mFactor;
-        private Direction mDirection = Direction.Forward;
         private List<OnFinished> mListFinished = new List<OnFinished>();
 
         public void AddOnFinished(OnFinished callback)
@@ -38,28 +27,18 @@ namespace UGUI
         }
 
         /// <summary>
-        /// Back to the start, going forward.
+        /// Back to the start.
         /// </summary>
         public void ResetToBeginning()
         {
             mFactor = 0;
-            mDirection = Direction.Forward;
             OnUpdate(0);
         }
 
         void Update()
         {
-            mFactor += (duration > 0 ? Time.deltaTime / duration : 1f) * (int)mDirection;
-            if (style == Style.Loop && mFactor > 1)
-            {
-                mFactor -= Mathf.Floor(mFactor);
-            }
-            else if (style == Style.PingPong && (mFactor > 1 || mFactor < 0))
-            {
-                mFactor = mFactor > 1 ? 2 - mFactor : -mFactor;
-                mDirection = mDirection == Direction.Forward ? Direction.Reverse : Direction.Forward;
-            }
-            if (style == Style.Once && mFactor >= 1)
+            mFactor += duration > 0 ? Time.deltaTime / duration : 1f;
+            if (mFactor >= 1)
             {
                 mFactor = 1;
                 OnUpdate(1);
@@ -89,11 +68,9 @@ namespace UGUI
             {
                 tween = go.AddComponent<T>();
             }
-            tween.style = Style.Once;
             tween.duration = duration;
             tween.RemoveAllOnFinished();
             tween.mFactor = 0;
-            tween.mDirection = Direction.Forward;
             tween.enabled = true;
             return tween;
         }
