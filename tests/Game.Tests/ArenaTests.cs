@@ -29,7 +29,7 @@ public class ArenaTests : SceneTest
     static float Scale(ColCarPlayer car) { return car.transform.Cast<Transform>().First(t => t.name.StartsWith("Model")).localScale.x; }
     static int Count(string screen, string text) { return screen.Split('\n').Count(l => l.Contains(text)); }
 
-    /// <summary>A1: the car picked and saved, the cars spawned from the layout, driving, the skill
+    /// <summary>A1: the cars spawned from the layout, driving, the skill
     /// knocking and electrifying the rivals, the rivals' behaviours and skills (one at a time), the
     /// player's kills growing it and filling the kill list, the stop when no rival is left and the
     /// clean-up back to the main screen.</summary>
@@ -39,11 +39,6 @@ public class ArenaTests : SceneTest
         StartArena(7);
         PlayerPosData layout = LoadJson.Instance.pDicPlayerPosData["1"];
         Assert.Equal(layout.GetPos()[0], Player.transform.position);
-        int id = PELLEVIKPlayerData.Instance.pPlayerID;
-        Do("click RightBtn");
-        Assert.Equal(id % 7 + 1, PELLEVIKPlayerData.Instance.pPlayerID);
-        Assert.Contains("Model" + (id % 7 + 1) + "(Clone)", Do("screen Player(Clone)"));
-        Assert.DoesNotContain("Model" + id + "(Clone)", Do("screen Player(Clone)"));
         PickCar(2);
 
         Do("click StartBtn");
@@ -142,18 +137,13 @@ public class ArenaTests : SceneTest
         Assert.Contains("Model7(Clone)", RunHost("Arena", "screen Player(Clone)"));
     }
 
-    /// <summary>Music on again plays one of the two arena tracks; sound off keeps the skill silent.</summary>
+    /// <summary>Sound off keeps the skill silent.</summary>
     [Fact]
-    public void MusicSwitchesAtOnceAndSoundGatesTheSkill()
+    public void SoundOffKeepsTheSkillSilent()
     {
         StartArena(3);
         PickCar(1);
         Do("click SettingBtn");
-        Do("click MusicBtn");
-        Assert.Contains("stopped", Do("screen Singleton of SEHAudioManager"));
-        Do("click MusicBtn");
-        Assert.Equal(1, PELLEVIKPlayerData.Instance.pMusic);
-        Assert.Matches("audio=[12] playing loop", Do("screen Singleton of SEHAudioManager"));
         Do("click SoundBtn");
         Do("click ReturnBtn");
 

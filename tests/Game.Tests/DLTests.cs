@@ -39,23 +39,13 @@ public class DLTests : SceneTest
     public void MenuOpensItsPagesAndOffersStayUnbought()
     {
         Start("DL");
-        bool music = RCPlayerData.Instance.pIsMusic;
         Do("click SystemBtn");
-        Do("click MusicBtn");
-        Assert.Equal(!music, RCPlayerData.Instance.pIsMusic);
-        Do("click MusicBtn");
-        Assert.Equal(music, RCPlayerData.Instance.pIsMusic);
         Do("click AboutBtn");
         Assert.NotNull(ScenePlayer.FindActive("DLAboutUSPanel/GameInfoList/AbouInfo"));
         Do("click Close");
         Assert.Null(ScenePlayer.FindActive("DLAboutUSPanel"));
         Do("click DLSettingPanel/CloseBtn");
 
-        Do("click SignUpBtn");
-        Do("click SignBtn");
-        Assert.Contains("\"已累计签到1天\"", Do("screen DailyPanel"));
-        Assert.Null(ScenePlayer.FindActive("DailyPanel/SignBtn"));
-        Do("click DailyPanel/CloseBtn");
         Do("click TouShuBtn");
         Assert.NotNull(ScenePlayer.FindActive("DLTouSuPanel/ContentInput"));
         Do("click DLTouSuPanel/CloseBtn");

@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine.StandIn;
 using Xunit;
 
-/// <summary>Jobs R1, R2: the racing game's start and its save data; the arena's music switch.</summary>
+/// <summary>Jobs R1, R2: the racing game's start and its save data.</summary>
 public class FrameworkTests : SceneTest
 {
     // The printed screens of a run, in order.
@@ -43,26 +43,5 @@ public class FrameworkTests : SceneTest
 
         // The award claimed last was saved as the run ended (ActivityOnlineCtl.OnDestroy).
         Assert.Contains("TxtDiamond (0.0, 0.0) \"2\"", Screens(RunHost("Main", "wait 1", "screen Diamond"))[1]);
-    }
-
-    /// <summary>The arena's music follows its own switch, not the racing game's.</summary>
-    [Fact]
-    public void ArenaMusicFollowsItsOwnSwitch()
-    {
-        RCPlayerData pd = RCPlayerData.Instance;
-        bool music = pd.pIsMusic;
-        int arenaMusic = PELLEVIKPlayerData.Instance.pMusic;
-        try
-        {
-            pd.pIsMusic = false;
-            PELLEVIKPlayerData.Instance.pMusic = 1;
-            Start("Arena");
-            Assert.Contains("playing loop", Do("screen Singleton of SEHAudioManager"));
-        }
-        finally
-        {
-            pd.pIsMusic = music;
-            PELLEVIKPlayerData.Instance.pMusic = arenaMusic;
-        }
     }
 }

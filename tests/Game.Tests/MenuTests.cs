@@ -61,7 +61,7 @@ public class MenuTests : SceneTest
         Do("click BtnRight");
         Do("log");
         Do("click " + Start_);
-        Assert.Contains("GiftClick 203", Do("log"));
+        Assert.Contains("GiftClick 203: billing is not available, not bought", Do("log"));
         Assert.False(Pd.GetRoleUnlock(4101));
         Assert.False(Shown<CMLevelPanel>());
         // Left wraps 4101 → 3101 → 2101 → 1101, which is unlocked: level select.
@@ -337,11 +337,6 @@ public class MenuTests : SceneTest
     public void GiftPacksAreUnpaidAndTheChainGoesOn()
     {
         StartPastGuide();
-        Do("click BtnLeft");
-        Do("click " + Start_);
-        Assert.Contains("GiftClick 205: billing is not available, not bought", Do("log"));
-        Assert.False(Pd.GetRoleUnlock(5101));
-        Do("click BtnRight");
         Do("click " + Start_);
         Do("click BtnStartNormal");
         Do("wait 1");

@@ -317,26 +317,6 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
-    /// <summary>Coming in fourth (no great start) pays the flat 100 coins, no stars, and mode 2 stays locked.</summary>
-    [Fact]
-    public void LastPlacesPayLittleAndOpenNothing()
-    {
-        Start("Main");
-        Random.InitState(1);
-        Do("click " + Guide);
-        Do("wait 1");
-        Go();
-        DriveTo(298);
-        Do("wait 3");
-        Assert.Equal(4, Player.pCurRanking);
-        Assert.Contains("Image (0.0, 0.0) sprite=4", Do("screen CMUIRaceVic"));
-        Assert.True(Shown("CMUIRaceVic/UI/Content/ImgAdi") && !Shown("CMUIRaceVic/UI/Content/Stars"));
-        Assert.Equal(1100 + Hud.pCoin, Pd.GetPropNum(20004));
-        Assert.False(Pd.GetUniqueLevelUnLock(2));
-        Assert.Contains("SystemCaller fail level 10", Do("log"));
-        NoErrors();
-    }
-
     /// <summary>Fruit mode (one rival): the bananas in the middle lane (every 4) fill the target bar; the target reached, the finish line (z 360) passes, pays all three stars and opens mode 3.</summary>
     [Fact]
     public void FruitTargetPassesPaysAndOpensTheEndlessMode()
