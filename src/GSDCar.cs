@@ -37,6 +37,8 @@ public class GSDCar : GameState
         }
         SkyBoxLogic.Instance.InitSkyBox();
 
+        // A run's tasks start at its own task points, not at those of a run before.
+        TaskCalManager.Instance.CleanTaskInfo();
         // The section logic is made by InitStep4 before Init builds the level's first roads.
         SectionInit();
         sceneManager.InitStep4();

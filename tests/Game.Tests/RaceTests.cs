@@ -156,6 +156,38 @@ public class RaceTests : SceneTest, IDisposable
         NoErrors();
     }
 
+    /// <summary>
+    /// R12, skill pickups (laid in the middle lane of the guide race's seventh piece, before the trash): the magnet (z 235) is on
+    /// for 1 s with its sound looping, double coins (z 245) for 10 s, the shield (z 255) puts its effect on the car for 30 s.
+    /// </summary>
+    [Fact]
+    public void SkillPickupsOpenMagnetDoubleCoinsAndShield()
+    {
+        Start("Main");
+        Do("click " + Guide);
+        Do("wait 1");
+        Go();
+        SEHCharacterSkill skill = Player.pCharacterSkill;
+        Func<bool> shield = () => Player.transform.Cast<Transform>().Any(t => t.name == "EScene_CM_01_005" && t.gameObject.activeSelf);
+        DriveTo(230);
+        Assert.Equal(0, skill.GetSkill());
+        DriveTo(236);
+        Assert.True(skill.IsMagnet());
+        Assert.Contains("audio=Magnet playing loop", Do("screen AudioPoolManager"));
+        DriveTo(246);
+        Assert.True(skill.IsDoubleCoin());
+        Assert.Contains("audio=Game_GetProp", Do("screen AudioPoolManager"));
+        Assert.False(shield());
+        DriveTo(256);
+        Assert.True(shield());
+        Assert.Contains("audio=Shield", Do("screen AudioPoolManager"));
+        Assert.False(skill.IsMagnet());
+        Assert.DoesNotContain("audio=Magnet", Do("screen AudioPoolManager"));
+        Do("frames 1");
+        Assert.Equal(1 << (int)RoleSkills.Invincible | 1 << (int)RoleSkills.Coin_X2, skill.GetSkill());
+        NoErrors();
+    }
+
     /// <summary>R13: the four rivals drive at their own levels (one row entry each), pass one another, and the HUD shows the live place and their heads.</summary>
     [Fact]
     public void RivalsDriveAndTheHudShowsTheLiveRanking()
@@ -366,13 +398,15 @@ public class RaceTests : SceneTest, IDisposable
     }
 
     /// <summary>
-    /// Endless mode (two random rivals): the countdown runs from 15, the energy prop (z 50) fills it again, a distance task pays
-    /// its reward; at 0 the car stops on the road and the revive panel offers the free revive, then refuses; giving up shows the
-    /// results, paid with the coins picked, distance, task and task-count coins, and the best distance kept.
+    /// Endless mode (two random rivals): the countdown runs from 15, the energy prop (z 50) fills it again, the task point (z 35)
+    /// starts a distance task that pays its reward; at 0 the car stops on the road and the revive panel offers the free revive,
+    /// then refuses; giving up shows the results, paid with the coins picked, distance, task and task-count coins, and the best
+    /// distance kept.
     /// </summary>
     [Fact]
     public void EndlessCountdownEnergyTaskReviveAndResults()
     {
+        Random.InitState(3); // the new player's random leaderboard
         Returning(true);
         Do("click " + Menu);
         Do("click Item2/Content/ObjUnLock/BtnSelect");
@@ -384,7 +418,9 @@ public class RaceTests : SceneTest, IDisposable
         Assert.True(Shown("CMGamePanel/Nums/3"));
         Do("wait 3.6");
         Assert.Equal("14", Text("TimeContent/TxtTime"));
-        TaskCalManager.Instance.TaskPropLogic(1, 0);
+        // The task point (z 35, task 1 of TaskID; the car's prop trigger reaches it 3 before) starts the distance task there.
+        for (int i = 0; i < 90 && Text("TaskContent/TxtTask") == ""; i++) Do("frames 1");
+        Assert.InRange(Hud.pDistance, 31f, 33f);
         Assert.Equal("行驶 0/500 米", Text("TaskContent/TxtTask"));
         DriveTo(45);
         string before = Text("TimeContent/TxtTime");
