@@ -1,7 +1,7 @@
 // Stand-in for DOTween (not available on this machine): the Transform and Material shortcuts that the
 // game starts tweens with, and OnComplete. A tween reads its start value on its first step and runs in
-// the stand-in's player loop after the scripts' Update, one step of Time.deltaTime a frame, eased out
-// (quadratic, DOTween's default ease), ending on the exact end value; it stops when its target is destroyed.
+// the stand-in's player loop after the scripts' Update, one step of Time.deltaTime a frame at an even
+// pace, ending on the exact end value; it stops when its target is destroyed.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -21,7 +21,7 @@ namespace DG.Tweening
         float m_Elapsed;
         Action m_OnComplete;
 
-        /// <summary>start reads the start value and gives what sets the value at an eased fraction.</summary>
+        /// <summary>start reads the start value and gives what sets the value at a fraction of the way.</summary>
         internal Tweener(UnityEngine.Object target, float duration, Func<Action<float>> start)
         {
             m_Target = target;
@@ -56,8 +56,7 @@ namespace DG.Tweening
             m_Elapsed += dt;
             if (m_Elapsed < m_Duration)
             {
-                float f = m_Elapsed / m_Duration;
-                m_Apply(1f - (1f - f) * (1f - f));
+                m_Apply(m_Elapsed / m_Duration);
                 return;
             }
             m_Apply(1f);

@@ -10,8 +10,6 @@ public abstract class FingerEventDetector : MonoBehaviour
     protected abstract string MessageName { get; }
     protected abstract bool Sends(TouchPhase phase);
 
-    void Awake() { if (MessageTarget == null) MessageTarget = gameObject; }
-
     void Update()
     {
         foreach (Touch t in Input.touches)

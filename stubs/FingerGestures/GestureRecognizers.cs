@@ -1,5 +1,6 @@
 // Stand-in for FingerGestures (not available on this machine): the drag recognizer, which follows the
-// touches each frame and sends OnDrag (Started / Updated / Ended) to EventMessageTarget.
+// touches each frame and sends OnDrag (Started / Updated / Ended) to EventMessageTarget: one finger that
+// moves drags.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -14,16 +15,11 @@ public class DragGesture
 
 public class DragRecognizer : MonoBehaviour
 {
-    /// <summary>How far (pixels) the finger must move before the drag starts.</summary>
-    const float MoveTolerance = 5f;
-
     [NonSerialized] public GameObject EventMessageTarget;
 
     DragGesture m_Gesture;
     bool m_Tracking;
     Vector2 m_Start;
-
-    void Awake() { if (EventMessageTarget == null) EventMessageTarget = gameObject; }
 
     void Update()
     {
@@ -47,7 +43,7 @@ public class DragRecognizer : MonoBehaviour
         }
         if (touches.Length != 1 || lifted) { m_Tracking = false; return; }
         if (!m_Tracking) { m_Tracking = true; m_Start = pos; }
-        if ((pos - m_Start).magnitude < MoveTolerance) return;
+        if (pos == m_Start) return;
         m_Gesture = new DragGesture();
         Send(ContinuousGesturePhase.Started, pos);
     }

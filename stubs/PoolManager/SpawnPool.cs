@@ -9,81 +9,37 @@ namespace PathologicalGames
 {
     public class SpawnPool : MonoBehaviour
     {
-        internal static string s_NextName;
+        readonly Dictionary<string, PrefabPool> m_PrefabPools = new Dictionary<string, PrefabPool>();
 
-        public string poolName = "";
-        public readonly PrefabsDict prefabs = new PrefabsDict();
-        readonly List<PrefabPool> m_PrefabPools = new List<PrefabPool>();
-
-        internal Transform group { get; private set; }
-
-        void Awake()
-        {
-            group = transform;
-            if (s_NextName != null) poolName = s_NextName;
-            if (string.IsNullOrEmpty(poolName))
-            {
-                string n = gameObject.name;
-                poolName = n.EndsWith("Pool") && n.Length > 4 ? n.Substring(0, n.Length - 4) : n;
-            }
-            PoolManager.Pools.Add(this);
-        }
-
-        void OnDestroy()
-        {
-            PoolManager.Pools.Remove(this);
-            foreach (PrefabPool p in m_PrefabPools) p.SelfDestruct();
-            m_PrefabPools.Clear();
-            prefabs.Clear();
-        }
-
-        // ---- prefab pools ----
+        /// <summary>Registers the prefab pool under its prefab's name and makes its preloaded copies.</summary>
         public void CreatePrefabPool(PrefabPool prefabPool)
         {
-            if (prefabPool == null || prefabPool.prefab == null) { Debug.LogError("SpawnPool " + poolName + ": CreatePrefabPool needs a PrefabPool with a prefab."); return; }
-            if (GetPrefabPool(prefabPool.prefab) != null)
-            {
-                Debug.LogWarning("SpawnPool " + poolName + ": prefab '" + prefabPool.prefab.name + "' already has a PrefabPool.");
-                return;
-            }
             prefabPool.spawnPool = this;
-            prefabPool.prefabName = prefabPool.prefab.name;
-            m_PrefabPools.Add(prefabPool);
-            prefabs.Add(prefabPool.prefabName, prefabPool.prefab);
+            m_PrefabPools[prefabPool.prefab.name] = prefabPool;
             prefabPool.PreloadInstances();
         }
-        internal PrefabPool GetPrefabPool(Transform prefab)
-        {
-            foreach (PrefabPool p in m_PrefabPools) if (ReferenceEquals(p.prefab, prefab) && (object)prefab != null) return p;
-            return null;
-        }
 
-        // ---- spawning ----
-        /// <summary>Spawns the prefab registered under this name; null when the pool has no such prefab.</summary>
+        /// <summary>An active copy of the prefab registered under this name, at the prefab's place, under the pool;
+        /// null when the pool has no such prefab.</summary>
         public Transform Spawn(string prefabName)
         {
-            if (!prefabs.TryGetValue(prefabName, out Transform prefab) || prefab == null) return null;
-            Transform inst = GetPrefabPool(prefab).SpawnInstance(prefab.position, prefab.rotation);
-            if (inst.parent != group) inst.parent = group;
+            if (prefabName == null || !m_PrefabPools.TryGetValue(prefabName, out PrefabPool pool) || pool.prefab == null) return null;
+            Transform inst = pool.SpawnInstance(pool.prefab.position, pool.prefab.rotation);
+            if (inst.parent != transform) inst.parent = transform;
             inst.gameObject.BroadcastMessage("OnSpawned", this, SendMessageOptions.DontRequireReceiver);
             return inst;
         }
 
-        // ---- despawning ----
+        /// <summary>Takes a spawned copy back, deactivated, for reuse.</summary>
         public void Despawn(Transform instance)
         {
-            PrefabPool pool = null;
-            if ((object)instance != null) foreach (PrefabPool p in m_PrefabPools) if (p.IsSpawned(instance)) { pool = p; break; }
-            if (pool == null)
-            {
-                Debug.LogError("SpawnPool " + poolName + ": " + (instance == null ? "null" : instance.name) + " is not a spawned instance of this pool.");
-                return;
-            }
-            pool.DespawnInstance(instance);
+            foreach (PrefabPool pool in m_PrefabPools.Values)
+                if (pool.IsSpawned(instance)) { pool.DespawnInstance(instance); return; }
+            Debug.LogError("SpawnPool " + name + ": " + (instance == null ? "null" : instance.name) + " is not a spawned instance of this pool.");
         }
     }
 
-    /// <summary>The instances of one prefab in a SpawnPool: those spawned and those despawned (inactive, for reuse).</summary>
+    /// <summary>The copies of one prefab in a SpawnPool: those spawned and those despawned (inactive, for reuse).</summary>
     [Serializable]
     public class PrefabPool
     {
@@ -91,15 +47,12 @@ namespace PathologicalGames
         public int preloadAmount = 1;
 
         internal SpawnPool spawnPool;
-        internal string prefabName;
         readonly List<Transform> m_Spawned = new List<Transform>();
         readonly List<Transform> m_Despawned = new List<Transform>();
 
         public PrefabPool(Transform prefab) { this.prefab = prefab; }
 
-        int totalCount { get { Prune(); return m_Spawned.Count + m_Despawned.Count; } }
-
-        /// <summary>Drops the instances someone destroyed.</summary>
+        /// <summary>Drops the copies someone destroyed.</summary>
         void Prune()
         {
             m_Spawned.RemoveAll(t => t == null);
@@ -129,11 +82,12 @@ namespace PathologicalGames
             return inst;
         }
 
+        /// <summary>A copy named as the prefab, under the pool.</summary>
         Transform NewInstance(Vector3 pos, Quaternion rot)
         {
             Transform inst = Object.Instantiate(prefab, pos, rot);
-            inst.gameObject.name = prefabName + (totalCount + 1).ToString("#000");
-            inst.SetParent(spawnPool.group, true);
+            inst.gameObject.name = prefab.name;
+            inst.SetParent(spawnPool.transform, true);
             return inst;
         }
 
@@ -142,7 +96,7 @@ namespace PathologicalGames
             m_Spawned.Remove(instance);
             m_Despawned.Add(instance);
             instance.gameObject.BroadcastMessage("OnDespawned", spawnPool, SendMessageOptions.DontRequireReceiver);
-            if (instance != null && spawnPool.group != null) instance.SetParent(spawnPool.group, true);
+            if (instance != null && spawnPool != null) instance.SetParent(spawnPool.transform, true);
             if (instance != null) instance.gameObject.SetActive(false);
         }
 
@@ -154,14 +108,6 @@ namespace PathologicalGames
                 inst.gameObject.SetActive(false);
                 m_Despawned.Add(inst);
             }
-        }
-
-        internal void SelfDestruct()
-        {
-            foreach (Transform t in m_Spawned.ToArray()) if (t != null) Object.Destroy(t.gameObject);
-            foreach (Transform t in m_Despawned.ToArray()) if (t != null) Object.Destroy(t.gameObject);
-            m_Spawned.Clear();
-            m_Despawned.Clear();
         }
     }
 }

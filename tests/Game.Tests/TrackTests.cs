@@ -115,7 +115,7 @@ public class TrackTests : SceneTest
         StartRun();
         // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
         // their coins, the second unit's group of three 40 into its piece.
-        Assert.Equal(new[] { "30001001@-10", "30002001@30" }, Live("Road"));
+        Assert.Equal(new[] { "30001@-10", "30002@30" }, Live("Road"));
         Assert.Equal(new float[] { 0, 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
         Do("click Btn");
         Do("click BtnStart");
@@ -170,7 +170,7 @@ public class TrackTests : SceneTest
         // The tornado (z 70) met the ball: it left a coin and its effect and went.
         Assert.False(Obj("40105").gameObject.activeSelf);
         Assert.Contains(Live("Prop"), n => n.StartsWith("40006") && n.EndsWith("@70"));
-        Assert.Equal(new[] { "EScene_CM_02_007001@70" }, Live("Effect"));
+        Assert.Equal(new[] { "EScene_CM_02_007@70" }, Live("Effect"));
         Do("wait 1");
         Assert.Empty(Live("Effect"));
         Assert.Empty(ScenePlayer.Errors);

@@ -204,11 +204,9 @@ namespace UnityEngine.StandIn
         {
             GameObject go = FindActive(path);
             if (go == null) { sb.AppendLine("no active object " + path); return; }
-            var data = new PointerEventData(EventSystem.current) { position = Vector2.zero, button = PointerEventData.InputButton.Left };
-            data.pointerEnter = go;
+            var data = new PointerEventData();
             if (down)
             {
-                data.pointerPressRaycast = new RaycastResult { gameObject = go };
                 data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? go;
                 s_Pressed[path] = data.pointerPress;
                 PlayerLoop.DestroyQueued();
@@ -227,17 +225,13 @@ namespace UnityEngine.StandIn
         }
         static readonly Dictionary<string, GameObject> s_Pressed = new Dictionary<string, GameObject>();
 
-        /// <summary>Types into the active input field at the path as a user would: it takes the focus, the
-        /// old text goes, each character is a value change, then the edit ends.</summary>
+        /// <summary>Types into the enabled input field at the path: the typed text takes the place of its text.</summary>
         static void TypeText(string path, string text, StringBuilder sb)
         {
             GameObject go = FindActive(path);
-            UI.InputField field = go == null ? null : go.m_Components.OfType<UI.InputField>().FirstOrDefault(f => !f.m_Destroyed);
-            if (field != null) field.ActivateInputField();
-            if (field == null || !field.isFocused) { sb.AppendLine("no input field taking text at " + path); return; }
-            field.text = "";
-            foreach (char c in text) field.text += c;
-            field.DeactivateInputField();
+            UI.InputField field = go == null ? null : go.m_Components.OfType<UI.InputField>().FirstOrDefault(f => !f.m_Destroyed && f.IsActive());
+            if (field == null) { sb.AppendLine("no input field taking text at " + path); return; }
+            field.text = text;
             Frames(1);
         }
 

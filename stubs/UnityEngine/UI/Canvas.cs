@@ -1,7 +1,6 @@
-// Stand-in for Unity's Canvas, CanvasGroup, CanvasScaler, GraphicRaycaster and RectTransformUtility
+// Stand-in for Unity's Canvas, CanvasScaler, GraphicRaycaster and RectTransformUtility
 // (Unity is not on this machine): an overlay root canvas covers the screen (its world units are screen
 // pixels, scaled by the scaler), and screen points are raycast against the UI graphics drawn there.
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine.EventSystems;
@@ -19,9 +18,9 @@ namespace UnityEngine
         public int sortingOrder { get; set; }
         public string sortingLayerName { get; set; } = "Default";
         public bool overrideSorting { get; set; }
-        internal float planeDistance { get; set; } = 100f;
         public float scaleFactor { get; set; } = 1f;
-        internal float referencePixelsPerUnit { get; set; } = 100f;
+        /// <summary>How far in front of its camera a camera's canvas lies.</summary>
+        const float PlaneDistance = 100f;
 
         internal static Canvas Of(Transform t)
         {
@@ -41,48 +40,24 @@ namespace UnityEngine
         void LateUpdate() { Drive(); }
 
         /// <summary>As in Unity, a root canvas on the screen is centred on it, sized to it and scaled by scaleFactor;
-        /// a camera's canvas lies planeDistance in front of the camera, facing it, and fills its view.</summary>
+        /// a camera's canvas lies PlaneDistance in front of the camera, facing it, and fills its view.</summary>
         internal void Drive()
         {
             bool onCamera = m_RenderMode == RenderMode.ScreenSpaceCamera && m_Camera != null;
             if (m_Destroyed || gameObject == null || !(onScreen || onCamera) || !isRootCanvas) return;
             var rt = gameObject.AddComponent<RectTransform>();
             Transform ct = onCamera ? m_Camera.transform : null;
-            // world units per screen pixel: 1 on the screen, the camera's view height at planeDistance over the screen's
+            // world units per screen pixel: 1 on the screen, the camera's view height at PlaneDistance over the screen's
             float unit = !onCamera ? 1f : (m_Camera.orthographic ? 2f * m_Camera.orthographicSize
-                : 2f * planeDistance * Mathf.Tan(m_Camera.fieldOfView * 0.5f * Mathf.Deg2Rad)) / Screen.height;
+                : 2f * PlaneDistance * Mathf.Tan(m_Camera.fieldOfView * 0.5f * Mathf.Deg2Rad)) / Screen.height;
             float sf = scaleFactor > 0f ? scaleFactor : 1f, s = sf * unit;
-            rt.position = onCamera ? ct.position + ct.forward * planeDistance : new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
+            rt.position = onCamera ? ct.position + ct.forward * PlaneDistance : new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f);
             rt.rotation = onCamera ? ct.rotation : Quaternion.identity;
             Vector3 ps = rt.parent != null ? rt.parent.lossyScale : Vector3.one;
             rt.localScale = new Vector3(ps.x != 0f ? s / ps.x : s, ps.y != 0f ? s / ps.y : s, ps.z != 0f ? s / ps.z : s);
             rt.anchorMin = rt.anchorMax = Vector2.zero;
             rt.pivot = new Vector2(0.5f, 0.5f);
             rt.sizeDelta = new Vector2(Screen.width / sf, Screen.height / sf);
-        }
-    }
-
-    internal sealed class CanvasGroup : Behaviour
-    {
-        internal bool interactable { get; set; } = true;
-        internal bool blocksRaycasts { get; set; } = true;
-        internal bool ignoreParentGroups { get; set; }
-
-        /// <summary>Whether every enabled group from t up (until one ignores its parents) allows it.</summary>
-        internal static bool Allow(Transform t, Func<CanvasGroup, bool> allows)
-        {
-            for (; t != null; t = t.parent)
-            {
-                bool stop = false;
-                foreach (Component c in t.gameObject.m_Components)
-                    if (c is CanvasGroup g && !g.m_Destroyed && g.enabled)
-                    {
-                        if (!allows(g)) return false;
-                        stop |= g.ignoreParentGroups;
-                    }
-                if (stop) return true;
-            }
-            return true;
         }
     }
 
@@ -100,59 +75,35 @@ namespace UnityEngine.UI
 {
     public class CanvasScaler : UIBehaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-        internal enum ScreenMatchMode { MatchWidthOrHeight, Expand, Shrink }
-        internal enum Unit { Centimeters, Millimeters, Inches, Points }
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
 
         public ScaleMode uiScaleMode { get; set; } = ScaleMode.ConstantPixelSize;
-        internal float referencePixelsPerUnit { get; set; } = 100f;
-        internal float scaleFactor { get; set; } = 1f;
         public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
-        internal ScreenMatchMode screenMatchMode { get; set; } = ScreenMatchMode.MatchWidthOrHeight;
         public float matchWidthOrHeight { get; set; }
-        internal Unit physicalUnit { get; set; } = Unit.Points;
-        internal float fallbackScreenDPI { get; set; } = 96f;
-        internal float defaultSpriteDPI { get; set; } = 96f;
 
         protected override void OnEnable() { Handle(); }
-        protected virtual void Update() { Handle(); }
-        protected override void OnDisable() { Apply(1f, 100f); }
+        void Update() { Handle(); }
+        protected override void OnDisable() { Apply(1f); }
 
-        /// <summary>Sets the root canvas's scale factor from the screen size, as Unity's scaler does each frame.</summary>
-        protected virtual void Handle()
+        /// <summary>Each frame sets its root canvas's scale factor: 1, or with the screen size, the screen's
+        /// width and height over the reference resolution's, blended by matchWidthOrHeight (0 the width, 1 the height).</summary>
+        void Handle()
         {
-            float ppu = referencePixelsPerUnit;
-            float sf;
-            if (uiScaleMode == ScaleMode.ScaleWithScreenSize)
-            {
-                float w = Screen.width / referenceResolution.x, h = Screen.height / referenceResolution.y;
-                if (screenMatchMode == ScreenMatchMode.Expand) sf = Mathf.Min(w, h);
-                else if (screenMatchMode == ScreenMatchMode.Shrink) sf = Mathf.Max(w, h);
-                else sf = Mathf.Pow(2f, Mathf.Lerp(Mathf.Log(w, 2f), Mathf.Log(h, 2f), matchWidthOrHeight));
-            }
-            else if (uiScaleMode == ScaleMode.ConstantPhysicalSize)
-            {
-                float dpi = Screen.dpi == 0f ? fallbackScreenDPI : Screen.dpi;
-                float target = physicalUnit == Unit.Centimeters ? 2.54f : physicalUnit == Unit.Millimeters ? 25.4f : physicalUnit == Unit.Inches ? 1f : physicalUnit == Unit.Points ? 72f : 6f;
-                sf = dpi / target;
-                ppu = referencePixelsPerUnit * target / defaultSpriteDPI;
-            }
-            else sf = scaleFactor;
-            Apply(sf, ppu);
+            if (uiScaleMode != ScaleMode.ScaleWithScreenSize) { Apply(1f); return; }
+            float w = Screen.width / referenceResolution.x, h = Screen.height / referenceResolution.y;
+            Apply(w * (1f - matchWidthOrHeight) + h * matchWidthOrHeight);
         }
-        void Apply(float sf, float ppu)
+        void Apply(float sf)
         {
             Canvas canvas = gameObject.GetComponents<Canvas>().FirstOrDefault();
             if (canvas == null || !canvas.isRootCanvas) return;
             canvas.scaleFactor = sf;
-            canvas.referencePixelsPerUnit = ppu;
             canvas.Drive();
         }
     }
 
-    /// <summary>Hits the graphics of its canvas. A canvas with no raycaster is hit too (scenes nobody ships
-    /// lack theirs); one whose raycasters are all disabled is not.</summary>
-    public class GraphicRaycaster : BaseRaycaster
+    /// <summary>Marks a canvas whose graphics are hit. Every canvas is hit, as scenes nobody ships lack their raycasters.</summary>
+    public class GraphicRaycaster : UIBehaviour
     {
     }
 
@@ -170,29 +121,6 @@ namespace UnityEngine.UI
             return new Vector2(Screen.width * 0.5f + local.x * sf, Screen.height * 0.5f + local.y * sf);
         }
 
-        /// <summary>The world point on the plane of rt under a screen point; false when it is not on it.</summary>
-        public static bool ToWorld(RectTransform rt, Vector2 screen, out Vector3 world)
-        {
-            world = Vector3.zero;
-            Canvas canvas = Canvas.Of(rt);
-            if (canvas == null) return false;
-            Canvas root = canvas.rootCanvas;
-            if (root.renderMode != RenderMode.WorldSpace || root.onScreen || root.worldCamera == null)
-            {
-                float sf = root.scaleFactor > 0f ? root.scaleFactor : 1f;
-                world = root.transform.TransformPoint(new Vector3((screen.x - Screen.width * 0.5f) / sf, (screen.y - Screen.height * 0.5f) / sf, 0f));
-                return true;
-            }
-            Ray ray = root.worldCamera.ScreenPointToRay(screen);
-            Vector3 normal = rt.rotation * Vector3.back;
-            float den = Vector3.Dot(ray.direction, normal);
-            if (Mathf.Abs(den) < 1e-6f) return false;
-            float dist = Vector3.Dot(rt.position - ray.origin, normal) / den;
-            if (dist < 0f) return false;
-            world = ray.GetPoint(dist);
-            return true;
-        }
-
         public static bool Contains(RectTransform rt, Canvas root, Vector2 screen)
         {
             var corners = new Vector3[4];
@@ -202,10 +130,11 @@ namespace UnityEngine.UI
             return screen.x >= min.x && screen.x <= max.x && screen.y >= min.y && screen.y <= max.y;
         }
 
-        /// <summary>The raycast-target graphics under a screen point, the one drawn on top first.</summary>
-        public static List<RaycastResult> RaycastAll(Vector2 screen)
+        /// <summary>The objects of the enabled graphics under a screen point, the one drawn on top first: screen
+        /// canvases over the others, then by the sorting order of their canvas, then the last drawn.</summary>
+        public static List<GameObject> RaycastAll(Vector2 screen)
         {
-            var hits = new List<(RaycastResult r, int overlay)>();
+            var hits = new List<(GameObject go, int overlay, int order, int draw)>();
             int draw = 0;
             void Walk(GameObject go)
             {
@@ -217,29 +146,15 @@ namespace UnityEngine.UI
             }
             void Test(Graphic g)
             {
-                if (!g.enabled || !g.raycastTarget) return;
+                if (!g.enabled) return;
                 Canvas canvas = Canvas.Of(g.transform);
                 if (canvas == null) return;
                 Canvas root = canvas.rootCanvas;
-                GraphicRaycaster[] raycasters = root.gameObject.GetComponents<GraphicRaycaster>();
-                if (raycasters.Length > 0 && !raycasters.Any(r => r.enabled)) return;
-                if (!Contains(g.rectTransform, root, screen)) return;
-                for (Transform p = g.transform; p != null; p = p.parent)
-                    foreach (Component c in p.gameObject.m_Components.ToArray())
-                        if ((c is Mask m && m.MaskEnabled() || c is RectMask2D m2 && m2.IsActive()) && !Contains(Rect(c), root, screen)) return;
-                if (!CanvasGroup.Allow(g.transform, cg => cg.blocksRaycasts)) return;
-                var r = new RaycastResult
-                {
-                    gameObject = g.gameObject, module = raycasters.FirstOrDefault(x => x.enabled), depth = draw,
-                    sortingOrder = canvas.sortingCanvas.sortingOrder, screenPosition = screen, worldPosition = g.transform.position,
-                };
-                hits.Add((r, root.onScreen ? 1 : 0));
+                if (Contains(g.rectTransform, root, screen)) hits.Add((g.gameObject, root.onScreen ? 1 : 0, canvas.sortingCanvas.sortingOrder, draw));
             }
             foreach (GameObject go in PlayerLoop.AllSceneObjects())
                 if (go.transform.parent == null) Walk(go);
-            var sorted = hits.OrderByDescending(h => h.overlay).ThenByDescending(h => h.r.sortingOrder).ThenByDescending(h => h.r.depth).Select(h => h.r).ToList();
-            for (int i = 0; i < sorted.Count; i++) { RaycastResult r = sorted[i]; r.index = i; sorted[i] = r; }
-            return sorted;
+            return hits.OrderByDescending(h => h.overlay).ThenByDescending(h => h.order).ThenByDescending(h => h.draw).Select(h => h.go).ToList();
         }
     }
 }

@@ -1,6 +1,5 @@
-// Stand-in for UnityEngine.UI's layout components (Unity is not on this machine): after each frame's
-// updates a grid layout group places its active RectTransform children and sizes them to its cells,
-// within its padding by its alignment.
+// Stand-in for UnityEngine.UI's grid layout (Unity is not on this machine): after each frame's updates a
+// grid layout group places its active RectTransform children in rows and sizes them to its cells.
 using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
@@ -8,41 +7,44 @@ namespace UnityEngine
 {
     public class RectOffset
     {
-        internal int left { get; set; }
-        internal int right { get; set; }
-        public int top { get; set; }
-        internal int bottom { get; set; }
-        internal int horizontal { get { return left + right; } }
-        public override string ToString() { return "RectOffset (l:" + left + " r:" + right + " t:" + top + " b:" + bottom + ")"; }
+        public int top { get; }
     }
 }
 
 namespace UnityEngine.UI
 {
-    public abstract class LayoutGroup : UIBehaviour
+    /// <summary>Fills rows from the upper left corner, below its top padding, as many cells a row as the width holds.</summary>
+    public class GridLayoutGroup : UIBehaviour
     {
-        public RectOffset padding { get; set; } = new RectOffset();
-        protected RectTransform rectTransform { get { return UIScreen.Rect(this); } }
+        public RectOffset padding { get; } = new RectOffset();
+        public Vector2 cellSize { get; } = new Vector2(100f, 100f);
+        public Vector2 spacing { get; }
+        RectTransform rectTransform { get { return UIScreen.Rect(this); } }
 
-        /// <summary>The active children that take part: the RectTransforms.</summary>
-        protected List<RectTransform> rectChildren
+        protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
+
+        /// <summary>How many cells a row of the width holds, at least one.</summary>
+        int FitCount()
         {
-            get
+            float step = cellSize.x + spacing.x;
+            if (step <= 0f) return int.MaxValue;
+            return System.Math.Max(1, Mathf.FloorToInt((rectTransform.rect.size.x + spacing.x + 0.001f) / step));
+        }
+        void LateUpdate()
+        {
+            var children = new List<RectTransform>();
+            foreach (Transform t in transform)
+                if (t is RectTransform rt && t.gameObject.activeInHierarchy) children.Add(rt);
+            int perRow = FitCount();
+            for (int i = 0; i < children.Count; i++)
             {
-                var list = new List<RectTransform>();
-                foreach (Transform t in transform)
-                    if (t is RectTransform rt && t.gameObject.activeInHierarchy) list.Add(rt);
-                return list;
+                SetChildAlongAxis(children[i], 0, (cellSize.x + spacing.x) * (i % perRow), cellSize.x);
+                SetChildAlongAxis(children[i], 1, padding.top + (cellSize.y + spacing.y) * (i / perRow), cellSize.y);
             }
         }
 
-        protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
-        protected virtual void LateUpdate() { SetLayout(); }
-
-        protected abstract void SetLayout();
-
         /// <summary>Places and sizes the child at pos from the left (axis 0) or top (axis 1) edge.</summary>
-        protected void SetChildAlongAxis(RectTransform child, int axis, float pos, float size)
+        void SetChildAlongAxis(RectTransform child, int axis, float pos, float size)
         {
             Vector2 sd = child.sizeDelta; sd[axis] = size; child.sizeDelta = sd;
             Rect r = rectTransform.rect;
@@ -50,34 +52,6 @@ namespace UnityEngine.UI
             if (axis == 0) p.x = r.xMin + pos + size * child.pivot.x;
             else p.y = r.yMax - pos - size * (1f - child.pivot.y);
             child.localPosition = p;
-        }
-    }
-
-    /// <summary>Fills rows from the upper left corner, as many cells a row as the width holds.</summary>
-    public class GridLayoutGroup : LayoutGroup
-    {
-        public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
-        public Vector2 spacing { get; set; }
-
-        /// <summary>How many cells a row of the width holds, at least one.</summary>
-        int FitCount()
-        {
-            float step = cellSize.x + spacing.x;
-            if (step <= 0f) return int.MaxValue;
-            float size = rectTransform.rect.size.x - padding.horizontal;
-            return System.Math.Max(1, Mathf.FloorToInt((size + spacing.x + 0.001f) / step));
-        }
-        protected override void SetLayout()
-        {
-            List<RectTransform> children = rectChildren;
-            int n = children.Count;
-            if (n == 0) return;
-            int perRow = FitCount();
-            for (int i = 0; i < n; i++)
-            {
-                SetChildAlongAxis(children[i], 0, padding.left + (cellSize.x + spacing.x) * (i % perRow), cellSize.x);
-                SetChildAlongAxis(children[i], 1, padding.top + (cellSize.y + spacing.y) * (i / perRow), cellSize.y);
-            }
         }
     }
 }

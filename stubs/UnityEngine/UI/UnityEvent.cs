@@ -6,27 +6,13 @@ using System.Collections.Generic;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    internal delegate void UnityAction<T0>(T0 arg0);
 
     [Serializable]
-    public abstract class UnityEventBase
+    public class UnityEvent
     {
-        internal readonly List<Delegate> m_Calls = new List<Delegate>();
-        protected void AddCall(Delegate call) { if (call != null) m_Calls.Add(call); }
-        /// <summary>The listeners as they are when Invoke starts: one added by a listener waits for the next Invoke.</summary>
-        protected Delegate[] Calls() { return m_Calls.ToArray(); }
-    }
-
-    [Serializable]
-    public class UnityEvent : UnityEventBase
-    {
-        public void AddListener(UnityAction call) { AddCall(call); }
-        internal void Invoke() { foreach (Delegate d in Calls()) ((UnityAction)d)(); }
-    }
-
-    [Serializable]
-    public class UnityEvent<T0> : UnityEventBase
-    {
-        internal void Invoke(T0 arg0) { foreach (Delegate d in Calls()) ((UnityAction<T0>)d)(arg0); }
+        readonly List<UnityAction> m_Calls = new List<UnityAction>();
+        public void AddListener(UnityAction call) { if (call != null) m_Calls.Add(call); }
+        /// <summary>Calls the listeners as they are when it starts: one added by a listener waits for the next Invoke.</summary>
+        internal void Invoke() { foreach (UnityAction call in m_Calls.ToArray()) call(); }
     }
 }
