@@ -80,7 +80,7 @@ public class SmallGamesTests : SceneTest
     // Press mid-screen for as many frames as the distance needs (0.38 charge a frame, 5 a world unit).
     static void Hop(float distance)
     {
-        int frames = Mathf.RoundToInt(distance / 0.2f / 0.38f);
+        int frames = (int)Mathf.Round(distance / 0.2f / 0.38f);
         Do("drag 640 360 640 360 " + ((frames - 1) / 30f).ToString(System.Globalization.CultureInfo.InvariantCulture));
         Do("wait 1.3");
     }

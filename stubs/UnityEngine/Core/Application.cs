@@ -74,6 +74,5 @@ namespace UnityEngine
     {
         public static int width { get; private set; } = 1280;
         public static int height { get; private set; } = 720;
-        internal static float dpi { get { return 96f; } }
     }
 }

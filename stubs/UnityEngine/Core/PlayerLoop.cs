@@ -99,7 +99,7 @@ namespace UnityEngine
             if (type.IsInterface || !typeof(Component).IsAssignableFrom(type)) return null;
             if (!type.IsAbstract && type != typeof(Component) && type != typeof(Behaviour) && type != typeof(MonoBehaviour)) return type;
             string n = type.Name == "Collider" ? "BoxCollider" : type.Name == "Renderer" ? "MeshRenderer" : type.Name == "Collider2D" ? "BoxCollider2D"
-                : type.Name == "Graphic" || type.Name == "MaskableGraphic" ? "Image" : type.Name == "Selectable" ? "Button" : null;
+                : type.Name == "Graphic" ? "Image" : null;
             return n == null ? null : typeof(Object).Assembly.GetTypes().FirstOrDefault(t => t.Name == n && type.IsAssignableFrom(t));
         }
         static bool IsSerialized(FieldInfo f)

@@ -133,7 +133,6 @@ namespace UnityEngine
         Texture2D m_Texture;
         Rect m_Rect;
         Vector2 m_Pivot;
-        float m_PixelsPerUnit = 100f;
         internal Sprite() { }
         /// <summary>A blank sprite nobody ships gets a blank texture of its name, whole.</summary>
         void EnsureTexture()
@@ -145,6 +144,5 @@ namespace UnityEngine
         }
         internal Texture2D texture { get { EnsureTexture(); return m_Texture; } }
         internal Rect rect { get { EnsureTexture(); return m_Rect; } }
-        internal float pixelsPerUnit { get { return m_PixelsPerUnit; } }
     }
 }

@@ -39,8 +39,6 @@ namespace UnityEngine
         public static Vector2 up { get { return new Vector2(0F, 1F); } }
         public static Vector2 right { get { return new Vector2(1F, 0F); } }
 
-        internal float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
-        internal float sqrMagnitude { get { return x * x + y * y; } }
 
         internal static Vector2 Lerp(Vector2 a, Vector2 b, float t)
         {
