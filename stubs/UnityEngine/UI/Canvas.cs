@@ -7,7 +7,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
     public sealed class Canvas : Behaviour
     {
@@ -44,7 +44,7 @@ namespace UnityEngine
         internal void Drive()
         {
             bool onCamera = m_RenderMode == RenderMode.ScreenSpaceCamera && m_Camera != null;
-            if (m_Destroyed || gameObject == null || !(onScreen || onCamera) || !isRootCanvas) return;
+            if (m_Destroyed || gameObject == null || !isRootCanvas) return;
             var rt = gameObject.AddComponent<RectTransform>();
             Transform ct = onCamera ? m_Camera.transform : null;
             // world units per screen pixel: 1 on the screen, the camera's view height at PlaneDistance over the screen's
@@ -112,10 +112,9 @@ namespace UnityEngine.UI
     {
         public static RectTransform Rect(Component c) { return c.gameObject.AddComponent<RectTransform>(); }
 
+        /// <summary>The screen point of a world point on a root canvas, which fills the screen.</summary>
         public static Vector2 ToScreen(Canvas root, Vector3 world)
         {
-            if (!root.onScreen && root.renderMode == RenderMode.WorldSpace)
-                return root.worldCamera != null ? (Vector2)root.worldCamera.WorldToScreenPoint(world) : new Vector2(world.x, world.y);
             Vector3 local = root.transform.InverseTransformPoint(world);
             float sf = root.scaleFactor > 0f ? root.scaleFactor : 1f;
             return new Vector2(Screen.width * 0.5f + local.x * sf, Screen.height * 0.5f + local.y * sf);
