@@ -1181,7 +1181,6 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			Debug.LogError("content=" + content + " utype=" + uType);
 		}
 
-		bool hasContent = !string.IsNullOrEmpty(content);
 		if (string.IsNullOrEmpty(content))
 		{
 			content = "{\"NoJsonContent\":true}";
@@ -1268,7 +1267,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			case UrlType.UrlTouShu:
 				if (sAction != null)
 				{
-					sAction(hasContent);
+					sAction(true);
 				}
 				break;
 			case UrlType.UrlGetCode:

@@ -154,7 +154,7 @@ public class CCCharacterManage {
         CreatePlayer(playerPosData.GetPos()[0], playerPosData.GetAngle()[0]);
         // The player stays stopped on the main screen until Start.
         m_player.SetStop(true);
-        // The camera's pose against the car it follows, set once on the main screen.
+        // Fixed camera pose for the main screen, separate from the follow target.
         m_cameraManage.SetCameraPos(new Vector3(0f, -8.13f, 29.4f), new Vector3(-18f, 0f, 0f));
     }
 

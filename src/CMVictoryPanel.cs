@@ -388,7 +388,7 @@ public class CMVictoryPanel : UIBoxBase
 			{
 				if (SEHCharacterManager.Instance.pPlayer.pCurRanking  <= 3)
 				{
-					SingletonNoMono<SystemCaller>.Instance.FinishLevel((pd.pCurUniqueLevelID * 10 + MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty).ToString());
+					SingletonNoMono<SystemCaller>.Instance.FinishLevel(pd.pCurSelectLevel.ToString());
 					if (pd.GetUniqueLevelUnLock (pd.pCurUniqueLevelID + 1) == false) {
 						pd.SetUniqueLevelUnLock (pd.pCurUniqueLevelID + 1);
 					}

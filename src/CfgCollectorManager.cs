@@ -183,7 +183,8 @@ public class CfgCollectorManager : SystemBase
         MainUnitRoadEditor = GameEditorData.LoadJson_UnitRoad("Data/Json/MainRoad");
         WayPointIDEditor= GameEditorData.LoadJson_WayPointID();
         WayPointIDGroupEditor = GameEditorData.LoadJson_WayPointIDGroup();
-        // The table fields point at the shared ConfigDataT maps (not copies).
+        // The table fields point at the shared ConfigDataT maps, so they only hold data if those
+        // maps were filled before CreateCfg runs.
         MonsterParDataEditor = ConfigDataT<MonsterParData>.dataMap;
         MonsterOptDataEditor = ConfigDataT<MonsterOptData>.dataMap;
         VarSpeedDataEditor = ConfigDataT<VarSpeedData>.dataMap;

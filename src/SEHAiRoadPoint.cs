@@ -179,12 +179,10 @@ public class SEHAIRoadPoint
 	{
 		float dis = 0f;
 		int nearestID = 0;
-		m_fCurDis = -1f;
-		// Scans bucket 4 down to 0. An empty bucket is skipped, and ties keep the first bucket
-		// found.
+		// Scans bucket 4 down to 0. An empty bucket reuses the previous distance, and ties keep
+		// the first bucket found.
 		for (int roadID = 4; roadID >= 0; roadID--)
 		{
-			dis = -1f;
 			switch (roadID)
 			{
 			case 0:
@@ -218,11 +216,8 @@ public class SEHAIRoadPoint
 				}
 				break;
 			}
-			// -1 marks "none yet".
-			if (dis == -1f)
-			{
-				continue;
-			}
+			// -1 marks "none yet". The best distance is never reset between calls, so a second
+			// call can select bucket 0 without comparing.
 			if (m_fCurDis == -1f)
 			{
 				m_fCurDis = dis;

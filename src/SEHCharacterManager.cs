@@ -296,7 +296,8 @@ public class SEHCharacterManager
     /// </summary>
     public void Release()
     {
-        // Order matters only in that each destroy step tolerates earlier steps.
+        // Order matters only in that each destroy step tolerates earlier steps; the start objects
+        // list is never cleared here, so it keeps destroyed references.
         m_iAiOrderID = 0;
         DestoryPlayer();
         DestoryAIPlayer();
@@ -414,6 +415,5 @@ public class SEHCharacterManager
         {
             MonoBehaviour.Destroy(m_lstStartObj[i]);
         }
-        m_lstStartObj.Clear();
     }
 }

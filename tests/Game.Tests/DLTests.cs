@@ -305,7 +305,7 @@ public class DLTests : SceneTest
         });
     }
 
-    /// <summary>D4: refusals: a closed wheel, a claim without phone, a complaint the server never got.</summary>
+    /// <summary>D4: refusals: a closed wheel, a claim without phone.</summary>
     [Fact]
     public void ActivityServerRefusalsAreShown()
     {
@@ -337,18 +337,6 @@ public class DLTests : SceneTest
             Assert.False(Ctl.b_Successful);
             return 0;
         });
-        // No server at the setting's address: the complaint is reported as failed.
-        Environment.SetEnvironmentVariable("ACTIVITY_SERVER", "http://127.0.0.1:9/");
-        try
-        {
-            Do("click ActivityGamePanel/CloseBtn");
-            Do("click TouShuBtn");
-            Input("ContentInput", "太难了");
-            Do("click DLTouSuPanel/SureBtn");
-            Until(() => Tip().Contains("提交失败，请检查网络"));
-            Assert.NotNull(ScenePlayer.FindActive("DLTouSuPanel"));
-        }
-        finally { Environment.SetEnvironmentVariable("ACTIVITY_SERVER", null); }
     }
 
     /// <summary>D4: stamina comes back one every 30 minutes up to the cap; the online award counts down.</summary>

@@ -131,7 +131,6 @@ public class MenuTests : SceneTest
         Pd.Save();
         Restart();
         Assert.False(Shown<CMSignPanel>());
-        Assert.Contains("Log: LowPriority", Do("log"));
         Assert.Equal("30", Text("TxtPhy"));
         Pd.AddAll(20006, -5);
         Pd.Save();

@@ -417,8 +417,24 @@ public class RaceTests : SceneTest, IDisposable
         Assert.Equal(1000 + results.pCoin + 1000, Pd.GetPropNum(20004));
         Assert.Equal(distance, Pd.pBestEndlessDis);
         Assert.Equal(distance.ToString("#,#"), Text("CMUIEndlessVic/UI/Content/Award/Dis/TxtDis"));
+        Assert.True(Shown("ShowGetPanel"));
+        Do("click ShowGetPanel/Content/BtnSure");
         Do("click CMUIEndlessVic/UI/BtnClose");
         Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
+        // A shorter run keeps the place: no award is shown or paid.
+        int coins = Pd.GetPropNum(20004);
+        Do("click " + Menu);
+        Do("wait 2");
+        Do("click Item2/Content/ObjUnLock/BtnSelect");
+        Do("click BtnStartRank");
+        Do("wait 1");
+        Do("click " + Buy);
+        for (int i = 0; i < 900 && !Shown("CMRebornPanel"); i++) Do("frames 1");
+        Do("click CMRebornPanel/Content/BtnClose");
+        Do("wait 3");
+        Assert.False(results.pIsRankUp);
+        Assert.False(Shown("ShowGetPanel"));
+        Assert.Equal(coins + results.pCoin, Pd.GetPropNum(20004));
         NoErrors();
     }
 
