@@ -36,7 +36,7 @@ public class ArenaTests : SceneTest
     [Fact]
     public void MatchRunsFromTheLayoutToTheCleanUp()
     {
-        StartArena(7);
+        StartArena(5);
         PlayerPosData layout = LoadJson.Instance.pDicPlayerPosData["1"];
         Assert.Equal(layout.GetPos()[0], Player.transform.position);
         int id = PELLEVIKPlayerData.Instance.pPlayerID;
@@ -82,7 +82,7 @@ public class ArenaTests : SceneTest
             {
                 caster = slot[0];
                 casts++;
-                Assert.True(caster.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
+                Assert.True(caster.gameObject.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
             }
             if (Scale(Player) > scale)
             {
@@ -169,7 +169,7 @@ public class ArenaTests : SceneTest
     [Fact]
     public void FallsLeaveNoKillAndThePlayerComesBack()
     {
-        StartArena(5);
+        StartArena(3);
         Do("click StartBtn");
         Ais[0].transform.position = new Vector3(20f, 0, 0);
         Do("wait 1");

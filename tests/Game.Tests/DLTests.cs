@@ -119,13 +119,13 @@ public class DLTests : SceneTest
         Assert.IsType<GSLottery>(State);
         Transform robot = GameObject.Find("Robot").transform;
         Assert.NotNull(GameObject.Find("LotterySpace(Clone)"));
-        GameObject prize = GameObject.FindObjectsOfType<Transform>().First(t => t.name.StartsWith("Prize_")).gameObject;
         Assert.Equal(3f, robot.position.y);
-        Assert.Contains("audio=background5 playing", Do("screen"));
-        int id = int.Parse(prize.name.Substring(6));
+        string stage = Do("screen");
+        Assert.Contains("audio=background5 playing", stage);
+        int id = int.Parse(System.Text.RegularExpressions.Regex.Match(stage, @"Prize_(\d+)").Groups[1].Value);
         Do("wait 3");
         Assert.IsType<GSL2G>(State);
-        Assert.Null(GameObject.Find(prize.name));
+        Assert.Null(GameObject.Find("Prize_" + id));
         Assert.True(Player.DLPropDataInfo[id] > 0, "the prize went into the props");
         Assert.NotNull(GameObject.Find("GameOpenning"));
         Do("wait 1");

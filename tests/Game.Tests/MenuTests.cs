@@ -265,7 +265,7 @@ public class MenuTests : SceneTest
     public void SettingsSwitchAudioAndShowAbout()
     {
         Start("Main");
-        AudioSource music = SEHAudioManager.Instance.GetComponents<AudioSource>()[0];
+        AudioSource music = SEHAudioManager.Instance.GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Do("click BtnSetting");
         Do("click BtnMusic");
@@ -278,12 +278,12 @@ public class MenuTests : SceneTest
         Restart();
         Assert.False(Pd.pIsMusic);
         Assert.False(Pd.pIsSound);
-        Assert.False(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
+        Assert.False(SEHAudioManager.Instance.GetComponent<AudioSource>().isPlaying);
         Do("click BtnSetting");
         Assert.DoesNotContain("Child0", Do("screen BtnMusic"));
         Do("click BtnMusic");
         Do("click BtnSound");
-        Assert.True(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
+        Assert.True(SEHAudioManager.Instance.GetComponent<AudioSource>().isPlaying);
         Do("click CMSettingPanel/Content/CloseContent/BtnClose");
         Do("click BtnRight");
         Assert.Contains("audio=VO_2101", Do("screen AudioPoolManager"));

@@ -11,7 +11,7 @@ public class PixelTests : SceneTest
     // the screen's middle, one pixel per 300 units. Piece 2 is the same size, piece 4 is paid.
     const string Blue = "400 200", Blue2 = "880 200", Red = "400 500", Red2 = "880 500";
     static readonly Color Grey = new Color(0xc3 / 255f, 0xc3 / 255f, 0xc3 / 255f);
-    static readonly List<Color> Done = new List<Color> { Color.blue, Color.blue, Color.red, Color.red };
+    static readonly List<Color> Done = new List<Color> { Color.blue, Color.blue, new Color(1f, 0f, 0f), new Color(1f, 0f, 0f) };
 
     public PixelTests()
     {
@@ -49,7 +49,7 @@ public class PixelTests : SceneTest
     public void PictureListShowsLockFinishedAndProgressMarks()
     {
         Seed("1", Done, true);
-        Seed("3", new List<Color> { Color.green, Color.gray, Color.gray, Color.gray }, false);
+        Seed("3", new List<Color> { new Color(0f, 1f, 0f), Color.gray, Color.gray, Color.gray }, false);
         string main = Start("Pixel");
         Assert.Contains("10 (0.0, 0.0) texture=12\n", main.Replace("\r", ""));
         Assert.Contains("20 (0.0, 0.0) texture=22\n              ImageDiamond", main.Replace("\r", ""));
@@ -112,7 +112,7 @@ public class PixelTests : SceneTest
         Do("click ColorView/Viewport/Content/2");
         Do("tap 760 360");
         Do("wait 0.1");
-        Assert.Equal(Color.red, model.Find("0").GetComponent<MeshRenderer>().material.color);
+        Assert.Equal(new Color(1f, 0f, 0f), model.Find("0").GetComponent<MeshRenderer>().material.color);
         Assert.Equal(Color.blue, model.Find("1").GetComponent<MeshRenderer>().material.color);
 
         Do("drag 640 650 700 650 0.5");
@@ -164,13 +164,13 @@ public class PixelTests : SceneTest
     [Fact]
     public void CollectedPictureOpensItsPicture()
     {
-        Seed("3", new List<Color> { Color.green, Color.gray, Color.gray, Color.gray }, false);
+        Seed("3", new List<Color> { new Color(0f, 1f, 0f), Color.gray, Color.gray, Color.gray }, false);
         Start("Pixel");
         Do("click CollectView/Viewport/Content/3");
         Assert.NotNull(ScenePlayer.FindActive("SelectPanel"));
         Do("click ContinueBtn");
         Do("wait 0.1");
-        Assert.Equal(Color.green, Pixel(0, 0));
+        Assert.Equal(new Color(0f, 1f, 0f), Pixel(0, 0));
         Assert.Null(ScenePlayer.FindActive("MainPanel"));
 
         Do("click ColorPanel/BackBtn");
@@ -186,7 +186,7 @@ public class PixelTests : SceneTest
     [Fact]
     public void FinishNeedsEveryPixelRightAndAWrongColourUndoesIt()
     {
-        Seed("3", new List<Color> { Color.green, Color.green, Color.red, Color.red }, true);
+        Seed("3", new List<Color> { new Color(0f, 1f, 0f), new Color(0f, 1f, 0f), new Color(1f, 0f, 0f), new Color(1f, 0f, 0f) }, true);
         Start("Pixel");
         Open("10", "0");
         Paint(Blue, Blue2, "100 100", "1200 650");
@@ -205,7 +205,7 @@ public class PixelTests : SceneTest
         Do("wait 0.1");
         PickColor(2);
         Paint(Blue);
-        Assert.Equal(Color.red, Pixel(0, 0));
+        Assert.Equal(new Color(1f, 0f, 0f), Pixel(0, 0));
         Assert.DoesNotContain("1", PlayerData.Instance.lstFinishName);
         Do("click ColorPanel/BackBtn");
         list = Do("screen BigTexturePanel").Replace("\r", "");

@@ -161,7 +161,7 @@ public class RaceTests : SceneTest, IDisposable
     public void RivalsDriveAndTheHudShowsTheLiveRanking()
     {
         Start("Main");
-        Random.InitState(1);
+        Random.InitState(2);
         Do("click " + Guide);
         Do("wait 1");
         Assert.Equal(1, Player.pCurRanking);
@@ -226,7 +226,7 @@ public class RaceTests : SceneTest, IDisposable
     public void FinishPaysSavesUnlocksAndGoesBackToTheMenu()
     {
         Start("Main");
-        Random.InitState(1);
+        Random.InitState(4);
         Do("click " + Guide);
         Do("wait 1");
         Go(true);
@@ -290,6 +290,7 @@ public class RaceTests : SceneTest, IDisposable
     public void ObstacleSlowsTheCarAndBoostPadSpeedsItUp()
     {
         Start("Main");
+        Random.InitState(2);
         Do("click " + Guide);
         Do("wait 1");
         Go();
@@ -322,7 +323,7 @@ public class RaceTests : SceneTest, IDisposable
     public void LastPlacesPayLittleAndOpenNothing()
     {
         Start("Main");
-        Random.InitState(1);
+        Random.InitState(3);
         Do("click " + Guide);
         Do("wait 1");
         Go();

@@ -13,6 +13,7 @@ public class SmallGamesTests : SceneTest
         Start("Ladder");
         Transform player = GameObject.Find("Player").transform;
         GameManager game = GameManager.instance;
+        Transform camera = player.GetComponent<Ladder_Player>().m_Camera;
         Do("click StartButton");
         Assert.Contains("audio=Button playing", Do("screen"));
         // Too early a jump comes back down on the start floor (paused meanwhile): no score, jumps again.
@@ -27,14 +28,14 @@ public class SmallGamesTests : SceneTest
         Assert.Equal(4, game.my_Score);
         Assert.Equal(4, game.cb_num);
         Assert.InRange(player.position.y, -1.1f, -0.9f);
-        Assert.InRange(Camera.main.transform.position.y, 0.3f, 1.1f);
+        Assert.InRange(camera.position.y, 0.3f, 1.1f);
 
         // The fifth layer carries a rocket: the jump over it flies the player up and ten layers stack.
         Do("tap 640 360");
         Do("wait 4");
         Assert.Equal(14, game.my_Score);
         Assert.InRange(player.position.y, 8.9f, 9.1f);
-        Assert.True(Camera.main.transform.position.y > 8f, "the camera follows up: " + Camera.main.transform.position);
+        Assert.True(camera.position.y > 8f, "the camera follows up: " + camera.position);
 
         // Standing still, the next layer knocks the player off; the again panel shows the scores.
         Do("wait 4");
@@ -106,7 +107,7 @@ public class SmallGamesTests : SceneTest
             bonus = target.name == "block9" ? 5 : target.name == "block10" ? 15 : target.name == "block11" ? 10 : 0;
         }
         Assert.NotEqual(0, bonus);
-        Assert.Contains("One shot audio", Do("screen"));
+        Assert.Contains("ClipAtPoint", Do("screen"));
         int score = int.Parse(Score());
         Do("wait 2.6");
         Assert.Equal(score + bonus, int.Parse(Score()));

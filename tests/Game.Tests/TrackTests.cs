@@ -50,7 +50,7 @@ public class TrackTests : SceneTest
         Assert.InRange(Ball.pCurDis, 29f, 31f);
         Assert.Contains("fill=0.10", hud);
         Assert.Contains("Child0 (47.", hud);
-        Assert.Equal("background4", Object.FindObjectsOfType<AudioSource>().Single(a => a.loop).clip.name);
+        Assert.Contains("audio=background4 playing loop", Do("screen"));
         Assert.Empty(ScenePlayer.Errors);
     }
 
@@ -98,7 +98,7 @@ public class TrackTests : SceneTest
         Do("wait 10");
         // Its second step (after 10 s) turns them to 1, 0.78, 0.55.
         Assert.InRange(light.color.b, 0.5f, 0.7f);
-        Vector3 ball = Ball.transform.position, cam = Camera.main.transform.position;
+        Vector3 ball = Ball.transform.position, cam = MoveBallCamera.Instance.transform.position;
         Assert.Equal(ball.z - 8f, cam.z, 2);
         Assert.Equal(4f, cam.y, 2);
         // The sky keeps to the camera's z (a frame late at most: 15 a second).
@@ -156,7 +156,7 @@ public class TrackTests : SceneTest
             Do("frames 1");
             taunt |= animator.GetCurrentAnimatorStateInfo(0).IsName("Taunt");
             reversePole |= pole.Find("ReversePole").gameObject.activeSelf && !pole.Find("Pole").gameObject.activeSelf;
-            horn |= Object.FindObjectsOfType<AudioSource>().Any(a => a.isPlaying && a.clip.name == "trumpet");
+            horn |= Do("screen AudioPoolManager").Contains("audio=trumpet playing");
         }
         // The monster's idle steps (stand, taunt, move 5 ahead) run; the pole switches; the car
         // honks once the ball is within 15 of it.
@@ -194,7 +194,7 @@ public class TrackTests : SceneTest
         MBPlayerData save = MBPlayerData.Instance;
         Assert.Equal(new[] { 0, 0, 0 }, new[] { save.pVibrate, save.pMusic, save.pSound });
         Assert.Equal(3, Regex.Matches(Do("screen MBPausePanel"), "ImageClose").Count);
-        Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying);
+        Assert.DoesNotMatch("audio=\\S+ playing", Do("screen"));
         Do("click BtnClose");
         Do("wait 1");
         Assert.True(Ball.transform.position.z > z + 10f);
@@ -206,7 +206,7 @@ public class TrackTests : SceneTest
         Assert.Contains("BtnStart", Do("screen MBGamePanel"));
         Assert.DoesNotContain("MBPausePanel", Do("screen"));
         Do("click BtnStart");
-        Assert.DoesNotContain(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying);
+        Assert.DoesNotMatch("audio=\\S+ playing", Do("screen"));
         Assert.Empty(ScenePlayer.Errors);
 
         // A real restart: the switches come back from the save, and switching one on is saved too.
@@ -261,7 +261,7 @@ public class TrackTests : SceneTest
         Assert.Contains("scene 1,", menu);
         Assert.Contains("CMMainPanel", menu);
         Assert.DoesNotContain("SkyBoxPlane", menu);
-        Assert.Equal(1, Object.FindObjectsOfType<GameInterface>().Length);
+        Assert.Single(Regex.Matches(menu, "^GameInterface ", RegexOptions.Multiline));
         Assert.Empty(ScenePlayer.Errors);
     }
 

@@ -39,8 +39,5 @@ namespace UnityEngine
         internal Material(Material source) { if (source != null) { shader = source.shader; name = source.name; CopyPropertiesFrom(source); } }
         internal Shader shader { get; set; }
     }
-    public partial class AudioClip : Object
-    {
-        public float length { get; set; } = 1f;
-    }
+    public partial class AudioClip : Object { }
 }

@@ -23,11 +23,7 @@ namespace UnityEngine
         internal static void LogException(Exception exception) { Write("Exception", exception); }
     }
 
-    public class UnityException : Exception
-    {
-        internal UnityException() { }
-        internal UnityException(string message) : base(message) { }
-    }
+    public class UnityException : Exception { }
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }

@@ -8,7 +8,7 @@ using System.Reflection;
 namespace UnityEngine
 {
     internal enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
-    public enum PrimitiveType { Sphere, Capsule, Cube }
+    public enum PrimitiveType { Cube }
 
     public sealed class GameObject : Object
     {
@@ -21,7 +21,7 @@ namespace UnityEngine
         internal bool m_Blank;
         Transform m_Transform;
 
-        public GameObject() : this("New Game Object") { }
+        public GameObject() : this("GameObject") { }
         public GameObject(string name) : this(name, false) { RegisterInScene(); }
         public GameObject(string name, params Type[] components) : this(name)
         {
@@ -190,7 +190,7 @@ namespace UnityEngine
             foreach (Component c in m_Components.ToArray())
                 if (c is MonoBehaviour && !c.m_Destroyed) found |= PlayerLoop.Call(c, methodName, value);
             if (!found && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+                Debug.LogError("SendMessage: no " + methodName + " on " + name);
         }
         internal void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -221,10 +221,8 @@ namespace UnityEngine
         {
             var go = new GameObject(type.ToString());
             go.AddComponent<MeshFilter>();
-            go.AddComponent<MeshRenderer>().sharedMaterial = new Material(Shader.Find("Standard")) { name = "Default-Material" };
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>();
-            else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>();
-            else go.AddComponent<BoxCollider>();
+            go.AddComponent<MeshRenderer>().sharedMaterial = new Material((Shader)null) { name = type.ToString() };
+            go.AddComponent<BoxCollider>();
             return go;
         }
 

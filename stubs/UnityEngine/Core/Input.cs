@@ -15,8 +15,6 @@ namespace UnityEngine
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
-        internal float deltaTime { get; set; }
-        internal int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -48,7 +46,7 @@ namespace UnityEngine
             var moved = new Dictionary<int, Touch>();
             foreach (var p in s_PendingTouches)
             {
-                var t = new Touch { fingerId = p.id, position = p.pos, tapCount = 1, deltaTime = Time.deltaTime };
+                var t = new Touch { fingerId = p.id, position = p.pos };
                 if (p.state == true) { t.phase = TouchPhase.Began; s_Fingers[p.id] = p.pos; QueueKey(KeyCode.Mouse0 + p.id, true); }
                 else
                 {
@@ -62,7 +60,7 @@ namespace UnityEngine
             }
             s_PendingTouches.Clear();
             foreach (var f in s_Fingers.OrderBy(f => f.Key))
-                s_Touches.Add(moved.TryGetValue(f.Key, out Touch t) ? t : new Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Stationary, tapCount = 1 });
+                s_Touches.Add(moved.TryGetValue(f.Key, out Touch t) ? t : new Touch { fingerId = f.Key, position = f.Value, phase = TouchPhase.Stationary });
             foreach (var k in s_PendingKeys) { if (k.Value) { if (s_Held.Add(k.Key)) s_Down.Add(k.Key); } else if (s_Held.Remove(k.Key)) s_Up.Add(k.Key); }
             s_PendingKeys.Clear();
             s_MouseDelta = Vector2.zero;

@@ -62,7 +62,7 @@ namespace UnityEngine
 
         static Object CloneObject(Object original, Transform parent, bool worldStays, Action<Transform> place)
         {
-            if (!IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
+            if (!IsAlive(original)) throw new ArgumentNullException(nameof(original));
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
             if (srcGo == null)
             {
@@ -86,7 +86,6 @@ namespace UnityEngine
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
         internal static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
-        public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
         internal static Object[] FindObjectsOfType(Type type)
         {
             var list = new List<Object>();

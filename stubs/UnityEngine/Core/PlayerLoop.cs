@@ -152,14 +152,14 @@ namespace UnityEngine
         }
 
         // ---- coroutines ----
-        public static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+        public static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (!owner.gameObject.IsLive)
             {
-                Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+                Debug.LogError("StartCoroutine: " + owner.name + " is not active");
                 return null;
             }
-            var co = new Coroutine { Owner = owner, Routine = routine, MethodName = method, Started = Time.frameCount };
+            var co = new Coroutine { Owner = owner, Routine = routine, Started = Time.frameCount };
             s_Coroutines.Add(co);
             Step(co);
             return co;
@@ -184,8 +184,7 @@ namespace UnityEngine
             if (!more || co.Done) { Finish(co); return; }
             object y = co.Routine.Current;
             if (y is WaitForSeconds w) co.Due = Time.time + w.m_Seconds;
-            else if (y is WaitForSecondsRealtime wr) co.Due = Time.realtimeSinceStartup + wr.waitTime;
-            else if (y is IEnumerator nested && !(y is CustomYieldInstruction) && !(y is WaitForSecondsRealtime))
+            else if (y is IEnumerator nested && !(y is CustomYieldInstruction))
             {
                 var child = new Coroutine { Owner = co.Owner, Routine = nested, Started = Time.frameCount };
                 s_Coroutines.Add(child);
@@ -209,8 +208,7 @@ namespace UnityEngine
         }
         static bool ReadyInUpdate(object w)
         {
-            if (w is WaitForEndOfFrame || w is WaitForFixedUpdate) return false;
-            if (w is WaitForSeconds || w is WaitForSecondsRealtime) return false;
+            if (w is WaitForEndOfFrame || w is WaitForSeconds) return false;
             if (w is Coroutine c) return c.Done;
             if (w is CustomYieldInstruction cy) return !cy.keepWaiting;
             if (w is AsyncOperation op) return op.isDone;
@@ -263,11 +261,10 @@ namespace UnityEngine
                 if (b.Runs && !b.m_Started) { b.m_Started = true; Call(b, "Start", null) ; }
             Send("FixedUpdate");
             Safe(() => AfterFixedUpdate?.Invoke());
-            RunCoroutines(c => c.Wait is WaitForFixedUpdate);
             Safe(() => BeforeUpdate?.Invoke());
             Send("Update");
             RunTimers();
-            RunCoroutines(c => c.Wait is WaitForSeconds ? Time.time + 1e-5f >= c.Due : c.Wait is WaitForSecondsRealtime ? Time.realtimeSinceStartup + 1e-5f >= c.Due : ReadyInUpdate(c.Wait));
+            RunCoroutines(c => c.Wait is WaitForSeconds ? Time.time + 1e-5f >= c.Due : ReadyInUpdate(c.Wait));
             Safe(() => AfterUpdate?.Invoke());
             Send("LateUpdate");
             Safe(() => AfterLateUpdate?.Invoke());

@@ -23,8 +23,6 @@ namespace UnityEngine.SceneManagement
         static AsyncOperation s_PendingOp;
 
         public static event Action<Scene, LoadSceneMode> sceneLoaded;
-        internal static event Action<Scene> sceneUnloaded;
-        internal static event Action<Scene, Scene> activeSceneChanged;
         public static Scene GetActiveScene() { return s_Active; }
 
         static int IndexOf(string name)
@@ -53,19 +51,13 @@ namespace UnityEngine.SceneManagement
             string name = s_Pending; s_Pending = null;
             AsyncOperation op = s_PendingOp; s_PendingOp = null;
             LoadNow(name);
-            op?.Complete();
+            if (op != null) op.isDone = true;
         }
         internal static void LoadNow(string name)
         {
             Scene old = s_Active;
-            if (old.isLoaded)
-            {
-                PlayerLoop.UnloadScene();
-                sceneUnloaded?.Invoke(old);
-            }
+            if (old.isLoaded) PlayerLoop.UnloadScene();
             s_Active = new Scene { name = name, buildIndex = IndexOf(name) };
-            Time.LevelLoaded();
-            activeSceneChanged?.Invoke(old, s_Active);
             try { sceneLoaded?.Invoke(s_Active, LoadSceneMode.Single); }
             catch (Exception e) { PlayerLoop.Report(e); }
             foreach (GameObject go in PlayerLoop.AllSceneObjects())

@@ -3,15 +3,14 @@ namespace UnityEngine
 {
     public static class Time
     {
-        static float s_Time, s_Unscaled, s_LevelStart;
+        static float s_Time, s_Unscaled;
         static int s_Frame;
         public static float timeScale { get; set; } = 1f;
         public static float deltaTime { get; private set; } = PlayerLoop.FrameStep;
         public static float unscaledDeltaTime { get; private set; } = PlayerLoop.FrameStep;
-        public static float fixedDeltaTime { get; set; } = PlayerLoop.FrameStep;
+        public static float fixedDeltaTime { get; } = PlayerLoop.FrameStep;
         public static float time { get { return s_Time; } }
         internal static float unscaledTime { get { return s_Unscaled; } }
-        internal static float realtimeSinceStartup { get { return s_Unscaled; } }
         internal static int frameCount { get { return s_Frame; } }
 
         internal static void Advance(float step)
@@ -22,7 +21,6 @@ namespace UnityEngine
             s_Unscaled += step;
             s_Time += deltaTime;
         }
-        internal static void LevelLoaded() { s_LevelStart = s_Time; }
-        internal static void Reset() { s_Time = s_Unscaled = s_LevelStart = 0f; s_Frame = 0; timeScale = 1f; deltaTime = unscaledDeltaTime = PlayerLoop.FrameStep; }
+        internal static void Reset() { s_Time = s_Unscaled = 0f; s_Frame = 0; timeScale = 1f; deltaTime = unscaledDeltaTime = PlayerLoop.FrameStep; }
     }
 }

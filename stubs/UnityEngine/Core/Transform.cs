@@ -59,7 +59,7 @@ namespace UnityEngine
         {
             // The children made up before the asked one are hidden: only the child asked for shows.
             if (gameObject.m_Blank) while (m_Children.Count <= index) BlankChild("Child" + m_Children.Count).gameObject.SetActive(m_Children.Count > index);
-            if (index < 0 || index >= m_Children.Count) throw new UnityException("Transform child out of bounds");
+            if (index < 0 || index >= m_Children.Count) throw new ArgumentOutOfRangeException(nameof(index));
             return m_Children[index];
         }
         public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }

@@ -1,6 +1,5 @@
 // Stand-in for Unity's coroutine yield instructions (Unity is not on this machine); the player loop
 // resumes a coroutine when what it yielded is done.
-using System;
 using System.Collections;
 
 namespace UnityEngine
@@ -11,7 +10,6 @@ namespace UnityEngine
     {
         internal MonoBehaviour Owner;
         internal IEnumerator Routine;
-        internal string MethodName;
         internal object Wait;
         internal Coroutine Child;
         internal float Due;
@@ -25,11 +23,6 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { m_Seconds = seconds; }
     }
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    internal sealed class WaitForFixedUpdate : YieldInstruction { }
-    internal class WaitForSecondsRealtime
-    {
-        internal float waitTime { get; set; }
-    }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -38,21 +31,9 @@ namespace UnityEngine
         public bool MoveNext() { return keepWaiting; }
         public virtual void Reset() { }
     }
-    internal sealed class WaitUntil : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public override bool keepWaiting { get { return !m_Predicate(); } }
-    }
-    internal sealed class WaitWhile : CustomYieldInstruction
-    {
-        readonly Func<bool> m_Predicate;
-        public override bool keepWaiting { get { return m_Predicate(); } }
-    }
 
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; } = true;
-        internal event Action<AsyncOperation> completed;
-        internal void Complete() { isDone = true; completed?.Invoke(this); }
     }
 }

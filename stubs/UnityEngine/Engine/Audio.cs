@@ -1,4 +1,4 @@
-// Stand-in for Unity's AudioSource and AudioListener (Unity is not on this machine): a source keeps what it plays — clip, loop, volume, mute, pitch — and plays on enable when playOnAwake; a clip that does not loop ends after its length in real (unscaled) time. Nothing is heard.
+// Stand-in for Unity's AudioSource and AudioListener (Unity is not on this machine): a source keeps what it plays — clip, loop, volume — and plays on enable when playOnAwake; no clip data exists, so a clip that does not loop ends after ClipLength seconds of real (unscaled) time. Nothing is heard.
 namespace UnityEngine
 {
     public class AudioSource : Behaviour
@@ -7,13 +7,11 @@ namespace UnityEngine
         sealed class Run { public bool Playing, Paused; public float Start, PausedAt, OneShotEnd = -1f; }
         readonly Run m_Run = new Run();
         AudioClip m_Clip;
+        const float ClipLength = 1f;
 
         public float volume { get; set; } = 1f;
-        internal float pitch { get; set; } = 1f;
         public bool loop { get; set; }
-        internal bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
-        internal float spatialBlend { get; set; }
 
         /// <summary>Changing the clip stops what was playing, as in Unity.</summary>
         public AudioClip clip
@@ -23,10 +21,9 @@ namespace UnityEngine
         }
 
         static float Now { get { return Time.unscaledTime; } }
-        float Rate { get { return Mathf.Max(0.01f, Mathf.Abs(pitch)); } }
         /// <summary>Seconds of the clip played since Play, not wrapped.</summary>
-        float Played { get { return (m_Run.Paused ? m_Run.PausedAt : Now - m_Run.Start) * Rate; } }
-        bool ClipPlaying { get { return m_Run.Playing && !m_Run.Paused && m_Clip != null && (loop || Played < m_Clip.length); } }
+        float Played { get { return m_Run.Paused ? m_Run.PausedAt : Now - m_Run.Start; } }
+        bool ClipPlaying { get { return m_Run.Playing && !m_Run.Paused && m_Clip != null && (loop || Played < ClipLength); } }
         public bool isPlaying { get { return ClipPlaying || m_Run.OneShotEnd > Now; } }
 
         public void Play()
@@ -39,24 +36,20 @@ namespace UnityEngine
         public void Stop() { m_Run.Playing = m_Run.Paused = false; m_Run.OneShotEnd = -1f; }
         public void Pause() { if (ClipPlaying) { m_Run.PausedAt = Now - m_Run.Start; m_Run.Paused = true; } }
         public void UnPause() { if (m_Run.Paused) { m_Run.Start = Now - m_Run.PausedAt; m_Run.Paused = false; } }
-        public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-        internal void PlayOneShot(AudioClip clip, float volumeScale)
+        public void PlayOneShot(AudioClip clip)
         {
             if (clip == null) return;
-            m_Run.OneShotEnd = Mathf.Max(m_Run.OneShotEnd, Now + clip.length / Rate);
+            m_Run.OneShotEnd = Mathf.Max(m_Run.OneShotEnd, Now + ClipLength);
         }
         /// <summary>Plays a clip from a new object at the point, destroyed when the clip ends.</summary>
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { PlayClipAtPoint(clip, position, 1f); }
-        internal static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume)
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
         {
-            var go = new GameObject("One shot audio");
+            var go = new GameObject("ClipAtPoint");
             go.transform.position = position;
             var source = go.AddComponent<AudioSource>();
             source.clip = clip;
-            source.spatialBlend = 1f;
-            source.volume = volume;
             source.Play();
-            Object.Destroy(go, (clip != null ? clip.length : 0f) * (Time.timeScale < 0.01f ? 0.01f : Time.timeScale));
+            Object.Destroy(go, (clip != null ? ClipLength : 0f) * (Time.timeScale < 0.01f ? 0.01f : Time.timeScale));
         }
 
         void OnEnable() { if (playOnAwake && m_Clip != null) Play(); }
@@ -65,7 +58,7 @@ namespace UnityEngine
         internal override string Describe()
         {
             if (m_Clip == null) return null;
-            return "audio=" + m_Clip.name + (isPlaying ? " playing" : " stopped") + (loop ? " loop" : "") + (mute ? " muted" : "");
+            return "audio=" + m_Clip.name + (isPlaying ? " playing" : " stopped") + (loop ? " loop" : "");
         }
     }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         /// <summary>What the last camera drawing to the screen left there.</summary>
         internal static Color ScreenColor = Color.clear;
-        float m_Aspect = -1f;
 
         static Camera()
         {
@@ -23,40 +22,20 @@ namespace UnityEngine
         public float fieldOfView { get; set; } = 60f;
         public bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
-        internal float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
         public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
         public Color backgroundColor { get; set; } = new Color(49f / 255f, 77f / 255f, 121f / 255f, 5f / 255f);
         public RenderTexture targetTexture { get; set; }
-        /// <summary>The normalized part of the screen (or target texture) the camera draws to.</summary>
-        internal Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
+        /// <summary>The camera draws to the whole screen (or target texture).</summary>
         internal Rect pixelRect
         {
-            get
-            {
-                float w = targetTexture != null ? targetTexture.width : Screen.width, h = targetTexture != null ? targetTexture.height : Screen.height;
-                Rect r = rect;
-                return new Rect(r.x * w, r.y * h, r.width * w, r.height * h);
-            }
+            get { return targetTexture != null ? new Rect(0f, 0f, targetTexture.width, targetTexture.height) : new Rect(0f, 0f, Screen.width, Screen.height); }
         }
         internal int pixelWidth { get { return (int)pixelRect.width; } }
         internal int pixelHeight { get { return (int)pixelRect.height; } }
-        internal float aspect
-        {
-            get { if (m_Aspect > 0f) return m_Aspect; Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; }
-            set { m_Aspect = value; }
-        }
+        internal float aspect { get { Rect p = pixelRect; return p.height > 0f ? p.width / p.height : 1f; } }
 
-        /// <summary>The first enabled camera tagged "MainCamera", else the first enabled camera.</summary>
-        public static Camera main
-        {
-            get
-            {
-                Camera[] all = allCameras;
-                return all.FirstOrDefault(c => c.CompareTag("MainCamera")) ?? all.FirstOrDefault();
-            }
-        }
         internal static Camera[] allCameras
         {
             get
@@ -82,7 +61,7 @@ namespace UnityEngine
             Vector3 v = ToView(position);
             Vector2 half = HalfExtent();
             float d = orthographic ? 1f : v.z;
-            if (Mathf.Approximately(d, 0f)) d = 1e-6f;
+            if (Math.Abs(d) < 1e-6f) d = 1e-6f;
             return new Vector3((v.x / (d * half.x) + 1f) * 0.5f, (v.y / (d * half.y) + 1f) * 0.5f, v.z);
         }
         internal Vector3 ViewportToWorldPoint(Vector3 position)
@@ -105,8 +84,9 @@ namespace UnityEngine
         public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }
         internal Ray ViewportPointToRay(Vector3 position)
         {
-            Vector3 near = ViewportToWorldPoint(new Vector3(position.x, position.y, nearClipPlane));
-            return new Ray(near, orthographic ? transform.forward : near - transform.position);
+            // From the camera through the point (orthographic: from the point on the camera's plane, straight ahead).
+            if (orthographic) return new Ray(ViewportToWorldPoint(new Vector3(position.x, position.y, 0f)), transform.forward);
+            return new Ray(transform.position, ViewportToWorldPoint(new Vector3(position.x, position.y, 1f)) - transform.position);
         }
         public Ray ScreenPointToRay(Vector3 position) { return ViewportPointToRay(ScreenToViewportPoint(position)); }
 

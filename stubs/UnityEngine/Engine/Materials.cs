@@ -6,7 +6,6 @@ namespace UnityEngine
 {
     public enum TextureFormat { RGB24, RGBA32 }
     public enum FilterMode { Point, Bilinear }
-    internal enum TextureWrapMode { Repeat, Clamp }
 
     public partial class Shader
     {
@@ -57,7 +56,6 @@ namespace UnityEngine
     public partial class Texture
     {
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-        internal TextureWrapMode wrapMode { get; set; }
     }
 
     public partial class Texture2D
@@ -82,8 +80,7 @@ namespace UnityEngine
         }
         int Index(int x, int y)
         {
-            if (wrapMode == TextureWrapMode.Clamp) { x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1); }
-            else { x = ((x % width) + width) % width; y = ((y % height) + height) % height; }
+            x = ((x % width) + width) % width; y = ((y % height) + height) % height;
             return y * width + x;
         }
 

@@ -29,7 +29,7 @@ namespace UnityEngine
             {
                 var copy = new Material(src);
                 copy.CopyPropertiesFrom(src);
-                copy.name = src.name + " (Instance)";
+                copy.name = src.name + " copy";
                 m_Materials[i] = copy;
                 m_Owned[i] = true;
             }
@@ -58,7 +58,7 @@ namespace UnityEngine
 
     public class SpriteRenderer : Renderer
     {
-        internal override string DefaultMaterial { get { return "Sprites-Default"; } }
+        internal override string DefaultMaterial { get { return "sprite"; } }
         public Sprite sprite { get; set; }
         internal bool flipX { get; set; }
         internal bool flipY { get; set; }

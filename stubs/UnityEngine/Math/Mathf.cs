@@ -10,7 +10,6 @@ namespace UnityEngine
         internal const float Infinity = float.PositiveInfinity;
         public const float Deg2Rad = PI * 2F / 360F;
         public const float Rad2Deg = 1F / Deg2Rad;
-        internal static readonly float Epsilon = float.Epsilon;
 
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -65,29 +64,17 @@ namespace UnityEngine
 
         internal static bool Approximately(float a, float b)
         {
-            return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8);
+            return Math.Abs(a - b) <= 1e-5f * Math.Max(1f, Math.Max(Math.Abs(a), Math.Abs(b)));
         }
 
+        /// <summary>Moves current toward target by an exponential approach that closes most of the gap
+        /// within smoothTime, at most maxSpeed; currentVelocity is set to the speed of this step.</summary>
         internal static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime, float maxSpeed, float deltaTime)
         {
-            smoothTime = Max(0.0001F, smoothTime);
-            float omega = 2F / smoothTime;
-            float x = omega * deltaTime;
-            float exp = 1F / (1F + x + 0.48F * x * x + 0.235F * x * x * x);
-            float change = current - target;
-            float originalTo = target;
-            float maxChange = maxSpeed * smoothTime;
-            change = Clamp(change, -maxChange, maxChange);
-            target = current - change;
-            float temp = (currentVelocity + omega * change) * deltaTime;
-            currentVelocity = (currentVelocity - omega * temp) * exp;
-            float output = target + (change + temp) * exp;
-            if (originalTo - current > 0.0F == output > originalTo)
-            {
-                output = originalTo;
-                currentVelocity = (output - originalTo) / deltaTime;
-            }
-            return output;
+            float share = smoothTime > 0f ? 1f - (float)Math.Exp(-2f * deltaTime / smoothTime) : 1f;
+            float step = Clamp((target - current) * share, -maxSpeed * deltaTime, maxSpeed * deltaTime);
+            currentVelocity = deltaTime > 0f ? step / deltaTime : 0f;
+            return current + step;
         }
 
         internal static float Repeat(float t, float length)

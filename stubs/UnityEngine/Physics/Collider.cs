@@ -1,6 +1,6 @@
-// Stand-in for Unity's 3D colliders (Unity is not on this machine): boxes, spheres and capsules in
+// Stand-in for Unity's 3D colliders (Unity is not on this machine): boxes and spheres (and the capsule of a CharacterController) in
 // world space (scaled and rotated by their transform) that rays, overlap queries and the contact step
-// of PhysicsWorld test against; a MeshCollider is the unit box (no mesh data exists).
+// of PhysicsWorld test against.
 using System;
 
 namespace UnityEngine
@@ -49,33 +49,12 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        internal Vector3 center { get; set; } = Vector3.zero;
         public float radius { get; set; } = 0.5f;
         internal override Shape WorldShape()
         {
             Transform t = transform;
-            Vector3 s = t.lossyScale, c = t.TransformPoint(center);
+            Vector3 s = t.lossyScale, c = t.position;
             return Shape.Capsule(c, c, radius * Math.Max(Math.Abs(s.x), MaxAbs(s.y, s.z)));
-        }
-    }
-
-    internal class CapsuleCollider : Collider
-    {
-        internal Vector3 center { get; set; } = Vector3.zero;
-        internal float radius { get; set; } = 0.5f;
-        internal float height { get; set; } = 2f;
-        /// <summary>The axis of the capsule: 0 x, 1 y, 2 z.</summary>
-        internal int direction { get; set; } = 1;
-        internal override Shape WorldShape() { return CapsuleShape(center, radius, height, direction); }
-    }
-
-    internal class MeshCollider : Collider
-    {
-        internal override Shape WorldShape()
-        {
-            Transform t = transform;
-            Vector3 h = t.lossyScale * 0.5f;
-            return Shape.Box(t.position, t.rotation, new Vector3(Math.Abs(h.x), Math.Abs(h.y), Math.Abs(h.z)));
         }
     }
 }

@@ -1,54 +1,43 @@
-// Stand-in for UnityEngine.Physics queries (Unity is not on this machine): rays and sphere overlaps
-// against the live colliders' shapes, with layer masks and Unity's trigger rule; also RaycastHit and
-// LayerMask (a small fixed table of Unity's built-in layer names).
+// Stand-in for UnityEngine.Physics queries (Unity is not on this machine): rays against the live
+// colliders' shapes, with layer masks; also RaycastHit.
 using System;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum QueryTriggerInteraction { UseGlobal, Ignore, Collide }
-
+    /// <summary>Rays hit every layer the mask names (all by default) and triggers too.</summary>
     public static class Physics
     {
-        internal const int IgnoreRaycastLayer = 1 << 2;
-        internal const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
         internal const int AllLayers = ~0;
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        internal static bool queriesHitTriggers { get; set; } = true;
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = AllLayers)
         {
             hitInfo = new RaycastHit();
             bool found = false;
-            foreach (RaycastHit h in Cast(origin, direction, maxDistance, layerMask, queryTriggerInteraction, null))
+            foreach (RaycastHit h in Cast(origin, direction, maxDistance, layerMask, true, null))
                 if (!found || h.distance < hitInfo.distance) { hitInfo = h; found = true; }
             return found;
         }
-        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = AllLayers)
         {
-            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask, queryTriggerInteraction);
+            return Raycast(ray.origin, ray.direction, out hitInfo, maxDistance, layerMask);
         }
         /// <summary>Every collider the ray enters, nearest first.</summary>
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = AllLayers)
         {
-            return Cast(origin, direction, maxDistance, layerMask, queryTriggerInteraction, null).OrderBy(h => h.distance).ToArray();
+            return Cast(origin, direction, maxDistance, layerMask, true, null).OrderBy(h => h.distance).ToArray();
         }
 
-        internal static bool Accepts(Collider c, int layerMask, QueryTriggerInteraction q)
-        {
-            if ((layerMask & (1 << c.gameObject.layer)) == 0) return false;
-            bool triggers = q == QueryTriggerInteraction.UseGlobal ? queriesHitTriggers : q == QueryTriggerInteraction.Collide;
-            return triggers || !c.isTrigger;
-        }
-        /// <summary>The hits of a ray on the live colliders that pass the mask and the skip test.</summary>
-        internal static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, QueryTriggerInteraction q, Func<Collider, bool> skip)
+        /// <summary>The hits of a ray on the live colliders that pass the mask, the trigger choice and the skip test.</summary>
+        internal static List<RaycastHit> Cast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask, bool hitTriggers, Func<Collider, bool> skip)
         {
             var hits = new List<RaycastHit>();
             if (direction.sqrMagnitude < 1e-12f || maxDistance < 0f) return hits;
             Vector3 dir = direction.normalized;
             foreach (Collider c in PhysicsWorld.LiveColliders())
             {
-                if (!Accepts(c, layerMask, q) || skip != null && skip(c)) continue;
+                if ((layerMask & (1 << c.gameObject.layer)) == 0 || !hitTriggers && c.isTrigger || skip != null && skip(c)) continue;
                 if (c.WorldShape().Raycast(origin, dir, out float d, out Vector3 n) && d <= maxDistance)
                     hits.Add(new RaycastHit(c, origin + dir * d, n, d));
             }
@@ -76,12 +65,5 @@ namespace UnityEngine
                 return rb != null ? rb.transform : m_Collider.transform;
             }
         }
-    }
-
-    internal struct LayerMask
-    {
-        int m_Mask;
-        public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
-        public static implicit operator LayerMask(int intVal) { return new LayerMask { m_Mask = intVal }; }
     }
 }
