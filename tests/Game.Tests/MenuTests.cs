@@ -264,7 +264,7 @@ public class MenuTests : SceneTest
     public void SettingsSwitchAudioAndShowAbout()
     {
         Start("Main");
-        AudioSource music = SEHAudioManager.Instance.GetComponents<AudioSource>()[0];
+        AudioSource music = SEHAudioManager.Instance.GetComponent<AudioSource>();
         Assert.True(music.isPlaying);
         Do("click BtnSetting");
         Do("click BtnMusic");
@@ -277,12 +277,12 @@ public class MenuTests : SceneTest
         Restart();
         Assert.False(Pd.pIsMusic);
         Assert.False(Pd.pIsSound);
-        Assert.False(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
+        Assert.False(SEHAudioManager.Instance.GetComponent<AudioSource>().isPlaying);
         Do("click BtnSetting");
         Assert.DoesNotContain("Child0", Do("screen BtnMusic"));
         Do("click BtnMusic");
         Do("click BtnSound");
-        Assert.True(SEHAudioManager.Instance.GetComponents<AudioSource>()[0].isPlaying);
+        Assert.True(SEHAudioManager.Instance.GetComponent<AudioSource>().isPlaying);
         Do("click CMSettingPanel/Content/CloseContent/BtnClose");
         Do("click BtnRight");
         Assert.Contains("audio=VO_2101", Do("screen AudioPoolManager"));
@@ -298,13 +298,13 @@ public class MenuTests : SceneTest
     public void NamedClipsPlayOnTheirChannels()
     {
         Start("Main");
-        AudioSource music = SEHAudioManager.Instance.GetComponents<AudioSource>()[0];
+        AudioSource music = SEHAudioManager.Instance.GetComponent<AudioSource>();
         Assert.Equal("Background", music.clip.name);
         Assert.True(music.isPlaying && music.loop);
 
         Start("Ladder");
         Do("click StartButton");
-        Assert.Contains(Object.FindObjectsOfType<AudioSource>(), a => a.isPlaying && a.clip.name == "Button");
+        Assert.Contains("audio=Button playing", Do("screen"));
         NoErrors();
     }
 

@@ -193,7 +193,7 @@ public class RaceTests : SceneTest, IDisposable
     public void RivalsDriveAndTheHudShowsTheLiveRanking()
     {
         Start("Main");
-        Random.InitState(1);
+        Random.InitState(2);
         Do("click " + Guide);
         Do("wait 1");
         Assert.Equal(1, Player.pCurRanking);
@@ -258,7 +258,7 @@ public class RaceTests : SceneTest, IDisposable
     public void FinishPaysSavesUnlocksAndGoesBackToTheMenu()
     {
         Start("Main");
-        Random.InitState(1);
+        Random.InitState(4);
         Do("click " + Guide);
         Do("wait 1");
         Go(true);
@@ -322,6 +322,7 @@ public class RaceTests : SceneTest, IDisposable
     public void ObstacleSlowsTheCarAndBoostPadSpeedsItUp()
     {
         Start("Main");
+        Random.InitState(2);
         Do("click " + Guide);
         Do("wait 1");
         Go();

@@ -10,7 +10,6 @@ namespace UnityEngine
         internal const float Infinity = float.PositiveInfinity;
         public const float Deg2Rad = PI * 2F / 360F;
         public const float Rad2Deg = 1F / Deg2Rad;
-        internal static readonly float Epsilon = float.Epsilon;
 
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -55,9 +54,7 @@ namespace UnityEngine
 
         public static float LerpAngle(float a, float b, float t)
         {
-            float delta = Repeat(b - a, 360);
-            if (delta > 180) delta -= 360;
-            return a + delta * Clamp01(t);
+            return a + DeltaAngle(a, b) * Clamp01(t);
         }
 
         // The shortest signed angle from current to target, in -180..180 degrees.
@@ -66,11 +63,6 @@ namespace UnityEngine
             float delta = Repeat(target - current, 360);
             if (delta > 180) delta -= 360;
             return delta;
-        }
-
-        internal static bool Approximately(float a, float b)
-        {
-            return Abs(b - a) < Max(0.000001f * Max(Abs(a), Abs(b)), Epsilon * 8);
         }
 
         internal static float Repeat(float t, float length)
