@@ -1,7 +1,7 @@
 /// <summary>
-/// One row of the boss dead list (Data/Json/BossLogic/Dead/Dead.json).
+/// One row of the boss dead list (Data/Json/BossLogic/Dead/Dead.json). Nothing reads a row's
+/// keys, so it holds none (JsonMapper skips the keys a row lacks).
 /// </summary>
 public class BL_DeadData
 {
-    public int id;
 }

@@ -32,16 +32,6 @@ public class EnvironmentBackgroundCfgReader : CfgCollector
     }
 
     /// <summary>
-    /// The background of row id, or null.
-    /// </summary>
-    public EnvironmentBackgroundCfgUnit GetData(int id)
-    {
-        EnvironmentBackgroundCfgUnit unit;
-        mCfgDic.TryGetValue(id, out unit);
-        return unit;
-    }
-
-    /// <summary>
     /// Reads EnvironmentBackgroundConfig.csv; useFog is 0/1, fogColor "r*g*b*a".
     /// </summary>
     protected class EnvCfg : IData

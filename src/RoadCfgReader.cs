@@ -30,18 +30,6 @@ public class RoadCfgReader : CfgCollector
         mCfgList.Clear();
     }
 
-    public RoadCfgUnit GetData(int id)
-    {
-        for (int i = 0; i < mCfgList.Count; i++)
-        {
-            if (mCfgList[i].pId == id)
-            {
-                return mCfgList[i];
-            }
-        }
-        return null;
-    }
-
     protected class RoadCfg : IData
     {
         private const string PATH = "Data/Config/Level/ObjectConfig/RoadConfig.csv";

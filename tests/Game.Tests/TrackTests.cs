@@ -64,15 +64,12 @@ public class TrackTests : SceneTest
         Assert.Equal("Coin", cfg.pItemCfgReader.GetData(1).pName);
         Assert.Equal("Materials/GameScene/Road", cfg.pMaterialCfgReader.GetData(1).pResPath);
         Assert.Equal("Desert", cfg.pSceneryCfgReader.GetData(1).pName);
-        Assert.Equal("Prefabs/GameScene/Road/Road01", cfg.pRoadCfgReader.GetData(1).pResPath);
-        Assert.Equal("SkyBox/SkyBoxDesert", cfg.pEnvironmentBackgroundCfgReader.GetData(1).pResPath);
         Assert.Equal(1, cfg.pBossLogicStandCfgReader.GetData(1).id);
         Assert.NotNull(cfg.pBossLogicTauntCfgReader.GetData(1));
         Assert.Equal(3, cfg.pLoadingTipsCfgReader.pList.tipsList.Count);
         Assert.Equal("1", cfg.pOnlineCtlCfgReader.mList.versionCode);
         // An id nobody wrote answers nothing.
         Assert.Null(cfg.pItemCfgReader.GetData(99));
-        Assert.Null(cfg.pRoadCfgReader.GetData(99));
         Assert.Null(cfg.pBossLogicStandCfgReader.GetData(99));
         Assert.Empty(ScenePlayer.Errors);
     }
