@@ -40,13 +40,13 @@ namespace ActivityServer
         public string BaseAddress { get; private set; }
 
         /// <summary>Activities switched on ("eggs", "ZhuanPan", "SummerActivity", "DuiHuan").</summary>
-        public HashSet<string> OpenActivities = new HashSet<string> { "eggs", "ZhuanPan", "SummerActivity", "DuiHuan" };
+        public readonly HashSet<string> OpenActivities = new HashSet<string> { "eggs", "ZhuanPan", "SummerActivity", "DuiHuan" };
 
         /// <summary>The UserEnabled the odds answer carries (1 on, 0 off).</summary>
         public int UserEnabled = 1;
 
         /// <summary>Prizes of each drawing activity, by index (the AwardID).</summary>
-        public Dictionary<string, List<Prize>> Prizes = new Dictionary<string, List<Prize>>
+        public readonly Dictionary<string, List<Prize>> Prizes = new Dictionary<string, List<Prize>>
         {
             { "ZhuanPan", DefaultPrizes() },
             { "eggs", DefaultPrizes() },
@@ -54,7 +54,7 @@ namespace ActivityServer
         };
 
         /// <summary>Gift codes not yet used → the activation code they give.</summary>
-        public Dictionary<string, string> GiftCodes = new Dictionary<string, string>();
+        public readonly Dictionary<string, string> GiftCodes = new Dictionary<string, string>();
 
         public readonly List<Award> Awards = new List<Award>();
 

@@ -33,7 +33,6 @@ namespace UnityEngine
         public static string productName { get { return "Game"; } }
         public static void LoadLevel(int index) { SceneManagement.SceneManager.LoadScene(index); }
         public static void LoadLevel(string name) { SceneManagement.SceneManager.LoadScene(name); }
-        internal static bool Quitting { get; private set; }
     }
 
     public static class PlayerPrefs
@@ -72,7 +71,7 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; private set; } = 1280;
-        public static int height { get; private set; } = 720;
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
     }
 }

@@ -9,13 +9,12 @@ namespace UnityEngine
     public static class Debug
     {
         internal static readonly List<string> Messages = new List<string>();
-        internal static System.IO.TextWriter Output = Console.Error;
 
         static void Write(string kind, object message)
         {
-            string line = kind + ": " + (message == null ? "Null" : message.ToString());
+            string line = kind + ": " + message;
             lock (Messages) { Messages.Add(line); if (Messages.Count > 2000) Messages.RemoveAt(0); }
-            Output?.WriteLine(line);
+            Console.Error.WriteLine(line);
         }
         public static void Log(object message) { Write("Log", message); }
         public static void LogWarning(object message) { Write("Warning", message); }
@@ -27,15 +26,11 @@ namespace UnityEngine
 
     [AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)] public sealed class HideInInspector : Attribute { }
-    public enum RuntimeInitializeLoadType { AfterSceneLoad, BeforeSceneLoad }
+    public enum RuntimeInitializeLoadType { BeforeSceneLoad }
+    /// <summary>Marks a static method the player runs once before the first scene loads.</summary>
     [AttributeUsage(AttributeTargets.Method)]
     public sealed class RuntimeInitializeOnLoadMethodAttribute : Attribute
     {
-        internal RuntimeInitializeLoadType loadType { get; }
-        internal RuntimeInitializeOnLoadMethodAttribute() { loadType = RuntimeInitializeLoadType.AfterSceneLoad; }
-        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { this.loadType = loadType; }
+        public RuntimeInitializeOnLoadMethodAttribute(RuntimeInitializeLoadType loadType) { }
     }
-}
-namespace UnityEngine.Serialization
-{
 }

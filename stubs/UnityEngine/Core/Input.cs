@@ -99,9 +99,9 @@ namespace UnityEngine
             {
                 case "Horizontal": return (GetKey(KeyCode.D) || GetKey(KeyCode.RightArrow) ? 1f : 0f) - (GetKey(KeyCode.A) || GetKey(KeyCode.LeftArrow) ? 1f : 0f);
                 case "Vertical": return (GetKey(KeyCode.W) || GetKey(KeyCode.UpArrow) ? 1f : 0f) - (GetKey(KeyCode.S) || GetKey(KeyCode.DownArrow) ? 1f : 0f);
-                // The mouse axes are the pointer's move this frame, scaled as Unity's default sensitivity (0.1).
+                // The pointer's sideways move this frame, a tenth of a unit a pixel, so that a drag
+                // across the screen turns what it turns by a few dozen units.
                 case "Mouse X": return s_MouseDelta.x * 0.1f;
-                case "Mouse Y": return s_MouseDelta.y * 0.1f;
                 default: return 0f;
             }
         }

@@ -18,7 +18,7 @@ namespace UnityEngine
         internal int GetInstanceID() { return m_InstanceID; }
         public override int GetHashCode() { return m_InstanceID; }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && !IsAlive(this); }
-        public override string ToString() { return IsAlive(this) ? name + " (" + GetType().FullName + ")" : "null"; }
+        public override string ToString() { return name; }
 
         internal static bool IsAlive(Object o) { return !ReferenceEquals(o, null) && !o.m_Destroyed; }
         public static implicit operator bool(Object o) { return IsAlive(o); }

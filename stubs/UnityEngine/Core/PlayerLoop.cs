@@ -184,7 +184,7 @@ namespace UnityEngine
             if (!more || co.Done) { Finish(co); return; }
             object y = co.Routine.Current;
             if (y is WaitForSeconds w) co.Due = Time.time + w.m_Seconds;
-            else if (y is IEnumerator nested && !(y is CustomYieldInstruction))
+            else if (y is IEnumerator nested)
             {
                 var child = new Coroutine { Owner = co.Owner, Routine = nested, Started = Time.frameCount };
                 s_Coroutines.Add(child);

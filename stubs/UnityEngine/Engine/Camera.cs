@@ -6,7 +6,7 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    public enum CameraClearFlags { Skybox, SolidColor, Depth }
+    public enum CameraClearFlags { SolidColor, Depth }
 
     public class Camera : Behaviour
     {
@@ -24,8 +24,10 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5f;
         public float farClipPlane { get; set; } = 1000f;
         public float depth { get; set; }
-        public CameraClearFlags clearFlags { get; set; } = CameraClearFlags.Skybox;
-        public Color backgroundColor { get; set; } = new Color(49f / 255f, 77f / 255f, 121f / 255f, 5f / 255f);
+        /// <summary>SolidColor (the default) clears the target to the background colour; Depth keeps what is drawn.</summary>
+        public CameraClearFlags clearFlags { get; set; }
+        /// <summary>Black until the game sets one.</summary>
+        public Color backgroundColor { get; set; } = new Color(0f, 0f, 0f, 1f);
         public RenderTexture targetTexture { get; set; }
         /// <summary>The camera draws to the whole screen (or target texture).</summary>
         internal Rect pixelRect
@@ -94,7 +96,7 @@ namespace UnityEngine
         /// <summary>Renders the camera now: clears its target and sends its scripts the render messages.</summary>
         public void Render()
         {
-            if (clearFlags == CameraClearFlags.Skybox || clearFlags == CameraClearFlags.SolidColor)
+            if (clearFlags == CameraClearFlags.SolidColor)
             {
                 if (targetTexture != null) targetTexture.m_Color = backgroundColor; else ScreenColor = backgroundColor;
             }

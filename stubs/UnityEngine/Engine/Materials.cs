@@ -4,8 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { RGB24, RGBA32 }
-    public enum FilterMode { Point, Bilinear }
+    public enum TextureFormat { RGB24 }
+    public enum FilterMode { Point }
 
     public partial class Shader
     {
@@ -55,7 +55,7 @@ namespace UnityEngine
 
     public partial class Texture
     {
-        public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
+        public FilterMode filterMode { get; set; }
     }
 
     public partial class Texture2D
@@ -64,8 +64,7 @@ namespace UnityEngine
         // copy until one of them writes.
         Color[] m_Pixels;
         Texture2D m_PixelsOwner;
-        internal TextureFormat format { get; private set; } = TextureFormat.RGBA32;
-        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { this.format = format; }
+        public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 
         Color[] Pixels
         {
@@ -90,7 +89,7 @@ namespace UnityEngine
         public void SetPixels(Color[] colors)
         {
             if (colors == null) throw new ArgumentNullException("colors");
-            if (colors.Length < width * height) throw new ArgumentException("SetPixels called with invalid number of pixels in the array");
+            if (colors.Length < width * height) throw new ArgumentException("fewer colours than the texture has pixels");
             Array.Copy(colors, Pixels, width * height);
         }
         public void Apply() { }
@@ -106,13 +105,10 @@ namespace UnityEngine
     public class RenderTexture : Texture
     {
         internal Color m_Color = Color.clear;
-        bool m_Created;
         public static RenderTexture active { get; set; }
-        internal int depth { get; set; }
-        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
-        internal RenderTexture() { }
-        public bool Create() { m_Created = true; return true; }
-        public void Release() { m_Created = false; m_Color = Color.clear; }
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public bool Create() { return true; }
+        public void Release() { m_Color = Color.clear; }
     }
 
     public static class Graphics
@@ -129,15 +125,12 @@ namespace UnityEngine
     {
         Texture2D m_Texture;
         Rect m_Rect;
-        Vector2 m_Pivot;
-        internal Sprite() { }
         /// <summary>A blank sprite nobody ships gets a blank texture of its name, whole.</summary>
         void EnsureTexture()
         {
             if (m_Texture != null) return;
             m_Texture = new Texture2D { name = name };
             m_Rect = new Rect(0, 0, m_Texture.width, m_Texture.height);
-            m_Pivot = m_Rect.size * 0.5f;
         }
         internal Texture2D texture { get { EnsureTexture(); return m_Texture; } }
         internal Rect rect { get { EnsureTexture(); return m_Rect; } }

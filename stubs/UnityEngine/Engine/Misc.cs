@@ -5,7 +5,7 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public Color color { get; set; } = Color.white;
+        public Color color { get; set; }
     }
 
     /// <summary>The scene's fog settings as the game sets them.</summary>
@@ -20,7 +20,7 @@ namespace UnityEngine
 
     public static class Gizmos
     {
-        public static Color color { get; set; } = Color.white;
+        public static Color color { get; set; }
         public static void DrawLine(Vector3 from, Vector3 to) { }
     }
 

@@ -1,8 +1,6 @@
 // Stand-in for Unity's WWW and WWWForm (Unity is not on this machine): real HTTP through HttpClient on a background task — a GET, or a POST when there is data — that a coroutine can yield on until it is done.
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Net;
 using System.Net.Http;
 using System.Text;
 using System.Threading;
@@ -10,11 +8,9 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
         static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        readonly CancellationTokenSource m_Cancel = new CancellationTokenSource();
-        readonly Dictionary<string, string> m_ResponseHeaders = new Dictionary<string, string>();
         byte[] m_Bytes = new byte[0];
         string m_Error;
         volatile bool m_Done;
@@ -23,7 +19,6 @@ namespace UnityEngine
 
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             var sendHeaders = headers != null ? new Dictionary<string, string>(headers) : new Dictionary<string, string>();
             Interlocked.Increment(ref s_InFlight);
             Task.Run(() => Send(url, postData, sendHeaders));
@@ -48,23 +43,17 @@ namespace UnityEngine
                     }
                     else request.Headers.TryAddWithoutValidation(h.Key, h.Value);
                 }
-                using (HttpResponseMessage response = await s_Client.SendAsync(request, m_Cancel.Token))
+                using (HttpResponseMessage response = await s_Client.SendAsync(request))
                 {
                     byte[] body = await response.Content.ReadAsByteArrayAsync();
-                    lock (m_ResponseHeaders)
-                    {
-                        m_ResponseHeaders["STATUS"] = "HTTP/" + response.Version + " " + (int)response.StatusCode + " " + response.ReasonPhrase;
-                        foreach (var h in response.Headers.Concat(response.Content.Headers)) m_ResponseHeaders[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
-                    }
                     m_Bytes = body;
                     if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }
-            catch (Exception e) { m_Error = e is TaskCanceledException && !m_Cancel.IsCancellationRequested ? "Request timeout" : e.Message; }
+            catch (Exception e) { m_Error = e is TaskCanceledException ? "no answer within 30 s" : e.Message; }
             finally { m_Done = true; Interlocked.Decrement(ref s_InFlight); }
         }
 
-        internal string url { get; private set; }
         public override bool keepWaiting { get { return !m_Done; } }
         /// <summary>Null while running and on success; the failure's message otherwise.</summary>
         public string error { get { return m_Done ? m_Error : null; } }
@@ -78,6 +67,5 @@ namespace UnityEngine
                 return Encoding.UTF8.GetString(b, skip, b.Length - skip);
             }
         }
-        public void Dispose() { if (!m_Done) m_Cancel.Cancel(); }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for Unity's renderers and MeshFilter (Unity is not on this machine): they keep their materials (reading `material` makes the renderer's own copy once, as Unity does), sorting, sprite and mesh; nothing is drawn.
+// Stand-in for Unity's renderers (Unity is not on this machine): they keep their materials (reading `material` makes the renderer's own copy once), sorting and sprite; nothing is drawn.
 using System;
 
 namespace UnityEngine
@@ -10,9 +10,9 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
-        public int lightmapIndex { get; set; } = -1;
-        public Vector4 lightmapScaleOffset { get; set; } = new Vector4(1f, 1f, 0f, 0f);
+        public string sortingLayerName { get; set; }
+        public int lightmapIndex { get; set; }
+        public Vector4 lightmapScaleOffset { get; set; }
 
         /// <summary>The material a renderer of this kind starts with, or null; one nobody ships holds a blank.</summary>
         internal virtual string DefaultMaterial { get { return gameObject != null && gameObject.m_Blank ? gameObject.name : null; } }
@@ -60,16 +60,10 @@ namespace UnityEngine
     {
         internal override string DefaultMaterial { get { return "sprite"; } }
         public Sprite sprite { get; set; }
-        internal bool flipX { get; set; }
-        internal bool flipY { get; set; }
         internal override string Describe()
         {
             if (sprite == null) return null;
-            return "sprite=" + sprite.name + (flipX ? " flipX" : "") + (flipY ? " flipY" : "") + (enabled ? "" : " hidden");
+            return "sprite=" + sprite.name + (enabled ? "" : " hidden");
         }
-    }
-
-    internal class MeshFilter : Component
-    {
     }
 }

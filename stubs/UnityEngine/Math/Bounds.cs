@@ -1,9 +1,7 @@
-// Stand-in for UnityEngine's Bounds (Unity is not on this machine): plain math with Unity's semantics.
-using System;
-
+// Stand-in for UnityEngine's Bounds (Unity is not on this machine): plain math.
 namespace UnityEngine
 {
-    public struct Bounds : IEquatable<Bounds>
+    public struct Bounds
     {
         Vector3 m_Center;
         Vector3 m_Extents;
@@ -12,8 +10,8 @@ namespace UnityEngine
 
         internal Vector3 center { get { return m_Center; } set { m_Center = value; } }
         internal Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-        internal Vector3 min { get { return center - extents; } set { SetMinMax(value, max); } }
-        internal Vector3 max { get { return center + extents; } set { SetMinMax(min, value); } }
+        internal Vector3 min { get { return center - extents; } }
+        internal Vector3 max { get { return center + extents; } }
 
         internal void SetMinMax(Vector3 min, Vector3 max)
         {
@@ -36,11 +34,5 @@ namespace UnityEngine
         }
 
         internal Vector3 ClosestPoint(Vector3 point) { return Vector3.Min(Vector3.Max(point, min), max); }
-
-        public bool Equals(Bounds other) { return center.Equals(other.center) && extents.Equals(other.extents); }
-        public override bool Equals(object other) { return other is Bounds && Equals((Bounds)other); }
-        public override int GetHashCode() { return center.GetHashCode() ^ (extents.GetHashCode() << 2); }
-
-        public override string ToString() { return "Center: " + m_Center + ", Extents: " + m_Extents; }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Color (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Color (Unity is not on this machine): plain math.
 using System;
 
 namespace UnityEngine
@@ -25,7 +25,7 @@ namespace UnityEngine
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
-        // Approximate, as in Unity (compared as Vector4s).
+        // Compared as Vector4s: equal when less than 1e-5 apart.
         public static bool operator ==(Color lhs, Color rhs) { return (Vector4)lhs == (Vector4)rhs; }
         public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
 
@@ -34,13 +34,6 @@ namespace UnityEngine
 
         public bool Equals(Color other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
         public override bool Equals(object other) { return other is Color && Equals((Color)other); }
-        public override int GetHashCode() { return ((Vector4)this).GetHashCode(); }
-
-        public override string ToString() { return ToString("F3"); }
-
-        internal string ToString(string format)
-        {
-            return "RGBA(" + Mathf.Format(r, format) + ", " + Mathf.Format(g, format) + ", " + Mathf.Format(b, format) + ", " + Mathf.Format(a, format) + ")";
-        }
+        public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
     }
 }

@@ -1,6 +1,4 @@
-// Stand-in for UnityEngine's Color32 (Unity is not on this machine): plain math with Unity's semantics.
-using System;
-
+// Stand-in for UnityEngine's Color32 (Unity is not on this machine): plain math.
 namespace UnityEngine
 {
     public struct Color32
@@ -13,7 +11,5 @@ namespace UnityEngine
         internal Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
         public static implicit operator Color(Color32 c) { return new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f); }
-
-        public override string ToString() { return "RGBA(" + r + ", " + g + ", " + b + ", " + a + ")"; }
     }
 }

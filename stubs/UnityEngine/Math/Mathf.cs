@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Mathf (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Mathf (Unity is not on this machine): plain math.
 using System;
 using System.Globalization;
 
@@ -24,19 +24,12 @@ namespace UnityEngine
         public static int Min(int a, int b) { return a < b ? a : b; }
         internal static float Max(float a, float b) { return a > b ? a : b; }
 
-        // Unity rounds half to even, as Math.Round does.
+        // Round takes half to even (Math.Round).
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
         public static float Clamp(float value, float min, float max)
-        {
-            if (value < min) value = min;
-            else if (value > max) value = max;
-            return value;
-        }
-
-        internal static int Clamp(int value, int min, int max)
         {
             if (value < min) value = min;
             else if (value > max) value = max;
@@ -70,11 +63,11 @@ namespace UnityEngine
             return Clamp(t - Floor(t / length) * length, 0.0f, length);
         }
 
-        // Invariant formatting without the sign of a value that prints as zero ("0.0", not "-0.0"),
-        // as Unity's Mono runtime prints it.
-        internal static string Format(float f, string format)
+        // The host's screen prints a number with one decimal, and one that rounds to zero as "0.0",
+        // without a sign.
+        internal static string Format(float f)
         {
-            string s = f.ToString(format, CultureInfo.InvariantCulture);
+            string s = f.ToString("F1", CultureInfo.InvariantCulture);
             if (s.Length > 1 && s[0] == '-' && s.IndexOfAny(new char[] { '1', '2', '3', '4', '5', '6', '7', '8', '9', 'I', 'N' }) < 0) s = s.Substring(1);
             return s;
         }

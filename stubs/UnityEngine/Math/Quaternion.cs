@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine's Quaternion (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Quaternion (Unity is not on this machine): plain math.
 using System;
 
 namespace UnityEngine
 {
     public struct Quaternion : IEquatable<Quaternion>
     {
-        internal const float kEpsilon = 0.000001F;
+        const float Near = 0.000001F;
 
         public float x;
         public float y;
@@ -16,7 +16,7 @@ namespace UnityEngine
 
         public static Quaternion identity { get { return new Quaternion(0F, 0F, 0F, 1F); } }
 
-        // Unity's order: rotate about z, then x, then y (degrees).
+        // Rotates about z, then x, then y (degrees).
         public static Quaternion Euler(float x, float y, float z)
         {
             double hx = x * Math.PI / 360.0, hy = y * Math.PI / 360.0, hz = z * Math.PI / 360.0;
@@ -52,27 +52,22 @@ namespace UnityEngine
                 }
                 else
                 {
-                    // Looking straight up or down: y and z turn about the same axis; Unity puts it all in y.
+                    // Looking straight up or down: y and z turn about the same axis; all of it goes in y.
                     ey = Math.Atan2(-m20, m00);
                     ez = 0;
                 }
                 const double r2d = 180.0 / Math.PI;
                 return MakePositive(new Vector3((float)(ex * r2d), (float)(ey * r2d), (float)(ez * r2d)));
             }
-            set { this = Euler(value); }
         }
 
-        static Vector3 MakePositive(Vector3 euler)
+        // Each angle in 0..360; one within a thousandth of a degree below a whole turn is 0, and -0 is 0.
+        static Vector3 MakePositive(Vector3 euler) { return new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); }
+        static float Wrap(float a)
         {
-            float negativeFlip = -0.0001f * Mathf.Rad2Deg;
-            float positiveFlip = 360.0f + negativeFlip;
-            for (int i = 0; i < 3; i++)
-            {
-                if (euler[i] < negativeFlip) euler[i] += 360.0f;
-                else if (euler[i] > positiveFlip) euler[i] -= 360.0f;
-                euler[i] += 0.0f; // turns -0 into 0
-            }
-            return euler;
+            a %= 360f;
+            if (a < 0f) a += 360f;
+            return a > 359.999f ? 0f : a + 0f;
         }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
@@ -89,8 +84,8 @@ namespace UnityEngine
             Vector3 f = fromDirection.normalized, t = toDirection.normalized;
             if (f.sqrMagnitude == 0F || t.sqrMagnitude == 0F) return identity;
             float dot = Vector3.Dot(f, t);
-            if (dot >= 1F - kEpsilon) return identity;
-            if (dot <= -1F + kEpsilon)
+            if (dot >= 1F - Near) return identity;
+            if (dot <= -1F + Near)
             {
                 Vector3 axis = Vector3.Cross(Vector3.right, f);
                 if (axis.sqrMagnitude < 1e-6F) axis = Vector3.Cross(Vector3.up, f);
@@ -142,7 +137,7 @@ namespace UnityEngine
         public static float Angle(Quaternion a, Quaternion b)
         {
             float dot = Mathf.Min(Mathf.Abs(Dot(a, b)), 1.0F);
-            return dot > 1.0f - kEpsilon ? 0.0f : Mathf.Acos(dot) * 2.0F * Mathf.Rad2Deg;
+            return dot > 1.0f - Near ? 0.0f : Mathf.Acos(dot) * 2.0F * Mathf.Rad2Deg;
         }
 
         internal static Quaternion Inverse(Quaternion rotation)
@@ -205,13 +200,6 @@ namespace UnityEngine
 
         public bool Equals(Quaternion other) { return x == other.x && y == other.y && z == other.z && w == other.w; }
         public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-
-        public override string ToString() { return ToString("F1"); }
-
-        internal string ToString(string format)
-        {
-            return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ", " + Mathf.Format(z, format) + ", " + Mathf.Format(w, format) + ")";
-        }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
     }
 }

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Ray (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Ray (Unity is not on this machine): plain math.
 namespace UnityEngine
 {
     public struct Ray
@@ -8,9 +8,7 @@ namespace UnityEngine
 
         internal Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
 
-        internal Vector3 origin { get { return m_Origin; } set { m_Origin = value; } }
-        internal Vector3 direction { get { return m_Direction; } set { m_Direction = value.normalized; } }
-
-        public override string ToString() { return "Origin: " + m_Origin + ", Dir: " + m_Direction; }
+        internal Vector3 origin { get { return m_Origin; } }
+        internal Vector3 direction { get { return m_Direction; } }
     }
 }

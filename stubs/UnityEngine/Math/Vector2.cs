@@ -1,38 +1,16 @@
-// Stand-in for UnityEngine's Vector2 (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Vector2 (Unity is not on this machine): plain math.
 using System;
 
 namespace UnityEngine
 {
     public struct Vector2 : IEquatable<Vector2>
     {
-        internal const float kEpsilon = 0.00001F;
+        const float Near = 0.00001F;
 
         public float x;
         public float y;
 
         public Vector2(float x, float y) { this.x = x; this.y = y; }
-
-        internal float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    default: throw new IndexOutOfRangeException();
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    default: throw new IndexOutOfRangeException();
-                }
-            }
-        }
 
         public static Vector2 zero { get { return new Vector2(0F, 0F); } }
         internal static Vector2 one { get { return new Vector2(1F, 1F); } }
@@ -55,11 +33,11 @@ namespace UnityEngine
         public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
         public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 
-        // Approximate, as in Unity: equal when less than 1e-5 apart.
+        // Equal when less than 1e-5 apart, so float rounding does not part two points.
         public static bool operator ==(Vector2 lhs, Vector2 rhs)
         {
             float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y;
-            return dx * dx + dy * dy < kEpsilon * kEpsilon;
+            return dx * dx + dy * dy < Near * Near;
         }
 
         public static bool operator !=(Vector2 lhs, Vector2 rhs) { return !(lhs == rhs); }
@@ -69,13 +47,9 @@ namespace UnityEngine
 
         public bool Equals(Vector2 other) { return x == other.x && y == other.y; }
         public override bool Equals(object other) { return other is Vector2 && Equals((Vector2)other); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
+        public override int GetHashCode() { return HashCode.Combine(x, y); }
 
-        public override string ToString() { return ToString("F1"); }
-
-        internal string ToString(string format)
-        {
-            return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ")";
-        }
+        /// <summary>The host's screen format: one decimal.</summary>
+        public override string ToString() { return "(" + Mathf.Format(x) + ", " + Mathf.Format(y) + ")"; }
     }
 }

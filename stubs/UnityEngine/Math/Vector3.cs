@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine's Vector3 (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Vector3 (Unity is not on this machine): plain math.
 using System;
 
 namespace UnityEngine
 {
     public struct Vector3 : IEquatable<Vector3>
     {
-        internal const float kEpsilon = 0.00001F;
+        const float Near = 0.00001F;
 
         public float x;
         public float y;
@@ -53,7 +53,7 @@ namespace UnityEngine
         internal static Vector3 Normalize(Vector3 value)
         {
             float mag = value.magnitude;
-            if (mag > kEpsilon) return value / mag;
+            if (mag > Near) return value / mag;
             return zero;
         }
 
@@ -89,25 +89,20 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
-        // Approximate, as in Unity: equal when less than 1e-5 apart.
+        // Equal when less than 1e-5 apart, so float rounding does not part two points.
         public static bool operator ==(Vector3 lhs, Vector3 rhs)
         {
             float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y, dz = lhs.z - rhs.z;
-            return dx * dx + dy * dy + dz * dz < kEpsilon * kEpsilon;
+            return dx * dx + dy * dy + dz * dz < Near * Near;
         }
 
         public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
 
         public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
         public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
 
-        public override string ToString() { return ToString("F1"); }
-
-        internal string ToString(string format)
-        {
-            return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ", "
-                + Mathf.Format(z, format) + ")";
-        }
+        /// <summary>The host's screen format: one decimal.</summary>
+        public override string ToString() { return "(" + Mathf.Format(x) + ", " + Mathf.Format(y) + ", " + Mathf.Format(z) + ")"; }
     }
 }

@@ -1,11 +1,11 @@
-// Stand-in for UnityEngine's Vector4 (Unity is not on this machine): plain math with Unity's semantics.
+// Stand-in for UnityEngine's Vector4 (Unity is not on this machine): plain math.
 using System;
 
 namespace UnityEngine
 {
     public struct Vector4 : IEquatable<Vector4>
     {
-        internal const float kEpsilon = 0.00001F;
+        const float Near = 0.00001F;
 
         public float x;
         public float y;
@@ -27,19 +27,12 @@ namespace UnityEngine
         internal static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
         public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
 
-        // Approximate, as in Unity: equal when less than 1e-5 apart.
-        public static bool operator ==(Vector4 lhs, Vector4 rhs) { return (lhs - rhs).sqrMagnitude < kEpsilon * kEpsilon; }
+        // Equal when less than 1e-5 apart, so float rounding does not part two colours.
+        public static bool operator ==(Vector4 lhs, Vector4 rhs) { return (lhs - rhs).sqrMagnitude < Near * Near; }
         public static bool operator !=(Vector4 lhs, Vector4 rhs) { return !(lhs == rhs); }
 
         public bool Equals(Vector4 other) { return x == other.x && y == other.y && z == other.z && w == other.w; }
         public override bool Equals(object other) { return other is Vector4 && Equals((Vector4)other); }
-        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-
-        public override string ToString() { return ToString("F1"); }
-
-        internal string ToString(string format)
-        {
-            return "(" + Mathf.Format(x, format) + ", " + Mathf.Format(y, format) + ", " + Mathf.Format(z, format) + ", " + Mathf.Format(w, format) + ")";
-        }
+        public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
     }
 }

@@ -79,7 +79,6 @@ namespace UnityEngine
                     Collider a = cols[i], b = cols[j];
                     Rigidbody ra = bodies[i], rb = bodies[j];
                     if (ra != null && ReferenceEquals(ra, rb)) continue;
-                    if (ra != null && !ra.detectCollisions || rb != null && !rb.detectCollisions) continue;
                     bool trigger = a.isTrigger || b.isTrigger;
                     bool ok = trigger ? ra != null || rb != null || a is CharacterController || b is CharacterController
                         : ra != null && !ra.isKinematic || rb != null && !rb.isKinematic || a is CharacterController || b is CharacterController;
@@ -99,57 +98,34 @@ namespace UnityEngine
                     Collider2D a = cols[i], b = cols[j];
                     Rigidbody2D ra = bodies[i], rb = bodies[j];
                     if (ra != null && ReferenceEquals(ra, rb)) continue;
-                    bool trigger = a.isTrigger || b.isTrigger;
-                    bool ok = trigger ? ra != null || rb != null : ra != null && !ra.isKinematic || rb != null && !rb.isKinematic;
-                    if (!ok || !Collider2D.Overlap(bounds[i], bounds[j])) continue;
-                    now[Key(a, b)] = new Pair { A = a, B = b, Trigger = trigger, Is2D = true };
+                    if (ra == null && rb == null || !Collider2D.Overlap(bounds[i], bounds[j])) continue;
+                    now[Key(a, b)] = new Pair { A = a, B = b, Is2D = true };
                 }
         }
 
         static void Send(Pair p, string phase)
         {
             string message = (p.Trigger ? "OnTrigger" : "OnCollision") + phase + (p.Is2D ? "2D" : "");
-            Deliver(p.A, p.B, message, p, phase == "Exit");
-            Deliver(p.B, p.A, message, p, phase == "Exit");
+            Deliver(p.A, p.B, message, p);
+            Deliver(p.B, p.A, message, p);
         }
 
         /// <summary>Sends the message to the object of self's collider and to its rigidbody's object.</summary>
-        static void Deliver(Component self, Component other, string message, Pair p, bool exit)
+        static void Deliver(Component self, Component other, string message, Pair p)
         {
             GameObject go = self.gameObject;
             Component body = p.Is2D ? (Component)((Collider2D)self).attachedRigidbody : ((Collider)self).attachedRigidbody;
             object arg = other;
-            if (!p.Trigger) arg = p.Is2D ? (object)Make2D(self, other) : Collision3D((Collider)self, (Collider)other, exit);
+            if (!p.Trigger) arg = CollisionFor(other, p.Is2D);
             if (go != null && go.activeInHierarchy) go.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
             GameObject bodyGo = body != null ? body.gameObject : null;
             if (bodyGo != null && bodyGo != go && bodyGo.activeInHierarchy) bodyGo.SendMessage(message, arg, SendMessageOptions.DontRequireReceiver);
         }
 
-        static Vector3 Velocity(Collider c)
+        /// <summary>What self's object receives: the other collider.</summary>
+        static object CollisionFor(Component other, bool is2D)
         {
-            Rigidbody rb = c.attachedRigidbody;
-            return rb != null ? rb.velocity : c is CharacterController cc ? cc.velocity : Vector3.zero;
-        }
-        /// <summary>What self's object receives: the other collider, this side's velocity minus the
-        /// other's, and one contact between the two shapes (none on exit).</summary>
-        static Collision Collision3D(Collider self, Collider other, bool exit)
-        {
-            var contacts = new ContactPoint[0];
-            if (!exit && self.Live && other.Live)
-            {
-                Shape s = self.WorldShape(), o = other.WorldShape();
-                Vector3 po = o.ClosestPoint(s.Mid), ps = s.ClosestPoint(po), normal = (s.Mid - po).normalized;
-                if (normal == Vector3.zero) normal = (s.Mid - o.Mid).normalized;
-                if (normal == Vector3.zero) normal = Vector3.up;
-                contacts = new[] { new ContactPoint((ps + po) * 0.5f, normal, self, other, -(ps - po).magnitude) };
-            }
-            return new Collision(other, Velocity(self) - Velocity(other), contacts);
-        }
-        static Collision2D Make2D(Component self, Component other)
-        {
-            Rigidbody2D rs = ((Collider2D)self).attachedRigidbody, ro = ((Collider2D)other).attachedRigidbody;
-            Vector2 vs = rs != null ? rs.velocity : Vector2.zero, vo = ro != null ? ro.velocity : Vector2.zero;
-            return new Collision2D((Collider2D)other, (Collider2D)self, vs - vo);
+            return is2D ? (object)new Collision2D((Collider2D)other) : new Collision((Collider)other);
         }
     }
 }

@@ -33,9 +33,8 @@ namespace UnityEngine.StandIn
             if (!s_Initialised)
             {
                 s_Initialised = true;
-                RunInitMethods(RuntimeInitializeLoadType.BeforeSceneLoad);
+                RunInitMethods();
                 SceneManager.LoadNow(scene);
-                RunInitMethods(RuntimeInitializeLoadType.AfterSceneLoad);
             }
             else SceneManager.LoadNow(scene);
         }
@@ -63,7 +62,7 @@ namespace UnityEngine.StandIn
             }
             return seen.Values;
         }
-        static void RunInitMethods(RuntimeInitializeLoadType when)
+        static void RunInitMethods()
         {
             foreach (Assembly a in GameAssemblies())
             {
@@ -73,8 +72,7 @@ namespace UnityEngine.StandIn
                 foreach (Type t in types)
                     foreach (MethodInfo m in t.GetMethods(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     {
-                        var attr = m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>();
-                        if (attr != null && attr.loadType == when && m.GetParameters().Length == 0) m.Invoke(null, null);
+                        if (m.GetCustomAttribute<RuntimeInitializeOnLoadMethodAttribute>() != null && m.GetParameters().Length == 0) m.Invoke(null, null);
                     }
             }
         }
@@ -99,7 +97,7 @@ namespace UnityEngine.StandIn
             Frames(1);
             output.WriteLine("scene " + scene + " started; commands: " + Help);
             string line;
-            while (!Application.Quitting && (line = input.ReadLine()) != null)
+            while ((line = input.ReadLine()) != null)
             {
                 line = line.Trim();
                 if (line == "quit" || line == "exit") break;

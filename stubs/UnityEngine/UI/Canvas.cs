@@ -16,7 +16,8 @@ namespace UnityEngine
         public RenderMode renderMode { get { return m_RenderMode; } set { m_RenderMode = value; Drive(); } }
         public Camera worldCamera { get { return m_Camera; } set { m_Camera = value; Drive(); } }
         public int sortingOrder { get; set; }
-        public string sortingLayerName { get; set; } = "Default";
+        /// <summary>Canvases are not sorted by layer: one layer, unnamed.</summary>
+        public string sortingLayerName { get { return ""; } }
         public bool overrideSorting { get; set; }
         public float scaleFactor { get; set; } = 1f;
         /// <summary>How far in front of its camera a camera's canvas lies.</summary>
@@ -77,21 +78,21 @@ namespace UnityEngine.UI
     {
         public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
 
-        public ScaleMode uiScaleMode { get; set; } = ScaleMode.ConstantPixelSize;
-        public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
-        public float matchWidthOrHeight { get; set; }
+        public ScaleMode uiScaleMode { get; set; }
+        /// <summary>The screen's own size until the game sets one.</summary>
+        public Vector2 referenceResolution { get; set; } = new Vector2(Screen.width, Screen.height);
+        /// <summary>The scale follows the width alone (0).</summary>
+        public float matchWidthOrHeight { get { return 0f; } }
 
         protected override void OnEnable() { Handle(); }
         void Update() { Handle(); }
         protected override void OnDisable() { Apply(1f); }
 
         /// <summary>Each frame sets its root canvas's scale factor: 1, or with the screen size, the screen's
-        /// width and height over the reference resolution's, blended by matchWidthOrHeight (0 the width, 1 the height).</summary>
+        /// width over the reference resolution's.</summary>
         void Handle()
         {
-            if (uiScaleMode != ScaleMode.ScaleWithScreenSize) { Apply(1f); return; }
-            float w = Screen.width / referenceResolution.x, h = Screen.height / referenceResolution.y;
-            Apply(w * (1f - matchWidthOrHeight) + h * matchWidthOrHeight);
+            Apply(uiScaleMode == ScaleMode.ScaleWithScreenSize ? Screen.width / referenceResolution.x : 1f);
         }
         void Apply(float sf)
         {

@@ -46,7 +46,9 @@ namespace UnityEngine.UI
         /// <summary>Places and sizes the child at pos from the left (axis 0) or top (axis 1) edge.</summary>
         void SetChildAlongAxis(RectTransform child, int axis, float pos, float size)
         {
-            Vector2 sd = child.sizeDelta; sd[axis] = size; child.sizeDelta = sd;
+            Vector2 sd = child.sizeDelta;
+            if (axis == 0) sd.x = size; else sd.y = size;
+            child.sizeDelta = sd;
             Rect r = rectTransform.rect;
             Vector3 p = child.localPosition;
             if (axis == 0) p.x = r.xMin + pos + size * child.pivot.x;
