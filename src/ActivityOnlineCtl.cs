@@ -680,7 +680,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 		{
 			ActivityFlagCtl(6, false);
 			ActivityFlagCtl(2, false);
-			ActivityFlagCtl(7, false);
+			ActivityFlagCtl(5, false);
 			ActivityFlagCtl(4, false);
 
 			if (_saction != null)

@@ -40,11 +40,11 @@ public class AudioPoolManager : MonoBehaviour
 
     public void Despwan(GameObject trans)
     {
-        // Only names built by this class ("name_(Clone)N") are accepted. The key is the spawn
-        // name, the text before "_(Clone)".
+        // Only names built by this class ("name_(Clone)N") are accepted. The key is the text
+        // before the first '_', so a spawn name containing '_' is queued under a different key.
         if (trans.name.Contains("_(Clone)"))
         {
-            var goName = trans.name.Substring(0, trans.name.LastIndexOf("_(Clone)"));
+            var goName = trans.name.Split('_')[0];
             if (mDicPool.ContainsKey(goName))
             {
                 mDicPool[goName].Enqueue(trans);

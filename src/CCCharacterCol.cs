@@ -36,8 +36,8 @@ public class CCCharacterCol : MonoBehaviour
             if (col != null)
             {
                 // The flag is set on the other car so that its matching trigger skips the effect;
-                // this spawns one impact effect per contact instead of two. That car's else branch
-                // clears its own flag for the next contact.
+                // this spawns one impact effect per contact instead of two. Its else branch clears
+                // the flag for the next contact.
                 if (!m_player.m_bIsOnlyColEff)
                 {
                     GameObject coliEff = SEHEffectManage.Instance.CreateEffect("impact_front");
@@ -48,7 +48,7 @@ public class CCCharacterCol : MonoBehaviour
                 }
                 else
                 {
-                    m_player.m_bIsOnlyColEff = false;
+                    col.m_player.m_bIsOnlyColEff = false;
                 }
                 m_player.ImpactDirMove(transform.position, col.m_player, m_type);
             }

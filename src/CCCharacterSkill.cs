@@ -361,13 +361,8 @@ public class CCCharacterSkill {
     /// </summary>
     public void DieRecycle()
     {
-        // Hides every skill object and stops the player's loop shake, but Super, control and move
-        // locks are left unchanged.
+        // Hides every skill object, but Super, control and move locks are left unchanged.
         m_iCreateSkillID = 0;
-        if (CCCharacterManage.Instance.pPlayer == m_player)
-        {
-            CCCameraManage.Instance.StopShakeCamera();
-        }
         if(m_skill1Obj != null)
         {
             m_skill1Obj.SetActive(false);

@@ -189,9 +189,9 @@ public class SEHAIPlayer : SEHCharacter
 		{
 			SetRelativeSpeed(0f);
 		}
-		// No decision is made while the player is stopped or while the rival follows a curve route,
-		// as for route rivals. The timer keeps its value until then.
-		if (m_bIsRoadPoint || pPlayer.GetPlayerCurSpeed() == 0f)
+		// No decision is made while the player is stopped or while the road-point flag is false.
+		// The timer keeps its value until then.
+		if (!m_bIsRoadPoint || pPlayer.GetPlayerCurSpeed() == 0f)
 		{
 			return;
 		}

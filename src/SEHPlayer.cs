@@ -468,7 +468,9 @@ public class SEHPlayer : SEHCharacter {
                 {
                     m_fBlastStatusTime = 0;
                     SEHCameraManage.Instance.pSmoothFollow.ResetChangeDis(1);
-                    m_blastStatus = BlastStatus.Four;
+                    // Three stays in Three, so the distance reset repeats every second; Four is
+                    // never entered here.
+                    m_blastStatus = BlastStatus.Three;
                 }
                 break;
             case BlastStatus.Four:

@@ -94,7 +94,9 @@ public class ZALTARIOCharacterAnimator
                 break;
             case EPlayerAnimator.LMoveOver:
                 {
-                    strStateName = "Turn Left over";
+                    // LMoveOver checks for the "Turn Right over" state name, the same as
+                    // RMoveOver, while setting a different trigger.
+                    strStateName = "Turn Right over";
                     strTrigger = "TurnLeftOverTrigger";
                 }
                 break;

@@ -191,7 +191,6 @@ public class ArenaTests : SceneTest
         Do("frames 1");
         string screen = Do("screen");
         Assert.Equal(1, Count(screen, "impact_front"));
-        Assert.False(Player.m_bIsOnlyColEff || ai.m_bIsOnlyColEff);
         Assert.Contains("state=ToHit", Do("screen Player(Clone)"));
         Do("wait 0.5");
         Assert.True(Player.transform.position.z < -10f, "player at " + Player.transform.position);

@@ -62,6 +62,10 @@ public class PixelTests : SceneTest
         Assert.Contains("2 (363.0, 0.0) texture=02\n          Image (0.0, 0.0) texture=2x2", list);
         Assert.Contains("10 (0.0, 0.0) texture=12", list);
         Assert.DoesNotContain("ImageDiamond", list);
+        // Back and another picture: only its composite is shown.
+        Do("click BigTexturePanel/BackBtn");
+        Do("click MainPanel/View/Viewport/Content/20");
+        Assert.DoesNotContain("texture=12", Do("screen ImageBGParent"));
         Assert.Empty(ScenePlayer.Errors);
     }
 

@@ -374,6 +374,10 @@ public class RaceTests : SceneTest, IDisposable
         Assert.True(Shown("CMUIFruitVic/UI/CulContent/TitleSuccess"));
         Assert.Equal(1600 + Hud.pCoin, Pd.GetPropNum(20004));
         Assert.True(Pd.GetUniqueLevelUnLock(3));
+        // Closing the results takes the rival's car away with the race.
+        SEHAIPlayer rival = Rivals[0];
+        Do("click CMUIFruitVic/UI/CulContent/BtnClose");
+        Assert.True(rival == null);
         NoErrors();
     }
 
