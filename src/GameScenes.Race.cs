@@ -45,9 +45,9 @@ public static partial class GameScenes
         // (met by the cars' front and side triggers), a boost belt's bare on the PhysicalTrigger layer
         // tagged "Acc" (met by the ground trigger), any other's answers the player's prop trigger.
         ItemCfgReader items = CfgCollectorManager.Instance.pItemCfgReader;
-        for (int id = 1; items.GetData(id) != null; id++)
+        ItemCfgUnit item;
+        for (int id = 1; (item = items.GetData(id)) != null; id++)
         {
-            ItemCfgUnit item = items.GetData(id);
             GameObject prop = Resources.Load<GameObject>(item.pResPath);
             PropType type = (PropType)int.Parse(item.pType);
             JsonUtility.FromJsonOverwrite("{\"type\":" + (int)type + "}", prop.GetComponent<PropBase>());

@@ -391,7 +391,7 @@ public class RaceTests : SceneTest, IDisposable
     [Fact]
     public void EndlessCountdownEnergyTaskReviveAndResults()
     {
-        Random.InitState(3); // the new player's random leaderboard
+        // The new player's random leaderboard comes from the dice each start seeds alike.
         Returning(true);
         Do("click " + Menu);
         Do("click Item2/Content/ObjUnLock/BtnSelect");
