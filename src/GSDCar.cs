@@ -54,6 +54,7 @@ public class GSDCar : GameState
 
         // Player, camera, rivals, ranking and the countdown manager.
         SEHCharacterManager.Instance.Start();
+        MoveBallManage.Instance.SetRacePlayer(SEHCharacterManager.Instance.pPlayer);
         // The camera rig carries SEHCameraManage beside SmoothFollow; looking it up here has a
         // blank stand-in rig (no art shipped) hold it as the prefab does.
         Object.FindObjectOfType<SmoothFollow>().GetComponent<SEHCameraManage>();

@@ -36,14 +36,17 @@ public static partial class GameScenes
             Trigger(car, "FrontTrigger", new Vector3(0, 1, 1.2f), new Vector3(1, 1, 0.4f));
             Trigger(car, "LeftSideTrigger", new Vector3(-0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
             Trigger(car, "RightSideTrigger", new Vector3(0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
-            // The trigger the props answer (PropBaseCollider: layer 15).
-            Trigger(car, "PropTrigger", new Vector3(0, 1, 2), new Vector3(1.5f, 2, 1)).layer = 15;
+            // The trigger the props answer (PropBaseCollider: layer 15), over the car's body.
+            Trigger(car, "PropTrigger", new Vector3(0, 1, 0.5f), new Vector3(1.5f, 2, 4)).layer = 15;
         }
 
         // Each prop of ItemConfig.csv has its type (the type column) and a trigger where PropBase
         // looks for it (child 0, "Collider", one child): an obstacle's is bare, on the Obstacle layer
         // (met by the cars' front and side triggers), a boost belt's bare on the PhysicalTrigger layer
         // tagged "Acc" (met by the ground trigger), any other's answers the player's prop trigger.
+        // An obstacle also has a head (child 0, "ColliderHead", one child) on the FrontTrigger layer,
+        // which a shielded car meets in its place within 10 (HitAwayInvincible). A coin is pulled to
+        // a car with the magnet (AniSelfBase.beSuck).
         ItemCfgReader items = CfgCollectorManager.Instance.pItemCfgReader;
         ItemCfgUnit item;
         for (int id = 1; (item = items.GetData(id)) != null; id++)
@@ -54,7 +57,20 @@ public static partial class GameScenes
             GameObject collider = prop.transform.GetChild(0).Find("Collider").GetChild(0).gameObject;
             collider.GetComponent<BoxCollider>().isTrigger = true;
             if (type == PropType.Obstacle)
+            {
                 collider.layer = (int)EItemLayer.Obstacle;
+                PropBase obstacle = prop.GetComponent<PropBase>();
+                obstacle.HitAwayInvincible = true;
+                obstacle.HitAwayDis = 10;
+                GameObject head = prop.transform.GetChild(0).Find("ColliderHead").GetChild(0).gameObject;
+                head.layer = (int)EItemLayer.FrontTrigger;
+                head.GetComponent<BoxCollider>().isTrigger = true;
+            }
+            else if (type == PropType.Coin)
+            {
+                prop.GetComponent<AniSelfBase>().beSuck = true;
+                collider.GetComponent<PropBaseCollider>();
+            }
             else if (type == PropType.AccProp)
             {
                 collider.layer = (int)EItemLayer.PhysicalTrigger;

@@ -39,6 +39,15 @@ public class ItemBase : BaseBase
     private bool mGroundFlag;
     private bool mStartAni;
 
+    /// <summary>
+    /// A FrontTrigger-layer item that the section does not init (an obstacle's head) still hands
+    /// FlyRecycleParent to its AniBase.
+    /// </summary>
+    void Awake()
+    {
+        aniBase = GetComponent<AniBase>();
+    }
+
     public virtual void Init()
     {
         OrgV3Pos = transform.position;

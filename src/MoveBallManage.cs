@@ -80,6 +80,15 @@ public class MoveBallManage
         }
     }
 
+    /// <summary>
+    /// In a race the player's car stands for the ball: the track's update reads its position and
+    /// its skills.
+    /// </summary>
+    public void SetRacePlayer(SEHCharacter car)
+    {
+        mPlayer = car.gameObject.AddComponent<MoveBallPlayer>();
+    }
+
     public void StartRun()
     {
         mPlayer.StartRun();

@@ -53,6 +53,12 @@ public class MoveBallPlayer : MonoBehaviour
         }
     }
 
+    /// <summary>The race's car already has its skills.</summary>
+    void Awake()
+    {
+        mCharacterSkill = GetComponent<SEHCharacterSkill>();
+    }
+
     public void StartRun()
     {
         mStarted = true;

@@ -189,13 +189,13 @@ public class ArenaTests : SceneTest
         ai.transform.position = new Vector3(0, 0, -5.4f);
         ai.transform.eulerAngles = new Vector3(0, 180, 0);
         Do("frames 1");
+        // The rival answers the bump (it was tracing another rival): it strikes back or wanders off.
+        Assert.Contains(ai.pAiBehavior, new[] { ColCarAiPlayer.AiBehavior.StrikeBack, ColCarAiPlayer.AiBehavior.RandPoint });
         string screen = Do("screen");
         Assert.Equal(1, Count(screen, "impact_front"));
         Assert.Contains("state=ToHit", Do("screen Player(Clone)"));
         Do("wait 0.5");
         Assert.True(Player.transform.position.z < -10f, "player at " + Player.transform.position);
-        Assert.Contains(ai.pAiBehavior, new[] { ColCarAiPlayer.AiBehavior.StrikeBack, ColCarAiPlayer.AiBehavior.RandPoint,
-            ColCarAiPlayer.AiBehavior.TracePlayer, ColCarAiPlayer.AiBehavior.TraceAI });
         Assert.Empty(ScenePlayer.Errors);
     }
 

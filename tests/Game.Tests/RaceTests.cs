@@ -158,7 +158,8 @@ public class RaceTests : SceneTest, IDisposable
 
     /// <summary>
     /// R12, skill pickups (laid in the middle lane of the guide race's seventh piece, before the trash): the magnet (z 235) is on
-    /// for 1 s with its sound looping, double coins (z 245) for 10 s, the shield (z 255) puts its effect on the car for 30 s.
+    /// for 1 s with its sound looping and pulls the coin at 250 to the car in the next lane, double coins (z 245) for 10 s, the
+    /// shield (z 255) puts its effect on the car for 30 s and lets it drive through the trash (z 275); the sky's colours run.
     /// </summary>
     [Fact]
     public void SkillPickupsOpenMagnetDoubleCoinsAndShield()
@@ -174,17 +175,27 @@ public class RaceTests : SceneTest, IDisposable
         DriveTo(236);
         Assert.True(skill.IsMagnet());
         Assert.Contains("audio=Magnet playing loop", Do("screen AudioPoolManager"));
-        DriveTo(246);
+        DriveTo(243);
         Assert.True(skill.IsDoubleCoin());
         Assert.Contains("audio=Game_GetProp", Do("screen AudioPoolManager"));
         Assert.False(shield());
-        DriveTo(256);
+        int coins = Hud.pCoin;
+        Do("key A");
+        DriveTo(250);
+        Assert.Equal(-4.8f, Player.transform.position.x, 2);
+        Do("key D");
+        DriveTo(253);
+        Assert.Equal(coins + 1, Hud.pCoin);
+        DriveTo(257);
         Assert.True(shield());
         Assert.Contains("audio=Shield", Do("screen AudioPoolManager"));
         Assert.False(skill.IsMagnet());
         Assert.DoesNotContain("audio=Magnet", Do("screen AudioPoolManager"));
         Do("frames 1");
         Assert.Equal(1 << (int)RoleSkills.Invincible | 1 << (int)RoleSkills.Coin_X2, skill.GetSkill());
+        DriveTo(280);
+        Assert.DoesNotContain("Game_Crash", Do("screen AudioPoolManager"));
+        Assert.InRange(SkyBoxLogic.Instance.GetSkyLight().color.b, 0.5f, 0.7f);
         NoErrors();
     }
 
@@ -315,7 +326,7 @@ public class RaceTests : SceneTest, IDisposable
     }
 
     /// <summary>
-    /// Crashes and boost pads (the guide race's last piece, in the middle lane): the trash (z 275) slows the car to 0.6 of its
+    /// Crashes and boost pads (the guide race's last piece, in the middle lane): the trash (z 275) slows a car without the shield to 0.6 of its
     /// speed and is knocked away; the "Acc" belt (z 285) lifts it 10 over its top speed while on it.
     /// </summary>
     [Fact]
@@ -326,6 +337,11 @@ public class RaceTests : SceneTest, IDisposable
         Do("click " + Guide);
         Do("wait 1");
         Go();
+        // Past the shield (z 255) in the next lane, then back before the trash.
+        DriveTo(249);
+        Do("key A");
+        DriveTo(258);
+        Do("key D");
         DriveTo(265);
         float before = 0f;
         for (int i = 0; i < 60 && Player.GetPlayerCurSpeed() >= before; i++)
@@ -391,7 +407,8 @@ public class RaceTests : SceneTest, IDisposable
     [Fact]
     public void EndlessCountdownEnergyTaskReviveAndResults()
     {
-        // The new player's random leaderboard comes from the dice each start seeds alike.
+        // The new player's random leaderboard and the race's rivals come from these dice.
+        Random.InitState(4);
         Returning(true);
         Do("click " + Menu);
         Do("click Item2/Content/ObjUnLock/BtnSelect");

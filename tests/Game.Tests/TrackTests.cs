@@ -110,13 +110,13 @@ public class TrackTests : SceneTest
         // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
         // their coins, the second unit's group of three 40 into its piece.
         Assert.Equal(new[] { "30001@-10", "30002@30" }, Live("Road"));
-        Assert.Equal(new float[] { 0, 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
+        Assert.Equal(new float[] { 10, 20, 40, 50, 60, 70, 70, 70 }, Zs("Prop"));
         Do("click Btn");
         Do("click BtnStart");
         Do("wait 2.2");
         // Past the second piece's start point (z 30) the third is joined at its end.
         Assert.Equal(new float[] { -10, 30, 70 }, Zs("Road"));
-        Assert.True(Zs("Prop").Length > 9);
+        Assert.True(Zs("Prop").Length > 8);
         Do("wait 2.7");
         // Past the third one's (z 70): a fourth, and the oldest of the four goes back to the pool.
         Assert.Equal(new float[] { 30, 70, 110 }, Zs("Road"));
@@ -125,7 +125,7 @@ public class TrackTests : SceneTest
         Do("click Btn2");
         Do("wait 1");
         Assert.Equal(new float[] { -10, 30 }, Zs("Road"));
-        Assert.Equal(9, Zs("Prop").Length);
+        Assert.Equal(8, Zs("Prop").Length);
         Assert.Empty(ScenePlayer.Errors);
     }
 

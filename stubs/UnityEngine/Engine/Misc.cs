@@ -6,6 +6,7 @@ namespace UnityEngine
     public class Light : Behaviour
     {
         public Color color { get; set; }
+        internal override string Describe() { return string.Format("color={0:0.00} {1:0.00} {2:0.00}", color.r, color.g, color.b); }
     }
 
     /// <summary>The scene's fog settings as the game sets them.</summary>

@@ -1,12 +1,10 @@
-// Stand-in for UnityEngine's Random (Unity is not on this machine): System.Random from a fixed seed at
-// each start so that runs repeat (InitState starts it from another).
+// Stand-in for UnityEngine's Random (Unity is not on this machine): System.Random from a fixed seed
+// when the program starts, so that runs repeat (InitState starts it from another).
 namespace UnityEngine
 {
     public static class Random
     {
-        static System.Random s_Rng;
-        const int StartSeed = 3;
-        static Random() { InitState(StartSeed); PlayerLoop.OnReset += () => InitState(StartSeed); }
+        static System.Random s_Rng = new System.Random(0);
 
         public static void InitState(int seed) { s_Rng = new System.Random(seed); }
 
@@ -16,12 +14,10 @@ namespace UnityEngine
             return minInclusive + (maxInclusive - minInclusive) * (float)s_Rng.NextDouble();
         }
 
-        /// <summary>A whole number from min up to max, max left out (from max + 1 up to min when min is the larger).</summary>
+        /// <summary>A whole number from min up to max, max left out.</summary>
         public static int Range(int minInclusive, int maxExclusive)
         {
-            if (minInclusive < maxExclusive) return s_Rng.Next(minInclusive, maxExclusive);
-            if (minInclusive > maxExclusive) return s_Rng.Next(maxExclusive + 1, minInclusive + 1);
-            return minInclusive;
+            return s_Rng.Next(minInclusive, maxExclusive);
         }
     }
 }
