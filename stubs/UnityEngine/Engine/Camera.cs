@@ -75,12 +75,12 @@ namespace UnityEngine
         internal Vector3 ViewportToScreenPoint(Vector3 position)
         {
             Rect p = pixelRect;
-            return new Vector3(p.x + position.x * p.width, p.y + position.y * p.height, position.z);
+            return new Vector3(p.xMin + position.x * p.width, p.yMin + position.y * p.height, position.z);
         }
         internal Vector3 ScreenToViewportPoint(Vector3 position)
         {
             Rect p = pixelRect;
-            return new Vector3(p.width != 0f ? (position.x - p.x) / p.width : 0f, p.height != 0f ? (position.y - p.y) / p.height : 0f, position.z);
+            return new Vector3(p.width != 0f ? (position.x - p.xMin) / p.width : 0f, p.height != 0f ? (position.y - p.yMin) / p.height : 0f, position.z);
         }
         internal Vector3 WorldToScreenPoint(Vector3 position) { return ViewportToScreenPoint(WorldToViewportPoint(position)); }
         public Vector3 ScreenToWorldPoint(Vector3 position) { return ViewportToWorldPoint(ScreenToViewportPoint(position)); }

@@ -25,15 +25,11 @@ namespace UnityEngine
             return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
         }
 
-        // Compared as Vector4s: equal when less than 1e-5 apart.
-        public static bool operator ==(Color lhs, Color rhs) { return (Vector4)lhs == (Vector4)rhs; }
-        public static bool operator !=(Color lhs, Color rhs) { return !(lhs == rhs); }
+        // Same colour when each channel matches to Mathf.Near; List<Color>.Contains asks Equals.
+        public static bool operator ==(Color a, Color b) { return Mathf.Near(a.r, b.r) && Mathf.Near(a.g, b.g) && Mathf.Near(a.b, b.b) && Mathf.Near(a.a, b.a); }
+        public static bool operator !=(Color a, Color b) { return !(a == b); }
+        public bool Equals(Color other) { return this == other; }
 
-        public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
         public static implicit operator Color(Vector4 v) { return new Color(v.x, v.y, v.z, v.w); }
-
-        public bool Equals(Color other) { return r == other.r && g == other.g && b == other.b && a == other.a; }
-        public override bool Equals(object other) { return other is Color && Equals((Color)other); }
-        public override int GetHashCode() { return HashCode.Combine(r, g, b, a); }
     }
 }

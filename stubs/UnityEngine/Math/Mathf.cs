@@ -6,10 +6,9 @@ namespace UnityEngine
 {
     public struct Mathf
     {
-        internal const float PI = (float)Math.PI;
         internal const float Infinity = float.PositiveInfinity;
-        public const float Deg2Rad = PI * 2F / 360F;
-        public const float Rad2Deg = 1F / Deg2Rad;
+        public const float Deg2Rad = (float)(Math.PI / 180.0);
+        public const float Rad2Deg = (float)(180.0 / Math.PI);
 
         public static float Sin(float f) { return (float)Math.Sin(f); }
         public static float Cos(float f) { return (float)Math.Cos(f); }
@@ -29,12 +28,7 @@ namespace UnityEngine
         public static float Round(float f) { return (float)Math.Round(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
-        public static float Clamp(float value, float min, float max)
-        {
-            if (value < min) value = min;
-            else if (value > max) value = max;
-            return value;
-        }
+        public static float Clamp(float value, float min, float max) { return Math.Min(Math.Max(value, min), max); }
 
         public static float Clamp01(float value)
         {
@@ -50,18 +44,18 @@ namespace UnityEngine
             return a + DeltaAngle(a, b) * Clamp01(t);
         }
 
-        // The shortest signed angle from current to target, in -180..180 degrees.
+        // The shortest signed turn from current to target, in (-180, 180] degrees.
         public static float DeltaAngle(float current, float target)
         {
-            float delta = Repeat(target - current, 360);
-            if (delta > 180) delta -= 360;
-            return delta;
+            float turn = (target - current) % 360F;
+            if (turn > 180F) return turn - 360F;
+            if (turn <= -180F) return turn + 360F;
+            return turn;
         }
 
-        internal static float Repeat(float t, float length)
-        {
-            return Clamp(t - Floor(t / length) * length, 0.0f, length);
-        }
+        // Two floats this close are one value where the stand-in compares points and colours, so that
+        // float rounding does not part them.
+        internal static bool Near(float a, float b) { return Math.Abs(a - b) < 1e-5F; }
 
         // The host's screen prints a number with one decimal, and one that rounds to zero as "0.0",
         // without a sign.

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
         const float Near = 0.000001F;
 
@@ -57,17 +57,16 @@ namespace UnityEngine
                     ez = 0;
                 }
                 const double r2d = 180.0 / Math.PI;
-                return MakePositive(new Vector3((float)(ex * r2d), (float)(ey * r2d), (float)(ez * r2d)));
+                return new Vector3(Turn(ex * r2d), Turn(ey * r2d), Turn(ez * r2d));
             }
         }
 
-        // Each angle in 0..360; one within a thousandth of a degree below a whole turn is 0, and -0 is 0.
-        static Vector3 MakePositive(Vector3 euler) { return new Vector3(Wrap(euler.x), Wrap(euler.y), Wrap(euler.z)); }
-        static float Wrap(float a)
+        // An angle as a float in [0, 360): a hair under a whole turn that rounds to 360 as a float is 0, and so is -0.
+        static float Turn(double degrees)
         {
-            a %= 360f;
-            if (a < 0f) a += 360f;
-            return a > 359.999f ? 0f : a + 0f;
+            double a = degrees % 360.0;
+            float f = (float)(a < 0.0 ? a + 360.0 : a);
+            return f >= 360F ? 0F : f + 0F;
         }
 
         public static Quaternion AngleAxis(float angle, Vector3 axis)
@@ -103,7 +102,7 @@ namespace UnityEngine
             if (fz.sqrMagnitude == 0F) return identity;
             Vector3 rx = Vector3.Cross(upwards, fz);
             if (rx.sqrMagnitude < 1e-12F) return FromToRotation(Vector3.forward, fz);
-            rx.Normalize();
+            rx = rx.normalized;
             Vector3 uy = Vector3.Cross(fz, rx);
             double m00 = rx.x, m01 = uy.x, m02 = fz.x;
             double m10 = rx.y, m11 = uy.y, m12 = fz.y;
@@ -134,10 +133,14 @@ namespace UnityEngine
 
         internal static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
+        // The turn from a to b in degrees. For unit quaternions on the same side (b flipped if not),
+        // |a - b| = 2 sin(turn / 4); unlike an arc cosine of the dot this stays exact for small turns.
         public static float Angle(Quaternion a, Quaternion b)
         {
-            float dot = Mathf.Min(Mathf.Abs(Dot(a, b)), 1.0F);
-            return dot > 1.0f - Near ? 0.0f : Mathf.Acos(dot) * 2.0F * Mathf.Rad2Deg;
+            if (Dot(a, b) < 0F) b = new Quaternion(-b.x, -b.y, -b.z, -b.w);
+            double dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z, dw = a.w - b.w;
+            double chord = Math.Sqrt(dx * dx + dy * dy + dz * dz + dw * dw);
+            return (float)(4.0 * Math.Asin(Math.Min(chord * 0.5, 1.0)) * 180.0 / Math.PI);
         }
 
         internal static Quaternion Inverse(Quaternion rotation)
@@ -185,21 +188,14 @@ namespace UnityEngine
                 lhs.w * rhs.w - lhs.x * rhs.x - lhs.y * rhs.y - lhs.z * rhs.z);
         }
 
-        public static Vector3 operator *(Quaternion rotation, Vector3 point)
+        // Turns v by q's rotation matrix (the textbook one of a unit quaternion), row by row.
+        public static Vector3 operator *(Quaternion q, Vector3 v)
         {
-            float x = rotation.x * 2F, y = rotation.y * 2F, z = rotation.z * 2F;
-            float xx = rotation.x * x, yy = rotation.y * y, zz = rotation.z * z;
-            float xy = rotation.x * y, xz = rotation.x * z, yz = rotation.y * z;
-            float wx = rotation.w * x, wy = rotation.w * y, wz = rotation.w * z;
-            Vector3 res;
-            res.x = (1F - (yy + zz)) * point.x + (xy - wz) * point.y + (xz + wy) * point.z;
-            res.y = (xy + wz) * point.x + (1F - (xx + zz)) * point.y + (yz - wx) * point.z;
-            res.z = (xz - wy) * point.x + (yz + wx) * point.y + (1F - (xx + yy)) * point.z;
-            return res;
+            float x = q.x, y = q.y, z = q.z, w = q.w;
+            Vector3 row0 = new Vector3(1F - 2F * (y * y + z * z), 2F * (x * y - w * z), 2F * (x * z + w * y));
+            Vector3 row1 = new Vector3(2F * (x * y + w * z), 1F - 2F * (x * x + z * z), 2F * (y * z - w * x));
+            Vector3 row2 = new Vector3(2F * (x * z - w * y), 2F * (y * z + w * x), 1F - 2F * (x * x + y * y));
+            return new Vector3(Vector3.Dot(row0, v), Vector3.Dot(row1, v), Vector3.Dot(row2, v));
         }
-
-        public bool Equals(Quaternion other) { return x == other.x && y == other.y && z == other.z && w == other.w; }
-        public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
-        public override int GetHashCode() { return HashCode.Combine(x, y, z, w); }
     }
 }

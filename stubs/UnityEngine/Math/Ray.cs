@@ -1,14 +1,12 @@
-// Stand-in for UnityEngine's Ray (Unity is not on this machine): plain math.
+// Stand-in for UnityEngine's Ray (Unity is not on this machine): where a ray starts and which way it
+// goes, as Physics.Raycast reads them (it makes the direction unit length itself).
 namespace UnityEngine
 {
     public struct Ray
     {
-        Vector3 m_Origin;
-        Vector3 m_Direction;
+        internal Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction; }
 
-        internal Ray(Vector3 origin, Vector3 direction) { m_Origin = origin; m_Direction = direction.normalized; }
-
-        internal Vector3 origin { get { return m_Origin; } }
-        internal Vector3 direction { get { return m_Direction; } }
+        internal Vector3 origin { get; }
+        internal Vector3 direction { get; }
     }
 }

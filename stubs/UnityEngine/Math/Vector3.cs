@@ -3,39 +3,16 @@ using System;
 
 namespace UnityEngine
 {
-    public struct Vector3 : IEquatable<Vector3>
+    public struct Vector3
     {
-        const float Near = 0.00001F;
-
         public float x;
         public float y;
         public float z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
-        internal float this[int index]
-        {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    default: throw new IndexOutOfRangeException();
-                }
-            }
-            set
-            {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException();
-                }
-            }
-        }
+        // Component 0, 1 or 2: x, y, z (the colliders' shape maths walks the axes by number).
+        internal float this[int axis] { get { return axis == 0 ? x : axis == 1 ? y : z; } }
 
         public static Vector3 zero { get { return new Vector3(0F, 0F, 0F); } }
         public static Vector3 one { get { return new Vector3(1F, 1F, 1F); } }
@@ -48,16 +25,15 @@ namespace UnityEngine
 
         public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
         public float sqrMagnitude { get { return x * x + y * y + z * z; } }
-        public Vector3 normalized { get { return Normalize(this); } }
-
-        internal static Vector3 Normalize(Vector3 value)
+        // A vector shorter than a millionth has no direction: zero.
+        public Vector3 normalized
         {
-            float mag = value.magnitude;
-            if (mag > Near) return value / mag;
-            return zero;
+            get
+            {
+                float length = magnitude;
+                return length < 1e-6F ? zero : this / length;
+            }
         }
-
-        internal void Normalize() { this = Normalize(this); }
 
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
         {
@@ -89,18 +65,9 @@ namespace UnityEngine
         public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
         public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 
-        // Equal when less than 1e-5 apart, so float rounding does not part two points.
-        public static bool operator ==(Vector3 lhs, Vector3 rhs)
-        {
-            float dx = lhs.x - rhs.x, dy = lhs.y - rhs.y, dz = lhs.z - rhs.z;
-            return dx * dx + dy * dy + dz * dz < Near * Near;
-        }
-
-        public static bool operator !=(Vector3 lhs, Vector3 rhs) { return !(lhs == rhs); }
-
-        public bool Equals(Vector3 other) { return x == other.x && y == other.y && z == other.z; }
-        public override bool Equals(object other) { return other is Vector3 && Equals((Vector3)other); }
-        public override int GetHashCode() { return HashCode.Combine(x, y, z); }
+        // Same point when each coordinate matches to Mathf.Near.
+        public static bool operator ==(Vector3 a, Vector3 b) { return Mathf.Near(a.x, b.x) && Mathf.Near(a.y, b.y) && Mathf.Near(a.z, b.z); }
+        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
 
         /// <summary>The host's screen format: one decimal.</summary>
         public override string ToString() { return "(" + Mathf.Format(x) + ", " + Mathf.Format(y) + ", " + Mathf.Format(z) + ")"; }

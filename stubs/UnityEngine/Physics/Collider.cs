@@ -28,8 +28,7 @@ namespace UnityEngine
             float along = Math.Abs(s[dir]);
             float r = radius * MaxAbs(s[(dir + 1) % 3], s[(dir + 2) % 3]);
             float half = Math.Max(0f, height * along * 0.5f - r);
-            Vector3 axis = Vector3.zero;
-            axis[dir] = 1f;
+            Vector3 axis = dir == 0 ? Vector3.right : dir == 1 ? Vector3.up : Vector3.forward;
             Vector3 c = t.TransformPoint(center), u = t.rotation * axis * half;
             return Shape.Capsule(c - u, c + u, r);
         }

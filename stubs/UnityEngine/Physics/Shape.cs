@@ -26,9 +26,14 @@ namespace UnityEngine
         {
             get
             {
-                if (!IsBox) { var b = new Bounds(A, Vector3.zero); b.Encapsulate(B); b.Expand(Radius * 2f); return b; }
+                if (!IsBox)
+                {
+                    Vector3 r = new Vector3(Radius, Radius, Radius);
+                    return new Bounds(Vector3.Min(A, B) - r, Vector3.Max(A, B) + r);
+                }
                 Vector3 x = Abs(Rotation * new Vector3(Half.x, 0, 0)), y = Abs(Rotation * new Vector3(0, Half.y, 0)), z = Abs(Rotation * new Vector3(0, 0, Half.z));
-                return new Bounds(Center, (x + y + z) * 2f);
+                Vector3 reach = x + y + z;
+                return new Bounds(Center - reach, Center + reach);
             }
         }
         static Vector3 Abs(Vector3 v) { return new Vector3(Math.Abs(v.x), Math.Abs(v.y), Math.Abs(v.z)); }
@@ -119,9 +124,8 @@ namespace UnityEngine
                 if (tmin > tmax) return false;
             }
             if (axis < 0 || tmin < 0f) return false;
-            Vector3 n = Vector3.zero;
-            n[axis] = d[axis] > 0 ? -1f : 1f;
-            distance = tmin; normal = Rotation * n;
+            Vector3 face = axis == 0 ? Vector3.right : axis == 1 ? Vector3.up : Vector3.forward;
+            distance = tmin; normal = Rotation * (d[axis] > 0 ? face * -1f : face);
             return true;
         }
         bool RayCapsule(Vector3 origin, Vector3 dir, ref float distance, ref Vector3 normal)

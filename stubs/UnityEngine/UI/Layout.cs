@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.UI's grid layout (Unity is not on this machine): after each frame's updates a
 // grid layout group places its active RectTransform children in rows and sizes them to its cells.
-using System.Collections.Generic;
 using UnityEngine.EventSystems;
 
 namespace UnityEngine
@@ -23,37 +22,22 @@ namespace UnityEngine.UI
 
         protected override void Awake() { base.Awake(); UIScreen.Rect(this); }
 
-        /// <summary>How many cells a row of the width holds, at least one.</summary>
-        int FitCount()
-        {
-            float step = cellSize.x + spacing.x;
-            if (step <= 0f) return int.MaxValue;
-            return System.Math.Max(1, Mathf.FloorToInt((rectTransform.rect.size.x + spacing.x + 0.001f) / step));
-        }
+        /// <summary>Cell i sits in row i / perRow and column i % perRow, counted from the upper left corner;
+        /// a row holds as many whole cells and gaps as the width has room for, at least one.</summary>
         void LateUpdate()
         {
-            var children = new List<RectTransform>();
+            Rect area = rectTransform.rect;
+            float stepX = cellSize.x + spacing.x, stepY = cellSize.y + spacing.y;
+            int perRow = System.Math.Max(1, (int)((area.size.x + spacing.x) / stepX));
+            int i = 0;
             foreach (Transform t in transform)
-                if (t is RectTransform rt && t.gameObject.activeInHierarchy) children.Add(rt);
-            int perRow = FitCount();
-            for (int i = 0; i < children.Count; i++)
             {
-                SetChildAlongAxis(children[i], 0, (cellSize.x + spacing.x) * (i % perRow), cellSize.x);
-                SetChildAlongAxis(children[i], 1, padding.top + (cellSize.y + spacing.y) * (i / perRow), cellSize.y);
+                if (!(t is RectTransform cell) || !t.gameObject.activeInHierarchy) continue;
+                float left = area.xMin + stepX * (i % perRow), top = area.yMax - padding.top - stepY * (i / perRow);
+                cell.sizeDelta = cellSize;
+                cell.localPosition = new Vector3(left + cellSize.x * cell.pivot.x, top - cellSize.y * (1f - cell.pivot.y), cell.localPosition.z);
+                i++;
             }
-        }
-
-        /// <summary>Places and sizes the child at pos from the left (axis 0) or top (axis 1) edge.</summary>
-        void SetChildAlongAxis(RectTransform child, int axis, float pos, float size)
-        {
-            Vector2 sd = child.sizeDelta;
-            if (axis == 0) sd.x = size; else sd.y = size;
-            child.sizeDelta = sd;
-            Rect r = rectTransform.rect;
-            Vector3 p = child.localPosition;
-            if (axis == 0) p.x = r.xMin + pos + size * child.pivot.x;
-            else p.y = r.yMax - pos - size * (1f - child.pivot.y);
-            child.localPosition = p;
         }
     }
 }
