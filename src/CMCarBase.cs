@@ -118,7 +118,7 @@ public class CMCarBase
     }
 
     /// <summary>
-    /// 获取升级费用 (from level lvl to the next)
+    /// 获取升级费用
     /// </summary>
     /// <returns></returns>
     public string GetUpCost(int lvl)

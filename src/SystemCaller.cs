@@ -39,7 +39,7 @@ public class SystemCaller
     public void MoreGameStart_Function() { Debug.Log("SystemCaller: more games (not on this machine)"); }
     public int GameAct_Function() { return Switch(); }
     public void GameActStart_Function() { Debug.Log("SystemCaller: game activity (not on this machine)"); }
-    public int GameInSideAct_Function() { return TestInSideAct ? 1 : Switch(); }
+    public int GameInSideAct_Function() { return Switch(); }
     public int HolidayCtl() { return Switch(); }
     public int TouShu_Ctl() { return Switch(); }
     public int DropA_Function() { return Switch(); }
@@ -61,8 +61,6 @@ public class SystemCaller
     public void HideADNotify(string id) { }
     public void ADThirdShow_Function(int type, string id) { }
 
-    /// <summary>Set only by a test's own call: the in-game online activities switched on (default off).</summary>
-    public static bool TestInSideAct;
     /// <summary>Set only by a test's own call: the platform's answer to a purchase (default unpaid).</summary>
     public static bool TestPaid;
     /// <summary>A purchase: the answer goes back as the platform's message to PaymentManager.PaySuccess.</summary>

@@ -209,15 +209,21 @@ public class DLTests : SceneTest
         Assert.Empty(ScenePlayer.Errors);
     }
 
-    // The activity server stand-in on this machine, switched on for the game by its setting.
+    // The activity server stand-in on this machine, switched on for the game by its settings, as a user
+    // sets them (the in-game activities' channel switch named in CHANNEL_SWITCHES).
     static T WithServer<T>(Func<ActivityServer.StandInServer, T> run)
     {
         using (ActivityServer.StandInServer server = ActivityServer.StandInServer.Start())
         {
+            string switches = Environment.GetEnvironmentVariable("CHANNEL_SWITCHES");
             Environment.SetEnvironmentVariable("ACTIVITY_SERVER", server.BaseAddress);
-            SystemCaller.TestInSideAct = true;
+            Environment.SetEnvironmentVariable("CHANNEL_SWITCHES", "GameInSideAct_Function");
             try { return run(server); }
-            finally { SystemCaller.TestInSideAct = false; Environment.SetEnvironmentVariable("ACTIVITY_SERVER", null); }
+            finally
+            {
+                Environment.SetEnvironmentVariable("CHANNEL_SWITCHES", switches);
+                Environment.SetEnvironmentVariable("ACTIVITY_SERVER", null);
+            }
         }
     }
 
