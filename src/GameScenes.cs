@@ -141,9 +141,11 @@ public static partial class GameScenes
                 GameManager manager = new GameObject("GameManager").AddComponent<GameManager>();
                 manager.cakeParent = new GameObject("Cakes").transform;
                 manager.cakeParent.position = new Vector3(0, 0, 80);
+                // The start floor (a Ground without CreatCake, the player's "first layer") is the scene's ground:
+                // the player knocked off the tower falls onto it and stops there, weightless until a revive.
                 manager.startFloor = new GameObject("Floor", typeof(BoxCollider2D)).transform;
                 manager.startFloor.tag = "Ground";
-                manager.startFloor.GetComponent<BoxCollider2D>().size = new Vector2(3f, 1f);
+                manager.startFloor.GetComponent<BoxCollider2D>().size = new Vector2(100f, 1f);
                 manager.startFloor.SetParent(manager.cakeParent, false);
                 manager.startFloor.localPosition = new Vector3(0, -5.3f, 0);
                 manager.scoreText = Ui(textPanel, "Score", 0, 0).AddComponent<Text>();

@@ -240,10 +240,12 @@ public class Ladder_Player:MonoBehaviour {
                 GameManager.instance.cb_num = 0;
                 b_rocket = false;
             }
-            //如果落到层级上 (起始地面不是层级 不加分)
-            else if (other.gameObject.GetComponent<CreatCake>() != null)
+            else
             {
+                //如果落到层级上
                 CreatCake cc = other.gameObject.GetComponent<CreatCake>();
+                //判断cc是否为空
+                if (cc == null) { return; }
                 //判断层级是否需要左右移动
                 if (cc.can_move)
                 {
@@ -362,8 +364,6 @@ public class Ladder_Player:MonoBehaviour {
         transform.position = gPos;
         //将物体的速度变为0
         rigid2D.velocity = Vector3.zero;
-        //主角不受重力影响
-        rigid2D.gravityScale = 0;
         //游戏状态变为可进行
         GameManager.instance.status = GameManager.Status.Playing;
         //使最后一层物体变为可以移动
