@@ -8,6 +8,8 @@ public static partial class GameScenes
 {
     /// <summary>The track's pieces, as the level tables lay them.</summary>
     private static readonly string[] sRoads = { "Prefabs/GameScene/Road/Road01", "Prefabs/GameScene/Road/Road02", "Prefabs/GameScene/Road/Road03" };
+    /// <summary>The roads' start points' layer.</summary>
+    private const int RoadPointLayer = 30;
     /// <summary>The cars SEHCharacterManager makes the player and the rivals from.</summary>
     private static readonly string[] sCars = { "Jeep", "Scooter", "Motorcycle", "Airship", "4101", "1101_Bicycle", "2101_Bicycle", "3101_Bicycle", "5101_Bicycle" };
 
@@ -109,10 +111,17 @@ public static partial class GameScenes
     /// and 30), a start-point trigger that adds the next piece, and a ground 30 wide on the Ground layer
     /// with its top at the piece's height. The ground runs on 280 past the piece's end, as far as a
     /// rival may lead the player (SEHAIPlayer.RestrictAIOffset), so a rival ahead of the road laid so
-    /// far still drives on ground.
+    /// far still drives on ground. The start points are on a layer of their own that, in the project's
+    /// layer settings, meets only the player's road probe (layer 26: the car's ground trigger, the ball's
+    /// probe), as RoadPoint switches itself off at its first contact.
     /// </summary>
     private static void RoadParts()
     {
+        for (int layer = 0; layer < 32; layer++)
+        {
+            if (layer != 26)
+                Physics.IgnoreLayerCollision(RoadPointLayer, layer);
+        }
         foreach (string path in sRoads)
         {
             Transform road = Resources.Load<GameObject>(path).transform;
@@ -121,6 +130,7 @@ public static partial class GameScenes
             start.isTrigger = true;
             start.size = new Vector3(20, 4, 1);
             start.GetComponent<RoadPoint>();
+            start.gameObject.layer = RoadPointLayer;
             GameObject ground = road.Find("Ground").gameObject;
             ground.layer = (int)EItemLayer.Ground;
             BoxCollider box = ground.GetComponent<BoxCollider>();

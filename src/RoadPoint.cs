@@ -7,16 +7,18 @@ public class RoadPoint : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
+        // The trigger disables itself on the first contact of any collider, so each point fires at
+        // most once until re-enabled.
+        BoxCollider tempCol = transform.GetComponent<BoxCollider>();
+        if(tempCol != null)
+        {
+            tempCol.enabled = false;
+        }
+
         // Only an object on layer 26 touching the point named StartPoint advances to the next
-        // road; the trigger then disables itself, so each point fires at most once until
-        // re-enabled.
+        // road.
         if(other.gameObject.layer == 26 && transform.name.Equals(StartPointName))
         {
-            BoxCollider tempCol = transform.GetComponent<BoxCollider>();
-            if(tempCol != null)
-            {
-                tempCol.enabled = false;
-            }
             SceneSectionManager.Instance.CreateLogic_ScenePoint();
         }
     }

@@ -11,6 +11,14 @@ namespace UnityEngine
     {
         internal const int AllLayers = ~0;
         public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
+        /// <summary>For each layer, the layers its colliders do not meet (a bit each).</summary>
+        static readonly int[] s_Ignored = new int[32];
+        public static void IgnoreLayerCollision(int layer1, int layer2)
+        {
+            s_Ignored[layer1] |= 1 << layer2;
+            s_Ignored[layer2] |= 1 << layer1;
+        }
+        internal static bool Ignores(int layer1, int layer2) { return (s_Ignored[layer1] & 1 << layer2) != 0; }
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = AllLayers)
         {
             hitInfo = new RaycastHit();

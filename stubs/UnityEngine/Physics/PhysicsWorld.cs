@@ -3,7 +3,8 @@
 // (and their 2D forms) to both objects when a pair starts, keeps and stops overlapping; a pair also
 // stops when one side is destroyed, disabled or deactivated. Unity's rules: a trigger message needs a
 // trigger and a Rigidbody or CharacterController on one side; a collision message needs no trigger
-// and a non-kinematic Rigidbody or a CharacterController on one side; one body's colliders never pair.
+// and a non-kinematic Rigidbody or a CharacterController on one side; one body's colliders never pair,
+// nor do colliders on two layers set apart by Physics.IgnoreLayerCollision (the project's layer settings).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -82,7 +83,7 @@ namespace UnityEngine
                     bool trigger = a.isTrigger || b.isTrigger;
                     bool ok = trigger ? ra != null || rb != null || a is CharacterController || b is CharacterController
                         : ra != null && !ra.isKinematic || rb != null && !rb.isKinematic || a is CharacterController || b is CharacterController;
-                    if (!ok || !bounds[i].Intersects(bounds[j]) || !Shape.Overlap(shapes[i], shapes[j])) continue;
+                    if (!ok || Physics.Ignores(a.gameObject.layer, b.gameObject.layer) || !bounds[i].Intersects(bounds[j]) || !Shape.Overlap(shapes[i], shapes[j])) continue;
                     now[Key(a, b)] = new Pair { A = a, B = b, Trigger = trigger };
                 }
         }
