@@ -38,7 +38,8 @@ public static partial class GameScenes
             Trigger(car, "FrontTrigger", new Vector3(0, 1, 1.2f), new Vector3(1, 1, 0.4f));
             Trigger(car, "LeftSideTrigger", new Vector3(-0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
             Trigger(car, "RightSideTrigger", new Vector3(0.8f, 1, 0), new Vector3(0.4f, 1, 1.5f));
-            // The trigger the props answer (PropBaseCollider: layer 15), over the car's body.
+            // The trigger the props answer (PropBaseCollider: layer 15), over the car's body, where the
+            // magnet pulls coins (the tables lay no prop under the start, z 0).
             Trigger(car, "PropTrigger", new Vector3(0, 1, 0.5f), new Vector3(1.5f, 2, 4)).layer = 15;
         }
 
@@ -55,23 +56,18 @@ public static partial class GameScenes
         {
             GameObject prop = Resources.Load<GameObject>(item.pResPath);
             PropType type = (PropType)int.Parse(item.pType);
-            JsonUtility.FromJsonOverwrite("{\"type\":" + (int)type + "}", prop.GetComponent<PropBase>());
+            PropBase propBase = prop.GetComponent<PropBase>();
+            JsonUtility.FromJsonOverwrite("{\"type\":" + (int)type + "}", propBase);
             GameObject collider = prop.transform.GetChild(0).Find("Collider").GetChild(0).gameObject;
             collider.GetComponent<BoxCollider>().isTrigger = true;
             if (type == PropType.Obstacle)
             {
                 collider.layer = (int)EItemLayer.Obstacle;
-                PropBase obstacle = prop.GetComponent<PropBase>();
-                obstacle.HitAwayInvincible = true;
-                obstacle.HitAwayDis = 10;
+                propBase.HitAwayInvincible = true;
+                propBase.HitAwayDis = 10;
                 GameObject head = prop.transform.GetChild(0).Find("ColliderHead").GetChild(0).gameObject;
                 head.layer = (int)EItemLayer.FrontTrigger;
                 head.GetComponent<BoxCollider>().isTrigger = true;
-            }
-            else if (type == PropType.Coin)
-            {
-                prop.GetComponent<AniSelfBase>().beSuck = true;
-                collider.GetComponent<PropBaseCollider>();
             }
             else if (type == PropType.AccProp)
             {
@@ -80,6 +76,8 @@ public static partial class GameScenes
             }
             else
                 collider.GetComponent<PropBaseCollider>();
+            if (type == PropType.Coin)
+                prop.GetComponent<AniSelfBase>().beSuck = true;
         }
 
         // The HUD's 3-2-1 (CMGamePanel shows Nums' children by index) and the results' three stars
@@ -107,8 +105,8 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// The road pieces of the race and the ball run: 40 long (the tables lay a unit's coins at 10, 20
-    /// and 30), a start-point trigger that adds the next piece, and a ground 30 wide on the Ground layer
+    /// The road pieces of the race and the ball run: 40 long (the tables lay a unit's coins 10 apart),
+    /// a start-point trigger that adds the next piece, and a ground 30 wide on the Ground layer
     /// with its top at the piece's height. The ground runs on 280 past the piece's end, as far as a
     /// rival may lead the player (SEHAIPlayer.RestrictAIOffset), so a rival ahead of the road laid so
     /// far still drives on ground. The start points are on a layer of their own that, in the project's
