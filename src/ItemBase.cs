@@ -40,8 +40,8 @@ public class ItemBase : BaseBase
     private bool mStartAni;
 
     /// <summary>
-    /// A FrontTrigger-layer item that the section does not init (an obstacle's head) still hands
-    /// FlyRecycleParent to its AniBase.
+    /// The item finds its AniBase when it is made, so one that the section does not init (an
+    /// obstacle's FrontTrigger-layer head) still hands FlyRecycleParent to it.
     /// </summary>
     void Awake()
     {
@@ -58,7 +58,6 @@ public class ItemBase : BaseBase
         HitAwayState = false;
         mStartAni = false;
 
-        aniBase = GetComponent<AniBase>();
         if (aniBase != null)
         {
             aniBase.Init();
