@@ -121,9 +121,9 @@ public class CMCarBase
     /// 获取升级费用
     /// </summary>
     /// <returns></returns>
-    public string GetUpCost(int lvl)
+    public string GetUpCost()
     {
-        return ConfigDataT<CMCarData>.dataMap[pId].pUpCost[lvl];
+        return ConfigDataT<CMCarData>.dataMap[pId].pUpCost[pId];
     }
 
     #endregion

@@ -79,7 +79,7 @@ public class CMCarItem : UIElement
             mImgMax.Show();
             return;
         }
-        string cost = mInfoBase.GetUpCost(lvl);
+        string cost = ConfigDataT<CMCarData>.dataMap[mInfoBase.pId].pUpCost[lvl];
         if (!mIsUnLock || string.IsNullOrEmpty(cost))
         {
             return;

@@ -218,6 +218,9 @@ public class CMLevelPanel : UIBoxBase
             }
 
             NotifyDisplayEft(type, exp);
+            // Set only after NotifyDisplayEft, because ItemSelect inside it returns early while
+            // this flag is on.
+            ActivityOnlineCtl.Instance.pIsDifDegreeEft = true;
         }
     }
 
@@ -231,9 +234,6 @@ public class CMLevelPanel : UIBoxBase
         // Selects the mode and reads the old rank before the exp is applied, so the bar can
         // animate from the old value.
         ItemSelect(type, false);
-        // Set only after ItemSelect, which returns early while this flag is on, and before the
-        // effects below, which clear it when they end.
-        ActivityOnlineCtl.Instance.pIsDifDegreeEft = true;
         int lastRank = pd.GetUniqueLevelRank(type);
         pd.SetUniqueLevelExpByExp(type, exp);
         pd.Save();

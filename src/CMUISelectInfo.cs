@@ -125,11 +125,11 @@ public class CMUISelectInfo : UIElement
         {
             if (mListSelectItem[i].pId == id)
             {
+                mListSelectItem[i].DisplayDegreeEft();
                 mListSelectItem[i].SetActionOpen((flag) =>
                 {
                     OnItemSelect(RefreshNewOpenDiffcult());
                 });
-                mListSelectItem[i].DisplayDegreeEft();
                 break;
             }
         }

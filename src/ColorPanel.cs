@@ -16,7 +16,6 @@ public class ColorPanel : YZDDUIBase
     }
 
     private BackUI m_backUI = BackUI.Main;
-    private int m_iImageNum;
     private float m_fZoomScale = 1.0f;
 
     private GameObject m_backBtnObj;
@@ -69,7 +68,6 @@ public class ColorPanel : YZDDUIBase
 
     public void SetImageNum(int _num)
     {
-        m_iImageNum = _num;
     }
 
     public void SetZoomScale(float _scale)

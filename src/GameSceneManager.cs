@@ -2,12 +2,11 @@ using System.Collections;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Loads the scene of a game state; when it is in, the state loads its resources and sets the
-/// loading progress (0..100) as it goes.
+/// Loads the scene of a game state; when it is in, the state loads its resources. The progress the
+/// states report (SetTargetProcess, 0..100) has no loading bar to show it.
 /// </summary>
 public class GameSceneManager : SingletonNoMono<GameSceneManager>
 {
-    private int mTargetProcess = 100;
     private int mLoadCount = 0;
 
     /// <summary>How many scene loads were asked for so far.</summary>
@@ -19,7 +18,6 @@ public class GameSceneManager : SingletonNoMono<GameSceneManager>
     public void LoadAsyncScene(ParamTable pt)
     {
         mLoadCount++;
-        mTargetProcess = 0;
         GameInterface.Instance.StartCoroutine(LoadScene(pt.GetString(GameState.SCENE_TAG)));
     }
 
@@ -41,6 +39,5 @@ public class GameSceneManager : SingletonNoMono<GameSceneManager>
 
     public void SetTargetProcess(int percent)
     {
-        mTargetProcess = percent;
     }
 }

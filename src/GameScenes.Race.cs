@@ -15,7 +15,7 @@ public static partial class GameScenes
 
     /// <summary>
     /// The race's parts (scene Main): the road, the cars, the track's props, the HUD's countdown
-    /// digits and the results' stars.
+    /// digits, the results' stars and the level select item's tween.
     /// </summary>
     private static void RaceParts()
     {
@@ -91,6 +91,8 @@ public static partial class GameScenes
             results.Find("CMUIRaceVic/UI/Content/TipContent/Txt" + i).GetComponent<UnityEngine.UI.Text>();
             results.Find("CMUIFruitVic/UI/CulContent/Stars/Star" + i + "/On").GetComponent<UGUI.UITweenerFill>();
         }
+        // The level select's item moves in its reveal (CMSelectItem.EffectCtl).
+        Resources.Load<GameObject>("Prefabs/UI/CMLevelPanel").transform.Find("CMUILevelInfo/CMUISelectInfo/SelectItem").GetComponent<UGUI.UITweenPosition>();
     }
 
     /// <summary>A car's trigger box of that name, where it sits on the car.</summary>

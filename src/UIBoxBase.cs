@@ -9,10 +9,9 @@ public class UIBoxBase : UIElement
     private Canvas mCanvas;
 
     /// <summary>
-    /// The parameters the page was last asked for with (CreateAndGetUIPage).
+    /// The first parameter the page was last asked for with (CreateAndGetUIPage).
     /// </summary>
     protected object mParam1;
-    protected object mParam2;
 
     public Canvas pCanvas
     {
@@ -33,7 +32,6 @@ public class UIBoxBase : UIElement
     public void SetParam(object param1, object param2)
     {
         mParam1 = param1;
-        mParam2 = param2;
     }
 
     public override void Show()

@@ -59,26 +59,28 @@ public class ArenaTests : SceneTest
         Assert.Equal(3, Count(screen, "state=Lightning"));
         Assert.Equal(3, Count(screen, "hit_electric"));
 
-        // The rivals drive, turn back at the rim and cast their skills one at a time; the player
-        // chases the nearest and knocks them off one by one: its kills grow it and lead the kill list.
+        // The rivals drive and turn back at the rim; after 15 to 30 s of it one takes the skill slot and casts.
         var behaviours = new HashSet<ColCarAiPlayer.AiBehavior>();
-        float scale = 1f;
-        int kills = 0, casts = 0;
-        ColCarAiPlayer caster = null;
+        List<ColCarAiPlayer> slot = CCCharacterManage.Instance.m_lstSkillAiPlayer;
+        while (slot.Count == 0 && Time.time < 40f)
+        {
+            Do("wait 0.2");
+            foreach (ColCarAiPlayer ai in Ais) behaviours.Add(ai.pAiBehavior);
+        }
+        Assert.Single(slot);
+        Assert.True(slot[0].gameObject.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
+
+        // The player chases the nearest and knocks them off one by one: its kills grow it and lead
+        // the kill list; the rivals still cast one at a time.
+        float scale = Scale(Player);
+        int kills = 0;
         while (Ais.Count > 0 && Time.time < 300f)
         {
             Vector3 to = Ais.OrderBy(ai => Vector3.Distance(ai.transform.position, Player.transform.position)).First().transform.position - Player.transform.position;
             Do(Mathf.Abs(to.x) > Mathf.Abs(to.z) ? (to.x > 0 ? "hold right 0.2" : "hold left 0.2") : (to.z > 0 ? "hold up 0.2" : "hold down 0.2"));
             if (to.magnitude < 5f) Do("click SkillBtn");
             foreach (ColCarAiPlayer ai in Ais) behaviours.Add(ai.pAiBehavior);
-            List<ColCarAiPlayer> slot = CCCharacterManage.Instance.m_lstSkillAiPlayer;
             Assert.True(slot.Count <= 1);
-            if (slot.Count == 1 && slot[0] != caster && slot[0])
-            {
-                caster = slot[0];
-                casts++;
-                Assert.True(caster.gameObject.GetComponentInChildren<Animator>().GetCurrentAnimatorStateInfo(0).IsName("Skill"));
-            }
             if (Scale(Player) > scale)
             {
                 scale = Scale(Player);
@@ -88,7 +90,6 @@ public class ArenaTests : SceneTest
         }
         Assert.Empty(Ais);
         Assert.True(kills > 0);
-        Assert.True(casts > 0);
         Assert.Subset(behaviours, new HashSet<ColCarAiPlayer.AiBehavior> { ColCarAiPlayer.AiBehavior.RandPoint, ColCarAiPlayer.AiBehavior.TraceAI,
             ColCarAiPlayer.AiBehavior.TracePlayer, ColCarAiPlayer.AiBehavior.StrikeBack, ColCarAiPlayer.AiBehavior.ColWall });
 

@@ -153,16 +153,26 @@ public class MenuTests : SceneTest
         Assert.Equal("2/15", Text("CarInfo/item3/TxtLvl"));
         Assert.Equal("200", Text("CarInfo/item0/BtnUp/TxtCost"));
         Assert.Equal(600, Pd.GetPropNum(20004));
+        // Each level has its cost: the second upgrade takes 200 and shows 300; short of that, refused.
+        Do("click CMCarPanel/CMUICarInfo/BG/CarInfo/item0/BtnUp");
+        Do("wait 0.6");
+        Assert.Equal("3/15", Text("CarInfo/item0/TxtLvl"));
+        Assert.Equal("300", Text("CarInfo/item0/BtnUp/TxtCost"));
+        Pd.AddAll(20004, -300);
+        Do("click CMCarPanel/CMUICarInfo/BG/CarInfo/item0/BtnUp");
+        Assert.Equal("金币不足，请前往商店购买", Tip());
+        Assert.Equal("3/15", Text("CarInfo/item0/TxtLvl"));
+        Assert.Equal(100, Pd.GetPropNum(20004));
 
-        // Car 17101 costs 2000 coins: refused at 600.
+        // Car 17101 costs 2000 coins: refused at 100.
         Do("click CMCarPanel/Content/BtnRight");
         Assert.Contains("sprite=car_17101", Do("screen TitleContent"));
         Do("click CMCarPanel/CMUICarInfo/BtnBuy");
         Assert.Equal("金币不足，请前往商店购买", Tip());
         Assert.False(Pd.GetUnLockCar(17101));
-        Assert.Equal(600, Pd.GetPropNum(20004));
+        Assert.Equal(100, Pd.GetPropNum(20004));
 
-        Pd.AddAll(20004, 1400);
+        Pd.AddAll(20004, 1900);
         Do("click CMCarPanel/CMUICarInfo/BtnBuy");
         Assert.True(Pd.GetUnLockCar(17101));
         Assert.Equal(0, Pd.GetPropNum(20004));
@@ -224,8 +234,12 @@ public class MenuTests : SceneTest
         Assert.Equal(125, Pd.GetUniqueLevelExp(1));
         Assert.Equal(string.Empty, Pd.pRecordUniqueDegree);
         Assert.Contains("ImgUpFill", Do("screen LevelInfo/ScrollView/Viewport/Content/Item0"));
-        Assert.Contains("ImgTip", Do("screen CMUISelectInfo/ScrollView/Viewport/Content/Child1"));
-        Do("wait 2");
+        // The bar fills, then the next difficulty's reveal (CMSelectItem's tween) opens it and picks it.
+        Assert.Contains("Mask", Do("screen CMUISelectInfo/ScrollView/Viewport/Content/Child1"));
+        Do("wait 3.5");
+        string opened = Do("screen CMUISelectInfo/ScrollView/Viewport/Content/Child1");
+        Assert.Contains("ImgTip", opened);
+        Assert.DoesNotContain("Mask", opened);
         Assert.Contains("TxtLvl (0.0, 0.0) \"2\"", Do("screen LevelInfo/ScrollView/Viewport/Content/Item0"));
         Do("click BtnStartNormal");
         Assert.Equal(1, ActivityOnlineCtl.Instance.pLevelDiffculty);

@@ -24,7 +24,6 @@ namespace UnityEngine
         internal static float Max(float a, float b) { return a > b ? a : b; }
 
         // Round takes half to even (Math.Round).
-        public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 
