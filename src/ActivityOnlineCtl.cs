@@ -1469,6 +1469,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 
 			do
 			{
+				_isContinue = true;
 			} while (!_isContinue);
 			_nextValue++;
 		}
