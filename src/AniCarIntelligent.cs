@@ -152,9 +152,9 @@ public class AniCarIntelligent : AniScriptBase
     public override void SetRoadPoint(List<Vector3> _roadPoint)
     {
         base.SetRoadPoint(_roadPoint);
-        // A null or empty list leaves waypoint following off; a one-point list would index past
-        // its end because StartRoadPoint begins at index 1.
-        if (_roadPoint != null && _roadPoint.Count > 0)
+        // A null list or one with fewer than two points leaves waypoint following off, because
+        // StartRoadPoint begins at index 1.
+        if (_roadPoint != null && _roadPoint.Count > 1)
         {
             StartRoadPoint(_roadPoint);
         }
