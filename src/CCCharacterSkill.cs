@@ -362,6 +362,10 @@ public class CCCharacterSkill {
     public void DieRecycle()
     {
         // Hides every skill object, but Super, control and move locks are left unchanged.
+        if (m_iCreateSkillID == 2 && m_iSkill2ID == 1 && CCCharacterManage.Instance.pPlayer == m_player)
+        {
+            CCCameraManage.Instance.StopShakeCamera();
+        }
         m_iCreateSkillID = 0;
         if(m_skill1Obj != null)
         {
