@@ -637,7 +637,8 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
     {
         // A holiday value of 1 skips sign-in and runs the continuation at once. Otherwise the
         // continuation is handed to the sign panel as its hide action. When the player cannot sign
-        // or the panel is null, it is never invoked, and LowPriority does not run on this show.
+        // it runs at once. When the panel is null, it is never invoked, and LowPriority does not
+        // run on this show.
         if (SingletonNoMono<SystemCaller>.Instance.HolidayCtl() == 1)
         {
             if (action != null)
@@ -659,16 +660,20 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
                 cmSignPanel.Show();
             }
         }
+        else if (action != null)
+        {
+            action(true);
+        }
     }
 
     void LowPriority()
     {
         Debug.Log("LowPriority");
         // 免费玩具
-        if (SingletonNoMono<SystemCaller>.Instance.DollGameAct() == 1)
+        if (SingletonNoMono<SystemCaller>.Instance.DollGameCtl() == 1)
         {
             // The flag is set before the doll info is shown, so the intro appears once. FreeToyAD
-            // then runs only when that panel hides. When DollGameAct returns 1 and the intro is
+            // then runs only when that panel hides. When DollGameCtl returns 1 and the intro is
             // already done, no free-toy popup follows.
             if (!pd.pIsFinishDollGuide)
             {

@@ -31,7 +31,7 @@ public class SystemCaller
     public int BTOffice() { return Off; }
     public int Buy_Function() { return Switch(); }
     public int DollGameCtl() { return Switch(); }
-    public int DollGameAct() { Debug.Log("SystemCaller: doll game (not on this machine)"); return Switch(); }
+    public void DollGameAct() { Debug.Log("SystemCaller: doll game (not on this machine)"); }
     public int OSneeds_Function() { return Switch(); }
     public int EGneeds_Function() { return Switch(); }
     public int Customneeds_Function() { return Switch(); }
