@@ -150,7 +150,7 @@ public class CMUIEndlessInfo : UIElement, ITaskCalNoise
         if (MonoSingleton<ActivityOnlineCtl>.Instance.pTempPlusTime)
         {
             ResetLimitTime(false, STARTTIMEVALUE);
-            MonoSingleton<ActivityOnlineCtl>.Instance.pTempDoubleCoin = false;
+            MonoSingleton<ActivityOnlineCtl>.Instance.pTempPlusTime = false;
         }
         
         mIsCallSlowDown = false;
