@@ -25,9 +25,9 @@ public class FrontTrigger : MonoBehaviour
 		}
 		else if (other.transform.gameObject.layer == (int)EItemLayer.FrontTrigger)
 		{
-			// Skill bit 2 (value 4) is read from the player even when this trigger belongs to an
-			// AI.
-			int _iSkill = SEHCharacterManager.Instance.pPlayer.pCharacterSkill.GetSkill();
+			// Skill bit 2 (value 4) is read from the character this trigger belongs to; an AI has no
+			// skills.
+			int _iSkill = m_character.pCharacterSkill == null ? 0 : m_character.pCharacterSkill.GetSkill();
 			// Example: skill value 5 is binary 101, bit 2 is set, so the item flies off and the
 			// character is not stopped.
 			if ((_iSkill >> 2 & 1) == 1)
