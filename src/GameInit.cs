@@ -241,10 +241,8 @@ public class CreatePixel : MonoBehaviour
             Debug.LogError("报错");
         }
 
-        // Indexing uses the count after the increment, so the first call returns element 1, not 0.
-        // With the single item CreatePixelItem makes, this call throws even though the log check
-        // only fires when the count exceeds the list size.
-        return m_lstPixelItem[m_iGetCount];
+        // Indexing uses the count after the increment minus one, so the first call returns element 0.
+        return m_lstPixelItem[m_iGetCount - 1];
     }
 
     //只获取第一个元素
@@ -255,9 +253,8 @@ public class CreatePixel : MonoBehaviour
 
     public void Recycle()
     {
-        // The loop runs up to and including m_iGetCount, matching the 1-based indexing in
-        // GetPixelItem, so element 0 is also recycled.
-        for (int i = 0; i <= m_iGetCount; i++)
+        // The loop recycles every item handed out by GetPixelItem, starting at element 0.
+        for (int i = 0; i < m_iGetCount; i++)
         {
             m_lstPixelItem[i].Recycle();
         }
