@@ -350,7 +350,7 @@ public class InputControl : MonoBehaviour, InFingerEvent
     {
         m_bIsClickDown = true;
         m_bIsLastClickDown = true;
-        m_curMousePosition = Input.GetTouch(0).position;
+        m_curMousePosition = Input.touchCount > 0 ? (Vector3)Input.GetTouch(0).position : Input.mousePosition;
         m_lastMousePosition = m_curMousePosition;
 
         if (RayCheck(m_curMousePosition))
