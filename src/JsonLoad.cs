@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 using System.Collections.Generic;
 using LitJson;
 
@@ -49,7 +50,7 @@ public class JsonLoad
         for (int index = 0; index < Data[0].Count; index++)
         {
             Model3DData _data = new Model3DData();
-            if (Data[0][index]["orthographicSize"] != null)
+            if (((IDictionary)Data[0][index]).Contains("orthographicSize"))
                 _data.orthographicSize = Data[0][index]["orthographicSize"].ToString();
             _data.name = Data[0][index]["name"].ToString();
             _data.scale = Data[0][index]["scale"].ToString();
