@@ -109,7 +109,7 @@ public class Ladder_Player:MonoBehaviour {
         //点击屏幕
         if (can_Jump && Input.GetMouseButtonDown(0)) {
             //如果点击到UI就不跳
-            if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(0).fingerId))
+            if (!EventSystem.current.IsPointerOverGameObject(Input.touchCount > 0 ? Input.GetTouch(0).fingerId : -1))
             {
                 //人物跳起来
                 anim.SetBool("Jump", true);
@@ -245,7 +245,7 @@ public class Ladder_Player:MonoBehaviour {
                 //如果落到层级上
                 CreatCake cc = other.gameObject.GetComponent<CreatCake>();
                 //判断cc是否为空
-                if (cc == null) { return; }
+                if (cc == null) { anim.enabled = true; can_Jump = true; return; }
                 //判断层级是否需要左右移动
                 if (cc.can_move)
                 {
@@ -364,6 +364,8 @@ public class Ladder_Player:MonoBehaviour {
         transform.position = gPos;
         //将物体的速度变为0
         rigid2D.velocity = Vector3.zero;
+        //主角不受重力影响
+        rigid2D.gravityScale = 0;
         //游戏状态变为可进行
         GameManager.instance.status = GameManager.Status.Playing;
         //使最后一层物体变为可以移动

@@ -15,18 +15,18 @@ public class SmallGamesTests : SceneTest
         GameManager game = GameManager.instance;
         Transform camera = player.GetComponent<Ladder_Player>().m_Camera;
         Do("click StartButton");
-        // Too early a jump comes back down on the start floor (paused meanwhile): no score and no jump
-        // from there (stopped in its top, as deep as the last step's fall: no solver), so the first layer
-        // knocks the player off; Again starts afresh.
+        // Too early a jump comes back down on the start floor (paused meanwhile; stopped in its top, as
+        // deep as the last step's fall: no solver); from there the player jumps again, onto the first
+        // layer, and standing still is knocked off by the next one; Again starts afresh.
         Do("tap 640 360");
         Do("click PauseButton");
         Do("wait 1.5");
         Assert.InRange(player.position.y, -5.5f, -4.9f);
         Do("click ContinueButton");
         Do("tap 640 360");
-        Do("wait 3.5");
+        Do("wait 4.5");
         Assert.Equal(GameManager.Status.Fail, game.status);
-        Assert.Equal(0, game.my_Score);
+        Assert.Equal(1, game.my_Score);
         Do("click AgainPanel/AgainButton");
         Do("wait 0.7");
         // A layer slides in every 1.5 s; tapped late, the player lands on it once it has stopped.
