@@ -148,8 +148,8 @@ public class Ladder_UI:MonoBehaviour {
         againPanel.SetActive(false);
         pausePanel.SetActive(false);
         startBtn.SetActive(true);
-        // GameObject.Find returns only active objects, so these elements must be active at this
-        // point or SetActive and localScale will throw.
+        // GameObject.Find returns only active objects, so the score text must be active at this
+        // point or localScale will throw.
         GameObject scroeText = GameObject.Find("Canvas/Main Camera/TextPanel/Score");
         scroeText.transform.localScale = Vector3.zero;
         //重置按钮
@@ -157,7 +157,7 @@ public class Ladder_UI:MonoBehaviour {
         //在UI上显示最大分数
         m_maxScoreText.text = maxScoreText.text;
         //在主界面就将最高分存储起来
-        GameObject m_maxText = GameObject.Find("Canvas/Main Camera/UIPanel/myMaxScore");
+        GameObject m_maxText = GameObject.Find("Canvas/Main Camera/UIPanel").transform.Find("myMaxScore").gameObject;
         m_maxText.SetActive(true);
         //---------
         //添加音效
