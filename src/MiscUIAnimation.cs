@@ -16,7 +16,7 @@ public class MiscUIAnimation
     /// <param name="WaveObject"></param>
     public static void HPAnimationShow(GameObject WaveObject,Vector3 v3)
     {
-        // Layout is computed against a fixed 720x1280 space, not the real screen size.
+        // Offsets are computed against a fixed 720x1280 space; the scale ratio uses the real screen size.
         int w = 720;
         int h = 1280;
 
@@ -32,7 +32,7 @@ public class MiscUIAnimation
         float refH = scaler.referenceResolution.y;
         // Blends the width and height scale factors by the scaler's match value. Example: a
         // 720x1280 reference with match 0.5 gives 1*0.5 + 1*0.5 = 1.
-        float trueRatio = (float)w / scaler.referenceResolution.x * (1 - scaler.matchWidthOrHeight) + (float)h / scaler.referenceResolution.y * scaler.matchWidthOrHeight;
+        float trueRatio = (float)Screen.width / scaler.referenceResolution.x * (1 - scaler.matchWidthOrHeight) + (float)Screen.height / scaler.referenceResolution.y * scaler.matchWidthOrHeight;
 
         Vector2 ve2 = UnityEngine.RectTransformUtility.WorldToScreenPoint(CameraManager.Instance.pMainCamera.pCamera, v3);
         // Screen point divided by the canvas scale ratio, with y negated.
