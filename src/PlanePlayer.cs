@@ -44,14 +44,21 @@ public class PlanePlayer : ItemBase
 
 
         ListWingman = new List<Transform>();
+        foreach (string slotName in new string[] { LeftWingman, RightWingman, TristateWingman })
+        {
+            Transform slot = transform.Find(WingmanNode + slotName);
+            if (slot != null)
+            {
+                ListWingman.Add(slot);
+            }
+        }
         dicWingman = new Dictionary<string, int>();
         dicWingmanPos = new Dictionary<string, Vector3>();
 
         ListTfWingman = new List<Transform>();
         preRemoveListTfWingman = new List<Transform>();
 
-        // ListWingman is created empty just above, so no slots are registered and AddWingman finds
-        // nothing to fill.
+        // Register every wingman slot found under the Wingman node so AddWingman can fill it.
         foreach (Transform item in ListWingman)
         {
             dicWingman.Add(item.name, 0);
