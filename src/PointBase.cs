@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 
@@ -36,7 +37,7 @@ public class PointBase : PropBase
             string[] list2 = list1[i].Split('*');
             // Each point is rotated by the object's rotation and shifted by its position, so the
             // config holds local offsets.
-            pointList.Add(rot * new Vector3(float.Parse(list2[0]), float.Parse(list2[1]), float.Parse(list2[2])) + transform.position);
+            pointList.Add(rot * new Vector3(float.Parse(list2[0], CultureInfo.InvariantCulture), float.Parse(list2[1], CultureInfo.InvariantCulture), float.Parse(list2[2], CultureInfo.InvariantCulture)) + transform.position);
         }
 
         return pointList;
