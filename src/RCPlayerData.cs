@@ -1632,7 +1632,11 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     {
         bool isSign = false;
         DateTime curTime = TimeManager.Instance.pNewDate;
-        DateTime signTime = DateTime.Parse(pPreSignDate);
+        DateTime signTime;
+        if (!DateTime.TryParse(pPreSignDate, out signTime))
+        {
+            signTime = DateTime.Parse(pPreSignDate, System.Globalization.CultureInfo.InvariantCulture);
+        }
         // The player can sign only when the last sign date is on another calendar day than the
         // current time.
         if (signTime.DayOfYear != curTime.DayOfYear || signTime.Year != curTime.Year)
@@ -1785,7 +1789,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public void SetUniqueLevelByRank(int id, int raceRank)
     {
         int level = ActivityOnlineCtl.Instance.pLevelDiffculty;
-        if (level > GlobalInitValue.pWinLevelExp.Length || raceRank < 0)
+        if (level >= GlobalInitValue.pWinLevelExp.Length || raceRank < 0)
         {
             Debug.LogError(string.Format("等级不符合规则，应在{0}~{1}之间", 0, GlobalInitValue.pWinLevelExp.Length));
             return;
@@ -2013,7 +2017,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
             return;
         }
         int level = ActivityOnlineCtl.Instance.pLevelDiffculty;
-        if (level > GlobalInitValue.pWinLevelExp.Length || raceRank < 0)
+        if (level >= GlobalInitValue.pWinLevelExp.Length || raceRank < 0)
         {
             Debug.LogError(string.Format("等级不符合规则，应在{0}~{1}之间", 0, GlobalInitValue.pWinLevelExp.Length));
             return;
