@@ -7,8 +7,12 @@ public class RoadPoint : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        // The trigger disables itself on the first contact of any collider, so each point fires at
-        // most once until re-enabled.
+        // The trigger disables itself on the first contact of a collider on layer 26, so each point
+        // fires at most once until re-enabled.
+        if(other.gameObject.layer != 26)
+        {
+            return;
+        }
         BoxCollider tempCol = transform.GetComponent<BoxCollider>();
         if(tempCol != null)
         {
