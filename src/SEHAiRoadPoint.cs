@@ -177,7 +177,7 @@ public class SEHAIRoadPoint
 
 	public void SelectDisRoadPoint(Vector3 _playerPos)
 	{
-		float dis = 0f;
+		float dis = -1f;
 		int nearestID = 0;
 		// Scans bucket 4 down to 0. An empty bucket reuses the previous distance, and ties keep
 		// the first bucket found.
