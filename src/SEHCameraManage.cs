@@ -140,10 +140,9 @@ public class SEHCameraManage : MonoBehaviour
             if (m_bIsCameraMoveAngle)
             {
                 mCameraParent.transform.localRotation = Quaternion.Lerp(mCameraParent.transform.localRotation, Quaternion.Euler(mCameraEffMoveAngle), Time.deltaTime * m_fTimeMultiple);
-                // Compares Euler angles directly: localEulerAngles comes back in 0..360, so a goal
-                // such as -10 is never within 0.05 and that flag stays set until CloseCameraMove
-                // or ResetCameraPos.
-                if (Vector3.Distance(mCameraParent.transform.localEulerAngles, mCameraEffMoveAngle) < 0.05f)
+                // Compares rotations rather than Euler values, so a goal such as -10 or 370 ends
+                // the move once the rotation is within 0.05 degrees.
+                if (Quaternion.Angle(mCameraParent.transform.localRotation, Quaternion.Euler(mCameraEffMoveAngle)) < 0.05f)
                 {
                     m_bIsCameraMoveAngle = false;
                 }
