@@ -1330,12 +1330,14 @@ public class SEHCharacter : MonoBehaviour {
             m_fSkidAngle =m_fSkidSaveAngel;
             SetSlowDownSpeed (true);
             // A skid also forces a random one-lane change, with equal odds left or right.
+            m_bIsSkid=false;
             if(UnityEngine.Random.Range(0,2) == 0)
             {
                 CallLMove();
             }else{
                 CallRMove();
             }
+            m_bIsSkid=true;
         }else{
             m_bIsLRResetRot=true;
             SetSlowDownSpeed (false);
