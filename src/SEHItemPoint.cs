@@ -5,14 +5,16 @@ public class SEHItemPoint : MonoBehaviour
 	public EAiPointDir mEAiPointDir;
 
 	/// <summary>
-	/// Any Character-layer object steers only the first AI in the list, whatever entered the
-	/// trigger.
+	/// A Character-layer object steers the AI that entered the trigger; other characters are
+	/// ignored.
 	/// </summary>
 	void OnTriggerEnter(Collider other)
 	{
 		if (other.transform.gameObject.layer == (int)EItemLayer.Character && SEHCharacterManager.Instance.pLstAIPlayer.Count > 0)
 		{
-			SEHAIPlayer _ai = SEHCharacterManager.Instance.pLstAIPlayer[0];
+			SEHAIPlayer _ai = other.GetComponentInParent<SEHAIPlayer>();
+			if (_ai == null)
+				return;
 			switch (mEAiPointDir)
 			{
 				case EAiPointDir.Up:
