@@ -21,6 +21,7 @@ public class SEHRankingManage : MonoBehaviour
 
 	public void Init()
 	{
+		m_lstRankingDis2.Clear();
 		m_iAICount = SEHCharacterManager.Instance.pLstAIPlayer.Count;
 		if (m_iAICount > 0)
 		{
