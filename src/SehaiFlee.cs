@@ -256,7 +256,7 @@ public class SEHAIFlee : ItemBase
 		if (!m_bIsLMove)
 		{
 			// The lane index changes before the clamp. Moving left past lane 0 clamps to 0 and
-			// cancels the move, so no side motion starts.
+			// cancels the move only when already on lane 0.
 			m_iCurRoadPosID -= _move;
 			SureLMove(m_iCurRoadPosID);
 		}
@@ -270,7 +270,7 @@ public class SEHAIFlee : ItemBase
 		if (m_iCurRoadPosID <= -1)
 		{
 			m_iCurRoadPosID = 0;
-			m_bIsLMove = false;
+			m_bIsLMove = m_fLRValue > m_fCurRoadPos[m_iCurRoadPosID];
 		}
 	}
 
@@ -288,12 +288,12 @@ public class SEHAIFlee : ItemBase
 		m_iCurRoadPosID = _posID;
 		m_bIsRMove = true;
 		m_bIsLMove = false;
-		// Clamped to the last lane. Moving right past the edge cancels the move instead of
-		// indexing out of range.
+		// Clamped to the last lane instead of indexing out of range. Moving right past the edge
+		// cancels the move only when already on the last lane.
 		if (m_iCurRoadPosID > m_fCurRoadPos.Length - 1)
 		{
 			m_iCurRoadPosID = m_fCurRoadPos.Length - 1;
-			m_bIsRMove = false;
+			m_bIsRMove = m_fLRValue < m_fCurRoadPos[m_iCurRoadPosID];
 		}
 	}
 
