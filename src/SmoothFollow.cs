@@ -121,11 +121,11 @@ public class SmoothFollow : MonoBehaviour
         if (m_bIsChangeHeight)
         {
             height = Mathf.Lerp(height, m_fCurHeight, Time.deltaTime * m_fChangeHeightSpeed);
-            // Exact float equality; Lerp may never land exactly on the value, so this easing can
-            // keep running and keep overriding later ChangeLerpHeight calls. ChangeDis below works
-            // the same way.
-            if (m_fCurHeight == height)
+            // Snaps to the value once close, since Lerp may never land exactly on it. ChangeDis
+            // below works the same way.
+            if (Mathf.Abs(m_fCurHeight - height) <= 0.05f)
             {
+                height = m_fCurHeight;
                 m_bIsChangeHeight = false;
             }
         }
@@ -133,8 +133,9 @@ public class SmoothFollow : MonoBehaviour
         if (m_bIsChangeDis)
         {
             distance = Mathf.Lerp(distance, m_fCurDis, Time.deltaTime * m_fChangeDisSpeed);
-            if (distance == m_fCurDis)
+            if (Mathf.Abs(distance - m_fCurDis) <= 0.05f)
             {
+                distance = m_fCurDis;
                 m_bIsChangeDis = false;
             }
         }
