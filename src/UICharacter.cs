@@ -47,7 +47,8 @@ public class UICharacter
 	protected bool OnInit(string characterId)
 	{
 		// With characterId "X" this loads "Prefabs/Characters/X_UI".
-		mCharacterObject = Object.Instantiate(Resources.Load(string.Format(CHARACTER_PATH, characterId))) as GameObject;
+		Object prefab = Resources.Load(string.Format(CHARACTER_PATH, characterId));
+		mCharacterObject = null == prefab ? null : Object.Instantiate(prefab) as GameObject;
 		// Logs and returns false when the loaded asset is not a GameObject.
 		if (null == mCharacterObject) {
 			Logger.Error("Missing Object " + string.Format(CHARACTER_PATH,characterId));
