@@ -26,6 +26,8 @@ public class UICharacterShadow
     /// 角色阴影Mesh
     /// </summary>
     private MeshRenderer mShadowMesh;
+    private RenderTexture mShadowTexture;
+    private Material mShadowMaterial;
     public Transform pTransform
     {
         get
@@ -92,6 +94,7 @@ public class UICharacterShadow
             if (tmpPrefab != null)
             {
                 RenderTexture tmpTT = Object.Instantiate(tmpPrefab) as RenderTexture;
+                mShadowTexture = tmpTT;
                 mShadownCamera.targetTexture = tmpTT;
             }
 
@@ -99,6 +102,7 @@ public class UICharacterShadow
             if (tmpPrefab != null)
             {
                 Material tmpMaterial = Object.Instantiate(tmpPrefab) as Material;
+                mShadowMaterial = tmpMaterial;
                 // The camera target must be set first, because the material samples it. Without a
                 // loaded texture it gets whatever target the camera already had.
                 tmpMaterial.mainTexture = mShadownCamera.targetTexture;
@@ -114,6 +118,12 @@ public class UICharacterShadow
         // Requires InitShadow to have succeeded, since mTransform stays null otherwise. Destroying
         // the root also removes the camera and mesh children.
         Object.Destroy(mTransform.gameObject);
+        if (mShadowTexture != null)
+            Object.Destroy(mShadowTexture);
+        if (mShadowMaterial != null)
+            Object.Destroy(mShadowMaterial);
+        mShadowTexture = null;
+        mShadowMaterial = null;
         mTransform = null;
         mShadowTrans = null;
         mShadowCameraTrans = null;
