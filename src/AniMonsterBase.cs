@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// One scripted monster step parsed from "type:time_x*y*z_flag". The vector is normalised unless
@@ -21,14 +22,14 @@ public class MonIntellAction
             {
                 List<string> temp2 = new List<string>(temp1[i].Split(':'));
                 Type = (MonEditor)int.Parse(temp2[0]);
-                Time = float.Parse(temp2[1]);
+                Time = float.Parse(temp2[1], CultureInfo.InvariantCulture);
             }
             else if (i == 1)
             {
                 List<string> temp2 = new List<string>(temp1[i].Split('*'));
                 if (temp2.Count == 3)
                 {
-                    Vector3 v3 = new Vector3(float.Parse(temp2[0]), float.Parse(temp2[1]), float.Parse(temp2[2]));
+                    Vector3 v3 = new Vector3(float.Parse(temp2[0], CultureInfo.InvariantCulture), float.Parse(temp2[1], CultureInfo.InvariantCulture), float.Parse(temp2[2], CultureInfo.InvariantCulture));
                     OriginalV3 = v3;
                     V3 = v3.normalized;
                 }

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Parsed from one action entry: "type:time" first, then an optional "x*y*z" vector, then an
@@ -16,13 +17,13 @@ public class ScriptAction{
 			if(i == 0){
 				List<string> listThree = new List<string>(angleList[i].Split(':'));
 				Type = (ScriptEditor)(int.Parse(listThree[0]));
-				Time = float.Parse(listThree[1]);
+				Time = float.Parse(listThree[1], CultureInfo.InvariantCulture);
 			}else if(i == 1){
 				List<string> listThree = new List<string>(angleList[i].Split('*'));
 				// A vector part without exactly three pieces leaves V3 at zero; a flag of 1 then
 				// copies that zero too.
 				if(listThree.Count == 3){
-					Vector3 v3 = new Vector3(float.Parse(listThree[0]),float.Parse(listThree[1]),float.Parse(listThree[2]));
+					Vector3 v3 = new Vector3(float.Parse(listThree[0], CultureInfo.InvariantCulture),float.Parse(listThree[1], CultureInfo.InvariantCulture),float.Parse(listThree[2], CultureInfo.InvariantCulture));
 					OriginalV3 = v3;
 					V3 = v3.normalized;
 				}

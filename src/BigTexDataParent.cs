@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 public class BigTexDataParent
 {
     public List<BigTexData> lstBigTexData;
@@ -33,7 +34,7 @@ public class BigTexItemData
             string[] arry = pos.Split('|');
             for(int i=0; i < arry.Length; ++i)
             {
-                m_lstPosValue.Add(float.Parse(arry[i]));
+                m_lstPosValue.Add(float.Parse(arry[i], CultureInfo.InvariantCulture));
             }
         }
 
@@ -42,6 +43,6 @@ public class BigTexItemData
 
     public void SetPos(UnityEngine.Vector3 _pos)
     {
-        pos = _pos.x.ToString() + "|" + _pos.y.ToString() + "|" +  _pos.z.ToString();
+        pos = _pos.x.ToString(CultureInfo.InvariantCulture) + "|" + _pos.y.ToString(CultureInfo.InvariantCulture) + "|" +  _pos.z.ToString(CultureInfo.InvariantCulture);
     }
 }

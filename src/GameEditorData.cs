@@ -2,6 +2,7 @@ using LitJson;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using System.Linq;
@@ -1625,11 +1626,10 @@ public static class GameEditorData
     public static string GetCompress(Vector3 pos, Vector3 rot, Vector3 scale)
     {
         // The format is "px*py*pz^rx*ry*rz^sx*sy*sz". For example, position (1,2,3), rotation zero
-        // and scale one give "1*2*3^0*0*0^1*1*1". float.ToString follows the current culture, so a
-        // comma decimal separator would produce values like "1,5".
-        return pos.x.ToString() + "*" + pos.y.ToString() + "*" + pos.z.ToString() + "^"
-            + rot.x.ToString() + "*" + rot.y.ToString() + "*" + rot.z.ToString() + "^"
-            + scale.x.ToString() + "*" + scale.y.ToString() + "*" + scale.z.ToString();
+        // and scale one give "1*2*3^0*0*0^1*1*1".
+        return pos.x.ToString(CultureInfo.InvariantCulture) + "*" + pos.y.ToString(CultureInfo.InvariantCulture) + "*" + pos.z.ToString(CultureInfo.InvariantCulture) + "^"
+            + rot.x.ToString(CultureInfo.InvariantCulture) + "*" + rot.y.ToString(CultureInfo.InvariantCulture) + "*" + rot.z.ToString(CultureInfo.InvariantCulture) + "^"
+            + scale.x.ToString(CultureInfo.InvariantCulture) + "*" + scale.y.ToString(CultureInfo.InvariantCulture) + "*" + scale.z.ToString(CultureInfo.InvariantCulture);
     }
     /// <summary>
     /// 获得道路数据 仅支持道路项目节点 update 2015-5-12 13:17:28

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 public class Model3DDataParent
 {
     public List<Model3DData> lstModel3DData;
@@ -26,7 +27,7 @@ public class Model3DData
             string[] arry = scale.Split('|');
             for (int i = 0; i < arry.Length; ++i)
             {
-                m_lstScaleValue.Add(float.Parse(arry[i]));
+                m_lstScaleValue.Add(float.Parse(arry[i], CultureInfo.InvariantCulture));
             }
         }
 
@@ -35,7 +36,7 @@ public class Model3DData
 
     public void SetScale(UnityEngine.Vector3 _pos)
     {
-        scale = _pos.x.ToString() + "|" + _pos.y.ToString() + "|" + _pos.z.ToString();
+        scale = _pos.x.ToString(CultureInfo.InvariantCulture) + "|" + _pos.y.ToString(CultureInfo.InvariantCulture) + "|" + _pos.z.ToString(CultureInfo.InvariantCulture);
     }
 
     Dictionary <string, Model3DDataItem> m_dicModel3DDataItem;
@@ -80,7 +81,7 @@ public class Model3DDataItem
             string[] arry = strColor.Split('|');
             for (int i = 0; i < arry.Length; ++i)
             {
-                m_lstColorValue.Add(float.Parse(arry[i]));
+                m_lstColorValue.Add(float.Parse(arry[i], CultureInfo.InvariantCulture));
             }
         }
 
@@ -89,12 +90,12 @@ public class Model3DDataItem
 
     public void SetColor(UnityEngine.Color _color)
     {
-        strColor = _color.r.ToString() + "|" + _color.g.ToString() + "|" + _color.b.ToString() + "|" + _color.a.ToString();
+        strColor = _color.r.ToString(CultureInfo.InvariantCulture) + "|" + _color.g.ToString(CultureInfo.InvariantCulture) + "|" + _color.b.ToString(CultureInfo.InvariantCulture) + "|" + _color.a.ToString(CultureInfo.InvariantCulture);
     }
 
     public void SetNowColor(UnityEngine.Color _color)
     {
-        nowColor = _color.r.ToString() + "|" + _color.g.ToString() + "|" + _color.b.ToString() + "|" + _color.a.ToString();
+        nowColor = _color.r.ToString(CultureInfo.InvariantCulture) + "|" + _color.g.ToString(CultureInfo.InvariantCulture) + "|" + _color.b.ToString(CultureInfo.InvariantCulture) + "|" + _color.a.ToString(CultureInfo.InvariantCulture);
     }
 
     List<float> m_lstPosValue;
@@ -109,7 +110,7 @@ public class Model3DDataItem
             string[] arry = pos.Split('|');
             for (int i = 0; i < arry.Length; ++i)
             {
-                m_lstPosValue.Add(float.Parse(arry[i]));
+                m_lstPosValue.Add(float.Parse(arry[i], CultureInfo.InvariantCulture));
             }
         }
 
@@ -118,6 +119,6 @@ public class Model3DDataItem
 
     public void SetPos(UnityEngine.Vector3 _pos)
     {
-        pos = _pos.x.ToString() + "|" + _pos.y.ToString() + "|" + _pos.z.ToString();
+        pos = _pos.x.ToString(CultureInfo.InvariantCulture) + "|" + _pos.y.ToString(CultureInfo.InvariantCulture) + "|" + _pos.z.ToString(CultureInfo.InvariantCulture);
     }
 }

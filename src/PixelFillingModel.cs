@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// The 3D colouring: model n of Model3DColorData built from cubes in front of its own camera; each
@@ -40,7 +41,7 @@ public class PixelFillingModel : MonoBehaviour
         pCamera.orthographic = true;
         if (!string.IsNullOrEmpty(data.orthographicSize))
         {
-            pCamera.orthographicSize = float.Parse(data.orthographicSize);
+            pCamera.orthographicSize = float.Parse(data.orthographicSize, CultureInfo.InvariantCulture);
         }
 
         m_model = new GameObject("Model").transform;
@@ -69,7 +70,7 @@ public class PixelFillingModel : MonoBehaviour
             cube.transform.SetParent(m_model);
             cube.transform.localPosition = item.GetPos();
             string[] nowColor = item.nowColor.Split('|');
-            cube.AddComponent<PixelModelItem>().Init(this, item, new Color(float.Parse(nowColor[0]), float.Parse(nowColor[1]), float.Parse(nowColor[2]), float.Parse(nowColor[3])));
+            cube.AddComponent<PixelModelItem>().Init(this, item, new Color(float.Parse(nowColor[0], CultureInfo.InvariantCulture), float.Parse(nowColor[1], CultureInfo.InvariantCulture), float.Parse(nowColor[2], CultureInfo.InvariantCulture), float.Parse(nowColor[3], CultureInfo.InvariantCulture)));
             if (!pLstColor.Contains(item.GetColor()))
             {
                 pLstColor.Add(item.GetColor());

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using LitJson;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Player settings and saved progress; the public lists are the persisted form and the private
@@ -296,18 +297,18 @@ public class PlayerData : LocalDataBase<PlayerData>{
 
         SaveImageData saveData = new SaveImageData();
         saveData.name = jd["name"].ToString();
-        saveData.width = float.Parse(jd["width"].ToString());
-        saveData.height = float.Parse(jd["height"].ToString());
+        saveData.width = float.Parse(jd["width"].ToString(), CultureInfo.InvariantCulture);
+        saveData.height = float.Parse(jd["height"].ToString(), CultureInfo.InvariantCulture);
 
         List<ImageColorData> lstData = new List<ImageColorData>();
         JsonData jdDataInfo = jd["lstData"];
         for (int i = 0; i < jdDataInfo.Count; i++)
         {
             ImageColorData colorData = new ImageColorData();
-            colorData.r = float.Parse(jdDataInfo[i]["r"].ToString());
-            colorData.g = float.Parse(jdDataInfo[i]["g"].ToString());
-            colorData.b = float.Parse(jdDataInfo[i]["b"].ToString());
-            colorData.a = float.Parse(jdDataInfo[i]["a"].ToString());
+            colorData.r = float.Parse(jdDataInfo[i]["r"].ToString(), CultureInfo.InvariantCulture);
+            colorData.g = float.Parse(jdDataInfo[i]["g"].ToString(), CultureInfo.InvariantCulture);
+            colorData.b = float.Parse(jdDataInfo[i]["b"].ToString(), CultureInfo.InvariantCulture);
+            colorData.a = float.Parse(jdDataInfo[i]["a"].ToString(), CultureInfo.InvariantCulture);
             lstData.Add(colorData);
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 public class PointGroupBase : PointBase
 {
@@ -20,7 +21,7 @@ public class PointGroupBase : PointBase
                 spc.ListV3 = StrToV3(wayPointIDData.Grammar);
                 spc.ListAction = StrToAction(wayPointIDData.GrammarAction);
                 spc.MarkPath = int.Parse(wayPointIDData.MarkPath);
-                spc.MarkDegree = float.Parse(wayPointIDData.MarkDegree);
+                spc.MarkDegree = float.Parse(wayPointIDData.MarkDegree, CultureInfo.InvariantCulture);
                 lpc.Add(spc);
             }
 
@@ -47,7 +48,7 @@ public class PointGroupBase : PointBase
             spc.ListV3 = StrToV3(wayPointIDData.Grammar);
             spc.ListAction = StrToAction(wayPointIDData.GrammarAction);
             spc.MarkPath = int.Parse(wayPointIDData.MarkPath);
-            spc.MarkDegree = float.Parse(wayPointIDData.MarkDegree);
+            spc.MarkDegree = float.Parse(wayPointIDData.MarkDegree, CultureInfo.InvariantCulture);
             lpc.Add(spc);
         }
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Road section whose baked lightmap data is reapplied to its first road child on Init, and whose
@@ -129,13 +130,13 @@ public class RoadBase : BaseBase
 
     /// <summary>
     /// Expects four floats separated by '|', e.g. "0.5|0.5|0|0.25" gives (0.5, 0.5, 0, 0.25); fewer
-    /// parts throw, and float.Parse follows the current culture.
+    /// parts throw.
     /// </summary>
     Vector4 StringToVector4(string _pos)
     {
         string[] p = _pos.Split('|');
 
-        Vector4 pos = new Vector4(float.Parse(p[0]), float.Parse(p[1]), float.Parse(p[2]), float.Parse(p[3]));
+        Vector4 pos = new Vector4(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture));
 
         return pos;
     }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// 着色器变化.
@@ -22,11 +23,11 @@ public class ShaderDeform {
 		string[] strStringArray = _str.Split(':');
 		if(strStringArray.Length == 4){
 			Type = int.Parse(strStringArray[0]);
-			Time = float.Parse(strStringArray[1]);
-			V4Speed = float.Parse(strStringArray[3]);
+			Time = float.Parse(strStringArray[1], CultureInfo.InvariantCulture);
+			V4Speed = float.Parse(strStringArray[3], CultureInfo.InvariantCulture);
 			string[] strStringArray1 = strStringArray[2].Split('*');
 			if(strStringArray1.Length == 4){
-				V4 = new Vector4(float.Parse(strStringArray1[0]),float.Parse(strStringArray1[1]),float.Parse(strStringArray1[2]),float.Parse(strStringArray1[3]));
+				V4 = new Vector4(float.Parse(strStringArray1[0], CultureInfo.InvariantCulture),float.Parse(strStringArray1[1], CultureInfo.InvariantCulture),float.Parse(strStringArray1[2], CultureInfo.InvariantCulture),float.Parse(strStringArray1[3], CultureInfo.InvariantCulture));
 			}else{
 				V4 = Vector4.zero;
 			}

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// One unit of a layout: its id (CID), base data and placement "px*py*pz^rx*ry*rz^sx*sy*sz";
@@ -35,7 +36,7 @@ public class UnitInfoData
             string[] xyz = parts[i].Split('*');
             if (xyz.Length == 3)
             {
-                result[i] = new Vector3(float.Parse(xyz[0]), float.Parse(xyz[1]), float.Parse(xyz[2]));
+                result[i] = new Vector3(float.Parse(xyz[0], CultureInfo.InvariantCulture), float.Parse(xyz[1], CultureInfo.InvariantCulture), float.Parse(xyz[2], CultureInfo.InvariantCulture));
             }
         }
         return result;
