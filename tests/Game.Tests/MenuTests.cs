@@ -115,14 +115,21 @@ public class MenuTests : SceneTest
         Assert.Equal(3, Page<CMShopPanel>().pPageIndex);
     }
 
-    /// <summary>R3: the popup chain (sign-in, then the rest) and the daily stamina top-up, over a restart.</summary>
+    /// <summary>R3: the popup chain (sign-in, then the rest) and the daily stamina top-up, over a restart;
+    /// the sign-in also on a day-first (en-GB) device.</summary>
     [Fact]
     public void MainMenuPopupChainAndDailyStamina()
     {
         StartPastGuide();
         Assert.Contains("Log: LowPriority", Do("log"));
         Assert.False(Shown<CMGuidePanel>());
-        // Signed today: the next start shows no sign-in; the day after tops stamina up to 30 once.
+        // On a device whose dates are written day first (en-GB), a new player is offered the sign-in
+        // after the guide race too.
+        Assert.Contains("CMSignPanel (", RunHostIn("en_GB.UTF-8", "Main", "click CMGuidePanel/Main/BtnStart", "wait 1",
+            "click CMGameBuyPanel/Content/BtnStart", "click BtnSkip", "wait 45", "click CMUIRaceVic/UI/Content/BtnClose", "wait 2",
+            "screen CMSignPanel"));
+        // Signed today: the next start shows no sign-in but goes on with the chain; the day after tops
+        // stamina up to 30 once.
         Do("click BtnSign");
         Do("click CMSignPanel/Content/BtnSign");
         Assert.Equal(1, Pd.pSignCount);
@@ -131,6 +138,7 @@ public class MenuTests : SceneTest
         Pd.Save();
         Restart();
         Assert.False(Shown<CMSignPanel>());
+        Assert.Contains("Log: LowPriority", Do("log"));
         Assert.Equal("30", Text("TxtPhy"));
         Pd.AddAll(20006, -5);
         Pd.Save();

@@ -42,13 +42,20 @@ public abstract class SceneTest : IDisposable
     /// Runs the program itself in a process of its own (a real restart), with the same save folder,
     /// types the input lines and gives back what it printed.
     /// </summary>
-    protected string RunHost(string scene, params string[] input)
+    protected string RunHost(string scene, params string[] input) { return RunHostIn(null, scene, input); }
+
+    /// <summary>
+    /// RunHost on a device of the given locale (LC_ALL, e.g. "de_DE.UTF-8") with a new player's save
+    /// folder of its own, or on this machine's when null.
+    /// </summary>
+    protected string RunHostIn(string locale, string scene, params string[] input)
     {
         var info = new ProcessStartInfo("dotnet", "\"" + Path.Combine(AppContext.BaseDirectory, "Host.dll") + "\" " + scene)
         {
             RedirectStandardInput = true, RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false,
         };
-        info.Environment["GAME_DATA_DIR"] = DataDir;
+        info.Environment["GAME_DATA_DIR"] = locale == null ? DataDir : Path.Combine(DataDir, locale);
+        if (locale != null) info.Environment["LC_ALL"] = locale;
         using (Process host = Process.Start(info))
         {
             host.StandardInput.Write(string.Join("\n", input) + "\nquit\n");
