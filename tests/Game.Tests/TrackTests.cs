@@ -107,6 +107,9 @@ public class TrackTests : SceneTest
     public void TrackIsLaidExtendedAtRoadPointsAndReleased()
     {
         StartRun();
+        // Laid on a device whose decimal point is a comma (de-DE), the coins lie 0.5 over the road, as
+        // the tables write it.
+        Assert.Contains("40006 (0.0, 0.5, 20.0)", RunHostIn("de_DE.UTF-8", "Crazy", "wait 1", "screen PropPool"));
         // Entry 1 of level 10101 (units 10001 and 10002): two pieces from the start offset with
         // their coins, the second unit's group of three 40 into its piece.
         Assert.Equal(new[] { "30001@-10", "30002@30" }, Live("Road"));
