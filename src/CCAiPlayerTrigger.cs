@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class CCAiPlayerTrigger : MonoBehaviour
 {
-    private const int WallLayer = 14;
-    private const int RoadPointLayer = 16;
+    private const int WallLayer = PELLEVIKLayerDefine.Layer_Wall_Index;
+    private const int RoadPointLayer = PELLEVIKLayerDefine.Layer_RoadPoint_Index;
 
     private ColCarAiPlayer m_aiPlayer;
     // Use this for initialization

@@ -30,7 +30,7 @@ public class CCCharacterCol : MonoBehaviour
     void OnTriggerEnter(Collider other)
     {
         // Only layer 17 counts, and boxes belonging to this car's own object are ignored.
-        if (other.transform.gameObject.layer == 17 && m_player.gameObject != other.transform.gameObject)
+        if (other.transform.gameObject.layer == PELLEVIKLayerDefine.Layer_Character_Index && m_player.gameObject != other.transform.gameObject)
         {
             CCCharacterCol col = other.GetComponent<CCCharacterCol>();
             if (col != null)

@@ -63,9 +63,9 @@ public class CCCharacterSkill {
                         m_skill1Obj = SEHEffectManage.Instance.CreateEffect("skill_02");
                         m_skill1Obj.transform.position = m_player.transform.position;
                         m_skill1Obj.transform.eulerAngles = m_player.transform.eulerAngles;
-                        CharacterSkillTrigger a = m_skill1Obj.GetComponent<CharacterSkillTrigger>();
-                        a.SetScaler(m_fSkillScaler);
-                        a.SetUsePlayer(m_player);
+                        CharacterSkillTrigger skill1Trigger = m_skill1Obj.GetComponent<CharacterSkillTrigger>();
+                        skill1Trigger.SetScaler(m_fSkillScaler);
+                        skill1Trigger.SetUsePlayer(m_player);
                         m_iSkill1ID = 1;
                         // Camera shake is limited to the human player's own skills.
                         if(CCCharacterManage.Instance.pPlayer == m_player)
@@ -96,9 +96,9 @@ public class CCCharacterSkill {
                         m_skill2Obj = SEHEffectManage.Instance.CreateEffect("Skill_08");
                         m_skill2Obj.transform.position = m_player.transform.position;
                         m_skill2Obj.transform.eulerAngles = m_player.transform.eulerAngles;
-                        CharacterSkillTrigger b = m_skill2Obj.GetComponent<CharacterSkillTrigger>();
-                        b.SetScaler(m_fSkillScaler);
-                        b.SetUsePlayer(m_player);
+                        CharacterSkillTrigger skill2Trigger = m_skill2Obj.GetComponent<CharacterSkillTrigger>();
+                        skill2Trigger.SetScaler(m_fSkillScaler);
+                        skill2Trigger.SetUsePlayer(m_player);
                         m_iSkill2ID = 1;
                         if (CCCharacterManage.Instance.pPlayer == m_player)
                         {
@@ -169,9 +169,9 @@ public class CCCharacterSkill {
                         m_skill5Obj = SEHEffectManage.Instance.CreateEffect("Skill_07");
                         m_skill5Obj.transform.position = m_player.transform.position;
                         m_skill5Obj.transform.eulerAngles = m_player.transform.eulerAngles;
-                        CharacterSkillTrigger c = m_skill5Obj.GetComponent<CharacterSkillTrigger>();
-                        c.SetScaler(m_fSkillScaler);
-                        c.SetUsePlayer(m_player);
+                        CharacterSkillTrigger skill5Trigger = m_skill5Obj.GetComponent<CharacterSkillTrigger>();
+                        skill5Trigger.SetScaler(m_fSkillScaler);
+                        skill5Trigger.SetUsePlayer(m_player);
                         m_iSkill5ID = 1;
                     }
                 }
@@ -203,9 +203,9 @@ public class CCCharacterSkill {
                         // Pushes the hit area forward as it grows: a scale of 3 gives z =
                         // (3-1)*0.5 = 1.0.
                         m_skill6Obj.transform.localPosition = new Vector3(0f, 0.5f, (m_fSkillScaler - 1f) * 0.5f);
-                        CharacterSkillTrigger d = m_skill6Obj.GetComponent<CharacterSkillTrigger>();
-                        d.SetScaler(m_fSkillScaler);
-                        d.SetUsePlayer(m_player);
+                        CharacterSkillTrigger skill6Trigger = m_skill6Obj.GetComponent<CharacterSkillTrigger>();
+                        skill6Trigger.SetScaler(m_fSkillScaler);
+                        skill6Trigger.SetUsePlayer(m_player);
                         m_skill6Obj.SetActive(true);
 
                         m_fTime = 0;
@@ -287,9 +287,9 @@ public class CCCharacterSkill {
                     m_skill3Obj.transform.localPosition = new Vector3(0f, 0f, 0f);
                     m_skill3Obj.transform.localEulerAngles = Vector3.zero;
                 }
-                CharacterSkillTrigger a = m_skill3Obj.GetComponent<CharacterSkillTrigger>();
-                a.SetScaler(_scaler);
-                a.SetUsePlayer(m_player);
+                CharacterSkillTrigger skillTrigger = m_skill3Obj.GetComponent<CharacterSkillTrigger>();
+                skillTrigger.SetScaler(_scaler);
+                skillTrigger.SetUsePlayer(m_player);
                 m_skill3Obj.SetActive(true);
                 m_player.SetSuper(true);
                 break;
@@ -299,9 +299,9 @@ public class CCCharacterSkill {
                 // gives 10+(2-1)*10 = 20 units.
                 m_skill4Obj.transform.position = m_player.transform.position + m_player.transform.rotation * new Vector3(0f, 0f, 10f + (_scaler - 1) * 10);
                 m_skill4Obj.transform.eulerAngles = m_player.transform.eulerAngles;
-                a = m_skill4Obj.GetComponent<CharacterSkillTrigger>();
-                a.SetScaler(_scaler);
-                a.SetUsePlayer(m_player);
+                skillTrigger = m_skill4Obj.GetComponent<CharacterSkillTrigger>();
+                skillTrigger.SetScaler(_scaler);
+                skillTrigger.SetUsePlayer(m_player);
                 m_player.SetSuper(true);
                 m_player.SetNotControl(true);
                 m_player.SetNotMove(true);
@@ -323,9 +323,9 @@ public class CCCharacterSkill {
                 m_skill7Obj = SEHEffectManage.Instance.CreateEffect("Skill_6");
                 m_skill7Obj.transform.position = m_player.transform.position;
                 m_skill7Obj.transform.eulerAngles = m_player.transform.eulerAngles;
-                a = m_skill7Obj.GetComponent<CharacterSkillTrigger>();
-                a.SetScaler(_scaler);
-                a.SetUsePlayer(m_player);
+                skillTrigger = m_skill7Obj.GetComponent<CharacterSkillTrigger>();
+                skillTrigger.SetScaler(_scaler);
+                skillTrigger.SetUsePlayer(m_player);
                 m_skill7Obj.SetActive(true);
                 m_player.SetSuper(true);
                 m_player.SetNotControl(true);

@@ -10,7 +10,7 @@ public class CCGroundTrigger : MonoBehaviour {
 
     void OnTriggerEnter(Collider other)
     {
-        if(other.transform.gameObject.layer == 13)
+        if(other.transform.gameObject.layer == PELLEVIKLayerDefine.Layer_Ground_Index)
         {
             m_player.SetIsGround(true);
         }
@@ -22,7 +22,7 @@ public class CCGroundTrigger : MonoBehaviour {
     /// </summary>
     void OnTriggerStay(Collider other)
     {
-        if (other.transform.gameObject.layer == 13)
+        if (other.transform.gameObject.layer == PELLEVIKLayerDefine.Layer_Ground_Index)
         {
             m_player.SetIsGround(true);
         }
@@ -30,7 +30,7 @@ public class CCGroundTrigger : MonoBehaviour {
 
     void OnTriggerExit(Collider other)
     {
-        if (other.transform.gameObject.layer == 13)
+        if (other.transform.gameObject.layer == PELLEVIKLayerDefine.Layer_Ground_Index)
         {
             // Leaving any one layer 13 collider clears the flag even if another is still touched,
             // until the next Stay.

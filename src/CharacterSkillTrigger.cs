@@ -33,7 +33,7 @@ public class CharacterSkillTrigger : MonoBehaviour
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.transform.gameObject.layer != 17)
+        if (other.transform.gameObject.layer != PELLEVIKLayerDefine.Layer_Character_Index)
             return;
         CCCharacterCol col = other.GetComponent<CCCharacterCol>();
         if (col == null || col.m_player == m_usePlayer || m_lstHitPlayer.Contains(col.m_player))

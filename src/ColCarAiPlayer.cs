@@ -420,11 +420,11 @@ public class ColCarAiPlayer : ColCarPlayer
         if (m_fRayCheckTime >= 0.5f)
         {
             // Casts 4 units straight ahead; every hit is checked, not just the nearest.
-            RaycastHit[] raysormation = Physics.RaycastAll(transform.position, transform.rotation * Vector3.forward, 4);
-            for (int i = 0; i < raysormation.Length; i++)
+            RaycastHit[] hits = Physics.RaycastAll(transform.position, transform.rotation * Vector3.forward, 4);
+            for (int i = 0; i < hits.Length; i++)
             {
                 // Any hit on layer 14 turns the car away.
-                if (raysormation[i].transform.gameObject.layer == 14)
+                if (hits[i].transform.gameObject.layer == PELLEVIKLayerDefine.Layer_Wall_Index)
                 {
                     SetAiBehavior(AiBehavior.ColWall);
                     break;

@@ -28,13 +28,13 @@ public static partial class GameScenes
     private static void ArenaParts()
     {
         GameObject floor = new GameObject("Floor", typeof(BoxCollider));
-        floor.layer = 13;
+        floor.layer = PELLEVIKLayerDefine.Layer_Ground_Index;
         floor.transform.position = new Vector3(0, -0.5f, 0);
         floor.GetComponent<BoxCollider>().size = new Vector3(30f, 1f, 30f);
         for (int i = 0; i < 4; i++)
         {
             GameObject wall = new GameObject("Wall", typeof(BoxCollider));
-            wall.layer = 14;
+            wall.layer = PELLEVIKLayerDefine.Layer_Wall_Index;
             wall.transform.eulerAngles = new Vector3(0, i * 90f, 0);
             wall.transform.position = wall.transform.rotation * new Vector3(0, 0, 15.5f);
             wall.GetComponent<BoxCollider>().size = new Vector3(32f, 2f, 1f);
@@ -59,7 +59,7 @@ public static partial class GameScenes
             return;
         car.AddComponent<Rigidbody>().isKinematic = true;
         for (int i = 0; i < ArenaColPos.Length; i++)
-            ArenaCarPart<CCCharacterCol>(car, "Col" + (CCCharacterCol.Type)i, 17, ArenaColPos[i], new Vector3(0.6f, 1f, 0.6f)).m_type = (CCCharacterCol.Type)i;
+            ArenaCarPart<CCCharacterCol>(car, "Col" + (CCCharacterCol.Type)i, PELLEVIKLayerDefine.Layer_Character_Index, ArenaColPos[i], new Vector3(0.6f, 1f, 0.6f)).m_type = (CCCharacterCol.Type)i;
         ArenaCarPart<CCGroundTrigger>(car, "Ground", 0, Vector3.zero, new Vector3(1f, 0.4f, 1f));
         if (ai)
             ArenaCarPart<CCAiPlayerTrigger>(car, "Sensor", 0, new Vector3(0, 0.5f, 2.5f), Vector3.one);
@@ -92,7 +92,7 @@ public static partial class GameScenes
         for (int i = 1; i <= 12; i++)
         {
             Transform side = track.Find("ChildPath0" + i);
-            side.gameObject.layer = 13;
+            side.gameObject.layer = (int)EItemLayer.Ground;
             side.localEulerAngles = new Vector3(0, 0, (i - 1) * 30f);
             side.localPosition = (side.localRotation * Vector3.up - Vector3.up) * LocalTrackRadius;
             BoxCollider box = side.GetComponent<BoxCollider>();

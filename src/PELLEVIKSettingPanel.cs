@@ -11,10 +11,10 @@ public class PELLEVIKSettingPanel : YZDDUIBase
     private QQKPUIButton m_returnBtn;
     private QQKPUIButton m_musicBtn;
     private QQKPUIButton m_soundBtn;
-    private GameObject m_musicK;
-    private GameObject m_musicG;
-    private GameObject m_soundK;
-    private GameObject m_soundG;
+    private GameObject m_musicOn;
+    private GameObject m_musicOff;
+    private GameObject m_soundOn;
+    private GameObject m_soundOff;
     #endregion
 
     #region 公共方法
@@ -34,31 +34,31 @@ public class PELLEVIKSettingPanel : YZDDUIBase
         m_musicBtn.OnBindEventDown(Click);
         m_soundBtn.OnBindEventDown(Click);
 
-        m_musicK = m_musicBtn.transform.Find("k").gameObject;
-        m_musicG = m_musicBtn.transform.Find("g").gameObject;
-        m_soundK = m_soundBtn.transform.Find("k").gameObject;
-        m_soundG = m_soundBtn.transform.Find("g").gameObject;
+        m_musicOn = m_musicBtn.transform.Find("k").gameObject;
+        m_musicOff = m_musicBtn.transform.Find("g").gameObject;
+        m_soundOn = m_soundBtn.transform.Find("k").gameObject;
+        m_soundOff = m_soundBtn.transform.Find("g").gameObject;
         // A stored value of 0 means off and shows g; any other value means on and shows k.
         if (PELLEVIKPlayerData.Instance.pMusic == 0)
         {
-            m_musicK.SetActive(false);
-            m_musicG.SetActive(true);
+            m_musicOn.SetActive(false);
+            m_musicOff.SetActive(true);
         }
         else
         {
-            m_musicK.SetActive(true);
-            m_musicG.SetActive(false);
+            m_musicOn.SetActive(true);
+            m_musicOff.SetActive(false);
         }
 
         if (PELLEVIKPlayerData.Instance.pSound == 0)
         {
-            m_soundK.SetActive(false);
-            m_soundG.SetActive(true);
+            m_soundOn.SetActive(false);
+            m_soundOff.SetActive(true);
         }
         else
         {
-            m_soundK.SetActive(true);
-            m_soundG.SetActive(false);
+            m_soundOn.SetActive(true);
+            m_soundOff.SetActive(false);
         }
 
     }
@@ -87,8 +87,8 @@ public class PELLEVIKSettingPanel : YZDDUIBase
         {
             if (PELLEVIKPlayerData.Instance.pMusic == 0)
             {
-                m_musicK.SetActive(true);
-                m_musicG.SetActive(false);
+                m_musicOn.SetActive(true);
+                m_musicOff.SetActive(false);
                 PELLEVIKPlayerData.Instance.pMusic = 1;
 
                 string strMusicName = string.Empty;
@@ -112,8 +112,8 @@ public class PELLEVIKSettingPanel : YZDDUIBase
             }
             else
             {
-                m_musicK.SetActive(false);
-                m_musicG.SetActive(true);
+                m_musicOn.SetActive(false);
+                m_musicOff.SetActive(true);
                 // Turning music off stops the background track at once, besides saving the flag.
                 SEHAudioManager.Instance.StopBackground();
                 PELLEVIKPlayerData.Instance.pMusic = 0;
@@ -125,14 +125,14 @@ public class PELLEVIKSettingPanel : YZDDUIBase
             // Sound only flips the stored flag; nothing here stops sounds already playing.
             if (PELLEVIKPlayerData.Instance.pSound == 0)
             {
-                m_soundK.SetActive(true);
-                m_soundG.SetActive(false);
+                m_soundOn.SetActive(true);
+                m_soundOff.SetActive(false);
                 PELLEVIKPlayerData.Instance.pSound = 1;
             }
             else
             {
-                m_soundK.SetActive(false);
-                m_soundG.SetActive(true);
+                m_soundOn.SetActive(false);
+                m_soundOff.SetActive(true);
                 PELLEVIKPlayerData.Instance.pSound = 0;
             }
             PELLEVIKPlayerData.Instance.Save();
