@@ -122,33 +122,33 @@ public class AniBase : MonoBehaviour
     protected void GroudLogic(float _heightOffset = 0)
     {
         // Starts at 50, above the 20 ray length, so any hit counts as nearer.
-        float Dis = RaycastNearDic;
-        RaycastHit nmH;
-        nmH = new RaycastHit();
+        float nearestDis = RaycastNearDic;
+        RaycastHit nearestHit;
+        nearestHit = new RaycastHit();
         // The ray starts 0.2 above the pivot and runs along the object's local down, not world
         // down.
         hits = PhysicsAllCheck(RaycastOff, Vector3.down, RAY_GROUND_DIC, PELLEVIKLayerDefine.Layer_Ground_Index);
-        foreach (RaycastHit nm in hits)
+        foreach (RaycastHit hit in hits)
         {
-            if (nm.distance < Dis)
+            if (hit.distance < nearestDis)
             {
-                Dis = nm.distance;
-                nmH = nm;
+                nearestDis = hit.distance;
+                nearestHit = hit;
             }
         }
         // A default RaycastHit has no transform, so with no ground hit the rotation is left
         // unchanged.
-        if (nmH.transform != null)
+        if (nearestHit.transform != null)
         {
-            Vector3 vector = Vector3.Cross(transform.rotation * Vector3.forward, nmH.normal);
+            Vector3 vector = Vector3.Cross(transform.rotation * Vector3.forward, nearestHit.normal);
             // Keeps the heading projected onto the ground plane; facing straight along the normal
             // gives a zero vector.
-            Vector3 vector2 = Vector3.Cross(nmH.normal, vector);
-            transform.rotation = Quaternion.LookRotation(vector2, nmH.normal);
+            Vector3 vector2 = Vector3.Cross(nearestHit.normal, vector);
+            transform.rotation = Quaternion.LookRotation(vector2, nearestHit.normal);
 
             // Only ever sets InGravity; clearing it is left to other code. With an offset of 0, a
             // gap of over 1.2 counts.
-            if (nmH.distance > GravityDis+ _heightOffset)
+            if (nearestHit.distance > GravityDis+ _heightOffset)
             {
                 InGravity = true;
             }

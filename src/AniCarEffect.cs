@@ -10,7 +10,7 @@ public class AniCarEffect : AniCar
 
     private bool EffectCanUse;
 
-    private float ZAXIS_OFF;
+    private float mZOffset;
 
     public override void Init()
     {
@@ -51,9 +51,9 @@ public class AniCarEffect : AniCar
     {
         base.UpdateBehaviour(deltaTime, pos, state, section);
 
-        ZAXIS_OFF = transform.position.z - pos.z;
+        mZOffset = transform.position.z - pos.z;
         // A car behind the player gives a negative offset, which also counts as near.
-        bool NearEffectArrive = ZAXIS_OFF < NearEffectDis;
+        bool NearEffectArrive = mZOffset < NearEffectDis;
 
         if (NearEffectCanUse && NearEffectArrive && NearEffectTrigger && EffectCanUse)
         {

@@ -242,7 +242,7 @@ public class AniCarIntelligent : AniScriptBase
             RaycastHit hit;
             // Any hit on layer 28 within 2 units in front is expected to carry an ItemBase; a hit
             // without one throws.
-            if (PhysicsCheck(Vector3.forward * (10), Vector3.forward, out hit, 2f, 28))
+            if (PhysicsCheck(Vector3.forward * (10), Vector3.forward, out hit, 2f, (int)EItemLayer.FrontTrigger))
             {
                 hit.transform.GetComponent<ItemBase>().RecycleParent();
                 // Growth stops at MaxScale, but cars are still absorbed beyond it; with 0.5 steps
@@ -407,8 +407,8 @@ public class AniCarIntelligent : AniScriptBase
         {
             CurInterlligentTime = 0f;
             GetUnderRoadNum();
-            FrontData = EffectiveRoad(Vector3.forward, 18);
-            RearData = EffectiveRoad(Vector3.back, 28);
+            FrontData = EffectiveRoad(Vector3.forward, (int)EItemLayer.Obstacle);
+            RearData = EffectiveRoad(Vector3.back, (int)EItemLayer.FrontTrigger);
             EffectiveRoadMatchData(FrontData, RearData, mDetermineRoadNum);
         }
     }
@@ -421,9 +421,9 @@ public class AniCarIntelligent : AniScriptBase
     protected int EffectiveRoad(Vector3 dir, int layer)
     {
         RaycastHit _rhit;
-        int a = 0;
+        int clearLanes = 0;
         // -100 marks an unknown road position, so no lane counts as free.
-        if (mDetermineRoadNum == -100)
+        if (mDetermineRoadNum == RoadInitNameID)
         {
             return 0;
         }
@@ -432,47 +432,47 @@ public class AniCarIntelligent : AniScriptBase
             // The centre ray starts 10 units ahead or behind, so the car's own body is not hit.
             if (!PhysicsCheck(dir * 10 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 16;
+                clearLanes = clearLanes | 16;
             }
 
             if (!PhysicsCheck(ToLeft + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 8;
+                clearLanes = clearLanes | 8;
             }
 
             if (!PhysicsCheck(ToLeft * 2 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 4;
+                clearLanes = clearLanes | 4;
             }
 
             if (!PhysicsCheck(ToLeft * 3 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 2;
+                clearLanes = clearLanes | 2;
             }
 
             if (!PhysicsCheck(ToLeft * 4 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 1;
+                clearLanes = clearLanes | 1;
             }
 
             if (!PhysicsCheck(ToRight + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 32;
+                clearLanes = clearLanes | 32;
             }
 
             if (!PhysicsCheck(ToRight * 2 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 64;
+                clearLanes = clearLanes | 64;
             }
 
             if (!PhysicsCheck(ToRight * 3 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 128;
+                clearLanes = clearLanes | 128;
             }
 
             if (!PhysicsCheck(ToRight * 4 + OntologyHeight, dir, out _rhit, DETECTION_DIC, layer))
             {
-                a = a | 256;
+                clearLanes = clearLanes | 256;
             }
         }
 
@@ -481,24 +481,24 @@ public class AniCarIntelligent : AniScriptBase
         // lanes each way.
         switch (mDetermineRoadNum)
         {
-            case -2:
-                a = a & (~(1 + 2 + 4 + 8));
+            case RoadMostLeftNameID:
+                clearLanes = clearLanes & (~(1 + 2 + 4 + 8));
                 break;
-            case -1:
-                a = a & (~(1 + 2 + 4 + 256));
+            case RoadMidLeftNameID:
+                clearLanes = clearLanes & (~(1 + 2 + 4 + 256));
                 break;
-            case 0:
-                a = a & (~(1 + 2 + 128 + 256));
+            case RoadMidNameID:
+                clearLanes = clearLanes & (~(1 + 2 + 128 + 256));
                 break;
-            case 1:
-                a = a & (~(1 + 64 + 128 + 256));
+            case RoadMideRightNameID:
+                clearLanes = clearLanes & (~(1 + 64 + 128 + 256));
                 break;
-            case 2:
-                a = a & (~(32 + 64 + 128 + 256));
+            case RoadMostRightNameID:
+                clearLanes = clearLanes & (~(32 + 64 + 128 + 256));
                 break;
         }
 
-        return a;
+        return clearLanes;
     }
     
     protected void EffectiveRoadMatchData(int _front, int _rear, int _roadNum)
@@ -507,20 +507,20 @@ public class AniCarIntelligent : AniScriptBase
         int tempCutData = (_front & _rear);
         if (tempCutData != 0)//交集不爲空
         {
-            List<int> _intCount = new List<int>();
+            List<int> clearLanes = new List<int>();
             for (int i = 0; i <= 8; ++i)
             {
                 if (((tempCutData >> i) & 1) == 1)
                 {
-                    _intCount.Add(i);
+                    clearLanes.Add(i);
                 }
             }
 
             // If the car's own lane is clear it keeps going; it moves only when blocked.
-            if (!_intCount.Contains(4))
+            if (!clearLanes.Contains(ItSelf))
             {
-                int a = RandomHelper.GetRandom(_intCount.Count);
-                int _channel = _intCount[a];
+                int pick = RandomHelper.GetRandom(clearLanes.Count);
+                int _channel = clearLanes[pick];
                 //随机获取左右值
                 LeftRightChoose(_channel);
             }
@@ -531,31 +531,31 @@ public class AniCarIntelligent : AniScriptBase
     {
         switch (_channel)
         {
-            case 0:
+            case LeftSelf4:
                 LeftRightState(ScriptState.CutToLeft, CutToLeft, 4);
                 break;
-            case 1:
+            case LeftSelf3:
                 LeftRightState(ScriptState.CutToLeft, CutToLeft, 3);
                 break;
-            case 2:
+            case LeftSelf2:
                 LeftRightState(ScriptState.CutToLeft, CutToLeft, 2);
                 break;
-            case 3:
+            case LeftSelf1:
                 LeftRightState(ScriptState.CutToLeft, CutToLeft, 1);
                 break;
-            case 4:
+            case ItSelf:
 
                 break;
-            case 5:
+            case RightSelf1:
                 LeftRightState(ScriptState.CutToRight, CutToRight, 1);
                 break;
-            case 6:
+            case RightSelf2:
                 LeftRightState(ScriptState.CutToRight, CutToRight, 2);
                 break;
-            case 7:
+            case RightSelf3:
                 LeftRightState(ScriptState.CutToRight, CutToRight, 3);
                 break;
-            case 8:
+            case RightSelf4:
                 LeftRightState(ScriptState.CutToRight, CutToRight, 4);
                 break;
         }
@@ -567,6 +567,6 @@ public class AniCarIntelligent : AniScriptBase
         curTime = 0;
         // Time to shift count lanes of 2 units at the sideways speed, for example 2 lanes at a
         // sideways rate of 4 gives 1 s. The result is infinite if dir has no x part.
-        maxTime = Mathf.Abs((2f * count) / (Speed * dir).x);
+        maxTime = Mathf.Abs((mRoadInterval * count) / (Speed * dir).x);
     }
 }

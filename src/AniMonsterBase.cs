@@ -15,21 +15,21 @@ public class MonIntellAction
     private Vector3 OriginalV3;
     public MonIntellAction(string _analysis)
     {
-        List<string> temp1 = new List<string>(_analysis.Split('_'));
-        for (int i = 0; i < temp1.Count; ++i)
+        List<string> parts = new List<string>(_analysis.Split('_'));
+        for (int i = 0; i < parts.Count; ++i)
         {
             if (i == 0)
             {
-                List<string> temp2 = new List<string>(temp1[i].Split(':'));
-                Type = (MonEditor)int.Parse(temp2[0]);
-                Time = float.Parse(temp2[1], CultureInfo.InvariantCulture);
+                List<string> fields = new List<string>(parts[i].Split(':'));
+                Type = (MonEditor)int.Parse(fields[0]);
+                Time = float.Parse(fields[1], CultureInfo.InvariantCulture);
             }
             else if (i == 1)
             {
-                List<string> temp2 = new List<string>(temp1[i].Split('*'));
-                if (temp2.Count == 3)
+                List<string> fields = new List<string>(parts[i].Split('*'));
+                if (fields.Count == 3)
                 {
-                    Vector3 v3 = new Vector3(float.Parse(temp2[0], CultureInfo.InvariantCulture), float.Parse(temp2[1], CultureInfo.InvariantCulture), float.Parse(temp2[2], CultureInfo.InvariantCulture));
+                    Vector3 v3 = new Vector3(float.Parse(fields[0], CultureInfo.InvariantCulture), float.Parse(fields[1], CultureInfo.InvariantCulture), float.Parse(fields[2], CultureInfo.InvariantCulture));
                     OriginalV3 = v3;
                     V3 = v3.normalized;
                 }
@@ -38,7 +38,7 @@ public class MonIntellAction
             {
                 // Relies on the vector part coming before the flag; on its own the flag restores a
                 // zero vector.
-                if (int.Parse(temp1[i]) == 1)
+                if (int.Parse(parts[i]) == 1)
                 {
                     V3 = OriginalV3;
                 }
@@ -194,14 +194,14 @@ public class AniMonsterBase : AniBase
     {
         if (AnimationDic.ContainsKey(_action))
         {
-            float d = ChangeStateAnimation(AnimationDic[_action]);
-            if (d < _time)
+            float clipLength = ChangeStateAnimation(AnimationDic[_action]);
+            if (clipLength < _time)
             {
                 _maxtime = _time;
             }
             else
             {
-                _maxtime = d;
+                _maxtime = clipLength;
             }
         }
         else

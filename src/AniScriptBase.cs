@@ -12,23 +12,23 @@ public class ScriptAction{
 	public Vector3 V3;
 	private Vector3 OriginalV3;
 	public ScriptAction(string _analysis){
-		List<string> angleList = new List<string>(_analysis.Split('_'));
-		for (int i = 0; i < angleList.Count; i++) {
+		List<string> parts = new List<string>(_analysis.Split('_'));
+		for (int i = 0; i < parts.Count; i++) {
 			if(i == 0){
-				List<string> listThree = new List<string>(angleList[i].Split(':'));
-				Type = (ScriptEditor)(int.Parse(listThree[0]));
-				Time = float.Parse(listThree[1], CultureInfo.InvariantCulture);
+				List<string> fields = new List<string>(parts[i].Split(':'));
+				Type = (ScriptEditor)(int.Parse(fields[0]));
+				Time = float.Parse(fields[1], CultureInfo.InvariantCulture);
 			}else if(i == 1){
-				List<string> listThree = new List<string>(angleList[i].Split('*'));
+				List<string> fields = new List<string>(parts[i].Split('*'));
 				// A vector part without exactly three pieces leaves V3 at zero; a flag of 1 then
 				// copies that zero too.
-				if(listThree.Count == 3){
-					Vector3 v3 = new Vector3(float.Parse(listThree[0], CultureInfo.InvariantCulture),float.Parse(listThree[1], CultureInfo.InvariantCulture),float.Parse(listThree[2], CultureInfo.InvariantCulture));
+				if(fields.Count == 3){
+					Vector3 v3 = new Vector3(float.Parse(fields[0], CultureInfo.InvariantCulture),float.Parse(fields[1], CultureInfo.InvariantCulture),float.Parse(fields[2], CultureInfo.InvariantCulture));
 					OriginalV3 = v3;
 					V3 = v3.normalized;
 				}
 			}else if(i == 2){
-				if(int.Parse(angleList[i]) == 1){
+				if(int.Parse(parts[i]) == 1){
 					V3 = OriginalV3;
 				}
 			}
@@ -71,7 +71,7 @@ public class AniScriptBase:AniBase {
 		UseScriptCycle = true;
 		
 		mScriptState = ScriptState.None;
-		mDetermineRoadNum = -100;
+		mDetermineRoadNum = RoadInitNameID;
 	}
 	public override void ResetBaseData(int baseData)
 	{
@@ -122,10 +122,10 @@ public class AniScriptBase:AniBase {
 		underHits = PhysicsAllCheck(Vector3.zero,Vector3.down,RAY_GROUND_NUM,23);
 		
 		if(underHits == null || underHits.Length == 0){
-			mDetermineRoadNum = -100;
+			mDetermineRoadNum = RoadInitNameID;
 		}else{
-			foreach (RaycastHit irh in underHits) {
-				mDetermineRoadNum = int.Parse(irh.transform.name);
+			foreach (RaycastHit hit in underHits) {
+				mDetermineRoadNum = int.Parse(hit.transform.name);
 				break;
 			}
 		}
@@ -204,7 +204,7 @@ public class AniScriptBase:AniBase {
 		case ScriptEditor.CutLeft:
 			// Lane -2 is treated as the leftmost edge, so a left move there, or with no road, is
 			// skipped through Next.
-			if(_roadNum == -2 || _roadNum == -100){
+			if(_roadNum == RoadMostLeftNameID || _roadNum == RoadInitNameID){
 				mScriptState = ScriptState.Next;
 			}else{
 				mScriptState = ScriptState.CutToLeft;
@@ -216,7 +216,7 @@ public class AniScriptBase:AniBase {
 		case ScriptEditor.CutRight:
 			// Lane 2 is treated as the rightmost edge, so a right move there, or with no road, is
 			// skipped.
-			if(_roadNum == 2 || _roadNum == -100){
+			if(_roadNum == RoadMostRightNameID || _roadNum == RoadInitNameID){
 				mScriptState = ScriptState.Next;
 			}else{
 				mScriptState = ScriptState.CutToRight;
@@ -224,7 +224,7 @@ public class AniScriptBase:AniBase {
 			}
 			break;
 		case ScriptEditor.HorizontalLeft:
-			if(_roadNum == -2 || _roadNum == -100){
+			if(_roadNum == RoadMostLeftNameID || _roadNum == RoadInitNameID){
 				mScriptState = ScriptState.Next;
 			}else{
 				mScriptState = ScriptState.HorizontalToLeft;
@@ -232,7 +232,7 @@ public class AniScriptBase:AniBase {
 			}
 			break;
 		case ScriptEditor.HorizontalRight:
-			if(_roadNum == 2 || _roadNum == -100){
+			if(_roadNum == RoadMostRightNameID || _roadNum == RoadInitNameID){
 				mScriptState = ScriptState.Next;
 			}else{
 				mScriptState = ScriptState.HorizontalToRight;

@@ -69,8 +69,8 @@ public class AniSenseBlew:AniBase
 							if(body != null){
 								// Impulse mostly upward, 15 to 30, with a small random sideways
 								// spread of ±2, in the object's local frame.
-								Vector3 postion = new Vector3(RandomHelper.GetRandom(-2f,2f),RandomHelper.GetRandom(15f,30f),RandomHelper.GetRandom(-2f,2f));
-								body.AddForce(this.transform.rotation * postion , ForceMode.Impulse);
+								Vector3 impulse = new Vector3(RandomHelper.GetRandom(-2f,2f),RandomHelper.GetRandom(15f,30f),RandomHelper.GetRandom(-2f,2f));
+								body.AddForce(this.transform.rotation * impulse , ForceMode.Impulse);
 							}
 						}
 					}else{

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The track objects' part of the scenes' start (job R16): their prefabs are blank, so each is given
+/// The track objects' part of the scenes' start: their prefabs are blank, so each is given
 /// once, when the scene loads, the item that drives it and its behaviour script (see the Ladder
 /// start's cake and rocket), found by the ids the level tables lay them under (UnitPath).
 /// </summary>

@@ -30,14 +30,14 @@ public class PointBase : PropBase
 
         // The format is "x*y*z|x*y*z". For example, "0*0*5|1*0*10" gives two points. A point with
         // fewer than three parts, or a number that does not parse, throws.
-        string[] list1 = str.Split('|');
+        string[] pointTexts = str.Split('|');
 
-        for (int i = 0; i < list1.Length; i++)
+        for (int i = 0; i < pointTexts.Length; i++)
         {
-            string[] list2 = list1[i].Split('*');
+            string[] coords = pointTexts[i].Split('*');
             // Each point is rotated by the object's rotation and shifted by its position, so the
             // config holds local offsets.
-            pointList.Add(rot * new Vector3(float.Parse(list2[0], CultureInfo.InvariantCulture), float.Parse(list2[1], CultureInfo.InvariantCulture), float.Parse(list2[2], CultureInfo.InvariantCulture)) + transform.position);
+            pointList.Add(rot * new Vector3(float.Parse(coords[0], CultureInfo.InvariantCulture), float.Parse(coords[1], CultureInfo.InvariantCulture), float.Parse(coords[2], CultureInfo.InvariantCulture)) + transform.position);
         }
 
         return pointList;
@@ -57,10 +57,10 @@ public class PointBase : PropBase
         if (null != str)
         {
             // Codes are separated by '|', for example "1|0|2" gives 1, 0, 2.
-            string[] FrameConfigList = str.Split('|');
-            for (int i = 0; i < FrameConfigList.Length; i++)
+            string[] actionCodes = str.Split('|');
+            for (int i = 0; i < actionCodes.Length; i++)
             {
-                ListAction.Add(int.Parse(FrameConfigList[i]));
+                ListAction.Add(int.Parse(actionCodes[i]));
             }
         }
 

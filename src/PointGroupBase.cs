@@ -52,23 +52,23 @@ public class PointGroupBase : PointBase
             lpc.Add(spc);
         }
 
-        int backNumber = 0;
+        int nearestIndex = 0;
         // Only a path whose first point lies within 100 units of pos can win. If none does, path 0
         // is returned. Every path needs at least one point.
-        float backDis = 100;
+        float nearestDis = 100;
         for (int i = 0; i < lpc.Count; i++)
         {
             float curDis = Vector3.Distance(lpc[i].ListV3[0], pos);
-            if (Mathf.Abs(curDis) < backDis)
+            if (Mathf.Abs(curDis) < nearestDis)
             {
-                backNumber = i;
-                backDis = curDis;
+                nearestIndex = i;
+                nearestDis = curDis;
             }
         }
         // This is false only when the group has no paths, in which case null is returned.
-        if (lpc.Count > backNumber)
+        if (lpc.Count > nearestIndex)
         {
-            return lpc[backNumber].ListV3;
+            return lpc[nearestIndex].ListV3;
         }
 
         return null;
