@@ -70,7 +70,7 @@ public class CJRoleManage : MonoBehaviour
 
             m_lstModel.Add(character);
             // Dictionary.Add throws ArgumentException if a name repeats.
-            m_dicModel.Add(modelPrefabsName[i].ToString(), character);
+            m_dicModel.Add(modelPrefabsName[i], character);
 
             mDicModelAnim.Add(modelPrefabsName[i], character.pAnimator);
         }

@@ -71,7 +71,7 @@ public class CMCarPanel : UIBoxBase
 		// toggled by DisplayPoints.
 		for (int i = 0, max = mCarName.Length; i < max; i++)
 		{
-			GameObject inst = Instantiate(mObjPoint, mObjPoint.transform.parent) as GameObject;
+			GameObject inst = Instantiate(mObjPoint, mObjPoint.transform.parent);
 			inst.SetActive(true);
 			mListPoints.Add(inst.transform.GetChild(0).gameObject);
 		}

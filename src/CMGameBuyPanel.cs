@@ -281,7 +281,7 @@ using XGame.UI;
 				}
 				else
 				{
-					string tips = ConfigDataT<CMShopData>.dataMap[id].costItem == 20004 ? "金币" : "钻石";
+					string tips = ConfigDataT<CMShopData>.dataMap[id].costItem == (int)EGlobalPropID.Coin ? "金币" : "钻石";
 					QQKPUIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, string.Format("{0}不足，请前往商店购买", tips));
 				}
 			}

@@ -217,8 +217,7 @@ public class CMGamePanel : UIBoxBase
 
         // This adds speed × fixed step on each physics step. For example, 20 × 0.02 adds 0.4. It
         // runs in FixedUpdate so the total follows physics steps, not the frame rate.
-        float ext = mCharacter.pController.velocity.magnitude * TimeManager.fixedDeltaTime;
-        mDistance += ext;
+        mDistance += mCharacter.pController.velocity.magnitude * TimeManager.fixedDeltaTime;
     }
 
     private void Update()
@@ -532,15 +531,15 @@ public class CMGamePanel : UIBoxBase
 
     private IEnumerator DealyHideLRBtn(bool isLeft = true)
     {
-        QQKPUIButton go = isLeft ? mBtnLeft : mBtnRight;
+        QQKPUIButton btn = isLeft ? mBtnLeft : mBtnRight;
         Vector3 mousePos = Input.mousePosition;
         Vector2 adjustPos = SingletonNoMono<RCUILogic>.Instance.GetUIAdjustPos(mousePos, Vector2.zero, null);
-        go.transform.localPosition = adjustPos;
-        go.Show();
+        btn.transform.localPosition = adjustPos;
+        btn.Show();
 
         yield return new WaitForSeconds(0.2f);
 
-        go.Hide();
+        btn.Hide();
     }
 
     protected override void OnButtonUp(GameObject go)

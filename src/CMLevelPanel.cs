@@ -160,7 +160,7 @@ public class CMLevelPanel : UIBoxBase
     {
         // Needs at least one of prop 20006 to start. The check is skipped until the guide is
         // finished.
-        if (pd.pIsFinishGuide && !pd.IsPropEnough(20006, 1))
+        if (pd.pIsFinishGuide && !pd.IsPropEnough((int)EGlobalPropID.Physical, 1))
         {
             QQKPUIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "体力不足，请前往商店购买");
             return;

@@ -116,7 +116,7 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
         // each clone's first child, which DisplayPoints toggles.
         for (int i = 0, count = SingletonNoMono<MainSceneDef>.Instance.pRoleName.Length; i < count; i++)
         {
-            GameObject objPoint = Instantiate(mObjPoint, mObjPoint.transform.parent) as GameObject;
+            GameObject objPoint = Instantiate(mObjPoint, mObjPoint.transform.parent);
             objPoint.SetActive(true);
             mListPoints.Add(objPoint.transform.GetChild(0).gameObject);
         }
@@ -496,9 +496,9 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
         // 投诉
         else if (go == mBtnComplaint.gameObject)
         {
-            CMComplaintPanel cmSettingPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CMComplaintPanel>(null, null);
-            if (cmSettingPanel != null)
-                cmSettingPanel.Show();
+            CMComplaintPanel cmComplaintPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<CMComplaintPanel>(null, null);
+            if (cmComplaintPanel != null)
+                cmComplaintPanel.Show();
         }
         #endregion
     }
@@ -861,12 +861,12 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
             mIdleRole = new RenderIdleUnit(SingletonNoMono<RCUILogic>.Instance.GetMainScene().pRawImgRole);
         }
         mIdleRole.ClearIdles(-1.15f);
-        int pModelId = mRoleManager.GetCurID();
+        int modelIndex = mRoleManager.GetCurID();
         // Camera size, position and rotation are looked up by GetCurID, not by the model name used
         // to load the prefab.
-        mIdleRole.pRenderTexObj.pCameraOrthographicSize = SingletonNoMono<MainSceneDef>.Instance.pRoleCamSize[pModelId];
-        Animator anim = mIdleRole.AddIdle(int.Parse(mRoleManager.GetCurModelName()), SingletonNoMono<MainSceneDef>.Instance.pRolePos[pModelId], "Prefabs/Characters/{0}_UI");
-        mIdleRole.pIdleTrans.localEulerAngles = SingletonNoMono<MainSceneDef>.Instance.pRoleRota[pModelId];
+        mIdleRole.pRenderTexObj.pCameraOrthographicSize = SingletonNoMono<MainSceneDef>.Instance.pRoleCamSize[modelIndex];
+        Animator anim = mIdleRole.AddIdle(int.Parse(mRoleManager.GetCurModelName()), SingletonNoMono<MainSceneDef>.Instance.pRolePos[modelIndex], "Prefabs/Characters/{0}_UI");
+        mIdleRole.pIdleTrans.localEulerAngles = SingletonNoMono<MainSceneDef>.Instance.pRoleRota[modelIndex];
         SingletonNoMono<RCUILogic>.Instance.GetMainScene().pRawImgShadow.SetTexture(mIdleRole.pRenderTexObj.pRenderTexture);
     }
 
@@ -1143,16 +1143,16 @@ public class CMMainPanel : UIBoxBase, IUpdateInfo
             // 下发奖励
             if (pd.pOnLineAwardIndex < mAwardTimeSplitLength)
             {
-                // Grants toy 20005 in the amount listed for the current slot. The next countdown
+                // Grants diamonds in the amount listed for the current slot. The next countdown
                 // is taken from the split entry at that same slot, before the index moves on.
                 Dictionary<int, int> dict = new Dictionary<int, int>();
-                int toyId = 20005;
-                int toyNum = MonoSingleton<ActivityOnlineCtl>.Instance.pAwardItemNum[pd.pOnLineAwardIndex];
-                dict.Add(toyId, toyNum);
+                int propId = (int)EGlobalPropID.Diamond;
+                int propNum = MonoSingleton<ActivityOnlineCtl>.Instance.pAwardItemNum[pd.pOnLineAwardIndex];
+                dict.Add(propId, propNum);
                 ShowGetPanel showGetPanel = new ShowGetPanel();
                 showGetPanel.Init(dict, string.Empty, "Title", null, null);
 
-                pd.AddAll(toyId, toyNum);
+                pd.AddAll(propId, propNum);
                 pd.pOnLineAward = MonoSingleton<ActivityOnlineCtl>.Instance.pOnLineTimeSplit[pd.pOnLineAwardIndex];
             }
             // 变更时段

@@ -72,9 +72,7 @@ public class CMRaceHeadItem : MonoBehaviour {
             {
                 // Alpha grows with distance, e.g. 60 units gives 0.6 and 100 gives 1.0, so a
                 // farther rival shows a more opaque head.
-                float temp = length / 100;
-                var temColor = new Color(1, 1, 1, temp);
-                mImgHead.color = temColor;
+                mImgHead.color = new Color(1, 1, 1, length / 100);
                 if (mERaceHeadStatue != ERaceHeadStatue.Move)
                 {
                     SetHeadStatue(ERaceHeadStatue.Move);
@@ -170,8 +168,7 @@ public class CMRaceHeadItem : MonoBehaviour {
             case ERaceHeadStatue.Show:
                 mImgHead.color = new Color(1, 1, 1, 0.5f);
                 float posX = mRoadPosID[mAIPlayer.pCurRoadPosID];
-                var tempV = UnityEngine.Random.Range(-5f, 5f);
-                posX += tempV;
+                posX += UnityEngine.Random.Range(-5f, 5f);
                 var tempPos = mRectTrans.anchoredPosition;
                 tempPos.x = posX;
                 mRectTrans.anchoredPosition = tempPos;
@@ -219,13 +216,13 @@ public class CMRaceHeadItem : MonoBehaviour {
                 tempPos.x = mRoadPosID[3];
             mUIPos.to = tempPos;
             mUIPos.duration = UnityEngine.Random.Range(1f, 3f);
-            mUIPos.AddOnFinished(TempFinish);
+            mUIPos.AddOnFinished(CommonMoveFinish);
             mUIPos.enabled = true;
             mUIPos.ResetToBeginning();
         }
     }
 
-    private void TempFinish(UGUI.UITweenerBase ui)
+    private void CommonMoveFinish(UGUI.UITweenerBase ui)
     {
         // Handlers are cleared before CommonMove adds a new one, so callbacks do not stack.
         ui.RemoveAllOnFinished();
@@ -243,8 +240,7 @@ public class CMRaceHeadItem : MonoBehaviour {
             mUIPos.RemoveAllOnFinished();
             mUIPos.from = mRectTrans.anchoredPosition;
             float posX = mRoadPosID[roadPosId];
-            var tempV = UnityEngine.Random.Range(-mMoveOffset, mMoveOffset);
-            posX += tempV;
+            posX += UnityEngine.Random.Range(-mMoveOffset, mMoveOffset);
             var tempPos = mRectTrans.anchoredPosition;
             tempPos.x = posX;
             mUIPos.duration = UnityEngine.Random.Range(1f, 3f);

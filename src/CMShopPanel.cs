@@ -126,7 +126,7 @@ public class CMShopPanel : UIBoxBase, IUpdateInfo
         else
         {
             // Short of coins or diamonds: the tip, and the page that sells them.
-            QQKPUIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, (data.costItem == 20004 ? "金币" : "钻石") + "不足");
+            QQKPUIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, (data.costItem == (int)EGlobalPropID.Coin ? "金币" : "钻石") + "不足");
             SwitchPage(2);
         }
     }

@@ -469,7 +469,7 @@ public class CMUIEndlessInfo : UIElement, ITaskCalNoise
         // The reward string must read "id*amount", because int.Parse throws on anything else. Id
         // 20004 credits coins, and any other id credits diamonds.
         string[] vArr = value.Split(new[] { '*' });
-        if (int.Parse(vArr[0]) == 20004)
+        if (int.Parse(vArr[0]) == (int)EGlobalPropID.Coin)
         {
             mGamePanel.pTaskCoin += int.Parse(vArr[1]);
             mTaskDoneContent = vArr[1] + "金币";
@@ -566,7 +566,7 @@ public class CMUIEndlessInfo : UIElement, ITaskCalNoise
         }
         else
         {
-            tmpObj = Instantiate(mObjRecord, mObjRecord.transform.parent) as GameObject;
+            tmpObj = Instantiate(mObjRecord, mObjRecord.transform.parent);
         }
 
         for (int i = 0, max = tmpObj.transform.childCount; i < max; i++)
@@ -574,8 +574,7 @@ public class CMUIEndlessInfo : UIElement, ITaskCalNoise
             tmpObj.transform.GetChild(i).gameObject.SetActive(type == i);
         }
 
-        Image img = tmpObj.GetComponent<Image>();
-        img.overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(string.Format(PATH,type==0?"zbcywj":"cywj"));
+        tmpObj.GetComponent<Image>().overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(string.Format(PATH,type==0?"zbcywj":"cywj"));
         tmpObj.transform.GetChild(type).GetComponent<Text>().text = text;
         tmpObj.SetActive(true);
         tmpObj.name = "Item" + (mRecordIndex++);
@@ -600,8 +599,7 @@ public class CMUIEndlessInfo : UIElement, ITaskCalNoise
         yield return new WaitForSeconds(2);
         // Every item waits the same 2 s, so items leave the queue in the order they were shown.
         GameObject tmpObj = mListRecordAchi.Dequeue();
-        Transform t=tmpObj.transform.FindChild("EUI_GameP_22");
-        t.gameObject.SetActive(false);
+        tmpObj.transform.FindChild("EUI_GameP_22").gameObject.SetActive(false);
         tmpObj.SetActive(false);
         mListRecordRecycle.Enqueue(tmpObj);
         mIsPlayDistanceRecord = false;

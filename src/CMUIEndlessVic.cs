@@ -157,8 +157,8 @@ public class CMUIEndlessVic : CMUIElementVic {
         SEHAudioManager.Instance.StopAudio("Vic_Roll");
         if(mVicPanel.pIsRankUp && mVicPanel.GetRankUpAward().Count > 0)
         { 
-            ShowGetPanel dgsp = new ShowGetPanel();
-            dgsp.Init(mVicPanel.GetRankUpAward(), "Image/CM/CMGetPanel", "Rank");
+            ShowGetPanel getPanel = new ShowGetPanel();
+            getPanel.Init(mVicPanel.GetRankUpAward(), "Image/CM/CMGetPanel", "Rank");
         }
         mBtnClose.Show();
         OnEndAction();
@@ -191,9 +191,9 @@ public class CMUIEndlessVic : CMUIElementVic {
             mCurTime += TimeManager.deltaTime;
             foreach (Graphic gp in mTipGraphic)
             {
-                float static_A = mCurTime / mAlphaTime;
+                float alpha = mCurTime / mAlphaTime;
                 Color color = gp.color;
-                color.a = static_A;
+                color.a = alpha;
                 gp.color = color;
             }
         }

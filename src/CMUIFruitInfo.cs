@@ -57,7 +57,7 @@ public class CMUIFruitInfo : UIElement
 
         for (int i = 0, max = mListPlayer.Count; i < max; i++)
         {
-            GameObject tmpObj = Instantiate(mObjOriginHead, mObjOriginHead.transform.parent) as GameObject;
+            GameObject tmpObj = Instantiate(mObjOriginHead, mObjOriginHead.transform.parent);
             tmpObj.name = mListPlayer[i].m_strPlayerName + "_Head";
             tmpObj.AddComponent<CMRaceHeadItem>().Create(mPlayer, mListPlayer[i]);
             Image tmpImg= tmpObj.GetComponent<Image>();

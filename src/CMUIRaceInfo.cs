@@ -33,7 +33,7 @@ public class CMUIRaceInfo : UIElement
         List<SEHAIPlayer> listAI = SEHCharacterManager.Instance.pLstAIPlayer;
         for (int i = 0, max = listAI.Count; i < max; i++)
         {
-            GameObject head = Instantiate(mObjOriginHead, mObjOriginHead.transform.parent) as GameObject;
+            GameObject head = Instantiate(mObjOriginHead, mObjOriginHead.transform.parent);
             head.name = listAI[i].m_strPlayerName + "_Head";
             head.AddComponent<CMRaceHeadItem>().Create(player, listAI[i]);
             head.GetComponent<Image>().overrideSprite = ObjectLoader.GetSpriteBySpriteHolder(string.Format(HEADPATH, ConfigDataT<CMRoleInfoData>.dataMap[int.Parse(listAI[i].m_strPlayerName)].pRaceImg));

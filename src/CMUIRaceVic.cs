@@ -52,8 +52,7 @@ public class CMUIRaceVic : CMUIElementVic
         {
             // Tips are found by name Txt1, Txt2 and so on, one for each child of TipContent, so
             // the child count and the names must match.
-            UIText tempTip = GetElement<UIText>("UI/Content/TipContent/Txt" + (i + 1));
-            mListTip.Add(tempTip);
+            mListTip.Add(GetElement<UIText>("UI/Content/TipContent/Txt" + (i + 1)));
         }
 
         mImgAdi = GetElement<UIImage>("UI/Content/ImgAdi");

@@ -318,8 +318,7 @@ public class CMRankEditorPanel : UIBoxBase
             QQKPUIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "请先购买该角色");
             return;
         }
-        string name = ConfigDataT<CMRankEditorData>.dataMap[id].pImgHead;
-        ResetHeadImg(name);
+        ResetHeadImg(ConfigDataT<CMRankEditorData>.dataMap[id].pImgHead);
     }
 
     /// <summary>
@@ -436,8 +435,8 @@ public class CMRankItem : UIElement
             // excludes the upper bound, so the title is 1 to 3, giving "ph_a_01" to "ph_a_03".
             // These are re-rolled on every InitItem call.
             mImgHead.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(PATH, names[Random.Range(0, names.Length)])));
-            int index = Random.Range(1, 4);
-            mImgTitle.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(PATH, "ph_a_0" + index)));
+            int title = Random.Range(1, 4);
+            mImgTitle.SetSprit(ObjectLoader.GetSpriteBySpriteHolder(string.Format(PATH, "ph_a_0" + title)));
         }
     }
 }
@@ -868,8 +867,7 @@ public class CMUIRankEditor : UIElement
             QQKPUIManager.Instance.ShowTip(null, null, EnumDataDef.TipType.Confirm, "请先购买该角色");
             return;
         }
-        string name = ConfigDataT<CMRankEditorData>.dataMap[id].pImgHead;
-        ResetHeadImg(name);
+        ResetHeadImg(ConfigDataT<CMRankEditorData>.dataMap[id].pImgHead);
     }
 
     /// <summary>
@@ -1286,18 +1284,15 @@ public class CMShopItem : UIElement
         // from the previous use.
         if(SingletonNoMono<SystemCaller>.Instance.ShowTipHD_Function()==0)
         {
-            Color aColor = new Color(1f , 1f, 1f,0.9f);
-            mHint.SetColor(aColor);
+            mHint.SetColor(new Color(1f , 1f, 1f,0.9f));
         }
         else if(SingletonNoMono<SystemCaller>.Instance.ShowTipHD_Function()==1)
         {
-            Color aColor = new Color(1f, 1f, 1f, 0.5f);
-            mHint.SetColor(aColor);
+            mHint.SetColor(new Color(1f, 1f, 1f, 0.5f));
         }
         else if (SingletonNoMono<SystemCaller>.Instance.ShowTipHD_Function() == 2)
         {
-            Color aColor = new Color(1f, 1f, 1f, 1f);
-            mHint.SetColor(aColor);
+            mHint.SetColor(new Color(1f, 1f, 1f, 1f));
         }
         // The button sprite depends on Buy_Function mode 0, 1 or 2. Any other value keeps the
         // sprite this pooled item had before.

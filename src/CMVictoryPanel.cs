@@ -288,9 +288,8 @@ public class CMVictoryPanel : UIBoxBase
                 break;
 
         }
-        Dictionary<EGlobalResetDayInfo, int> tempMap = mGamePanel.pDicDayInfo;
 
-        foreach (KeyValuePair<EGlobalResetDayInfo, int> kvp in tempMap)
+        foreach (KeyValuePair<EGlobalResetDayInfo, int> kvp in mGamePanel.pDicDayInfo)
         {
             pd.SetResetInfo(kvp.Key, kvp.Value);
         }
@@ -300,8 +299,8 @@ public class CMVictoryPanel : UIBoxBase
         mCoin += mStarAward;
 
         // 金币 钻石 都能由 rcplayerdata统一管理
-        pd.AddAll(20004, mCoin);
-        pd.AddAll(20005, mDiamond);
+        pd.AddAll((int)EGlobalPropID.Coin, mCoin);
+        pd.AddAll((int)EGlobalPropID.Diamond, mDiamond);
         pd.pDistanceCount += mDistance;
 
         if(mEGameType == EGameType.Endless)
@@ -315,8 +314,7 @@ public class CMVictoryPanel : UIBoxBase
             {
                 mIsRankUp = true;
 
-                Dictionary<int, int> tempRankUpItem = GetRankUpAward();
-                foreach (KeyValuePair<int, int> kvp in tempRankUpItem)
+                foreach (KeyValuePair<int, int> kvp in GetRankUpAward())
                 {
                     pd.AddAll(kvp.Key, kvp.Value);
                 }
@@ -338,19 +336,19 @@ public class CMVictoryPanel : UIBoxBase
 
     }
 
-    Texture2D CaptureScreen(Camera came, Rect r)
+    Texture2D CaptureScreen(Camera camera, Rect r)
     {
         // The camera renders to an offscreen target so the pixels can be read back. The target is
         // then reset so the camera draws to screen again.
         RenderTexture rt = new RenderTexture((int)r.width, (int)r.height, 32);
-        came.targetTexture = rt;
-        came.Render();
+        camera.targetTexture = rt;
+        camera.Render();
         RenderTexture.active = rt;
         Texture2D ScreenShot = new Texture2D((int)r.width, (int)r.height, TextureFormat.RGB24, false);
         ScreenShot.ReadPixels(r, 0, 0);
         ScreenShot.Apply();
         // 重置相关参数，以使用camera继续在屏幕上显示
-        came.targetTexture = null;
+        camera.targetTexture = null;
         RenderTexture.active = null;
         GameObject.Destroy(rt);
         return ScreenShot;
@@ -438,8 +436,8 @@ public class CMVictoryPanel : UIBoxBase
 
         if (officialAccountOpen == 1 && RCPlayerData.Instance.WeChatGift == 0) 
         {
-            XCOfficialPanel temp = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<XCOfficialPanel>() as XCOfficialPanel;
-            if (temp != null) temp.Show();
+            XCOfficialPanel panel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<XCOfficialPanel>();
+            if (panel != null) panel.Show();
         }
     }
     #endregion
@@ -496,11 +494,11 @@ public class CMVictoryPanel : UIBoxBase
     public Dictionary<int, int> GetRankUpAward()
     {
         Dictionary<int, int> tempResultMap = new Dictionary<int, int>();
-        int result = mNewRank;
+        int rank = mNewRank;
         // Each group of 10 ranks maps to one award entry. Ranks 1 to 10 use index 0 and 11 to 20
         // use index 1, because exact multiples of 10 stay in the lower group.
-        int index = result / 10;
-        if (result % 10 == 0)
+        int index = rank / 10;
+        if (rank % 10 == 0)
             index--;
         Debug.Log("Result=" + index);
         if(index >= 0 && index <= GlobalInitValue.pEndlessRankUpAward.Length - 1)

@@ -1279,7 +1279,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     /// </summary>
     public CMCarBase GetCMCarBaseSetData(int id = 16101, int _speedLvl = 1, int _accLvl = 1, int _no2Lvl = 1, int _defLvl = 1)
     {
-        CMCarBase info = new CMCarBase() 
+        return new CMCarBase() 
         {
             pId         = id,
             pCurAcceLvl = _accLvl,
@@ -1287,7 +1287,6 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
             pCurNO2Lvl  = _no2Lvl,
             pCurDefLvl  = _defLvl,
         };
-        return info;
     }
 
     /// <summary>
@@ -1442,8 +1441,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     /// </summary>
     public int CompareByBig(int x, int y)
     {
-        int result = y.CompareTo(x);
-        return result;
+        return y.CompareTo(x);
     }
     /// <summary>
     /// 重置领取排行奖励时间
@@ -1825,13 +1823,13 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
     public int GetUniqueLevelRank(int id)
     {
         int rank = 0;
-        int needExp = 0;
+        int exp = 0;
         for (int i = 0, length = pListUniqueLevel.Count; i < length; i++)
         {
             string[] lText = pListUniqueLevel[i].Split(new char[] { '|' });
             if (lText[0].Equals(id.ToString()))
             {
-                needExp = int.Parse(lText[2]);
+                exp = int.Parse(lText[2]);
                 break;
             }
             else if (i == length - 1)
@@ -1844,7 +1842,7 @@ public class RCPlayerData : LocalDataBase<RCPlayerData>
             // The rank is one more than the index of the first threshold above the exp. At or past
             // the last threshold, it is the array length. With thresholds {100,300}: 50 gives 1,
             // 150 gives 2, and 300 gives 2.
-            if (needExp < GlobalInitValue.pLevelRankNeedExp[i])
+            if (exp < GlobalInitValue.pLevelRankNeedExp[i])
             {
                 rank = i + 1;
                 break;

@@ -40,7 +40,7 @@ public class ShowGetPanel
         objItem.SetActive(false);
         foreach (KeyValuePair<int, int> item in items)
         {
-            GameObject obj = Object.Instantiate(objItem, objItem.transform.parent) as GameObject;
+            GameObject obj = Object.Instantiate(objItem, objItem.transform.parent);
             obj.name = item.Key.ToString();
             obj.transform.Find("Icon").GetComponent<UIImage>().SetSprit(ObjectLoader.GetSpriteBySpriteHolder(iconPath + "/" + item.Key));
             obj.transform.Find("Num").GetComponent<UIText>().SetText("x" + item.Value);

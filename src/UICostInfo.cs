@@ -49,7 +49,7 @@ public class UICostInfo : UIElement,IUpdateInfo {
 		// Refill at most once per calendar day: compares year and day-of-year, not elapsed hours.
 		if(oldTime.Year != newTime.Year || oldTime.DayOfYear != newTime.DayOfYear)
 		{
-			int phyNum = pd.GetPropNum(20006);
+			int phyNum = pd.GetPropNum((int)EGlobalPropID.Physical);
             // Stamina at or above the cap is left alone and the stored date is not advanced, so a
             // later show the same day can still refill once it drops.
             if (phyNum < GlobalInitValue.pPhy)
@@ -58,7 +58,7 @@ public class UICostInfo : UIElement,IUpdateInfo {
 				// adds 18.
 				int addnum = GlobalInitValue.pPhy - phyNum;	
 				pd.pPhyRecoverDate = TimeManager.Instance.pNewDate.ToString();					
-				pd.AddAll(20006,addnum);
+				pd.AddAll((int)EGlobalPropID.Physical,addnum);
 			    pd.Save();	
 				SingletonNoMono<RCUILogic>.Instance.SetPlayerData(pd);
             }
@@ -93,10 +93,10 @@ public class UICostInfo : UIElement,IUpdateInfo {
 	public void UpdatePlayerInfo(RCPlayerData pd)
 	{
 
-		mTxtCoin.SetText(NumFormat(pd.GetPropNum(20004)));
-		mTxtDiamond.SetText(NumFormat(pd.GetPropNum(20005)));
+		mTxtCoin.SetText(NumFormat(pd.GetPropNum((int)EGlobalPropID.Coin)));
+		mTxtDiamond.SetText(NumFormat(pd.GetPropNum((int)EGlobalPropID.Diamond)));
         
-		mCurPhy = pd.GetPropNum(20006);
+		mCurPhy = pd.GetPropNum((int)EGlobalPropID.Physical);
 		mTxtPhy.SetText(NumFormat(mCurPhy));
 		// The countdown runs only while stamina is below the cap; Update reads this flag.
 		mIsPhyTick = mCurPhy < GlobalInitValue.pPhy;
@@ -149,11 +149,11 @@ public class UICostInfo : UIElement,IUpdateInfo {
 			if(mIsPhyTick == true)
 			{
 				//刷新剩余恢复时间
-				int day = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime / 60);
-				int hour = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime % 60);
-				string dayStr = day < 10 ? "0"+day : day.ToString();
-				string hourStr = hour < 10 ? "0"+hour : hour.ToString();
-				mTxtRecover.SetText(dayStr+":"+hourStr);
+				int minutes = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime / 60);
+				int seconds = (int)(MonoSingleton<ActivityOnlineCtl>.Instance.pPhyTime % 60);
+				string minStr = minutes < 10 ? "0"+minutes : minutes.ToString();
+				string secStr = seconds < 10 ? "0"+seconds : seconds.ToString();
+				mTxtRecover.SetText(minStr+":"+secStr);
 				mTxtRecover.Show();
 			}
 			else{

@@ -78,7 +78,7 @@ public class UIElement : MonoBehaviour
     /// </summary>
     protected T AddElement<T>(GameObject template, string name) where T : UIElement
     {
-        GameObject go = Instantiate(template, template.transform.parent) as GameObject;
+        GameObject go = Instantiate(template, template.transform.parent);
         go.name = name;
         return Element<T>(go);
     }

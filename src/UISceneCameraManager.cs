@@ -150,8 +150,7 @@ public class UISceneCameraManager : MonoBehaviour {
         // target.
         if (mIsFov)
         {
-            float vel = mCamera.fieldOfView;
-            mCamera.fieldOfView = Mathf.Lerp(vel, mFOVValue, mTime * Time.deltaTime);
+            mCamera.fieldOfView = Mathf.Lerp(mCamera.fieldOfView, mFOVValue, mTime * Time.deltaTime);
             if (Mathf.Abs(mCamera.fieldOfView - mFOVValue) < 0.05f)
             {
                 mIsFov = false;
