@@ -57,9 +57,9 @@ public class AudioPoolManager : MonoBehaviour
                 // An unseen key creates the pool here, and the object is tracked so OnDestroy will
                 // destroy it.
                 var queue = new Queue<GameObject>();
-                var list1 = new List<Object>();
-                list1.Add(trans);
-                mDicPoolCount.Add(goName, list1);
+                var tracked = new List<Object>();
+                tracked.Add(trans);
+                mDicPoolCount.Add(goName, tracked);
                 mDicPool.Add(goName, queue);
                 mDicPool[goName].Enqueue(trans);
                 RecycleToPool(ref trans);
@@ -73,8 +73,7 @@ public class AudioPoolManager : MonoBehaviour
 
     private Object LoadObj(string path)
     {
-        var obj = Resources.Load(path);
-        return obj;
+        return Resources.Load(path);
     }
 
     private GameObject CreateAudioItem(Object obj, string name, int curIndex)
@@ -104,10 +103,10 @@ public class AudioPoolManager : MonoBehaviour
         return go;
     }
 
-    private void RecycleToPool(ref GameObject go, bool isDeactive = false)
+    private void RecycleToPool(ref GameObject go, bool isActive = false)
     {
         go.transform.SetParent(mInstance.transform);
-        go.transform.gameObject.SetActive(isDeactive);
+        go.transform.gameObject.SetActive(isActive);
     }
 
     public Transform Spwan(string name, string path)
@@ -139,9 +138,9 @@ public class AudioPoolManager : MonoBehaviour
                 if (obj == null) return null;
 
                 var queue = new Queue<GameObject>();
-                var list1 = new List<Object>();
-                list1.Add(obj);
-                mDicPoolCount.Add(name, list1);
+                var tracked = new List<Object>();
+                tracked.Add(obj);
+                mDicPoolCount.Add(name, tracked);
                 mDicPool.Add(name, queue);
                 which = CreateAudioItem(obj, name, mDicPoolCount[name].Count).transform;
             }
@@ -171,9 +170,9 @@ public class AudioPoolManager : MonoBehaviour
         {
             which = CreateDefaultItem(name, 1).transform;
             var queue = new Queue<GameObject>();
-            var list1 = new List<Object>();
-            list1.Add(which);
-            mDicPoolCount.Add(name, list1);
+            var tracked = new List<Object>();
+            tracked.Add(which);
+            mDicPoolCount.Add(name, tracked);
             mDicPool.Add(name, queue);
         }
 
@@ -219,9 +218,9 @@ public class AudioPoolManager : MonoBehaviour
                 var audioSource = which.gameObject.AddComponent<AudioSource>();
                 audioSource.clip = obj;
                 var queue = new Queue<GameObject>();
-                var list1 = new List<Object>();
-                list1.Add(which);
-                mDicPoolCount.Add(name, list1);
+                var tracked = new List<Object>();
+                tracked.Add(which);
+                mDicPoolCount.Add(name, tracked);
                 mDicPool.Add(name, queue);
             }
         }

@@ -30,7 +30,7 @@ public class FrontTrigger : MonoBehaviour
 			int _iSkill = m_character.pCharacterSkill == null ? 0 : m_character.pCharacterSkill.GetSkill();
 			// Example: skill value 5 is binary 101, bit 2 is set, so the item flies off and the
 			// character is not stopped.
-			if ((_iSkill >> 2 & 1) == 1)
+			if ((_iSkill >> (int)RoleSkills.Invincible & 1) == 1)
 			{
 				other.GetComponent<ItemBase>().FlyRecycleParent();
 			}

@@ -33,7 +33,7 @@ public class PropBase : ItemBase
         // example, state 4 sets the bit. HitAwayState makes sure each switch happens only once.
         if (HitAwayInvincible && (V3DISTANCE < HitAwayDis))
         {
-            if (((state >> 2) & 1) == 1)
+            if (((state >> (int)RoleSkills.Invincible) & 1) == 1)
             {
                 if (!HitAwayState)
                 {

@@ -19,7 +19,7 @@ public class PropBaseCollider : BaseCollider {
 
     void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.layer == 25)
+        if (other.gameObject.layer == (int)EItemLayer.Prop)
         {
             if (other.transform.gameObject.name == "PropTrigger")
             {
@@ -73,7 +73,7 @@ public class PropBaseCollider : BaseCollider {
                 }
             }
         }
-        else if (other.gameObject.layer == 28)
+        else if (other.gameObject.layer == (int)EItemLayer.FrontTrigger)
         {
             switch (type)
             {
@@ -213,7 +213,7 @@ public class PropBaseCollider : BaseCollider {
                 case PropType.CameraSandstorm:
                     // Weather starts only when the roll is below 30. An empty BaseData selects
                     // state 0.
-                    int id = RandomHelper.GetRandom(0, 100);
+                    int roll = RandomHelper.GetRandom(0, 100);
                     int stormState = 0;
                     if (string.IsNullOrEmpty(BaseData))
                     {
@@ -223,7 +223,7 @@ public class PropBaseCollider : BaseCollider {
                     {
                         stormState = int.Parse(BaseData);
                     }
-                    if (id < 30)
+                    if (roll < 30)
                     {
                         SEHCameraManage.Instance.CreateWeatherEffect(stormState);
                         SEHCameraManage.Instance.StartWeatherEffectLogic(stormState);

@@ -44,18 +44,18 @@ public class RoadBase : BaseBase
         {
             // In the All editor mode the start trigger is disabled so entering it does not spawn
             // the next road while editing.
-            BoxCollider SCl = transform.Find(StartPoint).GetComponent<BoxCollider>();
-            if (SCl != null)
+            BoxCollider startCollider = transform.Find(StartPoint).GetComponent<BoxCollider>();
+            if (startCollider != null)
             {
-                SCl.enabled = false;
+                startCollider.enabled = false;
             }
         }
         else
         {
-            BoxCollider SCl = transform.Find(StartPoint).GetComponent<BoxCollider>();
-            if (SCl != null)
+            BoxCollider startCollider = transform.Find(StartPoint).GetComponent<BoxCollider>();
+            if (startCollider != null)
             {
-                SCl.enabled = true;
+                startCollider.enabled = true;
             }
         }
 
@@ -68,8 +68,8 @@ public class RoadBase : BaseBase
         Transform Road = transform.FindChild(RoadParent);
 
         // Only the first child of Road is relit; its name is also the key into m_dicLightMapData.
-        Transform R0 = Road.GetChild(0);
-        Transform Rl = Road.FindChild(R0.name);
+        Transform firstRoad = Road.GetChild(0);
+        Transform litRoad = Road.FindChild(firstRoad.name);
         // Example: a LightID whose value is 5 with style 2 gives lightmap index 7.
         int idx = (int)LightID + style;
         if (LightID >= LightMapID.RoadC_0 && LightID <= LightMapID.RoadC_2)
@@ -90,26 +90,26 @@ public class RoadBase : BaseBase
             idx = (int)LightID;
         }
 
-        if (!string.IsNullOrEmpty(R0.name))
+        if (!string.IsNullOrEmpty(firstRoad.name))
         {
-            // The dictionary indexer throws KeyNotFoundException when R0's name has no entry, so
+            // The dictionary indexer throws KeyNotFoundException when firstRoad's name has no entry, so
             // every lit road must be registered.
-            SEHLightMapParent lmp = m_dicLightMapData[R0.name];
+            SEHLightMapParent lmp = m_dicLightMapData[firstRoad.name];
             if (lmp != null)
             {
-                for (int i = 0; i < Rl.childCount; ++i)
+                for (int i = 0; i < litRoad.childCount; ++i)
                 {
-                    MeshRenderer Ml = Rl.GetChild(i).GetComponent<MeshRenderer>();
+                    MeshRenderer meshRenderer = litRoad.GetChild(i).GetComponent<MeshRenderer>();
 
-                    if (Ml != null)
+                    if (meshRenderer != null)
                     {
                         // Renderers with no baked entry keep their current lightmap index and
                         // offset.
-                        if (lmp.GetLightMapData().ContainsKey(Ml.name))
+                        if (lmp.GetLightMapData().ContainsKey(meshRenderer.name))
                         {
-                            SEHLightMapData tempData = lmp.GetLightMapData()[Ml.name];
-                            Ml.lightmapIndex = idx;
-                            Ml.lightmapScaleOffset = StringToVector4(tempData.lightMapOffset);
+                            SEHLightMapData tempData = lmp.GetLightMapData()[meshRenderer.name];
+                            meshRenderer.lightmapIndex = idx;
+                            meshRenderer.lightmapScaleOffset = StringToVector4(tempData.lightMapOffset);
                         }
                     }
                 }
@@ -136,8 +136,6 @@ public class RoadBase : BaseBase
     {
         string[] p = _pos.Split('|');
 
-        Vector4 pos = new Vector4(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture));
-
-        return pos;
+        return new Vector4(float.Parse(p[0], CultureInfo.InvariantCulture), float.Parse(p[1], CultureInfo.InvariantCulture), float.Parse(p[2], CultureInfo.InvariantCulture), float.Parse(p[3], CultureInfo.InvariantCulture));
     }
 }

@@ -24,7 +24,7 @@ public class SEHAIPlayer : SEHCharacter
 
 	private float m_fRandSpeedCurTime;
 
-	private int m_fRandSpeedType;
+	private int m_iRandSpeedType;
 
 	private float m_fRandAiSpeedValue;
 
@@ -39,14 +39,13 @@ public class SEHAIPlayer : SEHCharacter
 		base.Init();
 		m_bUseTurnAbout = false;
 		// Layer 25 is set on the root and on direct children only, not on deeper descendants.
-		base.transform.gameObject.layer = 25;
+		base.transform.gameObject.layer = (int)EItemLayer.Prop;
 		for (int i = 0; i < base.transform.childCount; i++)
 		{
-			base.transform.GetChild(i).gameObject.layer = 25;
+			base.transform.GetChild(i).gameObject.layer = (int)EItemLayer.Prop;
 		}
-		RCPlayerData instance = RCPlayerData.Instance;
 		int levelAIKey = MonoSingleton<ActivityOnlineCtl>.Instance.pLevelDiffculty + 1;
-		int pLevelType = ConfigDataT<CMLevelData>.dataMap[instance.pCurUniqueLevelID].pLevelType;
+		int pLevelType = ConfigDataT<CMLevelData>.dataMap[RCPlayerData.Instance.pCurUniqueLevelID].pLevelType;
 		// Level type 3 uses random rivals that copy the player's car data and vary speed by ±10%.
 		// Other types read per-rival levels from the AI table, indexed by the rival's order ID.
 		if (pLevelType == 3)

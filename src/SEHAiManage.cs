@@ -43,7 +43,6 @@ public class SEHAiManage : MonoBehaviour
 
 	public void Init()
 	{
-		RCPlayerData instance = RCPlayerData.Instance;
 		if (!ConfigDataT<CMLevelData>.dataMap.ContainsKey(RCPlayerData.Instance.pCurUniqueLevelID))
 		{
 			return;
@@ -51,7 +50,7 @@ public class SEHAiManage : MonoBehaviour
 		// The player's own model is removed so rivals never share it. Each rival created also
 		// removes its model from the pool, so there are at most four rivals.
 		m_lstRandPlayerName.Remove(RCPlayerData.Instance.pInGameModelName.ToString());
-		int pLevelType = ConfigDataT<CMLevelData>.dataMap[instance.pCurUniqueLevelID].pLevelType;
+		int pLevelType = ConfigDataT<CMLevelData>.dataMap[RCPlayerData.Instance.pCurUniqueLevelID].pLevelType;
 		if (pLevelType == 3)
 		{
 			CreateRandAIPlayer(1, true);
@@ -140,15 +139,15 @@ public class SEHAiManage : MonoBehaviour
 				// Distance beyond the front limit is stored. The rival is held at the limit until
 				// the player's per-frame travel has used up that stored distance.
 				m_fFrontOffset[k] += offset.z - m_fResetFrontDis;
-				Vector3 position2 = lstAIPlayer[k].transform.position;
-				position2.z = pPlayer.transform.position.z + m_fResetFrontDis;
-				lstAIPlayer[k].transform.position = position2;
+				Vector3 position = lstAIPlayer[k].transform.position;
+				position.z = pPlayer.transform.position.z + m_fResetFrontDis;
+				lstAIPlayer[k].transform.position = position;
 			}
 			else if (offset.z < m_fResetBackDis)
 			{
-				Vector3 position3 = lstAIPlayer[k].transform.position;
-				position3.z = pPlayer.transform.position.z + m_fResetBackDis;
-				lstAIPlayer[k].transform.position = position3;
+				Vector3 position = lstAIPlayer[k].transform.position;
+				position.z = pPlayer.transform.position.z + m_fResetBackDis;
+				lstAIPlayer[k].transform.position = position;
 			}
 		}
 	}

@@ -256,8 +256,7 @@ public class SEHAIRoadPoint
 		}
 		if (m_fAiPointDis < dis)
 		{
-			int action = m_lstAIAction[m_iAIPointID];
-			result = action;
+			result = m_lstAIAction[m_iAIPointID];
 			m_fAiPointDis = -1f;
 			m_iAIPointID++;
 			if (m_iAIPointID >= m_lstAIPoints.Count)

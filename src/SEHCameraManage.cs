@@ -70,7 +70,7 @@ public class SEHCameraManage : MonoBehaviour
     private bool mIsChangeCameraView;                                   //是否改变视野
     private float mCameraViewValue;                                     //改变视角
     private bool m_bIsChangeFOV;                                        //fov
-    private float m_fCurFOV;
+    private float m_fInitFOV;
     private float m_fFOV;
 
     /// <summary>
@@ -85,7 +85,7 @@ public class SEHCameraManage : MonoBehaviour
         mCamera = mCameraParent.GetComponent<Camera>();
         // Captured once as the FOV that ResetFOV returns to; later SetFOV calls never overwrite
         // it.
-        m_fCurFOV = mCamera.fieldOfView;
+        m_fInitFOV = mCamera.fieldOfView;
         mCameraShakeAngle = mCameraParent.GetComponent<CameraShakeAngle>();
         mCameraShake = mCameraParent.GetComponent<CameraShake>();
         mCameraMohu = mCameraParent.GetComponent<CameraMohu>();
@@ -172,10 +172,9 @@ public class SEHCameraManage : MonoBehaviour
 
         if (mIsChangeCameraView)
         {
-            float _cfov = mCamera.fieldOfView;
             // Shares m_fTimeMultiple with StartCameraMove, so whichever started last sets the
             // speed of both.
-            mCamera.fieldOfView = Mathf.Lerp(_cfov, mCameraViewValue, Time.deltaTime * m_fTimeMultiple);
+            mCamera.fieldOfView = Mathf.Lerp(mCamera.fieldOfView, mCameraViewValue, Time.deltaTime * m_fTimeMultiple);
             if (Mathf.Abs(mCamera.fieldOfView - mCameraViewValue) < 0.05f)
             {
                 mIsChangeCameraView = false;
@@ -375,11 +374,11 @@ public class SEHCameraManage : MonoBehaviour
     {
         // Order is world position, world Euler angles, local scale; SetCameraTransformData reads
         // the same order.
-        Vector3[] _desir = new Vector3[3];
-        _desir[0] = mCameraParent.transform.position;
-        _desir[1] = mCameraParent.transform.eulerAngles;
-        _desir[2] = mCameraParent.transform.localScale;
-        return _desir;
+        Vector3[] _data = new Vector3[3];
+        _data[0] = mCameraParent.transform.position;
+        _data[1] = mCameraParent.transform.eulerAngles;
+        _data[2] = mCameraParent.transform.localScale;
+        return _data;
     }
 
     /// <summary>
@@ -578,8 +577,7 @@ public class SEHCameraManage : MonoBehaviour
                 // nothing, and their logic flag stays set, so later starts are ignored.
                 if (m_fWeatherEffTime >= 50)
                 {
-                    int _id = localSkyid;
-                    SkyBoxLogic.Instance.SetSkyMap_Begin(_id);
+                    SkyBoxLogic.Instance.SetSkyMap_Begin(localSkyid);
                     m_bIsWeatherEffLogic = false;
                 }
 
@@ -614,7 +612,7 @@ public class SEHCameraManage : MonoBehaviour
     public void ResetFOV()
     {
         m_bIsChangeFOV = true;
-        m_fFOV = m_fCurFOV;
+        m_fFOV = m_fInitFOV;
     }
 
     #endregion

@@ -174,7 +174,7 @@ public class SEHCharacter : MonoBehaviour {
     //ai
     bool m_bIsInSky = false;
 
-    GameObject m_tempChangePlane;
+    GameObject m_savedCarModel;
 
     bool isShowBtn = false;
 
@@ -377,11 +377,10 @@ public class SEHCharacter : MonoBehaviour {
         // Runs after the forward speed is chosen so lane changes, jumps, slopes and route points
         // can adjust velocity and rotation before the move is applied this step.
         DefaultPlayerLogic();
-        Quaternion rot = transform.rotation;
         // m_curVelocity is in local space, so it is rotated by the car's facing; the vertical
         // speed is added after rotation so a tilted slope rotation does not tip gravity or jump
         // speed sideways.
-        Vector3 vec3 = rot * m_curVelocity;
+        Vector3 vec3 = transform.rotation * m_curVelocity;
         vec3.y += m_curVelocityY;
         m_controller.Move(vec3);
     }
@@ -801,7 +800,7 @@ public class SEHCharacter : MonoBehaviour {
 
     void LRLogic()
     {
-        float curR=8f;
+        float rotResetSpeed=8f;
 
         if(m_bIsRMove||m_bIsLMove)
         {
@@ -831,7 +830,7 @@ public class SEHCharacter : MonoBehaviour {
                 SEHCameraManage.Instance.ResetCameraMove(3f);
                 m_bIsMoveCameraAnglesZ = false;
             }
-            m_modelObj.transform.localRotation = Quaternion.Lerp (m_modelObj.transform.localRotation, Quaternion.identity, Time.deltaTime * curR);
+            m_modelObj.transform.localRotation = Quaternion.Lerp (m_modelObj.transform.localRotation, Quaternion.identity, Time.deltaTime * rotResetSpeed);
             // Compares Euler angles, so an angle like 359.99 never counts as near zero. The reset
             // only finishes when the lerp lands at or just above 0 on every axis.
             if (Vector3.Distance (m_modelObj.transform.localEulerAngles, Vector3.zero) < 0.05f) {
@@ -866,7 +865,7 @@ public class SEHCharacter : MonoBehaviour {
                 m_characterEffect.ActiveLRMoveEff(false);
             }else{
                 m_bIsLRResetRot=true;
-                curR=1f;
+                rotResetSpeed=1f;
             }
 		} else if (m_bIsLMove) {
             if(!m_planeModel.activeSelf)
@@ -1403,16 +1402,16 @@ public class SEHCharacter : MonoBehaviour {
         // maxNum is 1, so only one jump is allowed. The second-jump branch with 0.8 times the
         // strength and the double-jump camera is never reached while maxNum stays 1.
         int maxNum=1;
-        bool isGroundDouble = false;
+        bool isFirstJump = false;
         if(m_iJumpCount<maxNum)
         {
             if(m_iJumpCount==0)
             {
-                isGroundDouble = true;
+                isFirstJump = true;
             }
 
             // The first jump needs ground contact.
-            if(isGroundDouble&&!m_bIsGround)
+            if(isFirstJump&&!m_bIsGround)
             {
                 return;
             }
@@ -1682,7 +1681,7 @@ public class SEHCharacter : MonoBehaviour {
 	            m_modelObj.SetActive (false);
                 // The car model is kept so it can be restored. From here on m_modelObj points at
                 // the plane, so tilts and skids act on the plane.
-                m_tempChangePlane=m_modelObj;
+                m_savedCarModel=m_modelObj;
 	            m_planeModel.SetActive (true);
             m_modelObj = m_planeModel;
             m_characterEffect.ActiveChangeBodyEffect(true);
@@ -1690,7 +1689,7 @@ public class SEHCharacter : MonoBehaviour {
 	    }else if(_active==false&&m_planeModel.activeSelf == true)
         {
                 m_planeModel.SetActive(false);
-            m_modelObj=m_tempChangePlane;
+            m_modelObj=m_savedCarModel;
             m_modelObj.SetActive (true);
             m_characterEffect.ActiveChangeBodyEffect(true);
             m_characterAnim.SetData (m_animator);
@@ -1998,8 +1997,7 @@ public class SEHCharacter : MonoBehaviour {
         {
             _id = m_fFiveRoadPos.Length-1;
         }
-        float ret = m_fFiveRoadPos[_id];
-        return ret;
+        return m_fFiveRoadPos[_id];
     }
 
     public void SetRoadPosID(int _id)

@@ -168,12 +168,12 @@ public class SEHCharacterData : ConfigDataT<SEHCharacterData>
         if (m_dicCharacterData == null)
         {
             m_dicCharacterData = new Dictionary<string, SEHCharacterData>();
-            List<SEHCharacterData> lstDropConfigData = new List<SEHCharacterData>(dataMap.Values);
-            foreach (SEHCharacterData couponData in lstDropConfigData)
+            List<SEHCharacterData> lstCharacterData = new List<SEHCharacterData>(dataMap.Values);
+            foreach (SEHCharacterData characterData in lstCharacterData)
             {
                 // Built once on first lookup; two rows with the same name make Add throw, and rows
                 // added to dataMap later are never indexed.
-                m_dicCharacterData.Add(couponData.name, couponData);
+                m_dicCharacterData.Add(characterData.name, characterData);
             }
         }
         if (m_dicCharacterData.ContainsKey(_name))

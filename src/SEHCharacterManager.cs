@@ -164,8 +164,7 @@ public class SEHCharacterManager
             _load = Resources.Load(CAR_PREFAB_PATH + _palneName);
             m_DicPlayerObj.Add(_palneName, _load);
         }
-        GameObject _obj = MonoBehaviour.Instantiate(_load) as GameObject;
-        return _obj;
+        return MonoBehaviour.Instantiate(_load) as GameObject;
     }
 
     /// <summary>
@@ -388,22 +387,22 @@ public class SEHCharacterManager
         _cameraObj.SetActive(true);
         _cameraObj.GetComponent<SmoothFollow>().target = m_player.transform.transform.gameObject;
 
-        GameObject _obj = new GameObject("SEHGameBeginManage");
-        SEHGameBeginManage _manage = _obj.AddComponent<SEHGameBeginManage>();
-        _manage.SetStatus(EGameBeginStatus.None);
+        GameObject _beginObj = new GameObject("SEHGameBeginManage");
+        SEHGameBeginManage _beginManage = _beginObj.AddComponent<SEHGameBeginManage>();
+        _beginManage.SetStatus(EGameBeginStatus.None);
 
-        GameObject _obj2 = new GameObject("SEHAiManage");
-        SEHAiManage _manage2 = _obj2.AddComponent<SEHAiManage>();
-        _manage2.Init();
+        GameObject _aiObj = new GameObject("SEHAiManage");
+        SEHAiManage _aiManage = _aiObj.AddComponent<SEHAiManage>();
+        _aiManage.Init();
 
-        GameObject _obj3 = new GameObject("SEHRankingManage");
-        SEHRankingManage _manage3 = _obj3.AddComponent<SEHRankingManage>();
-        _manage3.Init();
+        GameObject _rankingObj = new GameObject("SEHRankingManage");
+        SEHRankingManage _rankingManage = _rankingObj.AddComponent<SEHRankingManage>();
+        _rankingManage.Init();
 
         m_lstStartObj.Add(_cameraObj);
-        m_lstStartObj.Add(_obj2);
-        m_lstStartObj.Add(_obj3);
-        m_lstStartObj.Add(_obj);
+        m_lstStartObj.Add(_aiObj);
+        m_lstStartObj.Add(_rankingObj);
+        m_lstStartObj.Add(_beginObj);
     }
 
     /// <summary>

@@ -54,8 +54,7 @@ public class SEHCharacterUseData  {
     /// <returns>The max speed.</returns>
 	public float GetMaxSpeed(){
         // Base plus upgrade, scaled by GetTempMax, which is 1 at present, e.g. (20 + 5) * 1 = 25.
-        float _speedVal = (fMoveSpeed + mInfoBase.GetSpeedVal()) * GetTempMax();
-		return _speedVal;
+        return (fMoveSpeed + mInfoBase.GetSpeedVal()) * GetTempMax();
 	}
     /// <summary>
     /// 取数据加成后的加速度
@@ -80,24 +79,21 @@ public class SEHCharacterUseData  {
     /// </summary>
     /// <returns>The overtake value.</returns>
 	public float GetOvertakeValue(){
-        float _v = fOvertakeValue + mInfoBase.GetNO2Val();
-		return _v;
+        return fOvertakeValue + mInfoBase.GetNO2Val();
 	}
     /// <summary>
     /// 获得起飞加速度
     /// </summary>
     /// <returns>The begin speed up value.</returns>
     public float GetBeginSpeedUpValue() {
-        float _v = fBeginSpeedUpValue + mInfoBase.GetNO2Val();
-        return _v;
+        return fBeginSpeedUpValue + mInfoBase.GetNO2Val();
     }
     /// <summary>
     /// 获得点击加速度
     /// </summary>
     /// <returns>The click speed up value.</returns>
     public float GetClickSpeedUpValue() {
-        float _v = fClickSpeedUpValue + mInfoBase.GetNO2Val();
-        return _v;
+        return fClickSpeedUpValue + mInfoBase.GetNO2Val();
     }
 
     /// <summary>
@@ -113,18 +109,18 @@ public class SEHCharacterUseData  {
 	/// Maps a character id to the key of the first CMCarData whose pCharacterId matches it, or 0 if
 	/// none does. The key list is filled once per instance on first use.
 	/// </summary>
-	int CommonGetCarId( int carId){
+	int CommonGetCarId( int characterId){
 		if (mListDataCar.Count < 1) {
 			mListDataCar.AddRange (ConfigDataT<CMCarData>.dataMap.Keys);
 		}
-		int index = 0;
+		int carId = 0;
 		for (int i = 0, max = mListDataCar.Count; i < max; i++) {
-			if (ConfigDataT<CMCarData>.dataMap [mListDataCar [i]].pCharacterId == carId) {
-				index = mListDataCar [i];
+			if (ConfigDataT<CMCarData>.dataMap [mListDataCar [i]].pCharacterId == characterId) {
+				carId = mListDataCar [i];
 				break;
 			}
 		}
-		return index;
+		return carId;
 	}
 	/// <summary>
 	/// 取AI随机基础信息
@@ -152,8 +148,7 @@ public class SEHCharacterUseData  {
     }
 
 	float GetTempMax(){
-		float _v = 1;
-		return _v;
+		return 1;
 	}
 
 	

@@ -55,27 +55,27 @@ public class SEHRankingManage : MonoBehaviour
 
 		// Finished racers are taken out for good and m_iRanking moves past them, so those still
 		// running are ranked after everyone who has finished.
-		List<SEHCharacterRankingDis2> _rd3 = new List<SEHCharacterRankingDis2>();
+		List<SEHCharacterRankingDis2> finishedList = new List<SEHCharacterRankingDis2>();
 		foreach (SEHCharacterRankingDis2 _rd2 in m_lstRankingDis2)
 		{
 			if (_rd2.m_character.pIsPassGame)
 			{
-				_rd3.Add(_rd2);
+				finishedList.Add(_rd2);
 			}
 		}
-		for (int i = 0; i < _rd3.Count; i++)
+		for (int i = 0; i < finishedList.Count; i++)
 		{
-			m_lstRankingDis2.Remove(_rd3[i]);
+			m_lstRankingDis2.Remove(finishedList[i]);
 			m_iRanking++;
 		}
 
 
 		// A copy is taken before sorting and put back after, so the stored order never changes
 		// between frames; only pCurRanking is written.
-		List<SEHCharacterRankingDis2> _rd4 = new List<SEHCharacterRankingDis2>();
+		List<SEHCharacterRankingDis2> unsortedCopy = new List<SEHCharacterRankingDis2>();
 		foreach (SEHCharacterRankingDis2 _rd2 in m_lstRankingDis2)
 		{
-			_rd4.Add(_rd2);
+			unsortedCopy.Add(_rd2);
 		}
 		// Sort uses the CompareTo of SEHCharacterRankingDis2.
 		m_lstRankingDis2.Sort();
@@ -87,27 +87,27 @@ public class SEHRankingManage : MonoBehaviour
 			_rank++;
 		}
 		m_lstRankingDis2.Clear();
-		m_lstRankingDis2 = _rd4;
+		m_lstRankingDis2 = unsortedCopy;
 	}
 
 	void SetLstRankingID(SEHCharacter _character)
 	{
-		SEHCharacterRankingID SEHCharacterR = new SEHCharacterRankingID();
-		SEHCharacterR.SetCharacter(_character);
-		m_lstRankingID.Add(SEHCharacterR);
+		SEHCharacterRankingID ranking = new SEHCharacterRankingID();
+		ranking.SetCharacter(_character);
+		m_lstRankingID.Add(ranking);
 	}
 
 	void SetLstRankingDis2(SEHCharacter _character)
 	{
-		SEHCharacterRankingDis2 SEHCharacterR = new SEHCharacterRankingDis2();
-		SEHCharacterR.SetCharacter(_character);
-		m_lstRankingDis2.Add(SEHCharacterR);
+		SEHCharacterRankingDis2 ranking = new SEHCharacterRankingDis2();
+		ranking.SetCharacter(_character);
+		m_lstRankingDis2.Add(ranking);
 	}
 
 	void SetLstRankingDis(SEHCharacter _character)
 	{
-		SEHCharacterRankingDis SEHCharacterR = new SEHCharacterRankingDis();
-		SEHCharacterR.SetCharacter(_character);
-		m_lstRankingDis.Add(SEHCharacterR);
+		SEHCharacterRankingDis ranking = new SEHCharacterRankingDis();
+		ranking.SetCharacter(_character);
+		m_lstRankingDis.Add(ranking);
 	}
 }

@@ -21,34 +21,34 @@ public class SEHShadow : MonoBehaviour {
         Vector3 pos = target.transform.position;
         // Casts from 0.5 above the car so a road surface at the car's own height is still hit.
         RaycastHit[] hits = Physics.RaycastAll(target.transform.position + new Vector3(0, 0.5f, 0), Vector3.down, float.MaxValue);
-        List<float> distanceList = new List<float>();
+        List<float> groundHeights = new List<float>();
         for (int i = 0; i < hits.Length; i++)
         {
             // Only layer 13 surfaces count as road for the shadow.
-            if (hits[i].transform.gameObject.layer == 13)
+            if (hits[i].transform.gameObject.layer == (int)EItemLayer.Ground)
             {
-                distanceList.Add(hits[i].point.y);
+                groundHeights.Add(hits[i].point.y);
             }
         }
-        int tempIndex = 0;
-        float tempDistance = 0;
-        for (int ii = 0; ii < distanceList.Count; ii++)
+        int nearestIndex = 0;
+        float nearestDistance = 0;
+        for (int ii = 0; ii < groundHeights.Count; ii++)
         {
-            float dis = pos.y - distanceList[ii];
+            float dis = pos.y - groundHeights[ii];
             if (ii == 0)
             {
-                tempIndex = 0; tempDistance = dis;
+                nearestIndex = 0; nearestDistance = dis;
             }
-            else if(dis < tempDistance)
+            else if(dis < nearestDistance)
             {
-                tempIndex = ii; tempDistance = dis;
+                nearestIndex = ii; nearestDistance = dis;
             }
         }
-        if (distanceList.Count > 0)
+        if (groundHeights.Count > 0)
         {
             // Picks the hit closest below the car and lifts the shadow 0.08 to avoid fighting with
             // the road surface.
-            pos.y = distanceList[tempIndex] + 0.08f;
+            pos.y = groundHeights[nearestIndex] + 0.08f;
         }
         else
         {

@@ -33,13 +33,11 @@ public class SceneSectionManager : MonoBehaviour
     /// </summary>
     public void Init(int _level = 1)
     {
-        int _level2 = _level;
-
         mInstance = this;
         ActionStart = false;
         //初始化与场景相关资源内容
         CommonSectionLogic.Instance.InitStep0();
-        CommonSectionLogic.Instance.InitStep1(_level2);
+        CommonSectionLogic.Instance.InitStep1(_level);
 
         //预加载+初始化天空盒
         SkyBoxLogic.Instance.SkyPrepareInit();

@@ -89,54 +89,54 @@ public class SectionData
 			// Candidate ids for a randomly picked level: level 3 gives 10301 as the first id and
 			// 10311 as the upper bound. Only ids that exist in the level table are used; otherwise
 			// the first id is taken.
-			int num = (100 + level) * 100 + 1;
-			int num2 = (100 + level) * 100 + 10 + 1;
-			int num3 = RandomHelper.GetRandom(num, num2);
-			if (LevelIDScene.ContainsKey(num3.ToString()))
+			int firstId = (100 + level) * 100 + 1;
+			int endId = (100 + level) * 100 + 10 + 1;
+			int randomId = RandomHelper.GetRandom(firstId, endId);
+			if (LevelIDScene.ContainsKey(randomId.ToString()))
 			{
-				selectLevelID = num3;
-				OriginalLevelScene = GetLevelListScene(LevelIDScene[num3.ToString()].Grammar);
+				selectLevelID = randomId;
+				OriginalLevelScene = GetLevelListScene(LevelIDScene[randomId.ToString()].Grammar);
 			}
 			else
 			{
-				selectLevelID = num;
-				OriginalLevelScene = GetLevelListScene(LevelIDScene[num.ToString()].Grammar);
+				selectLevelID = firstId;
+				OriginalLevelScene = GetLevelListScene(LevelIDScene[firstId.ToString()].Grammar);
 			}
 		}
 		else
 		{
 			Dictionary<int, int> levelCount = RCPlayerData.Instance.GetLevelCount();
-			int num3;
+			int orderIndex;
 			if (levelCount.ContainsKey(level))
 			{
 				levelCount[level]++;
-				num3 = levelCount[level];
+				orderIndex = levelCount[level];
 			}
 			else
 			{
 				// The first call for a level stores 0 without incrementing, so the first visit
 				// uses offset 31 itself.
 				levelCount.Add(level, 0);
-				num3 = 0;
+				orderIndex = 0;
 			}
 			// Ordered levels use ids starting at offset 31. The saved counter moves one step per
 			// call, so level 3 gives 10331, 10332 and so on.
-			int num = (100 + level) * 100 + 30 + 1 + num3;
+			int levelId = (100 + level) * 100 + 30 + 1 + orderIndex;
 			// Once the next ordered id is missing, the sequence wraps back to offset 31 and the
 			// counter is reset to 0, so the order repeats.
-			if (!LevelIDScene.ContainsKey(num.ToString()))
+			if (!LevelIDScene.ContainsKey(levelId.ToString()))
 			{
-				num = (100 + level) * 100 + 30 + 1;
+				levelId = (100 + level) * 100 + 30 + 1;
 				levelCount[level] = 0;
 			}
 			// If no ordered variant exists at all, the first random-range id is used. The saved
 			// counter is not reset in this case.
-			if (!LevelIDScene.ContainsKey(num.ToString()))
+			if (!LevelIDScene.ContainsKey(levelId.ToString()))
 			{
-				num = (100 + level) * 100 + 1;
+				levelId = (100 + level) * 100 + 1;
 			}
-			selectLevelID = num;
-			OriginalLevelScene = GetLevelListScene(LevelIDScene[num.ToString()].Grammar);
+			selectLevelID = levelId;
+			OriginalLevelScene = GetLevelListScene(LevelIDScene[levelId.ToString()].Grammar);
 			// The counter is saved only on the ordered path. Randomly chosen levels do not touch
 			// the saved player data.
 			RCPlayerData.Instance.SaveLevelCount(levelCount);
@@ -228,16 +228,16 @@ public class SectionData
 
 	private void SetLevelScene_Level(int level)
 	{
-		int num = (100 + level) * 100 + 1;
-		int num2 = (100 + level) * 100 + 10 + 1;
-		int num3 = RandomHelper.GetRandom(num, num2);
-		if (LevelIDScene.ContainsKey(num3.ToString()))
+		int firstId = (100 + level) * 100 + 1;
+		int endId = (100 + level) * 100 + 10 + 1;
+		int randomId = RandomHelper.GetRandom(firstId, endId);
+		if (LevelIDScene.ContainsKey(randomId.ToString()))
 		{
-			LevelScene = GetLevelListScene(LevelIDScene[num3.ToString()].Grammar);
+			LevelScene = GetLevelListScene(LevelIDScene[randomId.ToString()].Grammar);
 		}
 		else
 		{
-			LevelScene = GetLevelListScene(LevelIDScene[num.ToString()].Grammar);
+			LevelScene = GetLevelListScene(LevelIDScene[firstId.ToString()].Grammar);
 		}
 	}
 
@@ -466,14 +466,14 @@ public class SectionData
 	/// </summary>
 	public string GetLevelFilter_Except(List<string> list, string exceptID)
 	{
-		List<string> list2 = new List<string>();
+		List<string> candidates = new List<string>();
 		foreach (string item in list)
 		{
 			if (!item.Equals(exceptID))
 			{
-				list2.Add(item);
+				candidates.Add(item);
 			}
 		}
-		return list2[RandomHelper.GetRandom(0, list2.Count)];
+		return candidates[RandomHelper.GetRandom(0, candidates.Count)];
 	}
 }

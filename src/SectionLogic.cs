@@ -204,22 +204,21 @@ public class SectionLogic
 
         foreach (UnitInfoData item in listData)
         {
-            UnitInfoData _data = item;
-            _data.Init();
+            item.Init();
             // IDs are compared as strings with CompareTo, so the split depends on culture string
             // ordering, not numeric value.
-            if (_data.CID.CompareTo(GameEditorData.RoadDetailMaxID) < 0)
+            if (item.CID.CompareTo(GameEditorData.RoadDetailMaxID) < 0)
             {
-                CreateSingleUnitPath_Road(_data.CID,
-                                            SectionData.Instance.GetUnitPathScene_Path(_data.CID),
-                                            _data.BaseData,
-                                            _data.GetPosition(),
-                                            _data.GetRotation(),
-                                            _data.GetScale());
+                CreateSingleUnitPath_Road(item.CID,
+                                            SectionData.Instance.GetUnitPathScene_Path(item.CID),
+                                            item.BaseData,
+                                            item.GetPosition(),
+                                            item.GetRotation(),
+                                            item.GetScale());
             }
             else
             {
-                AddProp(_data.CID, SectionData.Instance.GetUnitPathScene_Path(_data.CID), _data.GetPosition());
+                AddProp(item.CID, SectionData.Instance.GetUnitPathScene_Path(item.CID), item.GetPosition());
             }
         }
     }
@@ -229,8 +228,7 @@ public class SectionLogic
     /// </summary>
     public void Init_Before_Props()
     {
-        Dictionary<string, UnitPathData> _dictTemp = SectionData.Instance.UnitPathScene;
-        foreach (KeyValuePair<string, UnitPathData> kv in _dictTemp)
+        foreach (KeyValuePair<string, UnitPathData> kv in SectionData.Instance.UnitPathScene)
         {
             // Only prop IDs (ordered at or above RoadDetailMaxID) with a positive Amo are warmed;
             // int.Parse throws on an Amo that is not a number.

@@ -357,11 +357,9 @@ public class SEHAIFlee : ItemBase
 		}
 		else
 		{
-			RaycastHit[] hits = underHits;
-			for (int i = 0; i < hits.Length; i++)
+			for (int i = 0; i < underHits.Length; i++)
 			{
-				RaycastHit raycastHit = hits[i];
-				result = int.Parse(raycastHit.transform.name);
+				result = int.Parse(underHits[i].transform.name);
 				break;
 			}
 		}

@@ -20,14 +20,14 @@ public class SkyDeform {
 	/// speed 0.1; a bad color gives white.
 	/// </summary>
 	public SkyDeform(string _str){
-		string[] strStringArray = _str.Split(':');
-		if(strStringArray.Length == 4){
-			Type = int.Parse(strStringArray[0]);
-			Time = float.Parse(strStringArray[1], CultureInfo.InvariantCulture);
-			V4Speed = float.Parse(strStringArray[3], CultureInfo.InvariantCulture);
-			string[] strStringArray1 = strStringArray[2].Split('*');
-			if(strStringArray1.Length == 4){
-				C4 = new Color(float.Parse(strStringArray1[0], CultureInfo.InvariantCulture),float.Parse(strStringArray1[1], CultureInfo.InvariantCulture),float.Parse(strStringArray1[2], CultureInfo.InvariantCulture),float.Parse(strStringArray1[3], CultureInfo.InvariantCulture));
+		string[] parts = _str.Split(':');
+		if(parts.Length == 4){
+			Type = int.Parse(parts[0]);
+			Time = float.Parse(parts[1], CultureInfo.InvariantCulture);
+			V4Speed = float.Parse(parts[3], CultureInfo.InvariantCulture);
+			string[] components = parts[2].Split('*');
+			if(components.Length == 4){
+				C4 = new Color(float.Parse(components[0], CultureInfo.InvariantCulture),float.Parse(components[1], CultureInfo.InvariantCulture),float.Parse(components[2], CultureInfo.InvariantCulture),float.Parse(components[3], CultureInfo.InvariantCulture));
 			}else{
 				C4 = Color.white;
 			}

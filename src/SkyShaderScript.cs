@@ -111,23 +111,23 @@ public class SkyShaderScript
     private void InitSkyData(int selectID = 1)
     {
         var DataEditor = CfgCollectorManager.Instance;
-        SkyDeformGroup materialGroup = DataEditor.pSkyDeformGroupEditor[selectID];
-        string[] material_list = materialGroup.ScriptData.Split('|');
-        List<int> AllMaterialId = new List<int>();
-        foreach (string materialData in material_list)
+        SkyDeformGroup skyGroup = DataEditor.pSkyDeformGroupEditor[selectID];
+        string[] slotList = skyGroup.ScriptData.Split('|');
+        List<int> allSkyId = new List<int>();
+        foreach (string materialData in slotList)
         {
-            string[] curmaterialData = materialData.Split('*');
-            int id = RandomHelper.GetRandom(curmaterialData.Length);
-            AllMaterialId.Add(int.Parse(curmaterialData[id]));
+            string[] choices = materialData.Split('*');
+            int id = RandomHelper.GetRandom(choices.Length);
+            allSkyId.Add(int.Parse(choices[id]));
         }
 
-        foreach (int materialId in AllMaterialId)
+        foreach (int materialId in allSkyId)
         {
-            SkyDeformData _materialData = DataEditor.pSkyDeformDataEditor[materialId];
-            string[] str_perMaterialData = _materialData.ScriptData.Split('|');
-            foreach (string perMaterialData in str_perMaterialData)
+            SkyDeformData _skyData = DataEditor.pSkyDeformDataEditor[materialId];
+            string[] str_perSkyData = _skyData.ScriptData.Split('|');
+            foreach (string perSkyData in str_perSkyData)
             {
-                SkyDeformList.Add(new SkyDeform(perMaterialData));
+                SkyDeformList.Add(new SkyDeform(perSkyData));
             }
         }
     }

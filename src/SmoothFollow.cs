@@ -113,7 +113,6 @@ public class SmoothFollow : MonoBehaviour
                 break;
         }
         //随目标点的旋转而旋转
-        Vector3 _target = target.transform.eulerAngles;
         // Only yaw follows the target; the child camera carries any pitch.
         transform.eulerAngles = new Vector3(0, target.transform.eulerAngles.y, 0);
 
