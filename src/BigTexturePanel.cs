@@ -387,18 +387,18 @@ public class BigTexturePanel : YZDDUIBase {
     }
 
     //刷新图片
-    private void RefreshImage(int _itemName)
+    private void RefreshImage(int _itemNum)
     {
-        if (!m_dicImage.ContainsKey(_itemName))
+        if (!m_dicImage.ContainsKey(_itemNum))
         {
             return;
         }
 
         // Progress is saved under number+1 while the panel is keyed by the bare number.
-        int iNum = _itemName + 1;
+        int iNum = _itemNum + 1;
         SaveImageData saveImageData = PlayerData.Instance.GetSaveImageData(iNum.ToString());
 
-        RawImage refreshImage = m_dicImage[_itemName];
+        RawImage refreshImage = m_dicImage[_itemNum];
         if (refreshImage.texture == null)
         {
             return;

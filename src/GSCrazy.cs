@@ -40,8 +40,7 @@ public class GSCrazy : GameState
         // the scene finishes loading.
         GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<MBGamePanel>().Hide();
         GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<MBRevivePanel>().Hide();
-        MBPausePanel pause = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<MBPausePanel>();
-        pause.Hide();
+        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<MBPausePanel>().Hide();
 
         // Recycle runs before Init so balls from an earlier run are cleared before new ones are
         // set up.
@@ -64,8 +63,7 @@ public class GSCrazy : GameState
         base.OnFinishLoadingScene();
 
         // The same panel instance created hidden during preload is fetched and shown here.
-        var game = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<MBGamePanel>();
-        game.Show();
+        GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<MBGamePanel>().Show();
     }
 
     protected override void OnGameStateGoingUnload()

@@ -84,7 +84,7 @@ public class InputControl : MonoBehaviour, InFingerEvent
     private void Update()
     {
         //放缩移动操作
-        bool m_bIsFactorOperate = false;
+        bool isFactorOperate = false;
 
         if (Input.GetKey(KeyCode.O))
         {
@@ -110,9 +110,9 @@ public class InputControl : MonoBehaviour, InFingerEvent
         }
         else if (Input.GetKey(KeyCode.I))
         {
-            m_bIsFactorOperate = true;
+            isFactorOperate = true;
         }
-        if (m_bIsFactorOperate)
+        if (isFactorOperate)
         {
             Move3DModel();
         }
@@ -155,7 +155,7 @@ public class InputControl : MonoBehaviour, InFingerEvent
         }
         else
         {
-            if (!m_bIsFactorOperate)
+            if (!isFactorOperate)
                 TouchEdite();
         }
     }

@@ -48,7 +48,7 @@ public class Ladder_Player:MonoBehaviour {
     //记录
     private Vector2 lastPos = Vector2.zero;
     //保存之前的位置
-    private Vector3 gPos;
+    private Vector3 resurgencePos;
 
     // Use this for initialization
     void Start() {
@@ -273,19 +273,19 @@ public class Ladder_Player:MonoBehaviour {
             // can_move is false from the moment a rocket hits until the camera settles, so camera
             // follow is skipped while the rocket tween owns the camera.
             if (can_move) {
-                World2UI();
+                FollowCamera();
             }
             //判断保存当前的Cake到达第几层节点 生成特效
             GameManager.instance.LayerTenEffest();
             //保存层级物体的Y轴
             nowCakeYPos = other.transform.localPosition.y;
             // The player is snapped 0.3 above the layer at z 80, and the same position is kept in
-            // gPos. Resurgence teleports back to gPos, so a revive lands on the last layer the
+            // resurgencePos. Resurgence teleports back to it, so a revive lands on the last layer the
             // player stood on.
-            gPos.x = transform.position.x;
-            gPos.y = other.transform.localPosition.y + 0.3f;
-            gPos.z = 80;
-            transform.position = gPos;
+            resurgencePos.x = transform.position.x;
+            resurgencePos.y = other.transform.localPosition.y + 0.3f;
+            resurgencePos.z = 80;
+            transform.position = resurgencePos;
         }
         //判断碰撞到的对象是否是火箭
         if (other.gameObject.tag == "Rocket")
@@ -361,7 +361,7 @@ public class Ladder_Player:MonoBehaviour {
         //连击数重置
         combo_Num = 0;
         //重新放置到之前的地方
-        transform.position = gPos;
+        transform.position = resurgencePos;
         //将物体的速度变为0
         rigid2D.velocity = Vector3.zero;
         //主角不受重力影响
@@ -375,7 +375,7 @@ public class Ladder_Player:MonoBehaviour {
     }
     //----------------------------------方法-游戏场景------------------------------
     //相机跟随角色
-    private void World2UI() {
+    private void FollowCamera() {
         //判断角色坐标是否超出相机可视范围
         if (transform.position.y > m_Camera.transform.position.y - 2) {
             //相机向上移动

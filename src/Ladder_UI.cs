@@ -157,8 +157,8 @@ public class Ladder_UI:MonoBehaviour {
         //在UI上显示最大分数
         m_maxScoreText.text = maxScoreText.text;
         //在主界面就将最高分存储起来
-        GameObject m_maxText = GameObject.Find("Canvas/Main Camera/UIPanel").transform.Find("myMaxScore").gameObject;
-        m_maxText.SetActive(true);
+        GameObject maxText = GameObject.Find("Canvas/Main Camera/UIPanel").transform.Find("myMaxScore").gameObject;
+        maxText.SetActive(true);
         //---------
         //添加音效
         SoundManager.GetInstance().PlaySound("Ladder/Button");

@@ -27,7 +27,7 @@ public class LocalCameraManager : SystemBase
         ResGameObject res = ObjectLoader.LoadGameObject(RES_PATH, false);
         if (null != res)
         {
-            GameObject obj = (GameObject)GameObject.Instantiate(res.pPrefab);
+            GameObject obj = GameObject.Instantiate(res.pPrefab);
             if (null != obj)
             {
                 obj.name = res.pPrefab.name;
@@ -53,15 +53,14 @@ public class LocalCameraManager : SystemBase
             Vector3 pos = target.transform.position;
             Quaternion rot = target.transform.rotation;
 
-            FollowTarget2(pos, rot, deltaTime);
+            FollowTargetTilted(pos, rot, deltaTime);
         }
     }
 
     // 分离式跟随
     private void FollowTarget(Vector3 pos, Quaternion rot, float deltaTime)
     {
-        Vector3 lookAt = pos;
-        Vector3 newPos = lookAt;
+        Vector3 newPos = pos;
         Vector3 oldPos = mLocalCamera.pCamera.transform.position;
 
         // 目标相比摄像机的移动距离
@@ -94,13 +93,12 @@ public class LocalCameraManager : SystemBase
     }
 
     // 分离式跟随
-    private void FollowTarget2(Vector3 pos, Quaternion rot, float deltaTime)
+    private void FollowTargetTilted(Vector3 pos, Quaternion rot, float deltaTime)
     {
         // Each frame, distance, height and sideways offset ease toward their targets with factor
         // deltaTime * mFollowSpeed, e.g. 0.016 * 5 = 0.08 of the gap per frame, and then the
         // position eases again with the same factor.
-        Vector3 lookAt = pos;
-        Vector3 newPos = lookAt;
+        Vector3 newPos = pos;
         Vector3 oldPos = mLocalCamera.pCamera.transform.position;
 
         // 目标相比摄像机的移动距离
@@ -146,23 +144,23 @@ public class LocalCameraManager : SystemBase
     /// </summary>
     private void AngleAdjustment()
     {
-        float tempAngle  = 0.0f;
+        float slopeAngle  = 0.0f;
         float playerAngle = LocalHeroManager.Instance.pLocalHero.GetZAngle;
-        float tempHeroAngle = Mathf.Acos(Vector3.Dot(Vector3.down, LocalHeroManager.Instance.pLocalHero.pGroundNormal))*Mathf.Rad2Deg;
-        float tempHeroAngle1 = Mathf.Acos(Vector3.Dot(Vector3.up, LocalHeroManager.Instance.pLocalHero.pGroundNormal)) * Mathf.Rad2Deg;;
-        if (tempHeroAngle >= tempHeroAngle1)
+        float angleToDown = Mathf.Acos(Vector3.Dot(Vector3.down, LocalHeroManager.Instance.pLocalHero.pGroundNormal))*Mathf.Rad2Deg;
+        float angleToUp = Mathf.Acos(Vector3.Dot(Vector3.up, LocalHeroManager.Instance.pLocalHero.pGroundNormal)) * Mathf.Rad2Deg;;
+        if (angleToDown >= angleToUp)
         {
-            tempAngle = tempHeroAngle1;
+            slopeAngle = angleToUp;
         }
-        else if (tempHeroAngle < tempHeroAngle1)
+        else if (angleToDown < angleToUp)
         {
-            tempAngle = tempHeroAngle;
+            slopeAngle = angleToDown;
         }
 
         // The 28° pitch is split between X and Y by the hero angle, so the look-down direction
         // follows the hero's tilt.
         mLocalCamera.pCamera.transform.rotation = Quaternion.Euler(mAngle * Mathf.Cos(Mathf.Deg2Rad * playerAngle), mAngle * Mathf.Sin(Mathf.Deg2Rad * playerAngle),
-            playerAngle-tempAngle/3.0f);
+            playerAngle-slopeAngle/3.0f);
     }
 
 
@@ -172,8 +170,7 @@ public class LocalCameraManager : SystemBase
     {
         // Same as FollowTarget but the target height is -mMaxHeight, placing the camera below the
         // target.
-        Vector3 lookAt = pos;
-        Vector3 newPos = lookAt;
+        Vector3 newPos = pos;
         Vector3 oldPos = mLocalCamera.pCamera.transform.position;
 
         // 目标相比摄像机的移动距离

@@ -149,7 +149,7 @@ public class LocalHeroAI : MonoBehaviour
         GroundNormal = GetRotateAngle * Vector3.down;
         // Only colliders on layer 13 are hit; with no hit the hero is not moved toward the ground
         // this frame.
-        bool rayCast = Physics.Raycast(tmpOriginalPos, GroundNormal, out mRaycastHit, float.MaxValue, 1 << 13);//物理射线沿旋转后的向下方向投射
+        bool rayCast = Physics.Raycast(tmpOriginalPos, GroundNormal, out mRaycastHit, float.MaxValue, 1 << PELLEVIKLayerDefine.Layer_Ground_Index);//物理射线沿旋转后的向下方向投射
         if (rayCast)
         {
             // Keeps the hero between 1 and 1.2 units above the surface. Each frame moves it
@@ -178,7 +178,7 @@ public class LocalHeroAI : MonoBehaviour
 
         // Casts again along the direction from AttachedPlane, starting at the position that step
         // may have moved.
-        bool rayCast = Physics.Raycast(tmpOriginalPos, GroundNormal, out mRaycastHit, float.MaxValue, 1 << 13);//物理射线沿旋转后的向下方向投射
+        bool rayCast = Physics.Raycast(tmpOriginalPos, GroundNormal, out mRaycastHit, float.MaxValue, 1 << PELLEVIKLayerDefine.Layer_Ground_Index);//物理射线沿旋转后的向下方向投射
         if (rayCast)
         {
             // Matches the hit object's world Z angle, not the surface normal, so each track piece
@@ -231,7 +231,7 @@ public class LocalHeroAI : MonoBehaviour
 
     public void OnCollisionEnter(Collision collision)
     {
-        if (collision.gameObject.layer == 13)
+        if (collision.gameObject.layer == (int)EItemLayer.Ground)
         {
             Vector3 tmpV3 = collision.transform.up;
             Debug.LogError("V3=" + tmpV3);

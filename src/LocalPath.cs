@@ -33,11 +33,11 @@ public class LocalPath : MonoBehaviour
 
         // Picks the first start point whose parent is active, in listed order; if none is active,
         // FristStartPoint stays unset.
-        foreach (var v3 in StartPoints)
+        foreach (var startPoint in StartPoints)
         {
-            if (v3.parent.gameObject.activeSelf)
+            if (startPoint.parent.gameObject.activeSelf)
             {
-                FristStartPoint = v3;
+                FristStartPoint = startPoint;
                 break;
             }
         }

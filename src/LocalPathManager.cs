@@ -34,18 +34,18 @@ public class LocalPathManager : SystemBase
 
         // If loading fails, mLocalPath stays null and LocalHero.Init will throw when it reads the
         // start point.
-        ResGameObject tmpLocalHeroRes = ObjectLoader.LoadGameObject(RES_PATH, false);
-        if (tmpLocalHeroRes != null)
+        ResGameObject tmpLocalPathRes = ObjectLoader.LoadGameObject(RES_PATH, false);
+        if (tmpLocalPathRes != null)
         {
-            GameObject tmpChild = UnityEngine.Object.Instantiate<GameObject>(tmpLocalHeroRes.pPrefab);
+            GameObject tmpChild = UnityEngine.Object.Instantiate<GameObject>(tmpLocalPathRes.pPrefab);
             if (null != tmpChild)
             {
-                tmpChild.name = tmpLocalHeroRes.pPrefab.name;
+                tmpChild.name = tmpLocalPathRes.pPrefab.name;
                 mLocalPath = tmpChild.AddComponent<LocalPath>();
                 mLocalPath.Init();
             }
             // Frees the resource handle once the instance exists.
-            tmpLocalHeroRes.Destroy();
+            tmpLocalPathRes.Destroy();
         }
     }
 

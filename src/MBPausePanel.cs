@@ -7,7 +7,7 @@ public class MBPausePanel : UIBoxBase
     QQKPUIButton m_btnVibrate;
     QQKPUIButton m_btnMusic;
     QQKPUIButton m_btnSound;
-    QQKPUIButton m_btn2;
+    QQKPUIButton m_btnRestart;
 
     GameObject m_vibrateOpen;
     GameObject m_vibrateClose;
@@ -22,7 +22,7 @@ public class MBPausePanel : UIBoxBase
 
         // Buttons are added at runtime here rather than fetched with GetElement.
         m_btnClose = transform.Find("BtnClose").gameObject.AddComponent<QQKPUIButton>();
-        m_btn2 = transform.Find("Btn2").gameObject.AddComponent<QQKPUIButton>();
+        m_btnRestart = transform.Find("Btn2").gameObject.AddComponent<QQKPUIButton>();
         m_btnVibrate = transform.Find("BtnVibrate").gameObject.AddComponent<QQKPUIButton>();
         m_btnMusic = transform.Find("BtnMusic").gameObject.AddComponent<QQKPUIButton>();
         m_btnSound = transform.Find("BtnSound").gameObject.AddComponent<QQKPUIButton>();
@@ -40,7 +40,7 @@ public class MBPausePanel : UIBoxBase
         SoundSet();
 
         m_btnClose.OnBindEventClick(ClickBtn);
-        m_btn2.OnBindEventClick(ClickBtn);
+        m_btnRestart.OnBindEventClick(ClickBtn);
         m_btnVibrate.OnBindEventClick(ClickBtn);
         m_btnMusic.OnBindEventClick(ClickBtn);
         m_btnSound.OnBindEventClick(ClickBtn);
@@ -69,7 +69,7 @@ public class MBPausePanel : UIBoxBase
 
             Hide();
         }
-        else if (m_btn2.gameObject == _obj)
+        else if (m_btnRestart.gameObject == _obj)
         {
             //重新开始
             Time.timeScale = 1;

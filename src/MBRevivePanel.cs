@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class MBRevivePanel : UIBoxBase
 {
-    QQKPUIButton m_btn2;
+    QQKPUIButton m_btnRestart;
 
     Text m_textRank;
     Text m_textLevelNum;
@@ -15,8 +15,8 @@ public class MBRevivePanel : UIBoxBase
     {
         base.OnCreate();
 
-        m_btn2 = transform.Find("Btn2").gameObject.AddComponent<QQKPUIButton>();
-        m_btn2.OnBindEventClick(ClickBtn);
+        m_btnRestart = transform.Find("Btn2").gameObject.AddComponent<QQKPUIButton>();
+        m_btnRestart.OnBindEventClick(ClickBtn);
 
         m_textRank = transform.Find("TextRank").GetComponent<Text>();
         m_textLevelNum = transform.Find("TextLevelNum").GetComponent<Text>();
@@ -56,7 +56,7 @@ public class MBRevivePanel : UIBoxBase
         // Hides before checking which button was pressed, whichever it is.
         Hide();
 
-        if (m_btn2.gameObject == _obj)
+        if (m_btnRestart.gameObject == _obj)
         {
             //重新开始
             QQKPUIManager.Instance.CreateAndGetUIPage<MBBlackPanel>().Show();

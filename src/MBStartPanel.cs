@@ -2,13 +2,13 @@ using UnityEngine;
 
 public class MBStartPanel : UIBoxBase
 {
-    QQKPUIButton m_btn;
+    QQKPUIButton m_btnStart;
     QQKPUIButton m_btnBack;
     protected override void OnCreate()
     {
         base.OnCreate();
-        m_btn = this.GetElement<QQKPUIButton>("Btn");
-        m_btn.OnBindEventClick(Click);
+        m_btnStart = this.GetElement<QQKPUIButton>("Btn");
+        m_btnStart.OnBindEventClick(Click);
         m_btnBack = this.GetElement<QQKPUIButton>("BtnBack");
         m_btnBack.OnBindEventClick(Click);
     }
@@ -29,7 +29,7 @@ public class MBStartPanel : UIBoxBase
 
     void Click(GameObject _obj)
     {
-        if(_obj == m_btn.gameObject)
+        if(_obj == m_btnStart.gameObject)
         {
             // Hiding first hides ad slot 11 before the game panel shows slot 12.
             Hide();

@@ -34,11 +34,11 @@ public class MiscUIAnimation
         // 720x1280 reference with match 0.5 gives 1*0.5 + 1*0.5 = 1.
         float trueRatio = (float)Screen.width / scaler.referenceResolution.x * (1 - scaler.matchWidthOrHeight) + (float)Screen.height / scaler.referenceResolution.y * scaler.matchWidthOrHeight;
 
-        Vector2 ve2 = UnityEngine.RectTransformUtility.WorldToScreenPoint(CameraManager.Instance.pMainCamera.pCamera, v3);
+        Vector2 screenPoint = UnityEngine.RectTransformUtility.WorldToScreenPoint(CameraManager.Instance.pMainCamera.pCamera, v3);
         // Screen point divided by the canvas scale ratio, with y negated.
-        Vector3 v32 = new Vector3(ve2.x / trueRatio, -(ve2.y / trueRatio), 0f); 
-        Vector3 v33 = v32 + new Vector3(100, -200, 0);
-        UITweenPosition.Begin(WaveObject, 1f,v32, Vector3.zero);
+        Vector3 canvasPos = new Vector3(screenPoint.x / trueRatio, -(screenPoint.y / trueRatio), 0f); 
+        Vector3 v33 = canvasPos + new Vector3(100, -200, 0);
+        UITweenPosition.Begin(WaveObject, 1f,canvasPos, Vector3.zero);
         
     }
 
@@ -137,21 +137,21 @@ public class MiscUIAnimation
     {
         // Keeps the part after the last '/', so "a/b/Fx" gives "Fx". With no '/', the whole path
         // is kept.
-        string str = Path.Substring(Path.LastIndexOf('/') + 1, Path.Length - Path.LastIndexOf('/') - 1);
+        string effectName = Path.Substring(Path.LastIndexOf('/') + 1, Path.Length - Path.LastIndexOf('/') - 1);
         ResGameObject res = ObjectLoader.LoadGameObject(Path, true);
         float time = 2f;//默认2s消失
         if (res != null)
         {
-            GameObject obscore;
-            obscore = GameObject.Instantiate(res.pPrefab);
-            obscore.name = str;
-            obscore.SetActive(true);
+            GameObject effectObj;
+            effectObj = GameObject.Instantiate(res.pPrefab);
+            effectObj.name = effectName;
+            effectObj.SetActive(true);
             res.Destroy();
-            obscore.transform.SetParent(tf);
-            obscore.transform.localScale = v3;
-            obscore.transform.localPosition = obscore.transform.position;
+            effectObj.transform.SetParent(tf);
+            effectObj.transform.localScale = v3;
+            effectObj.transform.localPosition = effectObj.transform.position;
 
-            Renderer[] rens = obscore.GetComponentsInChildren<Renderer>();
+            Renderer[] rens = effectObj.GetComponentsInChildren<Renderer>();
             // Renderers take the panel canvas's sorting layer and order, so the effect draws on
             // that canvas's layer. They are only changed when uiBoxBase is passed.
             if (rens != null && uiBoxBase != null)
@@ -163,7 +163,7 @@ public class MiscUIAnimation
                 }
             }
             // The lifetime here is always 2 seconds, and that same value is returned.
-            GameObject.Destroy(obscore, time);
+            GameObject.Destroy(effectObj, time);
 
         }
 

@@ -206,11 +206,11 @@ public class Player : MonoBehaviour {
         // point and becomes currentBlock, so AddCreatBlock has a platform to measure from.
         if (currentBlock == null) {
             int num = Random.Range(1, 7);
-            GameObject obj_1 = CreatObj.GetInstance().GetObj("block" + num, "Jump", blockParent);
-            obj_1.transform.position = new Vector3(-1.4f, 0, 0);
-            obj_1.transform.SetParent(blockParent);
-            blockArray.Add(obj_1);
-            currentBlock = obj_1;
+            GameObject startBlock = CreatObj.GetInstance().GetObj("block" + num, "Jump", blockParent);
+            startBlock.transform.position = new Vector3(-1.4f, 0, 0);
+            startBlock.transform.SetParent(blockParent);
+            blockArray.Add(startBlock);
+            currentBlock = startBlock;
             currentBlock.GetComponent<SpriteRenderer>().sortingOrder = 1;
         }
         obj.transform.SetParent(blockParent);
