@@ -628,7 +628,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			// 判断砸金蛋
 			yield return StartCoroutine(CheckAcivityOpen(GoldenEgg, UrlType.UrlActivityOpen, delegate(int index)
 			{
-				ActivityFlagCtl(6, b_ActivityEnabled);
+				ActivityFlagCtl((int)EnumDataDef.OnlineActivity.GoldenEggs, b_ActivityEnabled);
 			}));
 			yield return 0;
 
@@ -643,7 +643,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			// 判断转盘
 			yield return StartCoroutine(CheckAcivityOpen(RoundZhuanPan, UrlType.UrlActivityOpen, delegate(int index)
 			{
-				ActivityFlagCtl(2, b_ActivityEnabled);
+				ActivityFlagCtl((int)EnumDataDef.OnlineActivity.RoundZhuanPan, b_ActivityEnabled);
 			}));
 			yield return 0;
 			if (TestIt)
@@ -657,14 +657,14 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 			// 夏日活动
 			yield return StartCoroutine(CheckAcivityOpen(SummerActivity, UrlType.UrlActivityOpen, delegate (int index)
 			{
-				ActivityFlagCtl(7, b_ActivityEnabled);
+				ActivityFlagCtl((int)EnumDataDef.OnlineActivity.SummerActivity, b_ActivityEnabled);
 			}));
 			yield return 0;
 
 			// 判断兑换
 			yield return StartCoroutine(CheckAcivityOpen(ExChange, UrlType.UrlActivityOpen, delegate(int index)
 			{
-				ActivityFlagCtl(4, b_ActivityEnabled);
+				ActivityFlagCtl((int)EnumDataDef.OnlineActivity.Exchange, b_ActivityEnabled);
 
 			}));
 			yield return 0;
@@ -678,10 +678,10 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 		}
 		else
 		{
-			ActivityFlagCtl(6, false);
-			ActivityFlagCtl(2, false);
-			ActivityFlagCtl(5, false);
-			ActivityFlagCtl(4, false);
+			ActivityFlagCtl((int)EnumDataDef.OnlineActivity.GoldenEggs, false);
+			ActivityFlagCtl((int)EnumDataDef.OnlineActivity.RoundZhuanPan, false);
+			ActivityFlagCtl((int)EnumDataDef.OnlineActivity.OnlineTime, false);
+			ActivityFlagCtl((int)EnumDataDef.OnlineActivity.Exchange, false);
 
 			if (_saction != null)
 			{
@@ -737,7 +737,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 
 		yield return 0;
 
-		if (DataCenter.Instance.PlayerData.ActivityIndexControl(6))
+		if (DataCenter.Instance.PlayerData.ActivityIndexControl((int)EnumDataDef.OnlineActivity.GoldenEggs))
 		{
 			/*能请求*/
 			Activity_JsonData = JsonMapper.ToJson(PhoneBasePowerJson(ACType));
@@ -832,7 +832,7 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 
 		yield return 0;
 
-		if (DataCenter.Instance.PlayerData.ActivityIndexControl(2))
+		if (DataCenter.Instance.PlayerData.ActivityIndexControl((int)EnumDataDef.OnlineActivity.RoundZhuanPan))
 		{
 			/*能请求*/
 			Activity_JsonData = JsonMapper.ToJson(PhoneBasePowerJson(ACType));
@@ -1512,9 +1512,9 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 		{
 			mPhyTime = mPhyTotalCount;
 
-			if (pd.GetPropNum(20006) < GlobalInitValue.pPhy)
+			if (pd.GetPropNum((int)EGlobalPropID.Physical) < GlobalInitValue.pPhy)
 			{
-				pd.AddAll(20006, 1);
+				pd.AddAll((int)EGlobalPropID.Physical, 1);
 				pd.Save();
 				SingletonNoMono<RCUILogic>.Instance.SetPlayerData(pd);
 			}

@@ -65,17 +65,17 @@ public class DLActiviyExplicationPanel : UIBoxBase {
 
             // Index 2 shows only the credit line; index 3 adds the totem line.
             if (index == 2) {
-                String strtxt = "已搜集话费：" + DataCenter.Instance.PlayerData.DLPropDataInfo [20013] + "/"+ 
+                String strtxt = "已搜集话费：" + DataCenter.Instance.PlayerData.DLPropDataInfo [(int)EnumDataDef.DLPropDataName.ownPhoneBill] + "/"+ 
                     SingletonNoMono<DLGameGlobalData>.Instance.maxRMBtoexchange  +"元";
                 ContextTxtEx1.SetText (strtxt);
 
 
 
             } else if (index == 3) {
-                String strtxt = "已搜集话费：" + DataCenter.Instance.PlayerData.DLPropDataInfo [20013] + "/"+ 
+                String strtxt = "已搜集话费：" + DataCenter.Instance.PlayerData.DLPropDataInfo [(int)EnumDataDef.DLPropDataName.ownPhoneBill] + "/"+ 
                     SingletonNoMono<DLGameGlobalData>.Instance.maxRMBtoexchange  +"元";
 
-                String strtotem = "已搜集图腾：" + DataCenter.Instance.PlayerData.DLPropDataInfo [20009] + "/"+ 
+                String strtotem = "已搜集图腾：" + DataCenter.Instance.PlayerData.DLPropDataInfo [(int)EnumDataDef.DLPropDataName.ownTotem] + "/"+ 
                     SingletonNoMono<DLGameGlobalData>.Instance.maxRMBtoexchange  +"个";
                 ContextTxtEx1.SetText (strtxt);
                 ContextTxtEx2.SetText (strtotem);

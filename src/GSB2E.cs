@@ -18,7 +18,7 @@ public class GSB2E : GameState {
 		
 		// Effect starts at once, before the 1.4 second wait, so it plays while the battle is torn
 		// down.
-		ScreenEffectManager.Instance.CreateScreenEffect(10004u);
+		ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.G2B);
 		GameInterface.Instance.DoCoroutine(new MonoCoroutine(this.SwitchBattle), null);
 	}
 	

@@ -26,7 +26,7 @@ public class GSL2G : GameState
     protected override void OnActivity()
     {
         base.OnActivity();
-        ScreenEffectManager.Instance.CreateScreenEffect(10007);
+        ScreenEffectManager.Instance.CreateScreenEffect((uint)EScreenEffectType.GameOpenning);
         GameInterface.Instance.DoCoroutine(new MonoCoroutine(SwitchBattle), null);
     }
 

@@ -92,7 +92,7 @@ public static class GameEditorData
         {
             return null;
         }
-        Dictionary<string, LevelIDData> LevelIDManager = new Dictionary<string, LevelIDData>();
+        Dictionary<string, LevelIDData> levelIds = new Dictionary<string, LevelIDData>();
         for (int i = 0; i < jd[0].Count; i++)
         {
             LevelID data = new LevelID();
@@ -107,9 +107,9 @@ public static class GameEditorData
             data.Data.RoadCount = jsonDefault.ValueStr_Zero(jdKey["RoadCount"]);
             data.Data.RoadLength = jsonDefault.ValueStr_Zero(jdKey["RoadLength"]);
             data.Data.UseOrder = jsonDefault.ValueStr_Zero(jdKey["UseOrder"]);
-            LevelIDManager.Add(data.ID, data.Data);
+            levelIds.Add(data.ID, data.Data);
         }
-        return LevelIDManager;
+        return levelIds;
     }
     /// <summary>
     /// 存档
@@ -202,7 +202,7 @@ public static class GameEditorData
     /// <returns></returns>
     public static Dictionary<string, List<string>> LoadJson_RoadChain(Dictionary<string, RoadIDData> RoadIDManager)
     {
-        Dictionary<string, List<string>> DF = new Dictionary<string, List<string>>();
+        Dictionary<string, List<string>> roadChains = new Dictionary<string, List<string>>();
         foreach (KeyValuePair<string, RoadIDData> item in RoadIDManager)
         {
             List<string> RoadRow = new List<string>();
@@ -238,9 +238,9 @@ public static class GameEditorData
                     RoadRow.Add(RoadCel[0]);
                 }
             }
-            DF.Add(item.Key, RoadRow);
+            roadChains.Add(item.Key, RoadRow);
         }
-        return DF;
+        return roadChains;
     }
 
     #endregion
@@ -260,7 +260,7 @@ public static class GameEditorData
         }
 
         //初始化一个Dic装正序列化的数据
-        Dictionary<string, RoadIDData> RoadIDManager = new Dictionary<string, RoadIDData>();
+        Dictionary<string, RoadIDData> roadIds = new Dictionary<string, RoadIDData>();
         for (int i = 0; i < jd[0].Count; i++)
         {
             RoadID data = new RoadID();
@@ -283,9 +283,9 @@ public static class GameEditorData
             {
                 data.Data.Chain = jdKey["Chain"].ToString();
             }
-            RoadIDManager.Add(data.ID, data.Data);
+            roadIds.Add(data.ID, data.Data);
         }
-        return RoadIDManager;
+        return roadIds;
 
     }
     /// <summary>
@@ -581,7 +581,7 @@ public static class GameEditorData
         {
             return null;
         }
-        Dictionary<string, UnitPathData> UnitPathManager = new Dictionary<string, UnitPathData>();
+        Dictionary<string, UnitPathData> unitPaths = new Dictionary<string, UnitPathData>();
         for (int i = 0; i < jd[0].Count; i++)
         {
             UnitPath data = new UnitPath();
@@ -594,9 +594,9 @@ public static class GameEditorData
             JsonData jsonDefault = new JsonData();
             data.Data.Consumption = jsonDefault.ValueStr(jdKey["Consumption"]);
             data.Data.Des = jsonDefault.ValueStr(jdKey["Des"]);
-            UnitPathManager.Add(data.ID, data.Data);
+            unitPaths.Add(data.ID, data.Data);
         }
-        return UnitPathManager;
+        return unitPaths;
     }
     /// <summary>
     /// 存档
@@ -651,7 +651,7 @@ public static class GameEditorData
         {
             return null;
         }
-        Dictionary<string, UnitPathData> UnitPathManager = new Dictionary<string, UnitPathData>();
+        Dictionary<string, UnitPathData> unitPaths = new Dictionary<string, UnitPathData>();
         for (int i = 0; i < jd[0].Count; i++)
         {
             UnitPath data = new UnitPath();
@@ -659,9 +659,9 @@ public static class GameEditorData
             JsonData jdKey = jd[0][i]["Data"];
             JsonData jsonDefault = new JsonData();
             data.Data.Des = jsonDefault.ValueStr(jdKey["Des"]);
-            UnitPathManager.Add(data.ID, data.Data);
+            unitPaths.Add(data.ID, data.Data);
         }
-        return UnitPathManager;
+        return unitPaths;
     }
     public static void SaveJsonDes(Dictionary<string, UnitPathData> IDM)
     {
@@ -870,23 +870,22 @@ public static class GameEditorData
         {
             return null;
         }
-        Dictionary<string, LoadTipData> LGM = new Dictionary<string, LoadTipData>();
+        Dictionary<string, LoadTipData> loadTips = new Dictionary<string, LoadTipData>();
         for (int i = 0; i < jd[0].Count; i++)
         {
             LoadTipID data = new LoadTipID();
             data.ID = jd[0][i]["ID"].ToString();
             JsonData jdKey = jd[0][i]["Data"];
             data.Data.Tip = jdKey["Tip"].ToString();
-            LGM.Add(data.ID, data.Data);
+            loadTips.Add(data.ID, data.Data);
         }
-        return LGM;
+        return loadTips;
     }
 
     public static List<string> LoadJson_LoadTipList()
     {
         Dictionary<string, LoadTipData> dic = LoadJson_LoadTip();
-        List<string> l = new List<string>(dic.Keys);
-        return l;
+        return new List<string>(dic.Keys);
     }
     /// <summary>
     /// 存档
@@ -1176,11 +1175,11 @@ public static class GameEditorData
         // The group object already stored under CurID is reused, so the GroupDes assignment just
         // before it is discarded. The default child is appended to that existing list. If CurID is
         // absent, the lookup throws.
-        WayPointIDGroupData ID = IDM[CurID.ToString()];
+        WayPointIDGroupData existingGroup = IDM[CurID.ToString()];
         WayPointIDGroup data = new WayPointIDGroup();
         data.ID = CurID.ToString();
         data.Data.GroupDes = string.Empty;
-        data.Data = ID;
+        data.Data = existingGroup;
 
         WayPointIDData g = new WayPointIDData();
         g.Des = string.Empty;
@@ -2063,10 +2062,10 @@ public static class GameEditorData
         string s = string.Empty;
         Dictionary<string, string> data = GetDicUnitPath(unitPath);
         // The ToList result is never null, so only the count decides the outcome.
-        List<string> lv = (from x in data where x.Value.Equals(name) select x.Key).ToList();
-        if (lv != null && lv.Count > 0)
+        List<string> matchingIds = (from x in data where x.Value.Equals(name) select x.Key).ToList();
+        if (matchingIds != null && matchingIds.Count > 0)
         {
-            foreach (string k in lv)
+            foreach (string k in matchingIds)
             {
                 s = s + k + " ";
             }
@@ -2077,16 +2076,16 @@ public static class GameEditorData
 
     private static Dictionary<string, string> GetDicUnitPath(Dictionary<string, UnitPathData> data)
     {
-        Dictionary<string, string> value = new Dictionary<string, string>();
+        Dictionary<string, string> fileNames = new Dictionary<string, string>();
         foreach (KeyValuePair<string, UnitPathData> item in data)
         {
-            string key = item.Value.Path;
+            string path = item.Value.Path;
             // This keeps the file name after the last '/'. A Path with no '/' gives LastIndexOf of
             // -1 and so keeps the whole string.
-            string name = key.Substring(key.LastIndexOf("/") + 1, key.Length - key.LastIndexOf("/") - 1);            
-            value.Add(item.Key, name);
+            string name = path.Substring(path.LastIndexOf("/") + 1, path.Length - path.LastIndexOf("/") - 1);            
+            fileNames.Add(item.Key, name);
         }
-        return value;
+        return fileNames;
     }
     #endregion
 

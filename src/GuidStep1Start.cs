@@ -14,11 +14,11 @@ public class GuidStep1Start : GuideBase
 
     public override void Start()
     {
-        PassDataHandle newData = DataCenter.Instance.PassData;
+        PassDataHandle passData = DataCenter.Instance.PassData;
         // The level is written through the shared PassData object before the state change, so
         // GSGame starts on level 1.
         DataCenter.Instance.PassData.curGamePass = 1;
-        DataCenter.Instance.PassData = newData;
+        DataCenter.Instance.PassData = passData;
         GameStateManager.Instance.ChangeGS<GSGame>();
         // This step finishes itself inside Start; it waits for no player input.
         GuideManager.Instance.FinishGuide(this.GuideID);

@@ -47,13 +47,13 @@ public class ItemCfgReader : CfgCollector
         for (int i = 0; i < cfg.GetDataRow(); i++)
         {
             ItemCfgUnit cfgUnit = new ItemCfgUnit();
-            int nida = i + 1;
+            int row = i + 1;
             // GetId returns the row index itself, so ids are 1, 2, 3 in file order and the Id
             // column is never read.
-            cfgUnit.pId = cfg.GetId(nida);
-            cfgUnit.pType = cfg.GetType(nida);
-            cfgUnit.pName = cfg.GetName(nida);
-            cfgUnit.pResPath = cfg.GetPath(nida);
+            cfgUnit.pId = cfg.GetId(row);
+            cfgUnit.pType = cfg.GetType(row);
+            cfgUnit.pName = cfg.GetName(row);
+            cfgUnit.pResPath = cfg.GetPath(row);
 
             mCfgList.Add(cfgUnit);
         }
@@ -102,25 +102,25 @@ public class ItemCfgReader : CfgCollector
             InitData(PATH);
         }
 
-        public int GetId(int id)
+        public int GetId(int row)
         {
             // Echoes the row index back; for example, row 3 gives id 3.
-            return id;
+            return row;
         }
 
-        public string GetType(int id)
+        public string GetType(int row)
         {
-            return GetProperty(Cfg.TYPE, id);
+            return GetProperty(Cfg.TYPE, row);
         }
 
-        public string GetName(int id)
+        public string GetName(int row)
         {
-            return GetProperty(Cfg.NAME, id);
+            return GetProperty(Cfg.NAME, row);
         }
 
-        public string GetPath(int id)
+        public string GetPath(int row)
         {
-            return GetProperty(Cfg.PATH, id);
+            return GetProperty(Cfg.PATH, row);
         }
     }
 }

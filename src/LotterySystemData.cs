@@ -45,15 +45,13 @@ public class LotterySystemData : IData
 	public string[] GetRole (int id)
 	{
 		var role = Instance.GetProperty ("Role", id);
-		string[] str = role.Split('|');
-		return str;
+		return role.Split('|');
 	}
 
 	public string[] GetConsume (int id)
 	{
 		var consume = Instance.GetProperty ("Consume", id);
-		string[] str = consume.Split(':');
-		return str;
+		return consume.Split(':');
 	}
 
 	public List<LuckDrawStruct> GetLotteryReward(int id)

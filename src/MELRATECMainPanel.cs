@@ -149,10 +149,10 @@ public class MELRATECMainPanel : UIBoxBase
         // The menu hides itself before the rush page is created and shown. The menu stays hidden
         // even if the rush page comes back null.
         Hide();
-        DLRushModPanel PictureModPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLRushModPanel>();
-        if (null != PictureModPanel)
+        DLRushModPanel rushModPanel = GameStateManager.Instance.pCurrentGS.CreateAndGetUIPage<DLRushModPanel>();
+        if (null != rushModPanel)
         {
-            PictureModPanel.Show();
+            rushModPanel.Show();
         }
     }
 

@@ -33,11 +33,11 @@ public class MaterialCfgReader : CfgCollector
         {
             MaterialCfgUnit cfgUnit = new MaterialCfgUnit();
             // Data rows are read with 1-based indices, so the loop's i = 0 reads row 1.
-            int nida = i + 1;
+            int row = i + 1;
             // The id is the row index, not the Id column, so reordering the CSV changes which id a
             // material has.
-            cfgUnit.pId = cfg.GetId(nida);
-            cfgUnit.pResPath = cfg.GetPath(nida);
+            cfgUnit.pId = cfg.GetId(row);
+            cfgUnit.pResPath = cfg.GetPath(row);
 
             mCfgList.Add(cfgUnit);
         }

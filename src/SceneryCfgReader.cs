@@ -42,11 +42,11 @@ public class SceneryCfgReader : CfgCollector
         {
             SceneryCfgUnit cfgUnit = new SceneryCfgUnit();
             // Data rows are read with 1-based indices, so the loop's i = 0 reads row 1.
-            int nida = i + 1;
+            int row = i + 1;
             // The id is the row index, so ids are 1 through the row count in file order.
-            cfgUnit.pId = cfg.GetId(nida);
-            cfgUnit.pName = cfg.GetName(nida);
-            cfgUnit.pResPath = cfg.GetPath(nida);
+            cfgUnit.pId = cfg.GetId(row);
+            cfgUnit.pName = cfg.GetName(row);
+            cfgUnit.pResPath = cfg.GetPath(row);
 
             mCfgList.Add(cfgUnit);
         }
