@@ -39,8 +39,7 @@ namespace UnityEngine
         /// <summary>A blank object: an asset (a prefab nobody ships) or a child of another blank object.</summary>
         internal static GameObject CreateBlank(string name, bool asset)
         {
-            var go = new GameObject(name, asset) { m_Blank = true };
-            return go;
+            return new GameObject(name, asset) { m_Blank = true };
         }
 
         internal void RegisterInScene()

@@ -78,8 +78,7 @@ namespace UnityEngine
             if (type == typeof(GameObject)) return GameObject.CreateBlank(name, true);
             if (typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = GameObject.CreateBlank(name, true);
-                return go.GetComponent(type);
+                return GameObject.CreateBlank(name, true).GetComponent(type);
             }
             if (type.IsAbstract) return null;
             var o = (Object)Activator.CreateInstance(type, true);

@@ -55,8 +55,7 @@ namespace UnityEngine.SceneManagement
         }
         internal static void LoadNow(string name)
         {
-            Scene old = s_Active;
-            if (old.isLoaded) PlayerLoop.UnloadScene();
+            if (s_Active.isLoaded) PlayerLoop.UnloadScene();
             s_Active = new Scene { name = name, buildIndex = IndexOf(name) };
             try { sceneLoaded?.Invoke(s_Active, LoadSceneMode.Single); }
             catch (Exception e) { PlayerLoop.Report(e); }

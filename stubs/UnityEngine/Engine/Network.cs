@@ -45,8 +45,7 @@ namespace UnityEngine
                 }
                 using (HttpResponseMessage response = await s_Client.SendAsync(request))
                 {
-                    byte[] body = await response.Content.ReadAsByteArrayAsync();
-                    m_Bytes = body;
+                    m_Bytes = await response.Content.ReadAsByteArrayAsync();
                     if (!response.IsSuccessStatusCode) m_Error = (int)response.StatusCode + " " + response.ReasonPhrase;
                 }
             }

@@ -24,8 +24,7 @@ namespace UnityEngine
         {
             Transform t = transform;
             Vector3 h = Vector3.Scale(new Vector3(size.x, size.y, 0f), t.lossyScale) * 0.5f;
-            Shape box = Shape.Box(t.position, t.rotation, new Vector3(Math.Abs(h.x), Math.Abs(h.y), 0f));
-            return box.Bounds;
+            return Shape.Box(t.position, t.rotation, new Vector3(Math.Abs(h.x), Math.Abs(h.y), 0f)).Bounds;
         }
     }
 
