@@ -343,7 +343,7 @@ public class DLTests : SceneTest
         RCPlayerData pd = RCPlayerData.Instance;
         int index = pd.pOnLineAwardIndex;
         float award = pd.pOnLineAward;
-        pd.AddAll(20006, GlobalInitValue.pPhy - 1 - pd.GetPropNum(20006));
+        pd.AddAll((int)EGlobalPropID.Physical, GlobalInitValue.pPhy - 1 - pd.GetPropNum((int)EGlobalPropID.Physical));
         pd.pOnLineAwardIndex = 0;
         pd.pOnLineAward = 300;
         Assert.False(Ctl.pIsGetOnLineAward);
@@ -352,11 +352,11 @@ public class DLTests : SceneTest
         Do("wait 2");
         Assert.True(Ctl.pIsGetOnLineAward);
         Do("wait 1498");
-        Assert.Equal(GlobalInitValue.pPhy - 1, pd.GetPropNum(20006));
+        Assert.Equal(GlobalInitValue.pPhy - 1, pd.GetPropNum((int)EGlobalPropID.Physical));
         Do("wait 2");
-        Assert.Equal(GlobalInitValue.pPhy, pd.GetPropNum(20006));
+        Assert.Equal(GlobalInitValue.pPhy, pd.GetPropNum((int)EGlobalPropID.Physical));
         Do("wait 1800");
-        Assert.Equal(GlobalInitValue.pPhy, pd.GetPropNum(20006));
+        Assert.Equal(GlobalInitValue.pPhy, pd.GetPropNum((int)EGlobalPropID.Physical));
         // All four awards claimed: the countdown is over.
         pd.pOnLineAwardIndex = 4;
         Do("frames 1");

@@ -7,7 +7,7 @@ using Xunit;
 /// <summary>Jobs R3 to R9: the racing game's menus, from its start (scene Main).</summary>
 public class MenuTests : SceneTest
 {
-    const string Start_ = "CMMainPanel/FuncBtns/RightGroup/StartContent/BtnStart";
+    const string MenuStart = "CMMainPanel/FuncBtns/RightGroup/StartContent/BtnStart";
     const string Items = "CMGameBuyPanel/Content/ScrollView/Viewport/Content/";
 
     static RCPlayerData Pd { get { return RCPlayerData.Instance; } }
@@ -54,20 +54,20 @@ public class MenuTests : SceneTest
         Assert.True(Shown<CMGuidePanel>());
         Do("click BtnRight");
         Assert.Contains("BtnStart (0.0, 0.0) sprite=12", Do("screen StartContent"));
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Assert.Equal("请前往商店购买该角色", Tip());
         Do("click BtnSure");
         Do("click BtnRight");
         Do("click BtnRight");
         Do("log");
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Assert.Contains("GiftClick 203: billing is not available, not bought", Do("log"));
         Assert.False(Pd.GetRoleUnlock(4101));
         Assert.False(Shown<CMLevelPanel>());
         // Left wraps 4101 → 3101 → 2101 → 1101, which is unlocked: level select.
         for (int i = 0; i < 3; i++) Do("click BtnLeft");
         Assert.Contains("BtnStart (0.0, 0.0) sprite=ks_04", Do("screen StartContent"));
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Assert.True(Shown<CMLevelPanel>());
         Do("click CMLevelPanel/BtnClose");
 
@@ -94,7 +94,7 @@ public class MenuTests : SceneTest
         Assert.Equal("04:59", Text("BtnAward/Text"));
         Do("click BtnAward");
         Assert.Equal("尚未到时，请继续等待", Tip());
-        Assert.Equal(2, Pd.GetPropNum(20005));
+        Assert.Equal(2, Pd.GetPropNum((int)EGlobalPropID.Diamond));
         // The rest, each when its time is up (the clock is run on): 4, 6 and 8 diamonds, then no more.
         for (int i = 0; i < 3; i++)
         {
@@ -102,13 +102,13 @@ public class MenuTests : SceneTest
             Do("wait 0.2");
             Do("click BtnAward");
         }
-        Assert.Equal(20, Pd.GetPropNum(20005));
+        Assert.Equal(20, Pd.GetPropNum((int)EGlobalPropID.Diamond));
         Assert.Equal(4, Pd.pOnLineAwardIndex);
         Do("wait 0.2");
         Assert.DoesNotContain("Image", Do("screen BtnAward"));
         Do("click BtnAward");
         Assert.Equal("奖励已领取完，请明天继续", Tip());
-        Assert.Equal(20, Pd.GetPropNum(20005));
+        Assert.Equal(20, Pd.GetPropNum((int)EGlobalPropID.Diamond));
         // The plus buttons open the shop on the stamina page.
         Do("click BtnPlus3");
         Assert.True(Shown<CMShopPanel>());
@@ -133,14 +133,14 @@ public class MenuTests : SceneTest
         Do("click BtnSign");
         Do("click CMSignPanel/Content/BtnSign");
         Assert.Equal(1, Pd.pSignCount);
-        Pd.AddAll(20006, -25);
+        Pd.AddAll((int)EGlobalPropID.Physical, -25);
         Pd.pPhyRecoverDate = System.DateTime.Now.AddDays(-1).ToString();
         Pd.Save();
         Restart();
         Assert.False(Shown<CMSignPanel>());
         Assert.Contains("Log: LowPriority", Do("log"));
         Assert.Equal("30", Text("TxtPhy"));
-        Pd.AddAll(20006, -5);
+        Pd.AddAll((int)EGlobalPropID.Physical, -5);
         Pd.Save();
         Restart();
         Assert.Equal("25", Text("TxtPhy"));
@@ -160,17 +160,17 @@ public class MenuTests : SceneTest
         }
         Assert.Equal("2/15", Text("CarInfo/item3/TxtLvl"));
         Assert.Equal("200", Text("CarInfo/item0/BtnUp/TxtCost"));
-        Assert.Equal(600, Pd.GetPropNum(20004));
+        Assert.Equal(600, Pd.GetPropNum((int)EGlobalPropID.Coin));
         // Each level has its cost: the second upgrade takes 200 and shows 300; short of that, refused.
         Do("click CMCarPanel/CMUICarInfo/BG/CarInfo/item0/BtnUp");
         Do("wait 0.6");
         Assert.Equal("3/15", Text("CarInfo/item0/TxtLvl"));
         Assert.Equal("300", Text("CarInfo/item0/BtnUp/TxtCost"));
-        Pd.AddAll(20004, -300);
+        Pd.AddAll((int)EGlobalPropID.Coin, -300);
         Do("click CMCarPanel/CMUICarInfo/BG/CarInfo/item0/BtnUp");
         Assert.Equal("金币不足，请前往商店购买", Tip());
         Assert.Equal("3/15", Text("CarInfo/item0/TxtLvl"));
-        Assert.Equal(100, Pd.GetPropNum(20004));
+        Assert.Equal(100, Pd.GetPropNum((int)EGlobalPropID.Coin));
 
         // Car 17101 costs 2000 coins: refused at 100.
         Do("click CMCarPanel/Content/BtnRight");
@@ -178,12 +178,12 @@ public class MenuTests : SceneTest
         Do("click CMCarPanel/CMUICarInfo/BtnBuy");
         Assert.Equal("金币不足，请前往商店购买", Tip());
         Assert.False(Pd.GetUnLockCar(17101));
-        Assert.Equal(100, Pd.GetPropNum(20004));
+        Assert.Equal(100, Pd.GetPropNum((int)EGlobalPropID.Coin));
 
-        Pd.AddAll(20004, 1900);
+        Pd.AddAll((int)EGlobalPropID.Coin, 1900);
         Do("click CMCarPanel/CMUICarInfo/BtnBuy");
         Assert.True(Pd.GetUnLockCar(17101));
-        Assert.Equal(0, Pd.GetPropNum(20004));
+        Assert.Equal(0, Pd.GetPropNum((int)EGlobalPropID.Coin));
         Assert.Equal(17101, Pd.pInGameCarName);
         Assert.Contains("sprite=car_17101_m", Do("screen CMMainScene/BG/RawImgs/Car"));
         Do("click CMCarPanel/BtnClose");
@@ -201,12 +201,12 @@ public class MenuTests : SceneTest
     public void LevelSelectTakesStaminaAndStartsTheRace()
     {
         StartPastGuide();
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Assert.True(Shown<CMLevelPanel>());
         Do("click CMLevelPanel/LevelInfo/ScrollView/Viewport/Content/Item1/BtnTip");
         Assert.Equal("赢得冠军争夺赛前三名一次解锁水果争夺赛", Tip());
         Do("click BtnStartNormal");
-        Assert.Equal(29, Pd.GetPropNum(20006));
+        Assert.Equal(29, Pd.GetPropNum((int)EGlobalPropID.Physical));
         Do("wait 1");
         Assert.Equal("GameScreen", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
         Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
@@ -216,8 +216,8 @@ public class MenuTests : SceneTest
         Assert.Equal(0, ActivityOnlineCtl.Instance.pLevelDiffculty);
 
         StartPastGuide();
-        Pd.AddAll(20006, -Pd.GetPropNum(20006));
-        Do("click " + Start_);
+        Pd.AddAll((int)EGlobalPropID.Physical, -Pd.GetPropNum((int)EGlobalPropID.Physical));
+        Do("click " + MenuStart);
         Do("click BtnStartNormal");
         Assert.Equal("体力不足，请前往商店购买", Tip());
         Do("wait 1");
@@ -237,7 +237,7 @@ public class MenuTests : SceneTest
         Pd.Save();
         Restart();
         Do("click CMSignPanel/Content/CloseContent/BtnClose");
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Assert.Equal(2, Pd.GetUniqueLevelRank(1));
         Assert.Equal(125, Pd.GetUniqueLevelExp(1));
         Assert.Equal(string.Empty, Pd.pRecordUniqueDegree);
@@ -260,7 +260,7 @@ public class MenuTests : SceneTest
     {
         StartPastGuide();
         Pd.SetUniqueLevelUnLock(3);
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Do("click CMLevelPanel/LevelInfo/ScrollView/Viewport/Content/Item2/Content/ObjUnLock/BtnSelect");
         Assert.Contains("item0", Do("screen CMUIRank/Rank/Board/ScrollView"));
         // The first visit opens the editor, which can only be left by confirming.
@@ -335,12 +335,12 @@ public class MenuTests : SceneTest
     public void BoostShopSetsOneRunFlags()
     {
         StartPastGuide();
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Do("click BtnStartNormal");
         Do("wait 1");
         Do("click " + Items + "Item1/BtnBuy");
         Do("click " + Items + "Item2/BtnBuy");
-        Assert.Equal(200, Pd.GetPropNum(20004));
+        Assert.Equal(200, Pd.GetPropNum((int)EGlobalPropID.Coin));
         Assert.Equal("1", Text(Items + "Item2/Num/Text"));
         // Plus-time costs 10 diamonds: none.
         Do("click " + Items + "Item3/BtnBuy");
@@ -349,7 +349,7 @@ public class MenuTests : SceneTest
         Do("click " + Items + "Item1/BtnUse");
         Do("click " + Items + "Item2/BtnUse");
         Assert.NotNull(ScenePlayer.FindActive(Items + "Item2/ImgHad"));
-        Assert.Equal(0, Pd.GetPropNum(20002));
+        Assert.Equal(0, Pd.GetPropNum((int)EGlobalPropID.Shield));
         ActivityOnlineCtl ctl = ActivityOnlineCtl.Instance;
         Assert.True(ctl.pTempDoubleCoin && ctl.pTempShield);
         Assert.False(ctl.pTempPlusTime || ctl.pTempUpMaxSpeed);
@@ -374,7 +374,7 @@ public class MenuTests : SceneTest
     public void GiftPacksAreUnpaidAndTheChainGoesOn()
     {
         StartPastGuide();
-        Do("click " + Start_);
+        Do("click " + MenuStart);
         Do("click BtnStartNormal");
         Do("wait 1");
         Do("click " + Items + "Item0/BtnBuy");
@@ -397,11 +397,11 @@ public class MenuTests : SceneTest
         Start("Main");
         Do("click BtnPlus1");
         Do("click Item22/BtnBuy");
-        Assert.Equal(new[] { 500, 10 }, new[] { Pd.GetPropNum(20004), Pd.GetPropNum(20005) });
+        Assert.Equal(new[] { 500, 10 }, new[] { Pd.GetPropNum((int)EGlobalPropID.Coin), Pd.GetPropNum((int)EGlobalPropID.Diamond) });
         Do("click Item21/BtnBuy");
         Do("click Item21/BtnBuy");
         Assert.Equal("钻石不足", Tip());
-        Assert.Equal(new[] { 1500, 0 }, new[] { Pd.GetPropNum(20004), Pd.GetPropNum(20005) });
+        Assert.Equal(new[] { 1500, 0 }, new[] { Pd.GetPropNum((int)EGlobalPropID.Coin), Pd.GetPropNum((int)EGlobalPropID.Diamond) });
         Do("click BtnSure");
         Do("click Tab1");
         Do("click Item15/BtnBuy");

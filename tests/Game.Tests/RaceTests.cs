@@ -285,7 +285,7 @@ public class RaceTests : SceneTest, IDisposable
         Assert.Equal(3, results.Split('\n').Count(l => l.Trim().StartsWith("On ")));
         Assert.Equal(new[] { "100", "200", "300" }, new[] { 1, 2, 3 }.Select(i => Text("TipContent/Txt" + i)));
         int coins = 1600 + Hud.pCoin;
-        Assert.Equal(coins, Pd.GetPropNum(20004));
+        Assert.Equal(coins, Pd.GetPropNum((int)EGlobalPropID.Coin));
         Assert.True(Pd.GetUniqueLevelUnLock(2));
         Assert.True(Pd.pIsFinishGuide);
 
@@ -389,7 +389,7 @@ public class RaceTests : SceneTest, IDisposable
         DriveTo(358);
         Do("wait 3");
         Assert.True(Shown("CMUIFruitVic/UI/CulContent/TitleSuccess"));
-        Assert.Equal(1600 + Hud.pCoin, Pd.GetPropNum(20004));
+        Assert.Equal(1600 + Hud.pCoin, Pd.GetPropNum((int)EGlobalPropID.Coin));
         Assert.True(Pd.GetUniqueLevelUnLock(3));
         // Closing the results takes the rival's car away with the race.
         SEHAIPlayer rival = Rivals[0];
@@ -452,7 +452,7 @@ public class RaceTests : SceneTest, IDisposable
         // The distance climbs the leaderboard into the nineties, which pays 1000 more.
         Assert.True(results.pIsRankUp);
         Assert.InRange(results.pNewRank, 91, 100);
-        Assert.Equal(1000 + results.pCoin + 1000, Pd.GetPropNum(20004));
+        Assert.Equal(1000 + results.pCoin + 1000, Pd.GetPropNum((int)EGlobalPropID.Coin));
         Assert.Equal(distance, Pd.pBestEndlessDis);
         Assert.Equal(distance.ToString("#,#"), Text("CMUIEndlessVic/UI/Content/Award/Dis/TxtDis"));
         Assert.True(Shown("ShowGetPanel"));
@@ -460,7 +460,7 @@ public class RaceTests : SceneTest, IDisposable
         Do("click CMUIEndlessVic/UI/BtnClose");
         Assert.IsType<GSMain>(GameStateManager.Instance.pCurrentGS);
         // A shorter run keeps the place: no award is shown or paid.
-        int coins = Pd.GetPropNum(20004);
+        int coins = Pd.GetPropNum((int)EGlobalPropID.Coin);
         Do("click " + Menu);
         Do("wait 2");
         Do("click Item2/Content/ObjUnLock/BtnSelect");
@@ -472,7 +472,7 @@ public class RaceTests : SceneTest, IDisposable
         Do("wait 3");
         Assert.False(results.pIsRankUp);
         Assert.False(Shown("ShowGetPanel"));
-        Assert.Equal(coins + results.pCoin, Pd.GetPropNum(20004));
+        Assert.Equal(coins + results.pCoin, Pd.GetPropNum((int)EGlobalPropID.Coin));
         NoErrors();
     }
 
@@ -484,14 +484,14 @@ public class RaceTests : SceneTest, IDisposable
     public void SecondRaceAfterPauseAndHomeIsBuiltLikeTheFirst()
     {
         Returning();
-        int stamina = Pd.GetPropNum(20006);
+        int stamina = Pd.GetPropNum((int)EGlobalPropID.Physical);
         for (int race = 1; race <= 2; race++)
         {
             Do("click " + Menu);
             Do("click BtnStartNormal");
             Do("wait 1");
             Assert.IsType<GSDCar>(GameStateManager.Instance.pCurrentGS);
-            Assert.Equal(stamina - race, Pd.GetPropNum(20006));
+            Assert.Equal(stamina - race, Pd.GetPropNum((int)EGlobalPropID.Physical));
             Assert.True(Shown("CMGameBuyPanel"));
             Assert.Equal(new float[] { -10, 30 }, Roads());
             Assert.Equal(4, Rivals.Count);

@@ -134,7 +134,7 @@ public class SmallGamesTests : SceneTest
     }
 
     /// <summary>S4: the plane mode's start puts the plane 12 over the origin and PlaneCamera at (0, 80, 30).
-    /// Clicks go to the plane's SetTargetPos, which the first commit leaves empty, so it stays; the section
+    /// Clicks go to the plane's SetTargetPos, which is empty, so it stays; the section
     /// manager hands the plane's place on to the section logic, which no plane code starts, so no
     /// section is laid. A process of its own: the section logic is not left started by another test.</summary>
     [Fact]
