@@ -27,8 +27,6 @@ public class AniMonsterIntelligent : AniMonsterBase
     public override void ResetBaseData(int baseData)
     {
         base.ResetBaseData(baseData);
-        // The argument is overwritten, so every monster loads config 1001.
-        baseData = 1001;
         CfgCollectorManager cCM = CfgCollectorManager.Instance;
         MonsterParData mpd = cCM.pMonsterParDataEditor[baseData];
 
