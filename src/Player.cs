@@ -274,7 +274,7 @@ public class Player : MonoBehaviour {
         // A near miss, squared distance 0.3 to 1, is nudged 2 charge units (0.4 world units) along
         // the line, toward or away, then re-projected.
         if (center_distance >= 0.3 && center_distance < 1) { //在中心点附近且不能落入水中
-            if (direction > 0 && target_Pos.x > currentBlock.transform.position.x || direction <= 0 && target_Pos.y < currentBlock.transform.position.y) {
+            if (direction > 0 && target2Pos.x > currentBlock.transform.position.x || direction <= 0 && target2Pos.y < currentBlock.transform.position.y) {
                 // 落入水中
                 jumpDistance += 2;
             } else {

@@ -130,6 +130,10 @@ public class SmallGamesTests : SceneTest
         Transform next = Target();
         Hop(Mathf.Abs(next.position.x - player.position.x));
         Assert.True(int.Parse(Score()) > score);
+        // A near miss just beyond the block is nudged back onto it.
+        score = int.Parse(Score());
+        Hop(Mathf.Abs(Target().position.x - player.position.x) + 0.7f);
+        Assert.True(int.Parse(Score()) > score, "a near miss beyond the block lands: " + player.position);
         Assert.Empty(ScenePlayer.Errors);
     }
 
