@@ -41,68 +41,62 @@ public class LocalHero : LocalHeroAI, IInputControl
     /// <param name="deltaTime"></param>
     public void OnUpdate(float deltaTime)
     {
-        // The checks are chained, so at most one key event is forwarded per frame, in the order A,
-        // D, W, S, with release checked before press for each key.
+        // Each key is checked on its own, in the order A, D, W, S, with release checked before
+        // press, so a release and another key's press in the same frame are both forwarded.
         bool tmpKeyUp = Input.GetKeyUp(KeyCode.A);
+        bool tmpKeyDown;
         if (tmpKeyUp)
         {
             InputManager.Instance.OnKeyUp(EInputKey.Left);
         }
         else
         {
-            bool tmpKeyDown = Input.GetKeyDown(KeyCode.A);
+            tmpKeyDown = Input.GetKeyDown(KeyCode.A);
             if (tmpKeyDown)
             {
                 InputManager.Instance.OnKeyDown(EInputKey.Left);
             }
-            else
-            {
-                tmpKeyUp = Input.GetKeyUp(KeyCode.D);
-                if (tmpKeyUp)
-                {
-                    InputManager.Instance.OnKeyUp(EInputKey.Right);
-                }
-                else
-                {
-                    tmpKeyDown = Input.GetKeyDown(KeyCode.D);
-                    if (tmpKeyDown)
-                    {
-                        InputManager.Instance.OnKeyDown(EInputKey.Right);
-                    }
-                    else
-                    {
-                        tmpKeyUp = Input.GetKeyUp(KeyCode.W);
-                        if (tmpKeyUp)
-                        {
-                            InputManager.Instance.OnKeyUp(EInputKey.Forward);
-                        }
-                        else
-                        {
-                            tmpKeyDown = Input.GetKeyDown(KeyCode.W);
-                            if (tmpKeyDown)
-                            {
-                                InputManager.Instance.OnKeyDown(EInputKey.Forward);
-                            }
-                            else
-                            {
-                                tmpKeyUp = Input.GetKeyUp(KeyCode.S);
-                                if (tmpKeyUp)
-                                {
-                                    InputManager.Instance.OnKeyUp(EInputKey.Back);
-                                }
-                                else
-                                {
-                                    tmpKeyDown = Input.GetKeyDown(KeyCode.S);
-                                    if (tmpKeyDown)
-                                    {
-                                        InputManager.Instance.OnKeyDown(EInputKey.Back);
-                                    }
-                                }
-                            }
-                        }
+        }
 
-                    }
-                }
+        tmpKeyUp = Input.GetKeyUp(KeyCode.D);
+        if (tmpKeyUp)
+        {
+            InputManager.Instance.OnKeyUp(EInputKey.Right);
+        }
+        else
+        {
+            tmpKeyDown = Input.GetKeyDown(KeyCode.D);
+            if (tmpKeyDown)
+            {
+                InputManager.Instance.OnKeyDown(EInputKey.Right);
+            }
+        }
+
+        tmpKeyUp = Input.GetKeyUp(KeyCode.W);
+        if (tmpKeyUp)
+        {
+            InputManager.Instance.OnKeyUp(EInputKey.Forward);
+        }
+        else
+        {
+            tmpKeyDown = Input.GetKeyDown(KeyCode.W);
+            if (tmpKeyDown)
+            {
+                InputManager.Instance.OnKeyDown(EInputKey.Forward);
+            }
+        }
+
+        tmpKeyUp = Input.GetKeyUp(KeyCode.S);
+        if (tmpKeyUp)
+        {
+            InputManager.Instance.OnKeyUp(EInputKey.Back);
+        }
+        else
+        {
+            tmpKeyDown = Input.GetKeyDown(KeyCode.S);
+            if (tmpKeyDown)
+            {
+                InputManager.Instance.OnKeyDown(EInputKey.Back);
             }
         }
 
