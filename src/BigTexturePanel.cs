@@ -399,13 +399,13 @@ public class BigTexturePanel : YZDDUIBase {
         SaveImageData saveImageData = PlayerData.Instance.GetSaveImageData(iNum.ToString());
 
         RawImage refreshImage = m_dicImage[_itemNum];
-        if (refreshImage.texture == null)
+        // A piece left with no saved progress keeps its picture.
+        if (refreshImage.texture == null || saveImageData == null)
         {
             return;
         }
         Texture2D tex2D = new Texture2D(Mathf.FloorToInt(refreshImage.texture.width), Mathf.FloorToInt(refreshImage.texture.height));
         tex2D.filterMode = FilterMode.Point;
-        // Assumes progress exists for this piece; a missing save throws here.
         List<Color> lstColor = saveImageData.GetLstColor();
         tex2D.SetPixels(lstColor.ToArray());
         tex2D.Apply();
