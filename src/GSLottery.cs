@@ -99,9 +99,9 @@ public class GSLottery : GameState
         {
             role.Fly();
             role.pCurSpeed = 35f;
+            // The robot starts 5 units ahead of the lottery start position.
+            role.SetPos(CreateLotterySpaceManager.LOTTERY_START_POS + Vector3.forward * 5);
         }
-        // The robot starts 5 units ahead of the lottery start position.
-        role.SetPos(CreateLotterySpaceManager.LOTTERY_START_POS + Vector3.forward * 5);
         CameraManager.Instance.pMainCamera.ReActiveCurrentLogic();
         SEHAudioManager.Instance.StopBackground();
         SEHAudioManager.Instance.PlayAudio("background5", CameraManager.Instance.pMainCamera.pCamera.transform, true, true, EnumDataDef.AudioType.BgMusic, 0);
