@@ -72,7 +72,7 @@ public class SectionData
 		RoadIDScene = instance.pRoadIDEditor;
 		RoadIDAssistScene = instance.pRoadIDAssistEditor;
 		RoadChainScene = instance.pRoadChainEditor;
-		RoadChainAssistScene = instance.pRoadChainEditor;
+		RoadChainAssistScene = instance.pRoadChainAssistEditor;
 		UnitInfoScene = instance.pUnitRoadEditor;
 		UnitInfoAssistScene = instance.pUnitRoadAssistEditor;
 		UnitPathScene = instance.pUnitPathEditor;
