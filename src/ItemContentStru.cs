@@ -23,9 +23,8 @@ public class ItemContentStru
 
 	/// <summary>
 	/// Copies fields from ics into this object. Vector3 and Quaternion are structs and are copied
-	/// by value. offsetInfo is appended to, not replaced, so this list must already exist whenever
-	/// ics has offsets. The appended OffsetUnit objects are shared with ics, so changing one
-	/// changes both.
+	/// by value. offsetInfo becomes a new list of ics's offsets; the OffsetUnit objects in it are
+	/// shared with ics, so changing one changes both.
 	/// </summary>
 	public void Clone(ItemContentStru ics)
 	{
@@ -36,7 +35,7 @@ public class ItemContentStru
 		this.scale = ics.scale;
 		if (ics.offsetInfo != null)
 		{
-			this.offsetInfo.AddRange(ics.offsetInfo.ToArray());
+			this.offsetInfo = new List<OffsetUnit>(ics.offsetInfo);
 		}
 		this.otherInfo = ics.otherInfo;
 		this.skinId = ics.skinId;
