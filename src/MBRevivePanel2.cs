@@ -29,16 +29,14 @@ public class MBRevivePanel2 : UIBoxBase
     {
         base.Hide();
 
-        // The ad slot is reversed here: slot 13 is hidden while this panel shows and displayed
-        // again when it hides.
-        SingletonNoMono<SystemCaller>.Instance.DisplayADNotify("13");
+        SingletonNoMono<SystemCaller>.Instance.HideADNotify("13");
     }
 
     public override void Show()
     {
         base.Show();
 
-        SingletonNoMono<SystemCaller>.Instance.HideADNotify("13");
+        SingletonNoMono<SystemCaller>.Instance.DisplayADNotify("13");
     }
 
     void ClickBtn(GameObject _obj)
