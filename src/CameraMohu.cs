@@ -44,10 +44,12 @@ public class CameraMohu : MonoBehaviour
     //执行图片特效函数
     void OnRenderImage(RenderTexture source, RenderTexture destination)
     {
-        // A sample distance of exactly zero skips the effect, and destination is left unwritten
-        // for this frame.
+        // A sample distance of exactly zero skips the effect: the source passes through unblurred.
         if (_fSampleDist == 0)
+        {
+            Graphics.Blit(source, destination);
             return;
+        }
         //传值
         blurMat.SetFloat("_fSampleDist", _fSampleDist);
         blurMat.SetFloat("_fSampleStrength", _fSampleStrength);

@@ -113,6 +113,8 @@ namespace UnityEngine
 
     public static class Graphics
     {
+        /// <summary>Copies the source image into the destination (null: the screen).</summary>
+        public static void Blit(Texture source, RenderTexture dest) { Blit(source, dest, null); }
         /// <summary>Copies the source image into the destination (null: the screen) through the material.</summary>
         public static void Blit(Texture source, RenderTexture dest, Material mat)
         {
