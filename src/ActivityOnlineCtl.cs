@@ -384,40 +384,40 @@ public class ActivityOnlineCtl : MonoSingleton<ActivityOnlineCtl>
 	#region //---请求地址
 
 	// 检查活动是否开启的地址
-	private readonly string urlActivityOpen = "http://app.activity-server.example:9448/act/award.php?act=status";
+	private readonly string urlActivityOpen = "https://app.activity-server.example:9448/act/award.php?act=status";
 
 	// 请求活动概率列表的地址
-	private readonly string urlActivityPower = "http://app.activity-server.example:9448/act/award.php?act=click";
+	private readonly string urlActivityPower = "https://app.activity-server.example:9448/act/award.php?act=click";
 
 	// 请求某一类型活动概率索引结果的地址
-	private readonly string urlActivityPlate = "http://app.activity-server.example:9448/act/award.php?act=getAward";
+	private readonly string urlActivityPlate = "https://app.activity-server.example:9448/act/award.php?act=getAward";
 
 	// 兑换的地址
-	private readonly string urlExchange = "http://app.activity-server.example:9448/act/award.php?act=exchange";
+	private readonly string urlExchange = "https://app.activity-server.example:9448/act/award.php?act=exchange";
 
 	// 清查的地址
-	private readonly string urlClean = "http://app.activity-server.example:9448/act/award.php?act=clean";
+	private readonly string urlClean = "https://app.activity-server.example:9448/act/award.php?act=clean";
 
 	// 清查统计的地址
-	private readonly string urlupdate = "http://app.activity-server.example:9448/act/award.php?act=query";
+	private readonly string urlupdate = "https://app.activity-server.example:9448/act/award.php?act=query";
 
 	// 投诉地址
-	private readonly string urlTouShu = "http://app.activity-server.example:9448/complain/index.php";
+	private readonly string urlTouShu = "https://app.activity-server.example:9448/complain/index.php";
 
 	// 兑换礼包码
-	private readonly string urlGetCode = "http://app.activity-server.example:9448/act/award.php?act=getCode";
+	private readonly string urlGetCode = "https://app.activity-server.example:9448/act/award.php?act=getCode";
 
 	// 请求砸蛋活动的概率地址
-	private readonly string urlEggsPower = "http://app.activity-server.example:9448/act/award.php?act=eggsclick";
+	private readonly string urlEggsPower = "https://app.activity-server.example:9448/act/award.php?act=eggsclick";
 
 	// 请求砸蛋索引idex的结果地址
-	private readonly string urlEggsPlate = "http://app.activity-server.example:9448/act/award.php?act=getEggsAward";
+	private readonly string urlEggsPlate = "https://app.activity-server.example:9448/act/award.php?act=getEggsAward";
 
 	// 请求夏日活动概率地址
-	private readonly string urlSummerPlate = "http://app.activity-server.example:9448/act/award.php?act=getAward";
+	private readonly string urlSummerPlate = "https://app.activity-server.example:9448/act/award.php?act=getAward";
 
 	// 上面地址中的服务器，由设置 ACTIVITY_SERVER 换成本机的活动服务器
-	private const string urlServer = "http://app.activity-server.example:9448/";
+	private const string urlServer = "https://app.activity-server.example:9448/";
 
 	private string ServerUrl(string url)
 	{
